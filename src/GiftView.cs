@@ -1,0 +1,6 @@
+using UnityEngine;
+using PureMVC.Patterns;
+////////////////////////////////////////////////////////////////
+public class GiftView : MonoBehaviour 
+{
+}

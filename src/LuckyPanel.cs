@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using CodeDrive.Filter;
+using PrireLin.Managers;
+using NetProtocol;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class LuckyBag : Panel
+{
+    static bool HasInit = false;
+    public UIButton closeButton;
+    public UIButton backToLucky;
+    public UIButton getAllButton;
+    public GameObject itemShow;
+    public UIGrid itemGrid;
+    public PageNav pageNav;
+
+    List<GameObject> itemList = new List<GameObject>();
+}
+
+public class LuckyBagItem : MonoBehaviour
+{
+    public UISprite icon;
+    LuckyItemTypeNum _data;
+
+    public void Init(LuckyItemTypeNum data)
+    {
+        _data = data;
+        if (data == null)
+        {
+            // A null entry leaves an empty slot with no click handler.
+            Pool.GetComponent<UIEventListener>(icon).onClick = null;
+            icon.spriteName = string.Empty;
+        }
+        else
+        {
+            Pool.GetComponent<UIEventListener>(icon).onClick = OnGetItem;
+            icon.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName(data.type);
+        }
+    }
+
+    void OnGetItem(GameObject go)
+    {
+        // Needs at least one free backpack cell before claiming.
+        if ((ItemManager.backpackInfo.max_cell - ItemManager.backpackInfo.use_cell) < 1)
+        {
+            TipsManager.ShowTip(201);//  "背包已满"
+            return;
+        }
+
+        var list = new List<LuckyItemTypeNum>();
+        list.Add(_data);
+        Facade.Instance.SendNotification(LuckyCommand.NAME, list, LuckyNotes.LUCKY_GET_ITEM);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 商城
+/// </summary>
+public class MallView : UnityEngine.MonoBehaviour {
+
+}

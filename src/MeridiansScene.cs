@@ -1,0 +1,9 @@
+using UnityEngine;
+using PrireLin.Managers;
+
+public class MeridiansScene : Scene{
+    public Transform birthPos;
+	
+
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using MapInfo;
+using PrireLin.Component.Helper;
+
+/// <summary>
+/// Scene holding the NPC birth position.
+/// </summary>
+public class NPCScene : Scene
+{
+    public Transform birthPos;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Attached to NPC objects; carries no behaviour.
+/// </summary>
+public class NPCView : MonoBehaviour
+{
+}

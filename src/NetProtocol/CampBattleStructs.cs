@@ -1,0 +1,42 @@
+namespace NetProtocol
+{
+	public class CampBattleGuildInfo
+	{
+		public long id;
+		public short rank;
+		public long damage;
+		public string name;
+
+		public CampBattleGuildInfo()
+		{
+		}
+	}
+
+	public class PosInfo
+	{
+		public byte pos;
+		/// <summary>
+		/// Null until assigned, even when pos is set.
+		/// </summary>
+		public PlayerAllInfo info;
+
+		public PosInfo()
+		{
+		}
+	}
+
+	public class RankType
+	{
+		/// <summary>
+		/// num is a short. no and vip are bytes, from 0 to 255.
+		/// </summary>
+		public short num;
+		public byte no;
+		public byte vip;
+		public string name;
+
+		public RankType()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; claims the rank reward.
+	/// </summary>
+	public class ClashGetRewardReq
+	{
+	}
+}

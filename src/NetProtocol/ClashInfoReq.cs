@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; returns ranking duel status.
+	/// </summary>
+	public class ClashInfoReq
+	{
+	}
+}

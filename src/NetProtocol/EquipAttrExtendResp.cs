@@ -1,0 +1,11 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// result is 1 on success and 2 on failure.
+	/// </summary>
+	public class EquipAttrExtendResp
+	{
+		// 提取属性结果(1成功， 2失败)
+		public byte result;
+	}
+}

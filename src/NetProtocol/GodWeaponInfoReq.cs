@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; GodWeaponInfoResp returns the weapon list.
+	/// </summary>
+	public class GodWeaponInfoReq
+	{
+	}
+}

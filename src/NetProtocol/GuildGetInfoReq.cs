@@ -1,0 +1,11 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Asks for a guild summary by guild id.
+	/// </summary>
+	public class GuildGetInfoReq
+	{
+		// id
+		public long guildid;
+	}
+}

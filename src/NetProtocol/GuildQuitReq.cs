@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; leaves the current guild.
+	/// </summary>
+	public class GuildQuitReq
+	{
+	}
+}

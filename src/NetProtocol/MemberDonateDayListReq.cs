@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; asks for members' donations today.
+	/// </summary>
+	public class MemberDonateDayListReq
+	{
+	}
+}

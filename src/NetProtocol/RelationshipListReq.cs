@@ -1,0 +1,9 @@
+namespace NetProtocol
+{
+	/// <summary>
+	/// Carries no fields; returns ally and enemy guilds.
+	/// </summary>
+	public class RelationshipListReq
+	{
+	}
+}

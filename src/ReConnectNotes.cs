@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no notification names yet.
+/// </summary>
+public class ReConnectNotes
+{
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class SoundControl : MonoBehaviour {
+
+
+	//定义一个音效类型
+	AudioClip sound;
+	//定义一个音效组件saurce
+	AudioSource soundSource;
+	PlayerAnimationContoller playerAniCotrol;
+	PlayerAniConifg.actionStatus playerStatus;
+	// Use this for initialization
+	void Start () {
+		soundSource = this.gameObject.GetComponent <AudioSource>();
+		playerAniCotrol = this.gameObject.GetComponent<PlayerAnimationContoller>();
+		playerStatus = playerAniCotrol.actionStatus;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+
+		// Reacts only to status changes, so the walk clip starts once per switch to WALK rather
+		// than every frame. Only IDEL stops it; other statuses leave it playing.
+		if(playerStatus != playerAniCotrol.actionStatus)
+		{
+			playerStatus = playerAniCotrol.actionStatus;
+			if(playerStatus == PlayerAniConifg.actionStatus.WALK)
+			{
+				sound = Resources.Load<AudioClip>("SoundEffect/obj_2_walk");
+				soundSource.clip = sound;
+				soundSource.Play();
+				soundSource.loop = true;
+			}
+			if(playerStatus == PlayerAniConifg.actionStatus.IDEL)
+			{
+				soundSource.Stop();
+			}
+		}
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene holding the warehouse spawn point.
+/// </summary>
+public class WarehouseScene : Scene
+{
+    public Transform birthPos;
+}
