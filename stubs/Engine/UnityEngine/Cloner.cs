@@ -1,0 +1,150 @@
+// Stand-in for Unity's Instantiate: clones a GameObject hierarchy with its components, copying their
+// serialized field values (references to objects inside the hierarchy point to the clones), then
+// activates the clone (Awake/OnEnable). Also fills placeholder prefabs' null reference fields.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Cloner
+	{
+		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		static readonly Assembly engine = typeof(Object).Assembly;
+
+		internal static Object Clone(Object original)
+		{
+			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject g = original as GameObject;
+			Component c = original as Component;
+			if (g == null && c == null)
+			{
+				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
+				CopyFields(original, copy, new Dictionary<object, object>(), 0);
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			GameObject src = g ?? c.gameObject;
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			GameObject root = CreateTree(src, null, map);
+			root.name = src.name + "(Clone)";
+			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
+				if (p.Key is Component) CopyComponent((Component)p.Key, (Component)p.Value, map);
+			if (src.activeSelf) root.SetActive(true);
+			return g != null ? (Object)root : (Object)map[c];
+		}
+
+		static GameObject CreateTree(GameObject src, Transform parent, Dictionary<object, object> map)
+		{
+			GameObject dst = new GameObject(src.name);
+			dst.activeFlag = parent != null && src.activeSelf;
+			dst.layer = src.layer;
+			dst.tag = src.tag;
+			if (parent != null) dst.transform.parent = parent;
+			map[src] = dst;
+			foreach (Component c in src.components)
+			{
+				if (!c.IsAlive) continue;
+				if (c is Transform) { map[c] = dst.transform; continue; }
+				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				n.go = dst;
+				dst.components.Add(n);
+				map[c] = n;
+			}
+			foreach (Transform t in src.transform.children) if (t.gameObject.IsAlive) CreateTree(t.gameObject, dst.transform, map);
+			return dst;
+		}
+
+		static void CopyComponent(Component src, Component dst, Dictionary<object, object> map)
+		{
+			Transform ts = src as Transform;
+			if (ts != null)
+			{
+				Transform td = (Transform)dst;
+				td.localPosition = ts.localPosition; td.localRotation = ts.localRotation; td.localScale = ts.localScale;
+				return;
+			}
+			if (src is Behaviour) ((Behaviour)dst).enabled = ((Behaviour)src).enabled;
+			CopyFields(src, dst, map, 0);
+		}
+
+		static bool IsCore(Type t)
+		{
+			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(object);
+		}
+
+		internal static bool IsSerialized(FieldInfo f)
+		{
+			if (f.IsStatic || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			if (f.DeclaringType.Assembly == engine) return true;
+			if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) return false;
+			return SerializableType(f.FieldType);
+		}
+
+		static bool SerializableType(Type t)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.IsArray) return t.GetArrayRank() == 1 && SerializableType(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0]);
+			return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t);
+		}
+
+		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+		{
+			for (Type t = src.GetType(); t != null && !IsCore(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Fields))
+					if (IsSerialized(f)) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+		}
+
+		static object CopyValue(object v, Dictionary<object, object> map, int depth)
+		{
+			if (v == null || v is string || v.GetType().IsValueType) return v;
+			object mapped;
+			if (v is Object) return map.TryGetValue(v, out mapped) ? mapped : v;
+			if (depth > 7 || v is Delegate) return v;
+			Array a = v as Array;
+			if (a != null)
+			{
+				Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+				return n;
+			}
+			Type vt = v.GetType();
+			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList n = (IList)Activator.CreateInstance(vt);
+				foreach (object o in (IList)v) n.Add(CopyValue(o, map, depth + 1));
+				return n;
+			}
+			if (vt.IsGenericType || !vt.IsSerializable || vt.GetConstructor(Type.EmptyTypes) == null) return v;
+			object copy = Activator.CreateInstance(vt, true);
+			for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Fields))
+					if (!f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
+			return copy;
+		}
+
+		/// <summary>Gives each null serialized GameObject/Component field of the game's scripts a blank child.</summary>
+		internal static void Fill(GameObject go, int depth)
+		{
+			if (depth >= 3) return;
+			foreach (Component c in go.components.ToArray())
+			{
+				if (c.GetType().Assembly == engine) continue;
+				for (Type t = c.GetType(); t != null && !IsCore(t); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(Fields))
+					{
+						Type ft = f.FieldType;
+						if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+						if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || IsCore(ft))) continue;
+						GameObject child = new GameObject(f.Name);
+						child.transform.parent = go.transform;
+						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)child.AddComponent(ft);
+						f.SetValue(c, value);
+						Fill(child, depth + 1);
+					}
+			}
+		}
+	}
+}

@@ -1,0 +1,113 @@
+// Stand-in for UnityEngine.Resources, TextAsset and ScriptableObject: text assets are files under
+// Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
+// of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB").
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+		public TextAsset() { data = new byte[0]; }
+		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
+		public string text { get { return Encoding.UTF8.GetString(data); } }
+		public byte[] bytes { get { return data; } }
+		public override string ToString() { return text; }
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			ScriptableObject o = (ScriptableObject)Activator.CreateInstance(type, true);
+			o.name = "";
+			return o;
+		}
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		static Dictionary<string, string[]> prefabs;
+
+		static IEnumerable<string> Dirs()
+		{
+			yield return Path.Combine(AppContext.BaseDirectory, "Resources");
+			yield return Path.Combine(Directory.GetCurrentDirectory(), "src", "Resources");
+		}
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Object o;
+			if (!cache.TryGetValue(path, out o) || !o)
+			{
+				o = Find(path);
+				if (o != null) cache[path] = o;
+			}
+			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+		}
+
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+
+		static Object Find(string path)
+		{
+			string[] scripts;
+			if (Prefabs().TryGetValue(path, out scripts)) return BuildPlaceholder(path, scripts);
+			foreach (string dir in Dirs())
+			{
+				string full = Path.Combine(dir, path);
+				string folder = Path.GetDirectoryName(full), file = Path.GetFileName(full);
+				if (!Directory.Exists(folder)) continue;
+				foreach (string f in Directory.GetFiles(folder, file + ".*"))
+					if (Path.GetFileNameWithoutExtension(f) == file) return new TextAsset(file, File.ReadAllBytes(f));
+			}
+			return null;
+		}
+
+		static Dictionary<string, string[]> Prefabs()
+		{
+			if (prefabs != null) return prefabs;
+			prefabs = new Dictionary<string, string[]>();
+			foreach (string dir in Dirs())
+			{
+				string file = Path.Combine(dir, "prefabs.txt");
+				if (!File.Exists(file)) continue;
+				foreach (string raw in File.ReadAllLines(file))
+				{
+					string line = raw.Trim();
+					if (line.Length == 0 || line.StartsWith("#")) continue;
+					int colon = line.IndexOf(':');
+					string key = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+					string rest = colon < 0 ? "" : line.Substring(colon + 1);
+					prefabs[key] = rest.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				}
+				break;
+			}
+			return prefabs;
+		}
+
+		static GameObject BuildPlaceholder(string path, string[] scripts)
+		{
+			Loop.buildingAsset++;
+			try
+			{
+				GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+				foreach (string s in scripts)
+				{
+					Type t = Loop.FindType(s);
+					if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
+					else go.AddComponent(t);
+				}
+				Cloner.Fill(go, 0);
+				return go;
+			}
+			finally { Loop.buildingAsset--; }
+		}
+	}
+}
