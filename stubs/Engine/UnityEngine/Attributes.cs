@@ -7,7 +7,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -25,3 +24,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
 }
+
+// Namespaces the scripts only name in a using directive (a namespace needs a type to exist).
+namespace UnityEngine.UI { internal static class NamespaceMarker { } }

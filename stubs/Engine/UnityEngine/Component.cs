@@ -15,6 +15,15 @@ namespace UnityEngine
 		public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool CompareTag(string t) { return go.CompareTag(t); }
+		public ParticleSystem particleSystem { get { return go.GetComponent<ParticleSystem>(); } }
+		public Camera camera { get { return go.GetComponent<Camera>(); } }
+
+		/// <summary>Calls the named method (with one argument) on every MonoBehaviour of this GameObject.</summary>
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour && !c.destroyed) Loop.Call((MonoBehaviour)c, methodName, value);
+		}
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }

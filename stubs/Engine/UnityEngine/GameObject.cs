@@ -29,6 +29,8 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 		public bool CompareTag(string t) { return tag == t; }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy

@@ -46,6 +46,8 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
+		public int size { get { return bytes.Length; } }
+		public int bytesDownloaded { get { return bytes.Length; } }
 		public byte[] bytes { get { return data ?? new byte[0]; } }
 		public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data); } }
 		public AssetBundle assetBundle { get { return bundle; } }
