@@ -30,23 +30,26 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName { get; internal set; } = "";
 
-		public static void LoadLevel(string name) { Loop.ScheduleLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string levelName) { return Loop.ScheduleLevel(levelName); }
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
 	}
 
 	public static class Debug
 	{
+		static bool inCallback;
 		static void Write(LogType type, string text, string stack)
 		{
 			Console.WriteLine(type == LogType.Log ? text : type + ": " + text + (string.IsNullOrEmpty(stack) ? "" : "\n" + stack));
 			Application.LogCallback cb = Application.logCallback;
-			if (cb != null) cb(text, stack ?? "", type);
+			if (cb == null || inCallback) return;
+			inCallback = true;
+			try { cb(text, stack ?? "", type); }
+			finally { inCallback = false; }
 		}
 		public static void Log(object message) { Write(LogType.Log, message + "", null); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message + "", null); }
 		public static void LogError(object message) { Write(LogType.Error, message + "", null); }
-		public static void LogException(Exception exception)
+		internal static void LogException(Exception exception)
 		{
 			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
 		}

@@ -20,8 +20,10 @@ namespace UnityEngine
 			Component c = original as Component;
 			if (g == null && c == null)
 			{
-				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, new Dictionary<object, object>(), 0);
+				Type ot = original.GetType();
+				Object copy = (Object)(ot.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+					? Activator.CreateInstance(ot, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ot));
+				CopyFields(original, copy, new Dictionary<object, object>(ReferenceEqualityComparer.Instance), 0);
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
@@ -74,20 +76,22 @@ namespace UnityEngine
 			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(object);
 		}
 
+		// Unity's rule for the game's scripts: public or [SerializeField], not readonly, of a serializable
+		// type. Fields of the stand-ins in this assembly (plug-ins, holders) are all copied ("loose").
 		internal static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-			if (f.DeclaringType.Assembly == engine) return true;
-			if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) return false;
-			return SerializableType(f.FieldType);
+			if (f.IsStatic || f.IsNotSerialized) return false;
+			bool loose = f.DeclaringType.Assembly == engine;
+			if (!loose && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) return false;
+			return SerializableType(f.FieldType, loose);
 		}
 
-		static bool SerializableType(Type t)
+		static bool SerializableType(Type t, bool loose)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
-			if (t.IsArray) return t.GetArrayRank() == 1 && SerializableType(t.GetElementType());
-			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0]);
-			return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t);
+			if (t.IsArray) return t.GetArrayRank() == 1 && SerializableType(t.GetElementType(), loose);
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0], loose);
+			return t.IsClass && !t.IsAbstract && (loose || t.IsSerializable) && !typeof(Delegate).IsAssignableFrom(t);
 		}
 
 		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
@@ -117,15 +121,18 @@ namespace UnityEngine
 				foreach (object o in (IList)v) n.Add(CopyValue(o, map, depth + 1));
 				return n;
 			}
-			if (vt.IsGenericType || !vt.IsSerializable || vt.GetConstructor(Type.EmptyTypes) == null) return v;
+			if (!SerializableType(vt, vt.Assembly == engine) || vt.IsGenericType
+				|| vt.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return v;
 			object copy = Activator.CreateInstance(vt, true);
 			for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Fields))
-					if (!f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
+					if (!f.IsStatic && !f.IsNotSerialized && SerializableType(f.FieldType, t.Assembly == engine))
+						f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
 			return copy;
 		}
 
-		/// <summary>Gives each null serialized GameObject/Component field of the game's scripts a blank child.</summary>
+		/// <summary>Gives each null serialized GameObject/Component field of the game's scripts a blank child
+		/// (lists, arrays and strings become empty, as Unity's loader leaves them).</summary>
 		internal static void Fill(GameObject go, int depth)
 		{
 			if (depth >= 3) return;
@@ -137,6 +144,9 @@ namespace UnityEngine
 					{
 						Type ft = f.FieldType;
 						if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+						if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
+						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+						if (ft.IsGenericType) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 						if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || IsCore(ft))) continue;
 						GameObject child = new GameObject(f.Name);
 						child.transform.parent = go.transform;

@@ -70,15 +70,6 @@ namespace UnityEngine
 			IEnumerator e = Loop.Call(this, methodName, value) as IEnumerator;
 			return e == null ? null : Loop.StartCoroutine(this, e, methodName);
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in Loop.coroutines) if (ReferenceEquals(c.owner, this) && c.root == routine) c.done = true;
-		}
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in Loop.coroutines) if (ReferenceEquals(c.owner, this) && c.method == methodName) c.done = true;
-		}
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Loop.AddInvoke(this, methodName, time, -1f); }

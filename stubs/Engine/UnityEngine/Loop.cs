@@ -8,12 +8,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	/// <summary>Host API for the Player stand-in: LoadScene(name), Frame(), Frames(n), Find(path), Roots.</summary>
+	/// <summary>Host API for the Player stand-in: LoadScene(name), Frame(), Frames(n), Find(path), Roots, Quit().</summary>
 	public static class PlayerLoopHost
 	{
+		/// <summary>Simulated seconds per frame (Time.deltaTime at timeScale 1).</summary>
+		public const float SecondsPerFrame = 1f / 30f;
+
 		/// <summary>Destroys the objects not kept by DontDestroyOnLoad and builds Scenes/name from prefabs.txt.</summary>
 		public static void LoadScene(string name) { Loop.LoadLevelNow(name); }
-		/// <summary>Runs one frame (time advances by Time.fixedStep).</summary>
+		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy, level load.</summary>
 		public static void Frame() { Loop.Frame(); }
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Loop.Frame(); }
 		/// <summary>Finds an object (active or not) by names joined by '/', starting with a root's name.</summary>
@@ -27,6 +30,11 @@ namespace UnityEngine
 					if (t != null) return t.gameObject;
 				}
 			return null;
+		}
+		/// <summary>Sends OnApplicationQuit to every live script, as the player does when it closes.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour mb in Loop.behaviours.ToArray()) if (!mb.destroyed) Loop.Call(mb, "OnApplicationQuit");
 		}
 		/// <summary>The live root objects of the scene, in creation order.</summary>
 		public static GameObject[] Roots { get { return Loop.roots.FindAll(g => g.IsAlive).ToArray(); } }
@@ -278,6 +286,7 @@ namespace UnityEngine
 			if (m == null) return null;
 			try { return m.Invoke(mb, args); }
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+			catch (ArgumentException ex) { Debug.LogException(ex); }
 			return null;
 		}
 

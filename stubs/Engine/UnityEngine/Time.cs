@@ -3,8 +3,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		/// <summary>Seconds added per frame by the frame loop.</summary>
-		public const float fixedStep = 1f / 30f;
+		internal const float fixedStep = PlayerLoopHost.SecondsPerFrame;
 		static float now, real;
 		static int frames;
 
