@@ -53,6 +53,13 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+
+		/// <summary>Removes by reference (Object.Equals treats all destroyed objects as equal, as in Unity).</summary>
+		internal static void RemoveRef<T>(List<T> list, T item) where T : class
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0) list.RemoveAt(i);
+		}
 		static string pendingLevel;
 		static AsyncOperation pendingLevelOp;
 
@@ -72,8 +79,9 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runnable(mb)) Call(mb, "LateUpdate");
 			RunCoroutines(true);
-			foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
-				if (p.Value <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.Key); }
+			List<KeyValuePair<Object, float>> due = pendingDestroy.FindAll(p => p.Value <= Time.time);
+			pendingDestroy.RemoveAll(p => p.Value <= Time.time);
+			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;
@@ -220,8 +228,8 @@ namespace UnityEngine
 			{
 				Transform p = go.transform.parent;
 				DestroyTree(go);
-				if (p != null) p.children.Remove(go.transform);
-				roots.Remove(go);
+				if (p != null) RemoveRef(p.children, go.transform);
+				RemoveRef(roots, go);
 				return;
 			}
 			Component c = obj as Component;
@@ -229,7 +237,7 @@ namespace UnityEngine
 			{
 				if (c is Transform) return;
 				DestroyComponent(c);
-				c.go.components.Remove(c);
+				RemoveRef(c.go.components, c);
 				return;
 			}
 			obj.destroyed = true;
@@ -250,7 +258,7 @@ namespace UnityEngine
 			{
 				if (mb.enabled && mb.go.activeInHierarchy) Call(mb, "OnDisable");
 				Call(mb, "OnDestroy");
-				behaviours.Remove(mb);
+				RemoveRef(behaviours, mb);
 				StopCoroutines(mb);
 				invokes.RemoveAll(i => i.owner == (object)mb);
 			}
@@ -268,8 +276,7 @@ namespace UnityEngine
 		internal static void LoadLevelNow(string name)
 		{
 			foreach (GameObject g in roots.ToArray()) if (!g.keep) DestroyNow(g);
-			foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
-				if (p.Key.destroyed) pendingDestroy.Remove(p);
+			pendingDestroy.RemoveAll(p => p.Key.destroyed);
 			GameObject scene = Resources.Load("Scenes/" + name) as GameObject;
 			if (scene == null) { Debug.LogError("Level '" + name + "' couldn't be loaded."); return; }
 			Application.loadedLevelName = name;

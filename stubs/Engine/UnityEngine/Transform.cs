@@ -24,7 +24,7 @@ namespace UnityEngine
 				Quaternion rot = rotation;
 				GameObject g = gameObject;
 				bool was = g.activeInHierarchy;
-				if (parentT != null) parentT.children.Remove(this); else Loop.roots.Remove(g);
+				if (parentT != null) Loop.RemoveRef(parentT.children, this); else Loop.RemoveRef(Loop.roots, g);
 				parentT = value;
 				if (parentT != null) parentT.children.Add(this);
 				else if (!g.isAsset) Loop.roots.Add(g);
