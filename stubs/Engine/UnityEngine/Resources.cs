@@ -50,6 +50,8 @@ namespace UnityEngine
 				o = Find(path);
 				if (o != null) cache[path] = o;
 			}
+			if (o is GameObject && typeof(Component).IsAssignableFrom(systemTypeInstance))
+				return ((GameObject)o).GetComponent(systemTypeInstance);
 			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
 		}
 
