@@ -17,6 +17,8 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isEditor { get { return false; } }
+		/// <summary>The name of the program that runs the player (its entry assembly).</summary>
+		public static string productName { get { return System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name ?? ""; } }
 		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static string persistentDataPath
 		{
