@@ -26,11 +26,8 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 	}
@@ -59,16 +56,11 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName)
 		{
 			IEnumerator e = Loop.Call(this, methodName) as IEnumerator;
-			return e == null ? null : Loop.StartCoroutine(this, e, methodName);
-		}
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator e = Loop.Call(this, methodName, value) as IEnumerator;
-			return e == null ? null : Loop.StartCoroutine(this, e, methodName);
+			return e == null ? null : Loop.StartCoroutine(this, e);
 		}
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
 
@@ -76,7 +68,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Loop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 		public void CancelInvoke(string methodName) { Loop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking() { return Loop.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
 		public bool IsInvoking(string methodName) { return Loop.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 	}
 }

@@ -13,15 +13,13 @@ namespace UnityEngine
 		Transform trans;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, null) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			isAsset = Loop.buildingAsset > 0;
 			trans = new Transform();
 			Attach(trans);
 			if (!isAsset) Loop.roots.Add(this);
-			if (components != null) foreach (Type t in components) AddComponent(t);
 		}
 
 		public Transform transform { get { return trans; } }
@@ -70,27 +68,19 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.IsAlive && c.GetType().Name == type) return c;
-			return null;
-		}
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components) if (c.IsAlive && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 		public T[] GetComponents<T>() { return Collect<T>(false, true, false).ToArray(); }
-		public Component[] GetComponents(Type type) { return Collect(type, false, true, false).ToArray(); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public Component GetComponentInChildren(Type type)
+		public T GetComponentInChildren<T>()
 		{
-			List<Component> l = Collect(type, true, false, true);
-			return l.Count > 0 ? l[0] : null;
+			List<Component> l = Collect(typeof(T), true, false, true);
+			return l.Count > 0 ? (T)(object)l[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false).ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Collect(type, true, includeInactive, false).ToArray(); }
 
 		List<T> Collect<T>(bool children, bool includeInactive, bool first)
 		{

@@ -72,7 +72,7 @@ namespace UnityEngine
 				{
 					mb.started = true;
 					IEnumerator e = Call(mb, "Start") as IEnumerator;
-					if (e != null && Runnable(mb)) StartCoroutine(mb, e, null);
+					if (e != null && Runnable(mb)) StartCoroutine(mb, e);
 				}
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runnable(mb)) Call(mb, "Update");
 			RunInvokes();
@@ -110,7 +110,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (mb.destroyed || !mb.go.activeInHierarchy)
@@ -118,7 +118,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, root = e, method = method };
+			Coroutine co = new Coroutine { owner = mb };
 			co.stack.Push(e);
 			coroutines.Add(co);
 			Step(co);

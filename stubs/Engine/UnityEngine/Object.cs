@@ -46,6 +46,5 @@ namespace UnityEngine
 			if (t != null) { t.position = position; t.rotation = rotation; }
 			return o;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 	}
 }
