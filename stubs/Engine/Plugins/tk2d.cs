@@ -39,7 +39,7 @@ public class tk2dBaseSprite : MonoBehaviour
 		SetSprite(spriteName);
 	}
 
-	public bool SetSprite(string spriteName)
+	bool SetSprite(string spriteName)
 	{
 		int id = Collection == null ? -1 : Collection.GetSpriteIdByName(spriteName);
 		if (id >= 0) spriteId = id;
@@ -58,7 +58,13 @@ public class tk2dSpriteAnimationClip
 	public string name = "";
 	public float fps = 30f;
 	public WrapMode wrapMode = WrapMode.Loop;
-	public int frameCount = 1;
+	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+}
+
+public class tk2dSpriteAnimationFrame
+{
+	public tk2dSpriteCollectionData spriteCollection;
+	public int spriteId;
 }
 
 public class tk2dSpriteAnimation : MonoBehaviour
@@ -84,6 +90,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public int DefaultClipId;
 	tk2dSpriteAnimationClip currentClip;
 	int currentFrame;
+	float clipTime;
 
 	public tk2dSpriteAnimationClip DefaultClip
 	{
@@ -100,13 +107,27 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Play(string name) { Play(GetClipByName(name)); }
 	public void Play(tk2dSpriteAnimationClip clip) { PlayFromFrame(clip, 0); }
 	public void PlayFromFrame(int frame) { PlayFromFrame(currentClip ?? DefaultClip, frame); }
-	public void PlayFromFrame(string name, int frame) { PlayFromFrame(GetClipByName(name), frame); }
 
-	public void PlayFromFrame(tk2dSpriteAnimationClip clip, int frame)
+	void PlayFromFrame(tk2dSpriteAnimationClip clip, int frame)
 	{
 		currentClip = clip;
-		currentFrame = frame;
+		SetFrame(frame);
 	}
 
-	public void SetFrame(int frame) { currentFrame = frame; }
+	public void SetFrame(int frame)
+	{
+		currentFrame = frame;
+		clipTime = currentClip == null || currentClip.fps <= 0f ? 0f : frame / currentClip.fps;
+	}
+
+	/// <summary>Moves through the clip's frames at its fps: a looping clip wraps round, any other
+	/// stops on its last frame.</summary>
+	void Update()
+	{
+		if (currentClip == null || currentClip.frames.Length == 0) return;
+		clipTime += Time.deltaTime;
+		int n = currentClip.frames.Length, f = (int)(clipTime * currentClip.fps);
+		bool loop = currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Loop || currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.LoopSection || currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.RandomLoop;
+		currentFrame = loop ? f % n : Mathf.Min(f, n - 1);
+	}
 }

@@ -84,4 +84,7 @@ public class UIEventListener : MonoBehaviour
 		if (listener == null) listener = go.AddComponent<UIEventListener>();
 		return listener;
 	}
+
+	/// <summary>The game's NGUI build: the listener of a widget's object.</summary>
+	public static UIEventListener Get(Component c) { return Get(c.gameObject); }
 }

@@ -6,9 +6,13 @@ public static class NGUITools
 {
 	/// <summary>A new child of parent: a copy of prefab (or a blank object when prefab is null)
 	/// with its local position, rotation and scale reset and the parent's layer.</summary>
-	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	public static GameObject AddChild(GameObject parent, GameObject prefab) { return AddChild(parent, prefab, true); }
+
+	/// <summary>The game's NGUI build: with clone false, prefab itself (not a copy) is moved
+	/// under parent, as its callers go on using the object they passed.</summary>
+	public static GameObject AddChild(GameObject parent, GameObject prefab, bool clone)
 	{
-		GameObject go = prefab == null ? new GameObject() : (GameObject)Object.Instantiate(prefab);
+		GameObject go = prefab == null ? new GameObject() : clone ? (GameObject)Object.Instantiate(prefab) : prefab;
 		if (go != null && parent != null)
 		{
 			Transform t = go.transform;
@@ -20,8 +24,6 @@ public static class NGUITools
 		}
 		return go;
 	}
-
-	public static GameObject AddChild(GameObject parent) { return AddChild(parent, null); }
 
 	/// <summary>Every enabled component of type T on an active object.</summary>
 	public static T[] FindActive<T>() where T : Component

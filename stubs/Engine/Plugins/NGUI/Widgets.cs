@@ -42,7 +42,9 @@ public class UILabel : UIWidget
 	public Color gradientBottom = new Color(0.7f, 0.7f, 0.7f);
 	public Effect effectStyle;
 	public Color effectColor = Color.black;
+	public Vector2 effectDistance = Vector2.one;
 	public Overflow overflowMethod;
+	public int maxLineCount;
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 
@@ -65,6 +67,19 @@ public class UILabel : UIWidget
 			}
 			return new Vector2(w, count * fontSize + (count - 1) * spacingY);
 		}
+	}
+
+	/// <summary>The game's NGUI build: text laid out in lines of at most count characters.</summary>
+	public string SetLabFormat(int count, string value)
+	{
+		if (string.IsNullOrEmpty(value) || count <= 0 || value.Length <= count) return value;
+		StringBuilder sb = new StringBuilder();
+		for (int i = 0; i < value.Length; i += count)
+		{
+			if (i > 0) sb.Append('\n');
+			sb.Append(value, i, System.Math.Min(count, value.Length - i));
+		}
+		return sb.ToString();
 	}
 
 	/// <summary>The URL under a point. Without a layout the label's first [url=...] link stands for
