@@ -51,9 +51,21 @@ public class EasyJoystick : MonoBehaviour
 	public static event JoystickTouchUpHandler On_JoystickTouchUp;
 	public static event JoystickMoveEndHandler On_JoystickMoveEnd;
 
-	Vector2 joystickAxis;
+	[System.NonSerialized] Vector2 joystickAxis;
+	bool mEnable = true;
 
 	public Vector2 JoystickAxis { get { return joystickAxis; } }
+
+	/// <summary>A disabled joystick takes no touch and rests at the centre.</summary>
+	public bool enable
+	{
+		get { return mEnable; }
+		set
+		{
+			mEnable = value;
+			if (!value) joystickAxis = Vector2.zero;
+		}
+	}
 
 	/// <summary>Turns the joystick on or off; turning it off lets go of it.</summary>
 	public void ManualActiveJoystick(bool active)

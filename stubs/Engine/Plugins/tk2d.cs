@@ -88,9 +88,9 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public tk2dSpriteAnimation Library;
 	public int DefaultClipId;
-	tk2dSpriteAnimationClip currentClip;
-	int currentFrame;
-	float clipTime;
+	[System.NonSerialized] tk2dSpriteAnimationClip currentClip;
+	[System.NonSerialized] int currentFrame;
+	[System.NonSerialized] float clipTime;
 
 	public tk2dSpriteAnimationClip DefaultClip
 	{

@@ -11,10 +11,7 @@ public class UIButton : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color defaultColor = Color.white;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	/// <summary>The game's NGUI build adds the button's own label and its red-dot hint (a
-	/// ButtonHint, the game's class, on a child; found by that name, since this assembly cannot
-	/// name the game's types).</summary>
-	public UILabel mLabel;
+	[SerializeField] UILabel mButtonLabel;
 	[SerializeField] Component mHint;
 	[SerializeField] string mNormalSprite;
 	bool mIsEnabled = true;
@@ -36,6 +33,22 @@ public class UIButton : MonoBehaviour
 		}
 	}
 
+	/// <summary>The game's NGUI build: the button's own label, the first under it; a button
+	/// with none gets a blank one (as a prefab's serialized field would be filled).</summary>
+	public UILabel mLabel
+	{
+		get
+		{
+			if (mButtonLabel == null) foreach (UILabel l in GetComponentsInChildren<UILabel>(true)) { mButtonLabel = l; break; }
+			if (mButtonLabel == null) mButtonLabel = NGUIParts.Child(this, "mLabel", typeof(UILabel)) as UILabel;
+			return mButtonLabel;
+		}
+		set { mButtonLabel = value; }
+	}
+
+	/// <summary>The game's NGUI build: the button's red-dot hint, a ButtonHint (the game's class,
+	/// found and added by that name, since this assembly cannot name the game's types) under
+	/// the button; one is added when there is none.</summary>
 	public dynamic hint
 	{
 		get
@@ -43,6 +56,7 @@ public class UIButton : MonoBehaviour
 			if (mHint == null)
 				foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>(true))
 					if (mb.GetType().Name == "ButtonHint") { mHint = mb; break; }
+			if (mHint == null) mHint = NGUIParts.Child(this, "hint", "ButtonHint");
 			return mHint;
 		}
 	}
@@ -51,8 +65,7 @@ public class UIButton : MonoBehaviour
 	/// normal and checked labels) gets the text.</summary>
 	public void SetButtonLabel(string text, bool all = false)
 	{
-		if (mLabel == null) mLabel = GetComponentInChildren<UILabel>();
-		if (mLabel != null) mLabel.text = text;
+		mLabel.text = text;
 		if (all) foreach (UILabel l in GetComponentsInChildren<UILabel>(true)) l.text = text;
 	}
 
@@ -103,8 +116,8 @@ public class UIToggle : MonoBehaviour
 	public bool isNeedReset;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	bool mIsActive = true;
-	bool mStarted;
+	[System.NonSerialized] bool mIsActive = true;
+	[System.NonSerialized] bool mStarted;
 
 	public bool value
 	{
@@ -231,9 +244,9 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] string mValue = "";
-	string mDefaultText;
-	bool mSelected;
-	int mSelStart, mSelEnd;
+	[SerializeField] string mDefaultText;
+	[System.NonSerialized] bool mSelected;
+	[System.NonSerialized] int mSelStart, mSelEnd;
 
 	public string defaultText
 	{
@@ -316,4 +329,19 @@ public class UICamera : MonoBehaviour
 public class UIDragScrollView : MonoBehaviour
 {
 	public UIScrollView scrollView;
+}
+
+/// <summary>Blank parts made for a widget whose prefab would have had them.</summary>
+static class NGUIParts
+{
+	/// <summary>A new child of c's object named name with a component of type (a Type or a type
+	/// name), its own serialized fields filled as the engine fills a placeholder's.</summary>
+	public static Component Child(Component c, string name, object type)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = c.transform;
+		Component part = type is System.Type ? go.AddComponent((System.Type)type) : go.AddComponent((string)type);
+		Cloner.Fill(go, 1);
+		return part;
+	}
 }

@@ -90,10 +90,10 @@ public class UIScrollView : MonoBehaviour
 	/// <summary>The game's NGUI build: told the amount of a finished drag.</summary>
 	public Action<float> onDragFinished_St;
 	public float scrollWheelFactor = 0.25f;
-	bool mInit;
-	Vector3 mStartPos;
-	Vector2 mStartOffset;
-	UIPanel mPanel;
+	[NonSerialized] bool mInit;
+	[NonSerialized] Vector3 mStartPos;
+	[NonSerialized] Vector2 mStartOffset;
+	[NonSerialized] UIPanel mPanel;
 
 	public UIPanel panel { get { Init(); return mPanel; } }
 

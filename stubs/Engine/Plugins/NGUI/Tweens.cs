@@ -16,7 +16,7 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f;
 	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	bool mForward = true;
+	[System.NonSerialized] bool mForward = true;
 
 	/// <summary>Puts the tweened value at factor (0 = from, 1 = to).</summary>
 	protected abstract void OnUpdate(float factor, bool isFinished);
@@ -119,8 +119,8 @@ public class UIPlayTween : MonoBehaviour
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
 	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	int mActive;
-	bool mForward;
+	[System.NonSerialized] int mActive;
+	[System.NonSerialized] bool mForward;
 
 	void OnClick() { if (enabled && trigger == Trigger.OnClick) Play(true); }
 
@@ -164,7 +164,7 @@ public class UISpriteAnimation : MonoBehaviour
 {
 	/// <summary>The game's NGUI build: called when the animation has shown its last frame.</summary>
 	public System.Action OnAniFinished;
-	bool mActive = true;
+	[System.NonSerialized] bool mActive = true;
 
 	/// <summary>The animation (played once) jumps to its last frame on its next Update.</summary>
 	void Update()
