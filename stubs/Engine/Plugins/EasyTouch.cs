@@ -1,6 +1,8 @@
 // Stand-in for the EasyTouch plug-in: its gesture events (EasyTouch, Gesture) and the virtual
-// joystick (EasyJoystick, MovingJoystick). Nothing raises a gesture here (the Player has no touch
-// screen); the joystick's axis stays at rest unless set.
+// joystick (EasyJoystick, MovingJoystick). A host (the Player stand-in) drives them with
+//   EasyTouchHost.Swipe(from, to)          On_SwipeStart, On_Swipe, On_SwipeEnd with that gesture
+//   EasyTouchHost.Joystick(joystick, axis) touches and moves the stick (axis in -1..1 each way)
+//   EasyTouchHost.Release(joystick)        lets go of it (back to rest)
 using UnityEngine;
 
 namespace HedgehogTeam.EasyTouch
@@ -16,6 +18,13 @@ namespace HedgehogTeam.EasyTouch
 		public static event SwipeStartHandler On_SwipeStart;
 		public static event SwipeHandler On_Swipe;
 		public static event SwipeEndHandler On_SwipeEnd;
+
+		internal static void RaiseSwipe(Gesture g)
+		{
+			if (On_SwipeStart != null) On_SwipeStart(g);
+			if (On_Swipe != null) On_Swipe(g);
+			if (On_SwipeEnd != null) On_SwipeEnd(g);
+		}
 	}
 }
 
@@ -35,8 +44,6 @@ public class Gesture
 
 public class MovingJoystick
 {
-	public string joystickName;
-	public Vector2 joystickAxis;
 }
 
 public class EasyJoystick : MonoBehaviour
@@ -67,9 +74,41 @@ public class EasyJoystick : MonoBehaviour
 		}
 	}
 
+	internal void Drive(Vector2 axis)
+	{
+		if (!mEnable) return;
+		bool wasMoving = joystickAxis != Vector2.zero;
+		MovingJoystick move = new MovingJoystick();
+		if (!wasMoving && On_JoystickTouchStart != null) On_JoystickTouchStart(move);
+		joystickAxis = axis;
+		if (!wasMoving && axis != Vector2.zero && On_JoystickMoveStart != null) On_JoystickMoveStart(move);
+		if (axis == Vector2.zero)
+		{
+			if (wasMoving && On_JoystickMoveEnd != null) On_JoystickMoveEnd(move);
+			if (On_JoystickTouchUp != null) On_JoystickTouchUp(move);
+		}
+	}
+
 	/// <summary>Turns the joystick on or off; turning it off lets go of it.</summary>
 	public void ManualActiveJoystick(bool active)
 	{
 		if (!active) joystickAxis = Vector2.zero;
 	}
+}
+
+public static class EasyTouchHost
+{
+	public static void Swipe(Vector2 from, Vector2 to)
+	{
+		Vector2 v = to - from;
+		float len = Mathf.Sqrt(v.x * v.x + v.y * v.y);
+		HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection dir = len == 0f ? HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection.None
+			: Mathf.Abs(v.x) >= Mathf.Abs(v.y) ? (v.x > 0f ? HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection.Right : HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection.Left)
+			: (v.y > 0f ? HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection.Up : HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection.Down);
+		HedgehogTeam.EasyTouch.EasyTouch.RaiseSwipe(new Gesture { startPosition = from, position = to, swipe = dir, swipeLength = len, swipeVector = v });
+	}
+
+	public static void Joystick(EasyJoystick joystick, Vector2 axis) { joystick.Drive(axis); }
+
+	public static void Release(EasyJoystick joystick) { joystick.Drive(Vector2.zero); }
 }

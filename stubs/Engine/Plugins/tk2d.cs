@@ -10,7 +10,7 @@ public class tk2dSpriteCollectionSize
 
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
-	public List<string> spriteNames = new List<string>();
+	[SerializeField] List<string> spriteNames = new List<string>();
 
 	/// <summary>A collection from a TexturePacker text: one sprite per "filename" entry.</summary>
 	public static tk2dSpriteCollectionData CreateFromTexturePacker(tk2dSpriteCollectionSize size, string texturePackerFileContents, Texture texture)
@@ -23,27 +23,21 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		return data;
 	}
 
-	public int GetSpriteIdByName(string name) { return spriteNames.IndexOf(name); }
+	internal int GetSpriteIdByName(string name) { return spriteNames.IndexOf(name); }
 }
 
 public class tk2dBaseSprite : MonoBehaviour
 {
-	public tk2dSpriteCollectionData Collection;
-	public int spriteId;
+	[SerializeField] tk2dSpriteCollectionData collection;
+	[SerializeField] int spriteId;
 	public Color color = Color.white;
 	public int SortingOrder;
 
 	public void SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
 	{
-		Collection = newCollection;
-		SetSprite(spriteName);
-	}
-
-	bool SetSprite(string spriteName)
-	{
-		int id = Collection == null ? -1 : Collection.GetSpriteIdByName(spriteName);
+		collection = newCollection;
+		int id = collection == null ? -1 : collection.GetSpriteIdByName(spriteName);
 		if (id >= 0) spriteId = id;
-		return id >= 0;
 	}
 }
 
@@ -63,8 +57,6 @@ public class tk2dSpriteAnimationClip
 
 public class tk2dSpriteAnimationFrame
 {
-	public tk2dSpriteCollectionData spriteCollection;
-	public int spriteId;
 }
 
 public class tk2dSpriteAnimation : MonoBehaviour

@@ -80,28 +80,18 @@ public class UIButton : MonoBehaviour
 
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
-	public string normalSprite;
-	public string disabledSprite;
 	bool mIsEnabled = true;
 
 	public bool isEnabled
 	{
 		get { return enabled && mIsEnabled; }
-		set
-		{
-			mIsEnabled = value;
-			if (target != null && !string.IsNullOrEmpty(value ? normalSprite : disabledSprite))
-				target.spriteName = value ? normalSprite : disabledSprite;
-		}
+		set { mIsEnabled = value; }
 	}
 }
 
 public class UIButtonScale : MonoBehaviour
 {
-	public Transform tweenTarget;
 	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
-	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
 }
 
 public class UIToggle : MonoBehaviour
@@ -128,8 +118,6 @@ public class UIToggle : MonoBehaviour
 			else if (group == 0 || value || optionCanBeNone) Set(value);
 		}
 	}
-
-	public bool isChecked { get { return value; } set { this.value = value; } }
 
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
@@ -222,7 +210,7 @@ public class UIProgressBar : MonoBehaviour
 	}
 
 	/// <summary>Shows the value on the foreground: a sprite's fill amount.</summary>
-	public void ForceUpdate()
+	protected void ForceUpdate()
 	{
 		UISprite sp = foregroundWidget as UISprite;
 		if (sp != null) sp.fillAmount = mValue;
@@ -328,7 +316,6 @@ public class UICamera : MonoBehaviour
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
 }
 
 /// <summary>Blank parts made for a widget whose prefab would have had them.</summary>

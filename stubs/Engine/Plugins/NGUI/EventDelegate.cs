@@ -7,7 +7,7 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
-	public bool oneShot;
+	internal bool oneShot;
 	readonly Callback mCallback;
 
 	public EventDelegate(Callback call) { mCallback = call; }

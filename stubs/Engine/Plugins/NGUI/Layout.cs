@@ -7,14 +7,10 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool sorted;
-	public bool hideInactive = true;
 	public bool repositionNow;
 
 	void Start() { Reposition(); }
@@ -26,28 +22,22 @@ public class UIGrid : MonoBehaviour
 		Reposition();
 	}
 
-	/// <summary>Places the (active) children in cells, line by line; sorted by name first when
-	/// sorted is set, and the children's order follows.</summary>
+	/// <summary>Places the active children in cells, line by line (maxPerLine a line when set);
+	/// sorted by name first when sorted is set, and the children's order follows.</summary>
 	public void Reposition()
 	{
-		List<Transform> list = NGUILayout.Children(transform, hideInactive, sorted);
+		List<Transform> list = NGUILayout.Children(transform, sorted);
 		for (int i = 0; i < list.Count; ++i)
 		{
 			int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
-			Vector3 p = list[i].localPosition;
-			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, p.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, p.z);
+			list[i].localPosition = new Vector3(cellWidth * x, -cellHeight * y, list[i].localPosition.z);
 		}
 	}
 }
 
 public class UITable : MonoBehaviour
 {
-	public int columns;
 	public bool sorted;
-	public bool hideInactive = true;
-	public Vector2 padding = Vector2.zero;
 	public bool repositionNow;
 
 	void Start() { Reposition(); }
@@ -59,25 +49,16 @@ public class UITable : MonoBehaviour
 		Reposition();
 	}
 
-	/// <summary>Places the (active) children one under another by the height of their widgets,
-	/// in rows of columns when columns is set; sorted by name first when sorted is set.</summary>
+	/// <summary>Places the active children one under another by the height of their widgets;
+	/// sorted by name first when sorted is set, and the children's order follows.</summary>
 	public void Reposition()
 	{
-		List<Transform> list = NGUILayout.Children(transform, hideInactive, sorted);
-		float x = 0f, y = 0f, rowHeight = 0f;
-		for (int i = 0; i < list.Count; ++i)
+		float y = 0f;
+		foreach (Transform t in NGUILayout.Children(transform, sorted))
 		{
-			Bounds b = NGUIMath.CalculateRelativeWidgetBounds(list[i]);
-			Vector3 p = list[i].localPosition;
-			list[i].localPosition = new Vector3(x - b.min.x + padding.x, y - b.max.y - padding.y, p.z);
-			rowHeight = Math.Max(rowHeight, b.size.y + padding.y * 2f);
-			x += b.size.x + padding.x * 2f;
-			if (columns <= 0 || (i + 1) % columns == 0)
-			{
-				x = 0f;
-				y -= rowHeight;
-				rowHeight = 0f;
-			}
+			Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t);
+			t.localPosition = new Vector3(-b.min.x, y - b.max.y, t.localPosition.z);
+			y -= b.size.y;
 		}
 	}
 }
@@ -89,7 +70,7 @@ public class UIScrollView : MonoBehaviour
 	public OnDragNotification onDragFinished;
 	/// <summary>The game's NGUI build: told the amount of a finished drag.</summary>
 	public Action<float> onDragFinished_St;
-	public float scrollWheelFactor = 0.25f;
+	const float scrollWheelFactor = 0.25f;
 	[NonSerialized] bool mInit;
 	[NonSerialized] Vector3 mStartPos;
 	[NonSerialized] Vector2 mStartOffset;
@@ -141,20 +122,19 @@ public class UIScrollView : MonoBehaviour
 
 public class UIWrapContent : MonoBehaviour
 {
-	public int itemSize = 100;
 }
 
 static class NGUILayout
 {
 	/// <summary>The children of t to lay out; when sorted they are ordered by name and moved to
 	/// that order among t's children.</summary>
-	public static List<Transform> Children(Transform t, bool hideInactive, bool sorted)
+	public static List<Transform> Children(Transform t, bool sorted)
 	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < t.childCount; ++i)
 		{
 			Transform c = t.GetChild(i);
-			if (!hideInactive || c.gameObject.activeSelf) list.Add(c);
+			if (c.gameObject.activeSelf) list.Add(c);
 		}
 		if (sorted)
 		{

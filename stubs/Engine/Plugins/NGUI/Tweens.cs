@@ -7,11 +7,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
 	public static UITweener current;
 
-	public Style style = Style.Once;
 	public float delay;
 	public float duration = 1f;
 	public int tweenGroup;
@@ -23,9 +20,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float end = mForward ? 1f : 0f;
-		OnUpdate(end, style == Style.Once);
-		if (style != Style.Once) return;
+		OnUpdate(mForward ? 1f : 0f, true);
 		enabled = false;
 		if (current != null) return;
 		current = this;
@@ -107,36 +102,23 @@ public class TweenTransform : UITweener
 
 public class UIPlayTween : MonoBehaviour
 {
-	public enum Trigger { OnClick }
-	public enum EnableCondition { DoNothing, EnableThenPlay }
-	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1 }
-
 	public GameObject tweenTarget;
 	public int tweenGroup;
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 	public bool resetOnPlay;
-	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
-	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	[System.NonSerialized] int mActive;
-	[System.NonSerialized] bool mForward;
 
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Play(true); }
+	/// <summary>A click plays it forward (NGUI's default trigger).</summary>
+	void OnClick() { if (enabled) Play(true); }
 
-	/// <summary>Plays the target's tweens of tweenGroup; onFinished runs when all have ended.</summary>
+	/// <summary>Plays the target's (by default its own object's) tweens of tweenGroup; onFinished
+	/// runs when all have ended. An inactive target plays nothing.</summary>
 	public void Play(bool forward)
 	{
 		GameObject go = tweenTarget == null ? gameObject : tweenTarget;
-		if (!go.activeInHierarchy)
-		{
-			if (ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
-			go.SetActive(true);
-		}
+		if (!go.activeInHierarchy) return;
 		mActive = 0;
-		mForward = forward;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-		foreach (UITweener tw in tweens)
+		foreach (UITweener tw in go.GetComponents<UITweener>())
 		{
 			if (tw.tweenGroup != tweenGroup) continue;
 			++mActive;
@@ -152,12 +134,7 @@ public class UIPlayTween : MonoBehaviour
 		if (--mActive == 0) Finish();
 	}
 
-	void Finish()
-	{
-		GameObject go = tweenTarget == null ? gameObject : tweenTarget;
-		if ((int)disableWhenFinished != 0 && (int)disableWhenFinished == (mForward ? 1 : -1)) go.SetActive(false);
-		EventDelegate.Execute(onFinished);
-	}
+	void Finish() { EventDelegate.Execute(onFinished); }
 }
 
 public class UISpriteAnimation : MonoBehaviour

@@ -107,9 +107,7 @@ public class UIAtlas : MonoBehaviour
 {
 	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 
-	public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value; } }
-
-	public UISpriteData GetSprite(string name)
+	internal UISpriteData GetSprite(string name)
 	{
 		foreach (UISpriteData s in mSprites) if (s.name == name) return s;
 		return null;
