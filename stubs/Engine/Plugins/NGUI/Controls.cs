@@ -92,6 +92,7 @@ public class UIImageButton : MonoBehaviour
 public class UIButtonScale : MonoBehaviour
 {
 	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
+	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
 }
 
 public class UIToggle : MonoBehaviour
