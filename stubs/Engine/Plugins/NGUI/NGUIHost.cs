@@ -7,7 +7,8 @@
 //                               is disabled (a disabled button's collider takes no touch).
 //   NGUIHost.Press(go, down)    OnPress(down) alone (a held press).
 //   NGUIHost.Type(go, text)     selects go's UIInput and sets its value (onChange); a text ending
-//                               in "\n" is submitted as the Enter key does (onSubmit).
+//                               in "\n" is submitted as the Enter key does (UIInput.onSubmit, then
+//                               OnSubmit sent to the object, e.g. UIEventListener.onSubmit).
 //   NGUIHost.Slide(go, value)   sets go's UISlider/UIProgressBar value as a drag does (onChange).
 //   NGUIHost.Describe(go)       the widget state of go for a tree listing, e.g.
 //                               "label: text", "toggle: on", "input: text", "button: disabled";
@@ -47,7 +48,11 @@ public static class NGUIHost
 		Select(go);
 		bool submit = text.EndsWith("\n");
 		input.value = submit ? text.Substring(0, text.Length - 1) : text;
-		if (submit) input.Submit();
+		if (submit)
+		{
+			input.Submit();
+			Notify(go, "OnSubmit");
+		}
 		return true;
 	}
 
