@@ -22,6 +22,8 @@ public class UIButton : MonoBehaviour
 		set { mIsEnabled = value; }
 	}
 
+	void Awake() { if (tweenTarget == null) tweenTarget = gameObject; }
+
 	public string normalSprite
 	{
 		get { return mNormalSprite; }
