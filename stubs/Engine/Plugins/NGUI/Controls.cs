@@ -149,7 +149,7 @@ public class UIToggle : MonoBehaviour
 			for (int i = 0, imax = list.Count; i < imax; )
 			{
 				UIToggle t = list[i];
-				if (t != this && t.group == group) t.Set(false);
+				if (t != null && t != this && t.group == group) t.Set(false);
 				if (list.Count != imax) { imax = list.Count; i = 0; }
 				else ++i;
 			}

@@ -11,8 +11,8 @@
 //                               OnSubmit sent to the object, e.g. UIEventListener.onSubmit).
 //   NGUIHost.Slide(go, value)   sets go's UISlider/UIProgressBar value as a drag does (onChange).
 //   NGUIHost.Describe(go)       the widget state of go for a tree listing, e.g.
-//                               "label: text", "toggle: on", "input: text", "button: disabled";
-//                               "" when go has no widget.
+//                               "label: text", "toggle: on", "input: text", "button: disabled",
+//                               "sprite: name" (when it has one); "" when go has none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -70,7 +70,7 @@ public static class NGUIHost
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is UILabel) parts.Add("label: " + ((UILabel)c).text);
-			else if (c is UISprite) parts.Add("sprite: " + ((UISprite)c).spriteName);
+			else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName)) parts.Add("sprite: " + ((UISprite)c).spriteName);
 			else if (c is UIInput) parts.Add("input: " + ((UIInput)c).value);
 			else if (c is UIToggle) parts.Add("toggle: " + (((UIToggle)c).value ? "on" : "off"));
 			else if (c is UIProgressBar) parts.Add((c is UISlider ? "slider: " : "progress: ") + ((UIProgressBar)c).value.ToString("0.##", CultureInfo.InvariantCulture));
