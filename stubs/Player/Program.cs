@@ -1,0 +1,77 @@
+// Stand-in for the Unity player: it does the host's part and no more. It builds the first scene
+// (Scenes/Welcome in src/Resources/prefabs.txt, whose root carries WelcomeScreen), runs frames, and
+// reads commands from standard input:
+//   frames N          run N frames
+//   tree [path]       the active objects under path, with each widget's state
+//   click path        press and release the object at path, as a tap does
+//   type path text    type text into the input at path (a trailing \n submits it)
+//   quit              end the program
+// A path is object names joined by '/'.
+using System;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+static class Player
+{
+	const string FirstScene = "Welcome";
+
+	static int Main()
+	{
+		Assembly.Load("Assembly-CSharp");
+		PlayerLoopHost.LoadScene(FirstScene);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			string[] words = line.Split(new[] { ' ' }, 2);
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "frames":
+					int n = arg.Length > 0 ? int.Parse(arg) : 1;
+					for (int i = 0; i < n; i++) { PlayerLoopHost.Frame(); Thread.Sleep(5); }
+					break;
+				case "tree":
+					if (arg.Length == 0) foreach (GameObject root in PlayerLoopHost.Roots) Tree(root, 0);
+					else if (Find(arg) is GameObject go) Tree(go, 0);
+					break;
+				case "click":
+					if (Find(arg) is GameObject target) Console.WriteLine(NGUIHost.Click(target) ? "clicked " + arg : "not clickable: " + arg);
+					PlayerLoopHost.Frame();
+					break;
+				case "type":
+					string[] pt = arg.Split(new[] { ' ' }, 2);
+					string text = pt.Length > 1 ? pt[1].Replace("\\n", "\n") : "";
+					if (Find(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
+					PlayerLoopHost.Frame();
+					break;
+				case "quit":
+					PlayerLoopHost.Quit();
+					return 0;
+				default:
+					Console.WriteLine("unknown command: " + words[0]);
+					break;
+			}
+			Console.WriteLine("> ok");
+		}
+		PlayerLoopHost.Quit();
+		return 0;
+	}
+
+	static GameObject Find(string path)
+	{
+		GameObject go = PlayerLoopHost.Find(path);
+		if (go == null) Console.WriteLine("not found: " + path);
+		return go;
+	}
+
+	static void Tree(GameObject go, int depth)
+	{
+		if (!go.activeSelf) return;
+		string state = NGUIHost.Describe(go);
+		Console.WriteLine(new string(' ', depth * 2) + go.name + (state.Length > 0 ? "  [" + state + "]" : ""));
+		for (int i = 0; i < go.transform.childCount; i++) Tree(go.transform.GetChild(i).gameObject, depth + 1);
+	}
+}
