@@ -1,6 +1,7 @@
 using PureMVC.Patterns;
 using Phoenix;
 using NetProtocol;
+using Config;
 using UnityEngine;
 using PrireLin.Managers;
 using Phoenix.Protocol.Client;

@@ -3,6 +3,7 @@ using NetProtocol;
 using EasyTouch = HedgehogTeam.EasyTouch.EasyTouch;
 using PrireLin.Managers;
 using PrireLin.Config;
+using Config;
 
 public class MapChestItem : UnityEngine.MonoBehaviour, IMapDepth
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using NetProtocol;
 using Config;
+using Range = Config.Range;
 using PrireLin.Managers;
 using PrireLin.Interfaces;
 using PrireLin;

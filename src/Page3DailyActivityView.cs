@@ -2,6 +2,7 @@ using UnityEngine;
 using JaldeLio;
 using PrireLin.Managers;
 using NetProtocol;
+using Config;
 using Game.UI;
 using JaldeLio.Manager;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using NetProtocol;
+using Config;
 
 /// <summary>
 /// World-experience event view: shows the server level and the extra experience a player below it

@@ -908,6 +908,7 @@ namespace Config
     [System.Serializable]
     public class SceneTemplate
     {
+        public enum SceneType { NONE, GUILD_MANOR = 5, CAMP_WAR = 6, TOPWAR = 7 }
         public int sceneId;
         public int sceneType;
         public string sceneName;

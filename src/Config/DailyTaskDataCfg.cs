@@ -23,6 +23,6 @@ namespace Config
 		/// <summary>
 		/// Reward list tied to the one-key action. It may be empty.
 		/// </summary>
-		public List<TypeNum> oneKeyReward;
+		public List<LuckyTypeNum> oneKeyReward;
     }
 }
