@@ -41,8 +41,6 @@ namespace Config
     [System.Serializable]
     public class AccompishLimit
     {
-        public int type;
-        public int value;
     }
 
     [System.Serializable]
@@ -111,7 +109,6 @@ namespace Config
     [System.Serializable]
     public class ActivityPostLabelConfig
     {
-        public int id;
     }
 
     public class ActivityPostLabelConfigTbl : ScriptableObject
@@ -136,8 +133,6 @@ namespace Config
     [System.Serializable]
     public class ActivityTime
     {
-        public int hour;
-        public int minute;
     }
 
     [System.Serializable]
@@ -221,7 +216,6 @@ namespace Config
     [System.Serializable]
     public class AutoAtkSkillCfg
     {
-        public int career;
         public string desc;
         public List<int> skills;
     }
@@ -241,7 +235,6 @@ namespace Config
     [System.Serializable]
     public class AwardValue
     {
-        public string type;
         public int value;
     }
 
@@ -324,8 +317,6 @@ namespace Config
     [System.Serializable]
     public class BuffCover
     {
-        public int id;
-        public int value;
     }
 
     [System.Serializable]
@@ -489,13 +480,11 @@ namespace Config
     [System.Serializable]
     public class CfgFindBack
     {
-        public int id;
     }
 
     [System.Serializable]
     public class CfgFindBackReward
     {
-        public int id;
     }
 
     public class CfgGemstoneCellMosaicTbl : ScriptableObject
@@ -580,7 +569,6 @@ namespace Config
     [System.Serializable]
     public class CfgRename
     {
-        public int id;
     }
 
     [System.Serializable]
@@ -633,7 +621,6 @@ namespace Config
     [System.Serializable]
     public class CfgTeamBossWave
     {
-        public int id;
     }
 
     [System.Serializable]
@@ -662,7 +649,6 @@ namespace Config
     [System.Serializable]
     public class Cfgadventure
     {
-        public int id;
         public long bossId;
         public string bossResource;
         public List<CountValue> countBuy;
@@ -683,8 +669,6 @@ namespace Config
     [System.Serializable]
     public class ChapterLayer
     {
-        public int chapter;
-        public int layer;
     }
 
     [System.Serializable]

@@ -516,7 +516,3 @@ namespace Config
 namespace Config.XmlData
 {
 }
-
-namespace PrireLin.Config
-{
-}
