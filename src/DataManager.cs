@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using PrireLin;
 using PrireLin.Loader;
 using PrireLin.Managers;
 using PrireLin.Interfaces;
