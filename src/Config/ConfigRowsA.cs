@@ -216,6 +216,7 @@ namespace Config
     [System.Serializable]
     public class AutoAtkSkillCfg
     {
+        public int career;
         public string desc;
         public List<int> skills;
     }
@@ -326,6 +327,7 @@ namespace Config
         public string name;
         public string desc;
         public string icon;
+        public string resId;
         public int dataType;
         public int isShow;
         public int benefit;
@@ -517,6 +519,9 @@ namespace Config
     public class CfgMedalUpgrade
     {
         public long id;
+        public int nextId;
+        public int upLv;
+        public List<UpCurrency> upCurrency;
     }
 
     [System.Serializable]

@@ -181,6 +181,7 @@ namespace Config
         public int tipsId;
         public int chatType;
         public string content;
+        public List<int> tipsType;
         public List<UiUrl> tipsFunc;
     }
 
@@ -459,7 +460,8 @@ namespace Config
         public int upMeterialShopId;
         public string paintResourceId;
         public string panelResourceId;
-        public List<PropertyList> extraAttrs;
+        public List<Property> extraAttrs;
+        public List<Property> activeIngot;
         public List<GoodsList> upCond;
     }
 

@@ -67,4 +67,12 @@ namespace Config
 		
 		public string iconName = string.Empty;
 	}
+
+	/// <summary>
+	/// One stat of an item template; the templates list them and nothing reads them yet.
+	/// </summary>
+	[Serializable]
+	public class InvStat
+	{
+	}
 }
