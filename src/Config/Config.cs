@@ -908,7 +908,7 @@ namespace Config
     [System.Serializable]
     public class SceneTemplate
     {
-        public enum SceneType { NONE, GUILD_MANOR = 5, CAMP_WAR = 6, TOPWAR = 7 }
+        public enum SceneType { CAMP_WAR = ConfigGroup.SCENE_TYPE_CAMP_BATTLE, GUILD_MANOR = ConfigGroup.SCENE_TYPE_GUILD_MANOR, TOPWAR = ConfigGroup.SCENE_TYPE_PALACE }
         public int sceneId;
         public int sceneType;
         public string sceneName;

@@ -703,12 +703,11 @@ namespace Config
     }
 
     /// <summary>
-    /// Codes of the conditions a dungeon row lists; a value is read with its (int) cast.
+    /// Condition types of a dungeon row's conds, read with an (int) cast.
     /// </summary>
     public enum CompleteListSave
     {
-        NONE,
-        LEVEL,
+        LEVEL = ConfigGroup.CONDITION_TYPE_LEVEL,
     }
 
     [System.Serializable]

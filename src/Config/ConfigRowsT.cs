@@ -8,22 +8,23 @@ namespace Config
     /// Rows and tables from "TaskRewardData" to "Z", following on from Config.cs, plus the value
     /// enums that the older skill templates and the callers name in this namespace.
     /// </summary>
+    /// <summary>
+    /// Values of MonData.type.
+    /// </summary>
     public class MonsterType
     {
-        /// <summary>
-        /// Compared with MonData.type; same value as MonsterManager.MonsterType.boss.
-        /// </summary>
-        public const int BOSS = 3;
+        public const int BOSS = ConfigGroup.MON_TYPE_BOSS;
     }
 
+    /// <summary>
+    /// Values of SceneTemplate.sceneType (ConfigGroup.SCENE_TYPE_*); elite_scene is the scene
+    /// whose collecting has a daily limit, the mine.
+    /// </summary>
     public class SceneType
     {
-        /// <summary>
-        /// Compared with SceneTemplate.sceneType.
-        /// </summary>
-        public const int KUAFU_ZHAN = 10;
-        public const int cross_server_battle = 11;
-        public const int elite_scene = 12;
+        public const int KUAFU_ZHAN = ConfigGroup.SCENE_TYPE_CROSS_FIGHT;
+        public const int cross_server_battle = ConfigGroup.SCENE_TYPE_CROSS_FIGHT;
+        public const int elite_scene = ConfigGroup.SCENE_TYPE_MINE;
     }
 
     public enum SkillBuffTrigger
@@ -402,8 +403,7 @@ namespace Config
     /// </summary>
     public enum VipPrivilegeType
     {
-        NONE,
-        DUNGEON_NOCD,
+        DUNGEON_NOCD = ConfigGroup.VIP_PRIVILEGE_FUNCTION_DUNGEON_SWEEP_NOCD,
     }
 
     [System.Serializable]
