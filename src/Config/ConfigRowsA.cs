@@ -262,9 +262,16 @@ namespace Config
     public class BlessingData
     {
         public int id;
-        public Goods goods;
+        public BlessingGoods goods;
         public int blessingCount;
         public int seekBlessingCd;
+    }
+
+    [System.Serializable]
+    public class BlessingGoods
+    {
+        public int gid;
+        public short number;
     }
 
     public class BossHomeDataTbl : ScriptableObject
@@ -435,8 +442,15 @@ namespace Config
         public string descCost;
         public string descReward;
         public int time;
-        public CurTypeNum cost;
+        public BossHomeCost cost;
         public BossHomeEnterTime enterTime;
+    }
+
+    [System.Serializable]
+    public class BossHomeCost
+    {
+        public int type;
+        public int num;
     }
 
     [System.Serializable]

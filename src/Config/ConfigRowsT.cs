@@ -151,7 +151,7 @@ namespace Config
     [System.Serializable]
     public class TimeActivityCondition
     {
-        public string type;
+        public int type;
         public string value;
     }
 
