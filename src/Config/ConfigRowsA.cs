@@ -27,14 +27,12 @@ namespace Config
     [System.Serializable]
     public class AcitivityCondition
     {
-        public string type;
         public int value;
     }
 
     [System.Serializable]
     public class AcitivityRewardType
     {
-        public string type;
         public string value;
     }
 
@@ -355,15 +353,11 @@ namespace Config
     [System.Serializable]
     public class BuyMountPracticePrice
     {
-        public string valType;
-        public int val;
     }
 
     [System.Serializable]
     public class BuyMountSoulPracticePrice
     {
-        public string valType;
-        public int val;
     }
 
     public class BuyStaDataTbl : ScriptableObject
@@ -374,7 +368,6 @@ namespace Config
     [System.Serializable]
     public class BuyStaPrice
     {
-        public string valType;
         public int val;
     }
 
@@ -682,7 +675,6 @@ namespace Config
     public class ChapterAwardTypeNum
     {
         public int type;
-        public int num;
     }
 
     [System.Serializable]

@@ -247,16 +247,11 @@ namespace Config
     {
         public int type;
         public int num;
-        public int isbind;
     }
 
     [System.Serializable]
     public class TypeNumIsbindRate
     {
-        public int type;
-        public int num;
-        public int isbind;
-        public int rate;
     }
 
     [System.Serializable]
@@ -366,7 +361,6 @@ namespace Config
     [System.Serializable]
     public class ValueTypeNum
     {
-        public string type;
         public int num;
     }
 
@@ -510,8 +504,6 @@ namespace Config
     [System.Serializable]
     public class XY
     {
-        public int x;
-        public int y;
     }
 }
 
