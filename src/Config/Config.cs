@@ -908,6 +908,7 @@ namespace Config
     [System.Serializable]
     public class SceneTemplate
     {
+        public enum SceneType { CAMP_WAR = ConfigGroup.SCENE_TYPE_CAMP_BATTLE, GUILD_MANOR = ConfigGroup.SCENE_TYPE_GUILD_MANOR, TOPWAR = ConfigGroup.SCENE_TYPE_PALACE }
         public int sceneId;
         public int sceneType;
         public string sceneName;
