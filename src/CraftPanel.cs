@@ -143,11 +143,11 @@ public class CraftPanel : Panel
 		Pool.GetComponent<UIEventListener>(btnClosePanel).onClick = OnClickClosePanel;
 
 		//注册红点
-		ManagerTemplate<RedPointManager>.instance.bindView(RedPointView.NameId.CRAFT_PAGE1_DECOMPOSE, btnPageList[0].hint);
-		ManagerTemplate<RedPointManager>.instance.bindView(RedPointView.NameId.CRAFT_PAGE2_COMPOSE, btnPageList[1].hint);
-		ManagerTemplate<RedPointManager>.instance.bindView(RedPointView.NameId.CRAFT_PAGE3_STRENGTH, btnPageList[2].hint);
-		ManagerTemplate<RedPointManager>.instance.bindView(RedPointView.NameId.CRAFT_PAGE4_ENVOTHION, btnPageList[3].hint);
-		ManagerTemplate<RedPointManager>.instance.bindView(RedPointView.NameId.CRAFT_PAGE5_TRANSFER, btnPageList[4].hint);
+		ManagerTemplate<RedPointManager>.instance.bindView(RedPointConstant.CRAFT_PAGE1_DECOMPOSE, btnPageList[0].hint);
+		ManagerTemplate<RedPointManager>.instance.bindView(RedPointConstant.CRAFT_PAGE2_COMPOSE, btnPageList[1].hint);
+		ManagerTemplate<RedPointManager>.instance.bindView(RedPointConstant.CRAFT_PAGE3_STRENGTH, btnPageList[2].hint);
+		ManagerTemplate<RedPointManager>.instance.bindView(RedPointConstant.CRAFT_PAGE4_ENVOTHION, btnPageList[3].hint);
+		ManagerTemplate<RedPointManager>.instance.bindView(RedPointConstant.CRAFT_PAGE5_TRANSFER, btnPageList[4].hint);
 	}
 	public override void _RefreshPanel()
 	{
@@ -279,16 +279,16 @@ public class CraftPanel : Panel
 		{
 			if (ManagerTemplate<CraftManager>.instance.HasRecipeCanUse())
 			{
-				ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE2_COMPOSE, 1);
+				ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE2_COMPOSE, 1);
 			}
 			else
 			{
-				ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE2_COMPOSE, 0);
+				ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE2_COMPOSE, 0);
 			}
 		}
 		else
 		{
-			ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE2_COMPOSE, 0);
+			ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE2_COMPOSE, 0);
 		}
 	}
 
@@ -298,16 +298,16 @@ public class CraftPanel : Panel
 		{
 			if (ManagerTemplate<ItemManager>.instance.HasEquipCanStrengthen())
 			{
-				RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE3_STRENGTH, 1);
+				RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE3_STRENGTH, 1);
 			}
 			else
 			{
-				RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE3_STRENGTH, 0);
+				RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE3_STRENGTH, 0);
 			}
 		}
 		else
 		{
-			RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointView.NameId.CRAFT_PAGE3_STRENGTH, 0);
+			RedPointNode tmp = ManagerTemplate<RedPointManager>.instance.updateRedPoint(RedPointConstant.CRAFT_PAGE3_STRENGTH, 0);
 		}
 	}
 }

@@ -304,11 +304,11 @@ public class MountManager : ManagerTemplate<MountManager>
         }
         if (nGemStoneShine || nWingShine || nMountShine || nKillBossShine)
         {
-            RedPointManager.instance.updateRedPoint(RedPointConst.OS_FEEDBACK_ACT, 1);
+            RedPointManager.instance.updateRedPoint(RedPointConstant.OS_FEEDBACK_ACT, 1);
         }
         else
         {
-            RedPointManager.instance.updateRedPoint(RedPointConst.OS_FEEDBACK_ACT, 0);
+            RedPointManager.instance.updateRedPoint(RedPointConstant.OS_FEEDBACK_ACT, 0);
         }
 
         List<bool> nList = new List<bool>();
@@ -455,7 +455,7 @@ public class MountManager : ManagerTemplate<MountManager>
 
         if (!isShow)
         {
-            RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_SKILL, 0);
+            RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_SKILL, 0);
             return;
         }
 
@@ -485,7 +485,7 @@ public class MountManager : ManagerTemplate<MountManager>
 
         if(dms == null)
         {
-            RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_SKILL, 0);
+            RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_SKILL, 0);
             return;
         }
 
@@ -518,7 +518,7 @@ public class MountManager : ManagerTemplate<MountManager>
             {
                 mountShine = 1;
             }
-            RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_SKILL, mountShine);
+            RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_SKILL, mountShine);
         }
     }
 
@@ -673,7 +673,7 @@ public class MountManager : ManagerTemplate<MountManager>
         }
 
         int iShine = (shine <= 0) ? 0 : 1;
-        RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_SOUL, iShine);
+        RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_SOUL, iShine);
     }
 
     /// <summary>
@@ -872,10 +872,10 @@ public class MountManager : ManagerTemplate<MountManager>
             // check.
             if (costGold == 0 || costBindGold == 0)
             {
-                RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_MAIN, 1);
+                RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_MAIN, 1);
             }else
             {
-                RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_MAIN, 0);
+                RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_MAIN, 0);
             }
 
             int needNum = 0;
@@ -897,7 +897,7 @@ public class MountManager : ManagerTemplate<MountManager>
             {
                 if (FirstLoadShine == true)
                 {
-                    RedPointManager.instance.updateRedPoint(RedPointConst.MOUNT_MAIN, 1);
+                    RedPointManager.instance.updateRedPoint(RedPointConstant.MOUNT_MAIN, 1);
                     FirstLoadShine = false;
                 }
             }

@@ -35,8 +35,8 @@ public class VipManager : ManagerTemplate<VipManager>
 		ProtocolManager.AddListener((int)MessageType.GET_PLAYER_VIP_REWARD_LIST_RESP, OnRewardListResp);
 		ProtocolManager.AddListener ((int)MessageType.CARD_FREE_HORN_TIMES_RESP, OnUpdateFreeHornTimesResp);
 		EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneEntered);
-		EventManager.instance.AddEventListener(PlayerManager.instance, EventName.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
-		EventManager.instance.AddEventListener(EventManager.instance, EventName.GET_HERO_INFO, OnGetHeroInfo);
+		EventManager.instance.AddEventListener(PlayerManager.instance, GameEvent.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
+		EventManager.instance.AddEventListener(EventManager.instance, GameEvent.GET_HERO_INFO, OnGetHeroInfo);
 		rewardList = new List<VipRewardInfo>();
 	}
 
@@ -291,8 +291,8 @@ public class VipManager : ManagerTemplate<VipManager>
 		// The free horn listener added in OnInit is not removed here.
 		ProtocolManager.RemoveListener((int)MessageType.GET_PLAYER_VIP_REWARD_LIST_RESP, OnRewardListResp);
 		EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneEntered);
-		EventManager.instance.RemoveEventListener(PlayerManager.instance, EventName.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
-		EventManager.instance.RemoveEventListener(EventManager.instance, EventName.GET_HERO_INFO, OnGetHeroInfo);
+		EventManager.instance.RemoveEventListener(PlayerManager.instance, GameEvent.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
+		EventManager.instance.RemoveEventListener(EventManager.instance, GameEvent.GET_HERO_INFO, OnGetHeroInfo);
 	}
 
 
