@@ -1,0 +1,93 @@
+global using Panel = PrireLin.GUI.Panel;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PrireLin.GUI
+{
+    /// <summary>
+    /// Base of the game's windows as UIManager opens them: its key (prefab path), the function
+    /// string it was opened with, the panel opened with it (SubordinateName) and the panels that may
+    /// stay open beside it (FitUINameList). _FirstInit runs once when made, _Init and _Opened each
+    /// time it is shown, _Dispose each time it is hidden.
+    /// </summary>
+    public class Panel : MonoBehaviour
+    {
+        public enum SUBTYPE
+        {
+            SUB_NONE = 0,
+            SUB_COM = 1,   // opened with its parent panel; CurConnectionName names the parent
+            SUB_FITED = 2, // stays open when other panels open; not laid out with them
+        }
+
+        public enum TYPEEX
+        {
+            TE_NONE = 0,
+            TE_CLOSE = 1,
+            TE_JOYEX = 2,  // the joystick stays usable while it is open
+        }
+
+        public SUBTYPE SubType = SUBTYPE.SUB_NONE;
+        public TYPEEX typeEx = TYPEEX.TE_NONE;
+        public List<string> FitUINameList = new List<string>();
+        public string SubordinateName = string.Empty;
+        public UIWidget uiWidge;
+        /// <summary>
+        /// Destroyed instead of pooled when closed.
+        /// </summary>
+        public bool nClearDelete = false;
+
+        public CloseParam closeParam;
+        public string mKeyName = string.Empty;
+        public string nFunString = string.Empty;
+        public string CurConnectionName = string.Empty;
+
+        protected void Awake()
+        {
+            _FirstInit();
+        }
+
+        protected void OnEnable()
+        {
+            _Init();
+            _Opened();
+        }
+
+        protected void OnDisable()
+        {
+            _Dispose();
+        }
+
+        public void FunPanel(string funType)
+        {
+            _FunPanel(funType);
+        }
+
+        protected virtual void _FirstInit()
+        {
+        }
+
+        protected virtual void _Init()
+        {
+        }
+
+        protected virtual void _Opened()
+        {
+        }
+
+        protected virtual void _Dispose()
+        {
+        }
+
+        public virtual void _RefreshPanel()
+        {
+        }
+
+        public virtual void _FunPanel(string funType)
+        {
+        }
+
+        public virtual void updateData(int evenId)
+        {
+        }
+    }
+}
