@@ -1,0 +1,6 @@
+/// <summary>
+/// Root of a reward scene.
+/// </summary>
+public class RewardScene : Scene
+{
+}
