@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+using NetProtocol;
+
+/// <summary>
+/// The members of the player's party, a row each (name, level, power); choosing another member's
+/// row selects that member on the party panel for the leader's buttons.
+/// </summary>
+public class MemberList : MonoBehaviour
+{
+    public PartyPanel panel;
+    public UILabel[] txtNames;
+    public UILabel[] txtLevels;
+    public UILabel[] txtPowers;
+    public UIToggle[] toggles;
+
+    private List<PlayerTeamMemberInfo> _members = new List<PlayerTeamMemberInfo>();
+
+    void Start()
+    {
+        if (toggles == null)
+        {
+            return;
+        }
+        for (int i = 0; i < toggles.Length; i++)
+        {
+            int index = i;
+            UIEventListener.Get(toggles[i].gameObject).onClick = go => OnSelect(index);
+        }
+    }
+
+    public void RefreshMemberList(List<PlayerTeamMemberInfo> members)
+    {
+        _members = members == null ? new List<PlayerTeamMemberInfo>() : new List<PlayerTeamMemberInfo>(members);
+        int rows = txtNames == null ? 0 : txtNames.Length;
+        for (int i = 0; i < rows; i++)
+        {
+            bool has = i < _members.Count;
+            txtNames[i].transform.parent.gameObject.SetActive(has);
+            txtNames[i].text = has ? _members[i].name : string.Empty;
+            SetText(txtLevels, i, has ? _members[i].level.ToString() : string.Empty);
+            SetText(txtPowers, i, has ? _members[i].combat.ToString() : string.Empty);
+        }
+    }
+
+    public void ClearPartyInfo()
+    {
+        RefreshMemberList(null);
+    }
+
+    private void SetText(UILabel[] labels, int i, string text)
+    {
+        if (labels != null && i < labels.Length)
+        {
+            labels[i].text = text;
+        }
+    }
+
+    private void OnSelect(int index)
+    {
+        if (panel == null || index >= _members.Count)
+        {
+            return;
+        }
+        PlayerTeamMemberInfo member = _members[index];
+        bool isOther = member.id != PlayerManager.me.id;
+        panel.selectMemberInfo = isOther ? member : null;
+        panel.btnAssignLeader.isEnabled = isOther;
+        panel.btnKickMember.isEnabled = isOther;
+    }
+}
