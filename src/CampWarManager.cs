@@ -1,4 +1,5 @@
 using NetProtocol;
+using PrireLin.Managers;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Config;
+using PrireLin.Managers;
 using UnityEngine;
 
 /// <summary>
