@@ -50,11 +50,6 @@ namespace PrireLin.Managers
         private BaseModule _curModule;
         private List<BaseModule> _additionalModules = new List<BaseModule>();
 
-        public BaseModule curModule
-        {
-            get { return _curModule; }
-        }
-
         public void GotoModule<T>(object data = null, Action callback = null, Action<AsyncOperation> progress = null) where T : BaseModule
         {
             GotoModule(typeof(T), data, callback, progress);

@@ -21,11 +21,6 @@ namespace PrireLin.Managers.Helper
             get { return _sceneName; }
         }
 
-        public object data
-        {
-            get { return _data; }
-        }
-
         public BaseModule()
         {
         }
