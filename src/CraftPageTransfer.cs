@@ -1,3 +1,5 @@
+using Hot_Point_Name = GameEvent;
+using Craft_Hot_Point_Name = CraftNotes;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using Craft_Hot_Point_Name = CraftNotes;
 using UnityEngine;
 using System.Collections;
 using System;

@@ -1,3 +1,4 @@
+using JZWLBaseEngine = PrireLin.ZALMERIOBaseEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using JZWLBaseEngine = PrireLin.ZALMERIOBaseEngine;
 using UnityEngine;
 using PureMVC.Patterns;
 using NetProtocol;

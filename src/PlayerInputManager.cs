@@ -1,3 +1,4 @@
+using CSTownEvents = GameEvent;
 using UnityEngine;
 using PureMVC.Patterns;
 using System.Collections;

@@ -1,3 +1,4 @@
+using ApplicationFacade = PureMVC.Patterns.Facade;
 using Config;
 using PrireLin.Managers;
 using NetProtocol;

@@ -131,7 +131,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
                 break;
             }
         }
-        EventManager.instance.DispatchEvent(RewardManager.instance, EventDefine.VITALITY_SHOW_RED);
+        EventManager.instance.DispatchEvent(RewardManager.instance, NewVitalityNotes.VITALITY_SHOW_RED);
     }
     void OnSceneLoaded(params System.Object[] args)
     {
@@ -241,7 +241,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
         RedPointManager.instance.updateFuncUnitNode((int)tmpReddata._FunctionType, tmpReddata.nData, true);
         RedPointManager.instance.updateRedPoint(RedPointManager.DAILY_TASK, tmpCan);
 
-        EventManager.instance.DispatchEvent(EventManager.instance, EventDefine.UPDATE_VITALITY_INFO);
+        EventManager.instance.DispatchEvent(EventManager.instance, TaskNotes.UPDATE_VITALITY_INFO);
         Object byObj = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/Reward/NewVitalityRewardPanel");
         if (byObj)
         {
