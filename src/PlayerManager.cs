@@ -14,7 +14,8 @@ using PrireLin.Managers;
 public class PlayerManager : ManagerTemplate<PlayerManager>
 {
     /// <summary>
-    /// Buff types (config ids) that protect a player from being hit or from toughness damage.
+    /// Buff types (config ids) that protect a player from being hit or from toughness damage; their
+    /// ids are the buff table's (not in the scripts), the members stand for them.
     /// </summary>
     public enum Buff
     {
