@@ -4,12 +4,17 @@ using UnityEngine;
 /// <summary>
 /// Base of the slot grids (backpack, gems, rewards, wings, ...): Build makes the slots from the slot
 /// template under the grid and hands each to GetSlot; the subclass keeps them and fills them.
+/// A grid given a slot count in its prefab builds itself at start. OnBuildFinish is called once
+/// the slots are made.
 /// </summary>
 public abstract class CommonStorage : MonoBehaviour
 {
     public GameObject slot;
     public UIGrid grid;
     public UIScrollView scrollview;
+    public int slotNum;
+
+    public UIEventListener.VoidDelegate OnBuildFinish;
 
     private List<GameObject> _slotObjects = new List<GameObject>();
 
@@ -20,6 +25,10 @@ public abstract class CommonStorage : MonoBehaviour
             slot.SetActive(false);
         }
         _InitStorage();
+        if (slotNum > 0)
+        {
+            Build(slotNum);
+        }
     }
 
     protected virtual void _InitStorage()
@@ -37,6 +46,10 @@ public abstract class CommonStorage : MonoBehaviour
     {
         if (_slotObjects.Count == count)
         {
+            if (OnBuildFinish != null)
+            {
+                OnBuildFinish(gameObject);
+            }
             return;
         }
         foreach (GameObject go in _slotObjects)
@@ -57,6 +70,10 @@ public abstract class CommonStorage : MonoBehaviour
         if (grid != null)
         {
             grid.Reposition();
+        }
+        if (OnBuildFinish != null)
+        {
+            OnBuildFinish(gameObject);
         }
     }
 

@@ -18,12 +18,16 @@ public class ComposeMenu : MonoBehaviour
     private List<GameObject> _firstButtons = new List<GameObject>();
     private List<GameObject> _secondButtons = new List<GameObject>();
     private List<GameObject> _recipeButtons = new List<GameObject>();
+    private Recipe _curRecipe;
+    private SubRecipe _curSubRecipe;
 
     /// <summary>
     /// Builds the recipe types and closes any open subtypes and recipes.
     /// </summary>
     public void InitFirstMenu()
     {
+        _curRecipe = null;
+        _curSubRecipe = null;
         Clear(_recipeButtons);
         Clear(_secondButtons);
         Clear(_firstButtons);
@@ -40,6 +44,8 @@ public class ComposeMenu : MonoBehaviour
     {
         Clear(_recipeButtons);
         Clear(_secondButtons);
+        _curRecipe = recipe;
+        _curSubRecipe = null;
         if (recipe == null)
         {
             return;
@@ -56,6 +62,7 @@ public class ComposeMenu : MonoBehaviour
     public void ShowComposeRecipe(SubRecipe subRecipe)
     {
         Clear(_recipeButtons);
+        _curSubRecipe = subRecipe;
         if (subRecipe == null)
         {
             return;
@@ -68,6 +75,25 @@ public class ComposeMenu : MonoBehaviour
                 Facade.Instance.SendNotification(CraftNotes.CRAFT_CHOOSE_RECIPE, c)));
         }
         Reposition();
+    }
+
+    /// <summary>
+    /// Builds the menu again with the same type and subtype open (after a compose, what can be
+    /// made has changed).
+    /// </summary>
+    public void UpdateMenu()
+    {
+        Recipe recipe = _curRecipe;
+        SubRecipe subRecipe = _curSubRecipe;
+        InitFirstMenu();
+        if (recipe != null)
+        {
+            ShowSecondMenu(recipe);
+        }
+        if (subRecipe != null)
+        {
+            ShowComposeRecipe(subRecipe);
+        }
     }
 
     private GameObject AddButton(GameObject template, string text, UIEventListener.VoidDelegate onClick)

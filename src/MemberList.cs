@@ -13,6 +13,7 @@ public class MemberList : MonoBehaviour
     public UILabel[] txtLevels;
     public UILabel[] txtPowers;
     public UIToggle[] toggles;
+    public RoleEquipView[] roleViews;
 
     private List<PlayerTeamMemberInfo> _members = new List<PlayerTeamMemberInfo>();
 
@@ -40,6 +41,52 @@ public class MemberList : MonoBehaviour
             txtNames[i].text = has ? _members[i].name : string.Empty;
             SetText(txtLevels, i, has ? _members[i].level.ToString() : string.Empty);
             SetText(txtPowers, i, has ? _members[i].combat.ToString() : string.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Fresh details of the members (level and power) as the server sent them.
+    /// </summary>
+    public void UpdateMembersInfo(List<PlayerGetOtherPlayerInfoResp> infos)
+    {
+        if (infos == null)
+        {
+            return;
+        }
+        for (int i = 0; i < _members.Count; i++)
+        {
+            PlayerGetOtherPlayerInfoResp info = infos.Find(e => e.other_id == _members[i].id);
+            if (info != null && info.player_info != null)
+            {
+                SetText(txtLevels, i, info.player_info.lv.ToString());
+                SetText(txtPowers, i, info.player_info.power.ToString());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shows each member's looks on its row; null clears them all.
+    /// </summary>
+    public void UpdateMembersOutLook(List<PlayerImageQueryResp> images)
+    {
+        if (roleViews == null)
+        {
+            return;
+        }
+        for (int i = 0; i < roleViews.Length; i++)
+        {
+            PlayerImageQueryResp image = null;
+            if (images != null && i < _members.Count)
+            {
+                long id = _members[i].id;
+                image = images.Find(e => e.id == id);
+            }
+            roleViews[i].gameObject.SetActive(image != null);
+            if (image != null)
+            {
+                List<OutlookPopertyList> outlooks = image.outlook == null ? new List<OutlookPopertyList>() : new List<OutlookPopertyList>(image.outlook);
+                roleViews[i].UpdateRoleView(outlooks, _members[i].career, _members[i].sex);
+            }
         }
     }
 

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// A red point count for a function button: the function (its FunctionHider.FunctionModule id)
-/// and the count.
+/// and the count. The latest count of each function is kept until Clear (a new login).
 /// </summary>
 public class RedPointEventData
 {
@@ -24,9 +26,17 @@ public class RedPointEventData
     public FuncType _FunctionType;
     public int nData;
 
+    private static Dictionary<FuncType, int> _latest = new Dictionary<FuncType, int>();
+
     public RedPointEventData(FuncType type, int data)
     {
         _FunctionType = type;
         nData = data;
+        _latest[type] = data;
+    }
+
+    public static void Clear()
+    {
+        _latest.Clear();
     }
 }

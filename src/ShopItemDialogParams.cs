@@ -125,11 +125,12 @@ public class ShopItemCurrency
 }
 
 /// <summary>
-/// What the buy dialog hands to OnBuy: the goods, the count, the caller's parameter and the chosen
-/// currency's data.
+/// What the buy dialog hands to OnBuy: the dialog, the goods, the count, the caller's parameter and
+/// the chosen currency's data.
 /// </summary>
 public class ShopItemBuyEvent
 {
+    public Panel panel;
     public long goodsID;
     public int num;
     public object exParams;
@@ -138,6 +139,7 @@ public class ShopItemBuyEvent
 
 public class ShopItemCancelEvent
 {
+    public Panel panel;
     public long goodsID;
     public int num;
     public object exParams;
