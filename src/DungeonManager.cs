@@ -566,7 +566,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
 		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
-		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, EventConfig.SCENE_PREPARED, LoadScene);
+		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
@@ -603,7 +603,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
-        PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, EventConfig.SAO_DANG_START, SaoDangStart);
+        PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //组队
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
@@ -660,7 +660,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
-        PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, EventConfig.SCENE_PREPARED, LoadScene);
+        PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
        
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
@@ -695,7 +695,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
-        PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, EventConfig.SAO_DANG_START, SaoDangStart);
+        PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //世界Boss
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);

@@ -1,3 +1,4 @@
+using FightEvents = GameEvent;
 using CSTownEvents = GameEvent;
 using UnityEngine;
 using PureMVC.Patterns;

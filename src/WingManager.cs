@@ -431,8 +431,8 @@ public class WingManager : ManagerTemplate<WingManager>
         get
         {
             // Returns 0 when the hero wears no wing.
-            if(PlayerManager.heroVO.OutLookDict.ContainsKey(OutLookVO.WING))
-                return PlayerManager.heroVO.OutLookDict[OutLookVO.WING].cfg_id ;
+            if(PlayerManager.heroVO.OutLookDict.ContainsKey((byte)PlayerData.OutlookProperty.OUTLOOK_PROPERTY_WING))
+                return PlayerManager.heroVO.OutLookDict[(byte)PlayerData.OutlookProperty.OUTLOOK_PROPERTY_WING].cfg_id ;
             return 0;
         }
     }
