@@ -82,7 +82,7 @@ public class LoadingMediator : Mediator
         {
             if (_view.progressBar != null)
             {
-                _view.progressBar.value = Mathf.Clamp01(data.loadingValue);
+                _view.progressBar.value = data.loadingValue;
             }
             if (_view.txtDesc != null)
             {

@@ -59,7 +59,7 @@ public class LoginMediator : Mediator
                 int code = (int)notification.Body;
                 if (code < 101)
                 {
-                    Facade.Instance.SendNotification("LOADING_CLOSE_LOAD");
+                    SendNotification("LOADING_CLOSE_LOAD");
                     _UI.pageCreateChar.txtOperHint.text = "角色登录失败:" + code;
                 }
                 break;

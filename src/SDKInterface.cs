@@ -74,7 +74,7 @@ public static class SDKPlatform
             case "GetDeviceModule":
                 return System.Environment.MachineName;
             case "GetAppName":
-                return Application.productName;
+                return System.Diagnostics.Process.GetCurrentProcess().ProcessName;
         }
         return null;
     }

@@ -89,5 +89,26 @@ namespace PrireLin.GUI
         public virtual void updateData(int evenId)
         {
         }
+
+        /// <summary>
+        /// Whether a part (view) of type T is among the panel's objects, shown or hidden.
+        /// </summary>
+        public bool HasPart<T>() where T : IViewDataUpdate
+        {
+            return GetComponentsInChildren<T>(true).Length > 0;
+        }
+
+        /// <summary>
+        /// Hands the data to every part of type T; false when none took it.
+        /// </summary>
+        public bool UpdatePart<T>(params object[] args) where T : IViewDataUpdate
+        {
+            bool updated = false;
+            foreach (T part in GetComponentsInChildren<T>(true))
+            {
+                updated |= part.UpdateData(args);
+            }
+            return updated;
+        }
     }
 }
