@@ -1,5 +1,4 @@
 using NetProtocol;
-using PrireLin.Managers;
 using UnityEngine;
 
 /// <summary>

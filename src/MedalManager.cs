@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Config;
-using PrireLin.Managers;
 using UnityEngine;
 
 /// <summary>
