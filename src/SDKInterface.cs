@@ -134,3 +134,14 @@ public class SDKJPush : SDKInterface<SDKJPush>
         DaltaVo.Log("JPush:" + msg);
     }
 }
+
+/// <summary>
+/// The platform's game notices, such as the download of a new version.
+/// </summary>
+public class SDKGameNotice : SDKInterface<SDKGameNotice>
+{
+    public void ShowDownload(object[] data)
+    {
+        CallAPI("ShowDownload", data);
+    }
+}
