@@ -7,8 +7,9 @@ namespace PrireLin.GUI
     /// <summary>
     /// Base of the game's windows as UIManager opens them: its key (prefab path), the function
     /// string it was opened with, the panel opened with it (SubordinateName) and the panels that may
-    /// stay open beside it (FitUINameList). _FirstInit runs once when made, _Init and _Opened each
-    /// time it is shown, _Dispose each time it is hidden.
+    /// stay open beside it (FitUINameList). _FirstInit runs when made, _Init once before its first
+    /// frame (after UIManager has set its fields), _Opened each time it is shown, _Dispose each time
+    /// it is hidden.
     /// </summary>
     public class Panel : MonoBehaviour
     {
@@ -46,9 +47,13 @@ namespace PrireLin.GUI
             _FirstInit();
         }
 
-        protected void OnEnable()
+        protected void Start()
         {
             _Init();
+        }
+
+        protected void OnEnable()
+        {
             _Opened();
         }
 
