@@ -524,6 +524,7 @@ namespace NetProtocol {
         public byte index;   //活动序号
         public byte status;   //奖励状态
         public short no;   //奖励item表ID
+        public enum EStatus { EStatus_Can_Take = 1, EStatus_Done = 2 }   //status; 0 is not reached
     }
     public class PlayerLivenessTaskInfo {   //玩家日常活动任务信息
         public byte index;   //活动序号

@@ -1087,6 +1087,7 @@ namespace NetProtocol {
 	public class TimeActivityReward {
 		public int reward_id;
 		public byte status;
+		public enum RewardStatus { CanReceive = 1 }
 	}
 
 	public class WeekRankPlayerPower {

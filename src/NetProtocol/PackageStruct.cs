@@ -222,6 +222,7 @@ namespace NetProtocol
         public int obj_max_hp;   //对象最大血量
         public byte from_type;   //技能类型
         public long from_id;   //技能idwarring
+        public enum FromType { TYPE_TASK = 1 }   //from_type
     }
     public class MapOutlookChangeResp {   //外观改变时的广播
         public long player_id;   //外观改变的玩家
@@ -292,6 +293,8 @@ namespace NetProtocol
         public int max_hp;   //最大血量 适用于玩家、魔物
         public byte status;   //对象状态 如：复活、死亡等适用于魔物
         public byte behaviour;   //行为模式 适用于魔物
+        public enum Status { STATUS_ALIVE = 0, STATUS_DEAD = 1 }   //status
+        public enum Behaviour { BEHAVIOUR_RELIVE = 1, BEHAVIOUR_REGAIN_LIFE = 2 }   //behaviour
     }
     /// <summary>
     /// Both the user and the target send their previous cell and their destination cell, so both

@@ -1,0 +1,28 @@
+// Practice messages and structures, written from their callers: public fields in wire order.
+using PrireLin.Net.Protocol;
+
+namespace NetProtocol
+{
+	public class PracticeOpenReq
+	{
+		public int id;
+	}
+
+	public class PracticeOpenResp
+	{
+	}
+
+	public class PracticePracticeResp
+	{
+	}
+
+	public class PracticeQueryResp
+	{
+	}
+
+	public class PracticeProgress
+	{
+		public int progress;
+		public int critical;
+	}
+}

@@ -1,0 +1,3 @@
+// Namespaces that NetManager.cs names in a using and nothing else declares.
+namespace PrireLin.Socials { }
+namespace PrireLin.Utility { }

@@ -1,0 +1,12 @@
+namespace PrireLin.Net.Sockets
+{
+    /// <summary>
+    /// States of the game's socket connection.
+    /// </summary>
+    public enum SocketState
+    {
+        Closed,
+        Connecting,
+        Connected,
+    }
+}
