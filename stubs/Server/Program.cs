@@ -32,7 +32,10 @@ public static class Program
         script = JObject.Parse(File.ReadAllText(args[0]));
         foreach (Command cmd in ProtocolCodec.ReadCommands(typeof(Command).Assembly))
         {
-            types[cmd.code] = cmd.resultType;
+            if (!types.ContainsKey(cmd.code))
+            {
+                types[cmd.code] = cmd.resultType;
+            }
         }
         int port = script.Value<int?>("port") ?? DEFAULT_PORT;
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);

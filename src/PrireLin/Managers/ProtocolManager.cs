@@ -38,14 +38,15 @@ namespace PrireLin.Managers
         }
 
         /// <summary>
-        /// A code stands for one body type; binding it to another throws.
+        /// A code stands for one body type: a second binding of it to another type is refused.
         /// </summary>
         public void AddCommand(Command cmd)
         {
             Command old;
             if (_commands.TryGetValue(cmd.code, out old) && old.resultType != cmd.resultType)
             {
-                throw new ArgumentException("code " + cmd.code + " is bound to " + old.resultType + " and " + cmd.resultType);
+                Debug.LogError("ProtocolManager: code " + cmd.code + " is bound to " + old.resultType + ", not to " + cmd.resultType);
+                return;
             }
             _commands[cmd.code] = cmd;
         }
