@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks a pooled effect object; Recycle returns it to the Pool.
+/// Marks a pooled effect object; Recycle hands it back to the pool (ParticleRecycler does so when
+/// its particles are done).
 /// </summary>
 public class Recycler : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Helper for saving data as XML. LocalDataManager holds one but saves through StateStorage, so
-/// no member of it is called.
+/// Saver of the local account data as XML; the local data is kept through StateStorage.
 /// </summary>
 public class XmlSaver
 {

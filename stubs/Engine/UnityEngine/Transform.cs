@@ -24,7 +24,7 @@ namespace UnityEngine
 				Quaternion rot = rotation;
 				GameObject g = gameObject;
 				bool was = g.activeInHierarchy;
-				if (parentT != null) parentT.children.Remove(this); else Loop.roots.Remove(g);
+				if (parentT != null) Loop.RemoveRef(parentT.children, this); else Loop.RemoveRef(Loop.roots, g);
 				parentT = value;
 				if (parentT != null) parentT.children.Add(this);
 				else if (!g.isAsset) Loop.roots.Add(g);
@@ -77,8 +77,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public void Translate(Vector3 translation) { localPosition += localRotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }

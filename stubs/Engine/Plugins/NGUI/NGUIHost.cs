@@ -7,11 +7,12 @@
 //                               is disabled (a disabled button's collider takes no touch).
 //   NGUIHost.Press(go, down)    OnPress(down) alone (a held press).
 //   NGUIHost.Type(go, text)     selects go's UIInput and sets its value (onChange); a text ending
-//                               in "\n" is submitted as the Enter key does (onSubmit).
+//                               in "\n" is submitted as the Enter key does (UIInput.onSubmit, then
+//                               OnSubmit sent to the object, e.g. UIEventListener.onSubmit).
 //   NGUIHost.Slide(go, value)   sets go's UISlider/UIProgressBar value as a drag does (onChange).
 //   NGUIHost.Describe(go)       the widget state of go for a tree listing, e.g.
-//                               "label: text", "toggle: on", "input: text", "button: disabled";
-//                               "" when go has no widget.
+//                               "label: text", "toggle: on", "input: text", "button: disabled",
+//                               "sprite: name" (when it has one); "" when go has none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,7 +48,11 @@ public static class NGUIHost
 		Select(go);
 		bool submit = text.EndsWith("\n");
 		input.value = submit ? text.Substring(0, text.Length - 1) : text;
-		if (submit) input.Submit();
+		if (submit)
+		{
+			input.Submit();
+			Notify(go, "OnSubmit");
+		}
 		return true;
 	}
 
@@ -65,7 +70,7 @@ public static class NGUIHost
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is UILabel) parts.Add("label: " + ((UILabel)c).text);
-			else if (c is UISprite) parts.Add("sprite: " + ((UISprite)c).spriteName);
+			else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName)) parts.Add("sprite: " + ((UISprite)c).spriteName);
 			else if (c is UIInput) parts.Add("input: " + ((UIInput)c).value);
 			else if (c is UIToggle) parts.Add("toggle: " + (((UIToggle)c).value ? "on" : "off"));
 			else if (c is UIProgressBar) parts.Add((c is UISlider ? "slider: " : "progress: ") + ((UIProgressBar)c).value.ToString("0.##", CultureInfo.InvariantCulture));
