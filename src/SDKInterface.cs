@@ -74,7 +74,7 @@ public static class SDKPlatform
             case "GetDeviceModule":
                 return System.Environment.MachineName;
             case "GetAppName":
-                return Application.productName;
+                return System.Diagnostics.Process.GetCurrentProcess().ProcessName;
         }
         return null;
     }
@@ -132,5 +132,16 @@ public class SDKJPush : SDKInterface<SDKJPush>
     public void CallBack(string msg)
     {
         DaltaVo.Log("JPush:" + msg);
+    }
+}
+
+/// <summary>
+/// The platform's game notices, such as the download of a new version.
+/// </summary>
+public class SDKGameNotice : SDKInterface<SDKGameNotice>
+{
+    public void ShowDownload(object[] data)
+    {
+        CallAPI("ShowDownload", data);
     }
 }

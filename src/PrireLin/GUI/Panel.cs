@@ -7,8 +7,9 @@ namespace PrireLin.GUI
     /// <summary>
     /// Base of the game's windows as UIManager opens them: its key (prefab path), the function
     /// string it was opened with, the panel opened with it (SubordinateName) and the panels that may
-    /// stay open beside it (FitUINameList). _FirstInit runs once when made, _Init and _Opened each
-    /// time it is shown, _Dispose each time it is hidden.
+    /// stay open beside it (FitUINameList). _FirstInit runs when made, _Init once before its first
+    /// frame (after UIManager has set its fields), _Opened each time it is shown, _Dispose each time
+    /// it is hidden.
     /// </summary>
     public class Panel : MonoBehaviour
     {
@@ -46,9 +47,13 @@ namespace PrireLin.GUI
             _FirstInit();
         }
 
-        protected void OnEnable()
+        protected void Start()
         {
             _Init();
+        }
+
+        protected void OnEnable()
+        {
             _Opened();
         }
 
@@ -88,6 +93,27 @@ namespace PrireLin.GUI
 
         public virtual void updateData(int evenId)
         {
+        }
+
+        /// <summary>
+        /// Whether a part (view) of type T is among the panel's objects, shown or hidden.
+        /// </summary>
+        public bool HasPart<T>() where T : IViewDataUpdate
+        {
+            return GetComponentsInChildren<T>(true).Length > 0;
+        }
+
+        /// <summary>
+        /// Hands the data to every part of type T; false when none took it.
+        /// </summary>
+        public bool UpdatePart<T>(params object[] args) where T : IViewDataUpdate
+        {
+            bool updated = false;
+            foreach (T part in GetComponentsInChildren<T>(true))
+            {
+                updated |= part.UpdateData(args);
+            }
+            return updated;
         }
     }
 }

@@ -10,7 +10,7 @@ public class tk2dSpriteCollectionSize
 
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
-	public List<string> spriteNames = new List<string>();
+	[SerializeField] List<string> spriteNames = new List<string>();
 
 	/// <summary>A collection from a TexturePacker text: one sprite per "filename" entry.</summary>
 	public static tk2dSpriteCollectionData CreateFromTexturePacker(tk2dSpriteCollectionSize size, string texturePackerFileContents, Texture texture)
@@ -23,27 +23,21 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		return data;
 	}
 
-	public int GetSpriteIdByName(string name) { return spriteNames.IndexOf(name); }
+	internal int GetSpriteIdByName(string name) { return spriteNames.IndexOf(name); }
 }
 
 public class tk2dBaseSprite : MonoBehaviour
 {
-	public tk2dSpriteCollectionData Collection;
-	public int spriteId;
+	[SerializeField] tk2dSpriteCollectionData collection;
+	[SerializeField] int spriteId;
 	public Color color = Color.white;
 	public int SortingOrder;
 
 	public void SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
 	{
-		Collection = newCollection;
-		SetSprite(spriteName);
-	}
-
-	public bool SetSprite(string spriteName)
-	{
-		int id = Collection == null ? -1 : Collection.GetSpriteIdByName(spriteName);
+		collection = newCollection;
+		int id = collection == null ? -1 : collection.GetSpriteIdByName(spriteName);
 		if (id >= 0) spriteId = id;
-		return id >= 0;
 	}
 }
 
@@ -58,7 +52,11 @@ public class tk2dSpriteAnimationClip
 	public string name = "";
 	public float fps = 30f;
 	public WrapMode wrapMode = WrapMode.Loop;
-	public int frameCount = 1;
+	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+}
+
+public class tk2dSpriteAnimationFrame
+{
 }
 
 public class tk2dSpriteAnimation : MonoBehaviour
@@ -82,8 +80,9 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public tk2dSpriteAnimation Library;
 	public int DefaultClipId;
-	tk2dSpriteAnimationClip currentClip;
-	int currentFrame;
+	[System.NonSerialized] tk2dSpriteAnimationClip currentClip;
+	[System.NonSerialized] int currentFrame;
+	[System.NonSerialized] float clipTime;
 
 	public tk2dSpriteAnimationClip DefaultClip
 	{
@@ -100,13 +99,27 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Play(string name) { Play(GetClipByName(name)); }
 	public void Play(tk2dSpriteAnimationClip clip) { PlayFromFrame(clip, 0); }
 	public void PlayFromFrame(int frame) { PlayFromFrame(currentClip ?? DefaultClip, frame); }
-	public void PlayFromFrame(string name, int frame) { PlayFromFrame(GetClipByName(name), frame); }
 
-	public void PlayFromFrame(tk2dSpriteAnimationClip clip, int frame)
+	void PlayFromFrame(tk2dSpriteAnimationClip clip, int frame)
 	{
 		currentClip = clip;
-		currentFrame = frame;
+		SetFrame(frame);
 	}
 
-	public void SetFrame(int frame) { currentFrame = frame; }
+	public void SetFrame(int frame)
+	{
+		currentFrame = frame;
+		clipTime = currentClip == null || currentClip.fps <= 0f ? 0f : frame / currentClip.fps;
+	}
+
+	/// <summary>Moves through the clip's frames at its fps: a looping clip wraps round, any other
+	/// stops on its last frame.</summary>
+	void Update()
+	{
+		if (currentClip == null || currentClip.frames.Length == 0) return;
+		clipTime += Time.deltaTime;
+		int n = currentClip.frames.Length, f = (int)(clipTime * currentClip.fps);
+		bool loop = currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Loop || currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.LoopSection || currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.RandomLoop;
+		currentFrame = loop ? f % n : Mathf.Min(f, n - 1);
+	}
 }

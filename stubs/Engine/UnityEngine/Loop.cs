@@ -8,12 +8,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	/// <summary>Host API for the Player stand-in: LoadScene(name), Frame(), Frames(n), Find(path), Roots.</summary>
+	/// <summary>Host API for the Player stand-in: LoadScene(name), Frame(), Frames(n), Find(path), Roots, Quit().</summary>
 	public static class PlayerLoopHost
 	{
+		/// <summary>Simulated seconds per frame (Time.deltaTime at timeScale 1).</summary>
+		public const float SecondsPerFrame = 1f / 30f;
+
 		/// <summary>Destroys the objects not kept by DontDestroyOnLoad and builds Scenes/name from prefabs.txt.</summary>
 		public static void LoadScene(string name) { Loop.LoadLevelNow(name); }
-		/// <summary>Runs one frame (time advances by Time.fixedStep).</summary>
+		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy, level load.</summary>
 		public static void Frame() { Loop.Frame(); }
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Loop.Frame(); }
 		/// <summary>Finds an object (active or not) by names joined by '/', starting with a root's name.</summary>
@@ -27,6 +30,11 @@ namespace UnityEngine
 					if (t != null) return t.gameObject;
 				}
 			return null;
+		}
+		/// <summary>Sends OnApplicationQuit to every live script, as the player does when it closes.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour mb in Loop.behaviours.ToArray()) if (!mb.destroyed) Loop.Call(mb, "OnApplicationQuit");
 		}
 		/// <summary>The live root objects of the scene, in creation order.</summary>
 		public static GameObject[] Roots { get { return Loop.roots.FindAll(g => g.IsAlive).ToArray(); } }
@@ -45,6 +53,13 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+
+		/// <summary>Removes by reference (Object.Equals treats all destroyed objects as equal, as in Unity).</summary>
+		internal static void RemoveRef<T>(List<T> list, T item) where T : class
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0) list.RemoveAt(i);
+		}
 		static string pendingLevel;
 		static AsyncOperation pendingLevelOp;
 
@@ -57,15 +72,16 @@ namespace UnityEngine
 				{
 					mb.started = true;
 					IEnumerator e = Call(mb, "Start") as IEnumerator;
-					if (e != null && Runnable(mb)) StartCoroutine(mb, e, null);
+					if (e != null && Runnable(mb)) StartCoroutine(mb, e);
 				}
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runnable(mb)) Call(mb, "Update");
 			RunInvokes();
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runnable(mb)) Call(mb, "LateUpdate");
 			RunCoroutines(true);
-			foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
-				if (p.Value <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.Key); }
+			List<KeyValuePair<Object, float>> due = pendingDestroy.FindAll(p => p.Value <= Time.time);
+			pendingDestroy.RemoveAll(p => p.Value <= Time.time);
+			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;
@@ -94,7 +110,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (mb.destroyed || !mb.go.activeInHierarchy)
@@ -102,7 +118,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, root = e, method = method };
+			Coroutine co = new Coroutine { owner = mb };
 			co.stack.Push(e);
 			coroutines.Add(co);
 			Step(co);
@@ -212,8 +228,8 @@ namespace UnityEngine
 			{
 				Transform p = go.transform.parent;
 				DestroyTree(go);
-				if (p != null) p.children.Remove(go.transform);
-				roots.Remove(go);
+				if (p != null) RemoveRef(p.children, go.transform);
+				RemoveRef(roots, go);
 				return;
 			}
 			Component c = obj as Component;
@@ -221,7 +237,7 @@ namespace UnityEngine
 			{
 				if (c is Transform) return;
 				DestroyComponent(c);
-				c.go.components.Remove(c);
+				RemoveRef(c.go.components, c);
 				return;
 			}
 			obj.destroyed = true;
@@ -242,7 +258,7 @@ namespace UnityEngine
 			{
 				if (mb.enabled && mb.go.activeInHierarchy) Call(mb, "OnDisable");
 				Call(mb, "OnDestroy");
-				behaviours.Remove(mb);
+				RemoveRef(behaviours, mb);
 				StopCoroutines(mb);
 				invokes.RemoveAll(i => i.owner == (object)mb);
 			}
@@ -260,8 +276,7 @@ namespace UnityEngine
 		internal static void LoadLevelNow(string name)
 		{
 			foreach (GameObject g in roots.ToArray()) if (!g.keep) DestroyNow(g);
-			foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
-				if (p.Key.destroyed) pendingDestroy.Remove(p);
+			pendingDestroy.RemoveAll(p => p.Key.destroyed);
 			GameObject scene = Resources.Load("Scenes/" + name) as GameObject;
 			if (scene == null) { Debug.LogError("Level '" + name + "' couldn't be loaded."); return; }
 			Application.loadedLevelName = name;
@@ -278,6 +293,7 @@ namespace UnityEngine
 			if (m == null) return null;
 			try { return m.Invoke(mb, args); }
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+			catch (ArgumentException ex) { Debug.LogException(ex); }
 			return null;
 		}
 

@@ -11,10 +11,7 @@ public class UIButton : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color defaultColor = Color.white;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	/// <summary>The game's NGUI build adds the button's own label and its red-dot hint (a
-	/// ButtonHint, the game's class, on a child; found by that name, since this assembly cannot
-	/// name the game's types).</summary>
-	public UILabel mLabel;
+	[SerializeField] UILabel mButtonLabel;
 	[SerializeField] Component mHint;
 	[SerializeField] string mNormalSprite;
 	bool mIsEnabled = true;
@@ -24,6 +21,8 @@ public class UIButton : MonoBehaviour
 		get { return enabled && mIsEnabled; }
 		set { mIsEnabled = value; }
 	}
+
+	void Awake() { if (tweenTarget == null) tweenTarget = gameObject; }
 
 	public string normalSprite
 	{
@@ -36,6 +35,22 @@ public class UIButton : MonoBehaviour
 		}
 	}
 
+	/// <summary>The game's NGUI build: the button's own label, the first under it; a button
+	/// with none gets a blank one (as a prefab's serialized field would be filled).</summary>
+	public UILabel mLabel
+	{
+		get
+		{
+			if (mButtonLabel == null) foreach (UILabel l in GetComponentsInChildren<UILabel>(true)) { mButtonLabel = l; break; }
+			if (mButtonLabel == null) mButtonLabel = NGUIParts.Child(this, "mLabel", typeof(UILabel)) as UILabel;
+			return mButtonLabel;
+		}
+		set { mButtonLabel = value; }
+	}
+
+	/// <summary>The game's NGUI build: the button's red-dot hint, a ButtonHint (the game's class,
+	/// found and added by that name, since this assembly cannot name the game's types) under
+	/// the button; one is added when there is none.</summary>
 	public dynamic hint
 	{
 		get
@@ -43,6 +58,7 @@ public class UIButton : MonoBehaviour
 			if (mHint == null)
 				foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>(true))
 					if (mb.GetType().Name == "ButtonHint") { mHint = mb; break; }
+			if (mHint == null) mHint = NGUIParts.Child(this, "hint", "ButtonHint");
 			return mHint;
 		}
 	}
@@ -51,8 +67,7 @@ public class UIButton : MonoBehaviour
 	/// normal and checked labels) gets the text.</summary>
 	public void SetButtonLabel(string text, bool all = false)
 	{
-		if (mLabel == null) mLabel = GetComponentInChildren<UILabel>();
-		if (mLabel != null) mLabel.text = text;
+		mLabel.text = text;
 		if (all) foreach (UILabel l in GetComponentsInChildren<UILabel>(true)) l.text = text;
 	}
 
@@ -67,26 +82,18 @@ public class UIButton : MonoBehaviour
 
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
-	public string normalSprite;
-	public string disabledSprite;
 	bool mIsEnabled = true;
 
 	public bool isEnabled
 	{
 		get { return enabled && mIsEnabled; }
-		set
-		{
-			mIsEnabled = value;
-			if (target != null && !string.IsNullOrEmpty(value ? normalSprite : disabledSprite))
-				target.spriteName = value ? normalSprite : disabledSprite;
-		}
+		set { mIsEnabled = value; }
 	}
 }
 
 public class UIButtonScale : MonoBehaviour
 {
-	public Transform tweenTarget;
+	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
 	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
 }
 
@@ -102,8 +109,8 @@ public class UIToggle : MonoBehaviour
 	public bool isNeedReset;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	bool mIsActive = true;
-	bool mStarted;
+	[System.NonSerialized] bool mIsActive = true;
+	[System.NonSerialized] bool mStarted;
 
 	public bool value
 	{
@@ -114,8 +121,6 @@ public class UIToggle : MonoBehaviour
 			else if (group == 0 || value || optionCanBeNone) Set(value);
 		}
 	}
-
-	public bool isChecked { get { return value; } set { this.value = value; } }
 
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
@@ -144,7 +149,7 @@ public class UIToggle : MonoBehaviour
 			for (int i = 0, imax = list.Count; i < imax; )
 			{
 				UIToggle t = list[i];
-				if (t != this && t.group == group) t.Set(false);
+				if (t != null && t != this && t.group == group) t.Set(false);
 				if (list.Count != imax) { imax = list.Count; i = 0; }
 				else ++i;
 			}
@@ -208,7 +213,7 @@ public class UIProgressBar : MonoBehaviour
 	}
 
 	/// <summary>Shows the value on the foreground: a sprite's fill amount.</summary>
-	public void ForceUpdate()
+	protected void ForceUpdate()
 	{
 		UISprite sp = foregroundWidget as UISprite;
 		if (sp != null) sp.fillAmount = mValue;
@@ -230,9 +235,9 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] string mValue = "";
-	string mDefaultText;
-	bool mSelected;
-	int mSelStart, mSelEnd;
+	[SerializeField] string mDefaultText;
+	[System.NonSerialized] bool mSelected;
+	[System.NonSerialized] int mSelStart, mSelEnd;
 
 	public string defaultText
 	{
@@ -314,5 +319,19 @@ public class UICamera : MonoBehaviour
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
+}
+
+/// <summary>Blank parts made for a widget whose prefab would have had them.</summary>
+static class NGUIParts
+{
+	/// <summary>A new child of c's object named name with a component of type (a Type or a type
+	/// name), its own serialized fields filled as the engine fills a placeholder's.</summary>
+	public static Component Child(Component c, string name, object type)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = c.transform;
+		Component part = type is System.Type ? go.AddComponent((System.Type)type) : go.AddComponent((string)type);
+		Cloner.Fill(go, 1);
+		return part;
+	}
 }

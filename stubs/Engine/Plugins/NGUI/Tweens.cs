@@ -7,25 +7,20 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
 	public static UITweener current;
 
-	public Style style = Style.Once;
 	public float delay;
 	public float duration = 1f;
 	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	bool mForward = true;
+	[System.NonSerialized] bool mForward = true;
 
 	/// <summary>Puts the tweened value at factor (0 = from, 1 = to).</summary>
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	void Update()
 	{
-		float end = mForward ? 1f : 0f;
-		OnUpdate(end, style == Style.Once);
-		if (style != Style.Once) return;
+		OnUpdate(mForward ? 1f : 0f, true);
 		enabled = false;
 		if (current != null) return;
 		current = this;
@@ -107,36 +102,23 @@ public class TweenTransform : UITweener
 
 public class UIPlayTween : MonoBehaviour
 {
-	public enum Trigger { OnClick }
-	public enum EnableCondition { DoNothing, EnableThenPlay }
-	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1 }
-
 	public GameObject tweenTarget;
 	public int tweenGroup;
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 	public bool resetOnPlay;
-	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
-	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	int mActive;
-	bool mForward;
+	[System.NonSerialized] int mActive;
 
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Play(true); }
+	/// <summary>A click plays it forward (NGUI's default trigger).</summary>
+	void OnClick() { if (enabled) Play(true); }
 
-	/// <summary>Plays the target's tweens of tweenGroup; onFinished runs when all have ended.</summary>
+	/// <summary>Plays the target's (by default its own object's) tweens of tweenGroup; onFinished
+	/// runs when all have ended. An inactive target plays nothing.</summary>
 	public void Play(bool forward)
 	{
 		GameObject go = tweenTarget == null ? gameObject : tweenTarget;
-		if (!go.activeInHierarchy)
-		{
-			if (ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
-			go.SetActive(true);
-		}
+		if (!go.activeInHierarchy) return;
 		mActive = 0;
-		mForward = forward;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-		foreach (UITweener tw in tweens)
+		foreach (UITweener tw in go.GetComponents<UITweener>())
 		{
 			if (tw.tweenGroup != tweenGroup) continue;
 			++mActive;
@@ -152,19 +134,14 @@ public class UIPlayTween : MonoBehaviour
 		if (--mActive == 0) Finish();
 	}
 
-	void Finish()
-	{
-		GameObject go = tweenTarget == null ? gameObject : tweenTarget;
-		if ((int)disableWhenFinished != 0 && (int)disableWhenFinished == (mForward ? 1 : -1)) go.SetActive(false);
-		EventDelegate.Execute(onFinished);
-	}
+	void Finish() { EventDelegate.Execute(onFinished); }
 }
 
 public class UISpriteAnimation : MonoBehaviour
 {
 	/// <summary>The game's NGUI build: called when the animation has shown its last frame.</summary>
 	public System.Action OnAniFinished;
-	bool mActive = true;
+	[System.NonSerialized] bool mActive = true;
 
 	/// <summary>The animation (played once) jumps to its last frame on its next Update.</summary>
 	void Update()
