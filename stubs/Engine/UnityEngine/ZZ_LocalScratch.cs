@@ -1,1 +1,0 @@
-namespace UnityEngine { public class Texture : Object { } public class Shader : Object { } public struct RaycastHit { public Vector3 point; } }
