@@ -77,6 +77,30 @@ public abstract class CommonStorage : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Grows the grid to size slots, keeping those already made (a smaller size removes none).
+    /// </summary>
+    public void Bulid_Sunny(int size)
+    {
+        GameObject parent = grid != null ? grid.gameObject : gameObject;
+        for (int i = _slotObjects.Count; i < size; i++)
+        {
+            GameObject go = NGUITools.AddChild(parent, slot);
+            go.name = slot.name + i;
+            go.SetActive(true);
+            _slotObjects.Add(go);
+            GetSlot(go);
+        }
+        if (grid != null)
+        {
+            grid.Reposition();
+        }
+        if (OnBuildFinish != null)
+        {
+            OnBuildFinish(gameObject);
+        }
+    }
+
     public void HideAllSlot()
     {
         foreach (GameObject go in _slotObjects)

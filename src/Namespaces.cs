@@ -44,7 +44,6 @@ namespace ZALMERIOGame.UI { }
 namespace Game.UI { }
 namespace Common { }
 namespace Common.Manager { }
-namespace Protocol { }
 namespace StructAttribute { }
 namespace LocalModels { }
 namespace LocalModels.Bean { }
