@@ -133,7 +133,7 @@ public class GameState : State
                     }
                     // An iOS type other than Null overrides any platform value chosen above.
                     Engine engine = PrireLin.ZALMERIOBaseEngine.instance as Engine;
-                    if (engine.getIosType() != IosType.Null)
+                    if (engine.getIosType() != IOSType.Null)
                     {
                         req.platform = engine.getIosTypeStr();
                     }

@@ -1,9 +1,10 @@
 /// <summary>
-/// The iOS channel the build is for (Engine.iosType): the App Store (iphoneios) or a
-/// jailbreak store.
+/// The iOS channel the build is for (Engine.iosType): none (Null, a build for another platform),
+/// the App Store (iphoneios) or a jailbreak store.
 /// </summary>
 public enum IOSType
 {
+    Null,
     iphoneios,
     pp,
     ky,
