@@ -48,6 +48,13 @@ namespace NetProtocol
 	{
 	}
 
+	public class PanelId
+	{
+		public byte id;
+		public int status;
+		public int effect;
+	}
+
 	[Cmd(26015, typeof(GemstoneActivityInfoResp))]
 	class GemstoneActivityInfoRespCommand : Command { }
 

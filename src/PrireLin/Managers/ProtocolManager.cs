@@ -100,6 +100,11 @@ namespace PrireLin.Managers
             SocketManager.instance.SendMessage(code, body);
         }
 
+        public void SendMessage<T>(int code, T body)
+        {
+            SocketManager.instance.SendMessage(code, body);
+        }
+
         /// <summary>
         /// Main thread (SocketManager.Update): decodes a message and calls its listeners.
         /// </summary>

@@ -64,7 +64,7 @@ namespace PrireLin.Managers
         public void Connect(string ip, int port)
         {
             Close();
-            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
             _socket = socket;
             _state = SocketState.Connecting;
             try
@@ -144,7 +144,7 @@ namespace PrireLin.Managers
             }
         }
 
-        public void SendMessage(int code, object body)
+        public void SendMessage(int code, object body = null)
         {
             if (_state != SocketState.Connected)
             {

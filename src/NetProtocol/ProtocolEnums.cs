@@ -1,0 +1,18 @@
+// State enums of the protocol, as callers name them. Numbers the callers give are kept (status 0 is
+// "not reached", 1 "can take": see the callers' comments); the others are the plain order
+// none / can / done and must match the server script.
+namespace NetProtocol
+{
+	public enum ActiveStatus { kActive = 1 }
+	// AccumulationActivityResp.type: 2 recharge, 3 consume (NewActivityManager)
+	public enum ActivityType { ChargeActivity = 2, ConsumeActivity = 3 }
+	public enum CommonState { CS_NO_ACTIVE = 0, CS_TIMELIMIT = 1, CS_FOREVER = 2 }
+	public enum ConsumeItemStatus { UNRECEIVED = 0, EXCHANGE = 2 }
+	public enum FashionActiveWay { FA_COND = 1, FA_BUY = 2 }
+	public enum FashionType { FT_NO_COND = 0, FT_BUY = 1, FT_SCORE = 2, FT_EVENT = 3 }
+	public enum GenderType { GT_MALE = 1 }
+	public enum GuildNuggetRewardState { GUILD_NUGGET_REWARD_STATE_CAN_GET = 1, GUILD_NUGGET_REWARD_STATE_GET = 2 }
+	public enum GuildRewardStatus { GUILD_REWARD_STATUS_CAN_GET = 1 }
+	public enum RewardStatus { RS_AllowGet = 1 }
+	public enum WorldBossDamRewardType { WBDRT_REWARD_CAN = 1 }
+}

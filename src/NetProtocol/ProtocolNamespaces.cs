@@ -1,0 +1,3 @@
+// Protocol namespaces that callers name only in a using.
+namespace Phoenix.Protocol.Client { }
+namespace Phoenix.Protocol.Raid { }
