@@ -14,7 +14,7 @@ namespace NetProtocol
 		public short location;
 		public long goods_id;
 		public short total;
-		public byte bind;
+		public short bind;
 		public GoodsPropertyList[] property_list;
 		public int remain_strengthen;
 		public int exp;
