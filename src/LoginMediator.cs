@@ -6,8 +6,9 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the role panel in the Login scene: the roles of the account (none: character creation
-/// at once), the creation page on LOGIN_PREPARE_CREATE_ROLE, and a failed enter or create
-/// (ACCOUNT_ENTER_COMP with a code below 101) back on the page with its code.
+/// at once; on a role change, the roles of the last account login), the creation page on
+/// LOGIN_PREPARE_CREATE_ROLE, and a failed enter or create (ACCOUNT_ENTER_COMP with a code below
+/// 101) back on the page with its code.
 /// </summary>
 public class LoginMediator : Mediator
 {
@@ -15,6 +16,7 @@ public class LoginMediator : Mediator
     public const string LOGIN_PANEL = "UI/Prefab/Login/LoginPanel";
     public const string CHAR_UNIT = "UI/Prefab/Login/CharUnit";
 
+    private static RoleSnapshot[] lastRoles;
     private LoginView _UI;
 
     public LoginMediator(object data)
@@ -22,16 +24,12 @@ public class LoginMediator : Mediator
     {
         GameObject go = Pool.Get(LOGIN_PANEL, Scene.Instance.uiLayer);
         _UI = go == null ? null : go.GetComponent<LoginView>();
-        RoleSnapshot[] roles = null;
+        // A role change (ChangeRoleResp) shows the roles of the last account login again.
         if (data is AccountLoginResp)
         {
-            roles = (data as AccountLoginResp).role_list;
+            lastRoles = (data as AccountLoginResp).role_list;
         }
-        else if (data is ChangeRoleResp)
-        {
-            roles = (data as ChangeRoleResp).role_list;
-        }
-        ShowRoles(roles == null ? new RoleSnapshot[0] : roles);
+        ShowRoles(lastRoles == null ? new RoleSnapshot[0] : lastRoles);
     }
 
     public override IList<string> ListNotificationInterests()
