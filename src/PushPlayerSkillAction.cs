@@ -176,7 +176,7 @@ public class PushPlayerSkillAction : ITickObject
     {
         // Pooled object. If the animation resource is missing, the object keeps whatever library
         // it already had.
-        GameObject skillOBJ = ZALMERIOUnitys.Pool.Get(ZALMERIOUnitys.ResConfig.MAP_SKILL_EFFECT);
+        GameObject skillOBJ = Pool.Get(ResConfig.MAP_SKILL_EFFECT);
         tk2dSpriteAnimator skillAni = skillOBJ.GetComponent<tk2dSpriteAnimator>();
         tk2dSpriteAnimation res = ManagerTemplate<AniResManager>.instance.GetAssetAnimation("110501_1", AnimationResData.AniType.skill);
         if (res != null)
