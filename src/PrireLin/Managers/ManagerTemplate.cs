@@ -1,4 +1,4 @@
-using PrireLin.Interfaces;
+using PureMVC.Patterns;
 
 namespace PrireLin.Managers
 {
@@ -22,6 +22,11 @@ namespace PrireLin.Managers
         }
 
         private int _disposeOrder;
+
+        protected static Facade facade
+        {
+            get { return (Facade)Facade.Instance; }
+        }
 
         public void Init()
         {
