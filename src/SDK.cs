@@ -120,6 +120,14 @@ public class SDK : SDKInterface<SDK>
         OnMessage(int.Parse(index < 0 ? message : message.Substring(0, index)), index < 0 ? string.Empty : message.Substring(index + 1));
     }
 
+    /// <summary>
+    /// The extra info a platform's payment carries back to the game: the order.
+    /// </summary>
+    protected string GetExInfo(PayParam payParam, OrderResult resp)
+    {
+        return resp.data;
+    }
+
     protected Dictionary<string, object> NewParam()
     {
         return new Dictionary<string, object>();
