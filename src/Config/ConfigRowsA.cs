@@ -216,6 +216,7 @@ namespace Config
     [System.Serializable]
     public class AutoAtkSkillCfg
     {
+        public int career;
         public string desc;
         public List<int> skills;
     }
@@ -326,6 +327,7 @@ namespace Config
         public string name;
         public string desc;
         public string icon;
+        public string resId;
         public int dataType;
         public int isShow;
         public int benefit;
@@ -517,6 +519,9 @@ namespace Config
     public class CfgMedalUpgrade
     {
         public long id;
+        public int nextId;
+        public int upLv;
+        public List<UpCurrency> upCurrency;
     }
 
     [System.Serializable]
@@ -698,12 +703,11 @@ namespace Config
     }
 
     /// <summary>
-    /// Codes of the conditions a dungeon row lists; a value is read with its (int) cast.
+    /// Condition types of a dungeon row's conds, read with an (int) cast.
     /// </summary>
     public enum CompleteListSave
     {
-        NONE,
-        LEVEL,
+        LEVEL = ConfigGroup.CONDITION_TYPE_LEVEL,
     }
 
     [System.Serializable]
