@@ -1,3 +1,5 @@
+using FightEvents = GameEvent;
+using CSTownEvents = GameEvent;
 using UnityEngine;
 using PureMVC.Patterns;
 using System.Collections;
