@@ -48,13 +48,6 @@ namespace NetProtocol
 	{
 	}
 
-	public class PanelId
-	{
-		public byte id;
-		public int status;
-		public int effect;
-	}
-
 	[Cmd(26015, typeof(GemstoneActivityInfoResp))]
 	class GemstoneActivityInfoRespCommand : Command { }
 
