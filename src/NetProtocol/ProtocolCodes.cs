@@ -34,6 +34,11 @@ namespace GameProtocol
 		AuctionPutOffShelves = 41023,
 		AuctionGetInfo = 41028,	// GetAuctionInfoReq
 	}
+	// a tip id: 201 is the bag-full tip (LuckyPanel)
+	public enum ErrorCode
+	{
+		BagFull = 201,
+	}
 	public enum Misc
 	{
 		PlayerInfoUpdate = 1,	// code unknown

@@ -3,6 +3,10 @@
 // none / can / done and must match the server script.
 namespace NetProtocol
 {
+	// The result a listener gets as args[0]: 0 when the message arrived whole (ProtocolManager)
+	public enum GErrorCode { ERRNO_SUCCESS = 0 }
+	public enum ErrorCode { SUCCESS = 0 }
+	public enum ErrorType { PROTOCAL_ERROR_NO = 0 }
 	public enum ActiveStatus { kActive = 1 }
 	// AccumulationActivityResp.type: 2 recharge, 3 consume (NewActivityManager)
 	public enum ActivityType { ChargeActivity = 2, ConsumeActivity = 3 }

@@ -124,7 +124,7 @@ namespace PrireLin.Net.Protocol
         {
             if (type.IsEnum)
             {
-                type = Enum.GetUnderlyingType(type);
+                type = System.Enum.GetUnderlyingType(type);
                 value = value == null ? Activator.CreateInstance(type) : Convert.ChangeType(value, type);
             }
             switch (Type.GetTypeCode(type))
@@ -162,7 +162,7 @@ namespace PrireLin.Net.Protocol
         {
             if (type.IsEnum)
             {
-                return Enum.ToObject(type, ReadValue(Enum.GetUnderlyingType(type), data, ref pos));
+                return System.Enum.ToObject(type, ReadValue(System.Enum.GetUnderlyingType(type), data, ref pos));
             }
             switch (Type.GetTypeCode(type))
             {
