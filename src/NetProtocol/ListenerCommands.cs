@@ -164,8 +164,6 @@ namespace NetProtocol
 	class GoodsDecomposeListUpdateRespCommand : Command { }
 	[Cmd(15811, typeof(GemstoneInfoResp))]
 	class GemstoneInfoRespCommand : Command { }
-	[Cmd(20046, typeof(MergeExpStateResp))]
-	class MergeExpStateResp20046Command : Command { }
 	[Cmd(32002, typeof(DungeonLeaveResp))]
 	class DungeonLeaveRespCommand : Command { }
 	[Cmd(32004, typeof(DungeonInfoResp))]
