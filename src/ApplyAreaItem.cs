@@ -3,7 +3,6 @@ using PureMVC.Patterns;
 using PrireLin.Managers;
 using NetProtocol;
 using Config;
-using Protocol;
 using UnityEngine;
 
 

@@ -4,7 +4,6 @@ using PrireLin.Managers;
 using NetProtocol;
 using Config;
 using System.Collections.Generic;
-using Protocol;
 using UnityEngine;
 
 

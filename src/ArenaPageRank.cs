@@ -1,3 +1,4 @@
+using NetProtocol;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using AnimationResData;
+using static AnimationResData;
 
 /// <summary>
 /// Shared base for animated avatar parts; subclasses choose the animation resource in InitPart or

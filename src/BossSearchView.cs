@@ -1,3 +1,4 @@
+using PrireLin.Managers;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Config;
-using Engine;
+using static Engine;
 using PrireLin.Managers;
 using NetProtocol;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using NetProtocol;
 using UnityEngine;
 
 

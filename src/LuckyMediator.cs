@@ -1,3 +1,4 @@
+using NetProtocol;
 using System.Collections.Generic;
 using PrireLin.Managers;
 using PureMVC.Interfaces;

@@ -2,7 +2,7 @@ using HighlightingSystem;
 using PrireLin.Managers.Helper;
 using PrireLin.Utils;
 using Config;
-using MapInfo;
+using static MapInfo;
 using NetProtocol;
 using UnityEngine;
 using PureMVC.Interfaces;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using MapInfo;
+using static MapInfo;
 using PrireLin.Component.Helper;
 
 /// <summary>

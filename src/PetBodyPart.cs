@@ -1,6 +1,6 @@
 using UnityEngine;
 using NetProtocol;
-using AnimationResData;
+using static AnimationResData;
 
 public class PetBodyPart : BasePart
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NetProtocol;
-using AnimationResData;
+using static AnimationResData;
 
 /// <summary>
 /// Overhead label set for one player: name, HP bar, VIP, card and team badges, and guild and title

@@ -1,5 +1,5 @@
 using UnityEngine;
-using AnimationResData;
+using static AnimationResData;
 
 
 public class WeaponPart : BasePart

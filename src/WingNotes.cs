@@ -1,5 +1,6 @@
 using UnityEngine;
 using NetProtocol;
+using UPCOST = WingData.WingUpCost;
 
 /// <summary>
 /// Note names, each string equal to its constant's name. Several also match the manager event names

@@ -6,6 +6,9 @@ namespace NetProtocol
 	// The result a listener gets as args[0]: 0 when the message arrived whole (ProtocolManager)
 	public enum GErrorCode { ERRNO_SUCCESS = 0 }
 	public enum ErrorCode { SUCCESS = 0 }
+	// A chat message's type on the wire: the channels of SendChatMSG.ChatType (World 1, Guild 2, Team 3,
+	// Private 4); 0 is a message with no channel, shown under ALL; the horn takes the first unused channel.
+	public enum ChatType { CASE = 0, ALL = 1, UNION = 2, TEAM = 3, PRIVATE = 4, SPEAKER = 7 }
 	public enum ErrorType { PROTOCAL_ERROR_NO = 0 }
 	public enum ActiveStatus { kActive = 1 }
 	// AccumulationActivityResp.type: 2 recharge, 3 consume (NewActivityManager)

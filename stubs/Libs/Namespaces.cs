@@ -6,3 +6,4 @@ namespace SmartFoxClientAPI.Data { internal static class NamespaceMarker { } }
 namespace Sfs2X.Util { internal static class NamespaceMarker { } }
 namespace com.netease.protobuf { internal static class NamespaceMarker { } }
 namespace XMLParser { internal static class NamespaceMarker { } }
+namespace SimpleFramework.Main { internal static class NamespaceMarker { } }
