@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SimpleAI.Navigation;
+using PrireLin;
 using PrireLin.Managers;
 using UnityEngine;
 using Config;
