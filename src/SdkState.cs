@@ -8,8 +8,8 @@ using PureMVC.Patterns;
 /// The state the game starts in: the platform SDK's sign-in, then the version init, then
 /// AccountState with the account login request built from the sign-in (null when the SDK gave no
 /// account, so the login screen asks for one).
-/// Parameters: an optional module type and an optional Action run once the state is entered
-/// (a sign-in replayed by an SDK).
+/// Parameters: the module to show meanwhile (InitializeModule when none is given) and an optional
+/// Action run once the state is entered (a sign-in replayed by an SDK).
 /// </summary>
 public class SdkState : State
 {
@@ -33,6 +33,17 @@ public class SdkState : State
         data.isShowDesc = true;
         Facade.Instance.SendNotification("LOADING_START_LOAD", data);
         EventManager.instance.AddEventListener(EventManager.instance, SDKManager.LOGIN_COMPLETE, _OnSdkLoginComplete);
+        Type moduleType = eventParams.Length > 0 ? eventParams[0] as Type : null;
+        if (moduleType == null)
+        {
+            // InitializeModule takes false: the account login module is gone to after the socket
+            // connects (AccountState), not by it.
+            ModuleManager.instance.GotoModule(typeof(InitializeModule), false);
+        }
+        else
+        {
+            ModuleManager.instance.GotoModule(moduleType);
+        }
         StartCoroutine(OpenLogin());
         foreach (object param in eventParams)
         {
