@@ -27,14 +27,12 @@ namespace Config
     [System.Serializable]
     public class AcitivityCondition
     {
-        public string type;
         public int value;
     }
 
     [System.Serializable]
     public class AcitivityRewardType
     {
-        public string type;
         public string value;
     }
 
@@ -262,9 +260,16 @@ namespace Config
     public class BlessingData
     {
         public int id;
-        public Goods goods;
+        public BlessingGoods goods;
         public int blessingCount;
         public int seekBlessingCd;
+    }
+
+    [System.Serializable]
+    public class BlessingGoods
+    {
+        public int gid;
+        public short number;
     }
 
     public class BossHomeDataTbl : ScriptableObject
@@ -348,15 +353,11 @@ namespace Config
     [System.Serializable]
     public class BuyMountPracticePrice
     {
-        public string valType;
-        public int val;
     }
 
     [System.Serializable]
     public class BuyMountSoulPracticePrice
     {
-        public string valType;
-        public int val;
     }
 
     public class BuyStaDataTbl : ScriptableObject
@@ -367,7 +368,6 @@ namespace Config
     [System.Serializable]
     public class BuyStaPrice
     {
-        public string valType;
         public int val;
     }
 
@@ -435,8 +435,15 @@ namespace Config
         public string descCost;
         public string descReward;
         public int time;
-        public CurTypeNum cost;
+        public BossHomeCost cost;
         public BossHomeEnterTime enterTime;
+    }
+
+    [System.Serializable]
+    public class BossHomeCost
+    {
+        public int type;
+        public int num;
     }
 
     [System.Serializable]
@@ -668,7 +675,6 @@ namespace Config
     public class ChapterAwardTypeNum
     {
         public int type;
-        public int num;
     }
 
     [System.Serializable]
