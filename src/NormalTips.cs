@@ -81,7 +81,7 @@ public class NormalTips : Tips
     {
         if (place == null)
         {
-            place = ManagerTemplate<PrireLin.Managers.UIManager>.instance.MainMenuUI.defaultTipsPlace.transform;
+            place = ManagerTemplate<UIManager>.instance.MainMenuUI.defaultTipsPlace.transform;
         }
 
         GameObject obj = Pool.Get("UI/Prefab/Backpack/NormalTip", place);
