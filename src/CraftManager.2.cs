@@ -107,12 +107,12 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		ProtocolManager.instance.AddProtocolListent(15554,this._OnGetStrengthenResp);
 		ProtocolManager.instance.AddProtocolListent(15555,this._OnGetBuyStrengthenNumResp);
 		ProtocolManager.instance.AddProtocolListent(15572,this._OnGetPlayerResolveExp);
-		ManagerTemplate<EventManager>.instance.AddEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
-		ManagerTemplate<EventManager>.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
+		EventManager.instance.AddEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
+		EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
 		
-		ManagerTemplate<EventManager>.instance.AddEventListener(EventManager.instance,"EQUIPMENT_UPDATE",this._OnPlayerGoodsUpdate);
-		ManagerTemplate<EventManager>.instance.AddEventListener(EventManager.instance,"BACKPACK_UPDATE",this._OnPlayerGoodsUpdate);
-		ManagerTemplate<EventManager>.instance.AddEventListener(ManagerTemplate<ItemManager>.instance,"STORAGE_DATA_READY",this._OnPlayerGoodsUpdate);
+		EventManager.instance.AddEventListener(EventManager.instance,"EQUIPMENT_UPDATE",this._OnPlayerGoodsUpdate);
+		EventManager.instance.AddEventListener(EventManager.instance,"BACKPACK_UPDATE",this._OnPlayerGoodsUpdate);
+		EventManager.instance.AddEventListener(ManagerTemplate<ItemManager>.instance,"STORAGE_DATA_READY",this._OnPlayerGoodsUpdate);
 
 	}
 
@@ -122,12 +122,12 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		ProtocolManager.instance.RemoveProtocolListent(15554,this._OnGetStrengthenResp);
 		ProtocolManager.instance.RemoveProtocolListent(15555,this._OnGetBuyStrengthenNumResp);
 		ProtocolManager.instance.RemoveProtocolListent(15572,this._OnGetPlayerResolveExp);
-		ManagerTemplate<EventManager>.instance.RemoveEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
-		ManagerTemplate<EventManager>.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
+		EventManager.instance.RemoveEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
+		EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
 		
-		ManagerTemplate<EventManager>.instance.RemoveEventListener(EventManager.instance,"EQUIPMENT_UPDATE",this._OnPlayerGoodsUpdate);
-		ManagerTemplate<EventManager>.instance.RemoveEventListener(EventManager.instance,"BACKPACK_UPDATE",this._OnPlayerGoodsUpdate);
-		ManagerTemplate<EventManager>.instance.RemoveEventListener(ManagerTemplate<ItemManager>.instance,"STORAGE_DATA_READY",this._OnPlayerGoodsUpdate);
+		EventManager.instance.RemoveEventListener(EventManager.instance,"EQUIPMENT_UPDATE",this._OnPlayerGoodsUpdate);
+		EventManager.instance.RemoveEventListener(EventManager.instance,"BACKPACK_UPDATE",this._OnPlayerGoodsUpdate);
+		EventManager.instance.RemoveEventListener(ManagerTemplate<ItemManager>.instance,"STORAGE_DATA_READY",this._OnPlayerGoodsUpdate);
 	}
 
 
@@ -276,12 +276,12 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 			// the same message.
 			if(proto.status==1)
 			{
-				ManagerTemplate<EventManager>.instance.DispatchEvent(ManagerTemplate<CraftManager>.instance,"CRAFT_STRENGTHEN_SUCCESS",new object[]{proto});
+				EventManager.instance.DispatchEvent(ManagerTemplate<CraftManager>.instance,"CRAFT_STRENGTHEN_SUCCESS",new object[]{proto});
 			}
 			else
 			{
 				TipsManager.ShowTip(214);
-				ManagerTemplate<EventManager>.instance.DispatchEvent(ManagerTemplate<CraftManager>.instance,"CRAFT_STRENGTHEN_FAIL",new object[]{proto});
+				EventManager.instance.DispatchEvent(ManagerTemplate<CraftManager>.instance,"CRAFT_STRENGTHEN_FAIL",new object[]{proto});
 			}
 		}
 	}
