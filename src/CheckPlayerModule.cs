@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrireLin.Managers.Helper;
+using PureMVC.Patterns;
 
 
 /// <summary>

@@ -617,7 +617,7 @@ public class DungeonsView : Panel
     }
     private CurDungeonDataEx nCurData = new CurDungeonDataEx();
     public string nLastDungeonData = string.Empty;
-    public void OnEnterDungeons(int floor)
+    public void OnEnterDungeons(int floor = 0)
     {
         //1.判断体力
         

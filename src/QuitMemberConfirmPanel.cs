@@ -43,9 +43,9 @@ public class QuitMemberConfirmPanel : UIViewBase
     private void OnClickOK(GameObject go)
     {
         MemberEditObj obj = new MemberEditObj();
-        // Removal uses the same APPOINT_PLAYER notification as promotion, with the quitMember type
+        // Removal uses the same APPOINT_PLAYER notification as promotion, with the quit type
         // and a single id.
-        obj.type = (int)MemberEditObj.editType.quitMember;
+        obj.type = (int)MemberEditObj.editType.quit;
         List<long> ids = new List<long>();
         ids.Add(info.id);
         obj.ids = ids;

@@ -7,8 +7,15 @@ namespace NetProtocol
 	public enum GErrorCode { ERRNO_SUCCESS = 0 }
 	public enum ErrorCode { SUCCESS = 0 }
 	// A chat message's type on the wire: the channels of SendChatMSG.ChatType (World 1, Guild 2, Team 3,
-	// Private 4); 0 is a message with no channel, shown under ALL; the horn takes the first unused channel.
-	public enum ChatType { CASE = 0, ALL = 1, UNION = 2, TEAM = 3, PRIVATE = 4, SPEAKER = 7 }
+	// Private 4); 0 is a message with no channel, shown under ALL; the horn is ConfigGroup.CHAT_TYPE_HORN.
+	public enum ChatType { CASE = 0, ALL = 1, UNION = 2, TEAM = 3, PRIVATE = 4, SPEAKER = 10 }
+	// The same chat_type as the chat lines name it (system 5 as ChatView/TipsMediator set it). SOCIAIT and PARTY
+	// are the other lines that carry a speaker's name (scene 12, horn 10: BiliBiliView heads a horn with them);
+	// VOICE has no value in src/ and takes the next free one.
+	public enum CHAT_TYPE { CHAT_ALL = 0, CHAT_WORLD = 1, CHAT_GUILD = 2, CHAT_TEAM = 3, CHAT_PERSONAL = 4, CHAT_SYSTEM = 5,
+		CHAT_PARTY = 10, CHAT_SOCIAIT = 12, CHAT_VOICE = 13 }
+	// RespChatInfo.content_type: 2 is text (BaseMsgItem, TipsMediator), 1 voice (ChatMediator.FillChatInfo)
+	public enum ContentType { SOUND = 1, TEXT = 2 }
 	public enum ErrorType { PROTOCAL_ERROR_NO = 0 }
 	public enum ActiveStatus { kActive = 1 }
 	// AccumulationActivityResp.type: 2 recharge, 3 consume (NewActivityManager)
