@@ -94,7 +94,7 @@ public class NewVitalityPanel : TaskViewChild
 			Config.LivenessData taskData1 = RewardManager.me.GetLivenessData(sp1.index);
 			Config.LivenessData taskData2 = RewardManager.me.GetLivenessData(sp2.index);
 
-			if (PlayerManager.me.isOpenUI(taskData1.lv) == true)
+			if (PlayerManager.instance.isOpenUI(taskData1.lv) == true)
 			{
 				unlockpoint1 = 90;
 			}
@@ -102,7 +102,7 @@ public class NewVitalityPanel : TaskViewChild
 			{
 				unlockpoint1 = -90;
 			}
-			if (PlayerManager.me.isOpenUI(taskData2.lv) == true)
+			if (PlayerManager.instance.isOpenUI(taskData2.lv) == true)
 			{
 				unlockpoint2 = 90;
 			}

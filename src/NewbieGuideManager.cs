@@ -19,7 +19,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
     protected override void OnInit()
     {
         ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
-        EventManager.instance.AddEventListener(EventManager.instance,EventManager.EVENT_SCENE_PREPARED, LoadScene);
+        EventManager.instance.AddEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
         mGuideInfoTbl = DataManager.instance.GetData<GuideInfoTbl>(ResConfig.TPL_NEWBIE_GUIDE);
         // Duplicate guide names in the table keep the first row, so later rows with the same name
         // are never used.
@@ -38,7 +38,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         nIsShow = false;
         nIsGoto = true;
         ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
-        EventManager.instance.RemoveEventListener(EventManager.instance,EventManager.EVENT_SCENE_PREPARED, LoadScene);
+        EventManager.instance.RemoveEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
     }
 	
 	/// <summary>

@@ -61,9 +61,9 @@ public class NextFunctionView : Panel
         for (int k = 0; k < temp.Count; k++)
         {
             // Shows only functions still locked, up to the number of item slots.
-            if (PlayerManager.me.isOpenUI(temp[k]) == false && nFunctionSp.Count > count)
+            if (PlayerManager.instance.isOpenUI(temp[k]) == false && nFunctionSp.Count > count)
             {
-                nFunctionSp[count].setInfo(PlayerManager.me.GetFuncOpenCfg(temp[k]).icon, PlayerManager.me.GetFuncOpenCfg(temp[k]).itemDesc);
+                nFunctionSp[count].setInfo(PlayerManager.instance.GetFuncOpenCfg(temp[k]).icon, PlayerManager.instance.GetFuncOpenCfg(temp[k]).itemDesc);
                 nFunctionSp[count].gameObject.SetActive(true);
                 count++;
             }

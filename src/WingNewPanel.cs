@@ -2,6 +2,7 @@ using UnityEngine;
 using PrireLin.Managers;
 using NetProtocol;
 using Config;
+using PureMVC.Patterns;
 
 public class WingNewPanel : Panel
 {

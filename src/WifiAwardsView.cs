@@ -1,0 +1,19 @@
+using UnityEngine;
+using PrireLin.Managers;
+
+/// <summary>
+/// Wi-Fi reward part of the daily activity panel (DailyAwards/WiFiAwards_beat1): ActivityManager
+/// hands it the new state when the Wi-Fi reward record or claim arrives; the button is on while
+/// today's reward is untaken (status 0), as the panel's red point counts it.
+/// </summary>
+public class WifiAwardsView : UIViewBase, IViewDataUpdate
+{
+    public UIButton btnGetReward;
+
+    public bool UpdateData(params object[] args)
+    {
+        NetProtocol.WifiRewardInfoResp data = ManagerTemplate<ActivityManager>.instance.WifiActivityData;
+        btnGetReward.isEnabled = data != null && data.status == 0;
+        return true;
+    }
+}
