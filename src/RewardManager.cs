@@ -97,7 +97,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
         if (nChickenInfo != null && nChickenInfo.open_time != 0)
         {
             int tmpOpenT = nChickenInfo.open_time;
-            int tmpToday = nChickenInfo.timestamp;
+            int tmpToday = (int)nChickenInfo.timestamp;
             if (tmpToday < tmpOpenT)
             {
                 tmpEat = true;

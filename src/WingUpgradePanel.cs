@@ -512,7 +512,7 @@ public class WingUpgradePanel : Panel
 
             #region 计算一键花销
             // 今日升级次数是todayuptimes
-            int empty = tempWingdata.Cfg.starLv - tempWingdata.Info.cur_lv;//当前进度升满所需次数
+            int empty = tempWingdata.Cfg.starLv - (int)tempWingdata.Info.cur_lv;//当前进度升满所需次数
 
             CostOnceinfo = 0;
             int k = todayuptimes;

@@ -485,9 +485,9 @@ namespace Config
         public Increment goldIncre;
         public Increment bindGoldIncre;
         public Increment materialIncre;
-        public List<int> upCountLimit;
-        public List<int> uplvGold;
-        public List<int> uplvBindGold;
+        public List<CountValue> upCountLimit;
+        public List<CountValue> uplvGold;
+        public List<CountValue> uplvBindGold;
         public List<GoodsList> uplvCond;
     }
 
