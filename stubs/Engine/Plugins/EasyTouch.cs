@@ -58,6 +58,8 @@ public class EasyJoystick : MonoBehaviour
 	public static event JoystickTouchUpHandler On_JoystickTouchUp;
 	public static event JoystickMoveEndHandler On_JoystickMoveEnd;
 
+	/// <summary>The game's build: an object shown while the stick is at rest (the scripts toggle it).</summary>
+	public GameObject deadZoneMask;
 	[System.NonSerialized] Vector2 joystickAxis;
 	bool mEnable = true;
 

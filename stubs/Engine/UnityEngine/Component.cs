@@ -15,6 +15,8 @@ namespace UnityEngine
 		public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool CompareTag(string t) { return go.CompareTag(t); }
+		/// <summary>Unity 4's Component.active: its GameObject's active flag.</summary>
+		public bool active { get { return go.active; } set { go.active = value; } }
 		public ParticleSystem particleSystem { get { return go.GetComponent<ParticleSystem>(); } }
 		public Camera camera { get { return go.GetComponent<Camera>(); } }
 
