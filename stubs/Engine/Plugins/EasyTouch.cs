@@ -58,10 +58,18 @@ public class EasyJoystick : MonoBehaviour
 	public static event JoystickTouchUpHandler On_JoystickTouchUp;
 	public static event JoystickMoveEndHandler On_JoystickMoveEnd;
 
-	/// <summary>The game's build: an object shown while the stick is at rest (the scripts toggle it).</summary>
+	/// <summary>The game's build: an object shown while the stick is at rest (the scripts toggle it).
+	/// As with the game's scripts' fields, a placeholder gets a blank child of that name.</summary>
 	public GameObject deadZoneMask;
 	[System.NonSerialized] Vector2 joystickAxis;
 	bool mEnable = true;
+
+	void Awake()
+	{
+		if (deadZoneMask != null) return;
+		deadZoneMask = new GameObject("deadZoneMask");
+		deadZoneMask.transform.parent = transform;
+	}
 
 	public Vector2 JoystickAxis { get { return joystickAxis; } }
 

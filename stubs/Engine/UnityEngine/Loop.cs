@@ -282,6 +282,10 @@ namespace UnityEngine
 			Application.loadedLevelName = name;
 			GameObject inst = (GameObject)Object.Instantiate(scene);
 			inst.name = scene.name;
+			// Every scene holds Unity's default camera, tagged MainCamera (Camera.main).
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
 		}
 
 		// ---- messages ----
