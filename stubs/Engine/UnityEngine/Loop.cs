@@ -280,12 +280,13 @@ namespace UnityEngine
 			GameObject scene = Resources.Load("Scenes/" + name) as GameObject;
 			if (scene == null) { Debug.LogError("Level '" + name + "' couldn't be loaded."); return; }
 			Application.loadedLevelName = name;
-			GameObject inst = (GameObject)Object.Instantiate(scene);
-			inst.name = scene.name;
-			// Every scene holds Unity's default camera, tagged MainCamera (Camera.main).
+			// Every scene holds Unity's default camera, tagged MainCamera (Camera.main), made before the
+			// scene's scripts wake.
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
+			GameObject inst = (GameObject)Object.Instantiate(scene);
+			inst.name = scene.name;
 		}
 
 		// ---- messages ----
