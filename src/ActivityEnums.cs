@@ -28,8 +28,8 @@ public static class viewLayer
 // function unit is 58 (NewActivityView binds "NEW_ACTIVITY" + i under "FunctionUnit" + 58).
 public enum ProtocalEnums { OPEN_ACTIVITY_TYPE_LVFIRST_RECHAREG = 0, MGRType_SMALL_ACTIVITY = 58 }
 
-// IdReward.id of PlayerFindBackInfoResp/PlayerRewardFindBackReq: the experience entry (no value in src; declaration order).
-public enum RewardBackType { REWARD_BACK_PLAYING_EXP = 0 }
+// IdReward.id of PlayerFindBackInfoResp/PlayerRewardFindBackReq: the experience entry is 5 (ExpFindShortcut).
+public enum RewardBackType { REWARD_BACK_PLAYING_EXP = 5 }
 
 // PlayerRewardFindBackReq.type: as ExpFindView's buttons are numbered (btn1 exp, btn2 coin, btn4 gold).
 public enum FindBackStyle { STYLE_EXP = 1, STYLE_COIN = 2, STYLE_GOLD = 4 }
