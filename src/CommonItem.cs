@@ -19,7 +19,7 @@ public class CommonItem
     public CommonItem()
     { }
 
-    public CommonItem(long itemID, short num)
+    public CommonItem(long itemID, short num = -1)
     {
         // This builds a preview item from an ID and a count.
         item = new InvGameItem(itemID, 0, num);

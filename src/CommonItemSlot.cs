@@ -659,7 +659,7 @@ public class CommonItemSlot : UIViewBase
 		}
 	}
 
-	public void UpdateCommonItemSlot(long itemid, int itemnum, bool showtips)
+	public void UpdateCommonItemSlot(long itemid, int itemnum, bool showtips = true)
 	{
 		CommonItem commonItem = new CommonItem();
 		// The count is cast to short, so counts above 32767 wrap.
@@ -668,7 +668,7 @@ public class CommonItemSlot : UIViewBase
 		this.UpdateCommonItemSlot(commonItem);
 	}
 
-	public void UpdateCommonItemSlot(InvGameItem item, bool showtips)
+	public void UpdateCommonItemSlot(InvGameItem item, bool showtips = true)
 	{
 		CommonItem commonItem = new CommonItem();
 		commonItem.item = item;

@@ -74,7 +74,7 @@ public class InvGameItem
 	/// These constructors leave miteminfo null. A missing config is logged and replaced by the
 	/// default config.
 	/// </summary>
-	public	InvGameItem(long id,short loc,short num)
+	public	InvGameItem(long id,short loc = 0,short num = 0)
 	{
 		Goodscfg item = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(id);            
 		location  = loc;

@@ -392,7 +392,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         }
     }
 
-    public static void UseItem(long ownid, int num)
+    public static void UseItem(long ownid, int num = 1)
     {
         GoodsUseGoodsReq useitemreq = new GoodsUseGoodsReq() { id = ownid, num = num };
         ProtocolManager.instance.SendMessage(15550, useitemreq);
@@ -3288,6 +3288,26 @@ public class ItemManager : ManagerTemplate<ItemManager>
         WRONG_LEVEL,    //4
         _LastNotUse,
 
+    }
+
+    /// <summary>
+    /// Item types (Goodscfg.type); each value is the number that the same check in
+    /// NewMountEquipMediator and BackPackMediator names (8, 11, 13, 31).
+    /// </summary>
+    public enum ITEM_TYPE
+    {
+        ITEM_PET = ConfigGroup.GOODS_TYPE_BOOK,
+        ITEM_MOUNT = ConfigGroup.GOODS_TYPE_STONE,
+        ITEM_MOUNTEQUIP = ConfigGroup.GOODS_TYPE_MOUNT_EQUIP,
+        ITEM_PHOTO = ConfigGroup.GOODS_TYPE_GEMSTONE,
+    }
+
+    /// <summary>
+    /// Item subtypes (Goodscfg.subtype); mat is the exp stone, which GemTips also keeps unequipped.
+    /// </summary>
+    public enum EquipType
+    {
+        mat = ConfigGroup.GOODS_SUBTYPE_STONE_EXP,
     }
 
 

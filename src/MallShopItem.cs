@@ -434,8 +434,8 @@ public class MallShopItem : PoolViewShowItem
                 .SetMinNum(1)
                 .SetNum(1)
                 .SetItemNum(mallShopInfo.number)
-                .SetShowCurrencyList(new string[] { mallShopInfo.currency_type })
-                .SetEnableCurrencyList(new ShopItemCurrency[] { ShopItemCurrency.Create(mallShopInfo.currency_type, mallShopInfo.currency_value, null, 1) })
+                .SetShowCurrencyList(new string[] { o.currencyType })
+                .SetEnableCurrencyList(new ShopItemCurrency[] { ShopItemCurrency.Create(o.currencyType, mallShopInfo.currency_value, null, 1) })
                 .SetExParams(Tuple<long, byte>.Create(mallShopInfo.shopid, (byte)0))
                 .SetCloseParam(closeParam)
                 .SetOnBuy((shopItemEvent) =>

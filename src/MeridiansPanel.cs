@@ -217,7 +217,7 @@ public class MeridiansPanel : Panel {
 		
 		if (PlayerManager.me.meridians != 0)
 		{
-			long meridians = PlayerManager.me.meridians;
+			int meridians = PlayerManager.me.meridians;
 			cfg = ManagerTemplate<PlayerManager>.instance.GetMeridiansCfg(meridians);
 			// Read before the max check, so even at the top stage the next-config lookup still
 			// runs.

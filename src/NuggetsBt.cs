@@ -107,7 +107,7 @@ public class NuggetsBt : MonoBehaviour
         {
             if (ManagerTemplate<ItemManager>.instance.isBackpackFull())
             {
-                TipsManager.ShowTip((Int64)TipsManager.TIPS_TYPE.MSG_BaseBackpackFull);
+                TipsManager.ShowTip((int)TipsManager.TIPS_TYPE.MSG_BaseBackpackFull);
             }
             else
             {

@@ -235,7 +235,7 @@ public class NuggetsPanel : UIViewBase
             // The out-of-time tip is shown, but the enter request is still sent in either case.
             if (ManagerTemplate<GuildManager>.instance.mDGSSR.time <= 0)
             {
-                TipsManager.ShowTip((Int64)TipsManager.TIPS_TYPE.MSG_GuildDungeonIsOut);
+                TipsManager.ShowTip((int)TipsManager.TIPS_TYPE.MSG_GuildDungeonIsOut);
             }
             NetProtocol.DungeonEnterReq req = new NetProtocol.DungeonEnterReq();
             req.dungeon_id = ManagerTemplate<GuildManager>.instance.mDGSSR.dungeon_id;

@@ -101,7 +101,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
         ShowTip(OTManager.Get(otkey, obj));
     }
 
-    public static void ShowTip(int tipsID, string[] contents)
+    public static void ShowTip(int tipsID, params string[] contents)
     {
         NetProtocol.TipsResp resp = CreateResp();
         resp.tips_id = tipsID;
@@ -209,7 +209,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
     /// luck, 78-90 sets); the last argument is 1 only for the comparison rows, which use 1, 2, ...
     /// as their order. A null item returns an empty tooltip.
     /// </summary>
-    public TipsExData GetAllTipsContentForSunny(TIPS_TYPE type, InvGameItem item,int RoleInsure, bool isActive, NetProtocol.GemstoneColumnInfo stone, List<InvGameItem> CompareItemList)
+    public TipsExData GetAllTipsContentForSunny(global::TIPS_TYPE type, InvGameItem item,int RoleInsure, bool isActive, NetProtocol.GemstoneColumnInfo stone, List<InvGameItem> CompareItemList)
     {
         TipsExData tc = new TipsExData();
         if (item == null)
@@ -233,7 +233,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
         if (item.itemcfg.id == 207001 || item.itemcfg.id == 5104001 || item.itemcfg.id == 5104002)
         {            
                 //武器幸运值
-            if (type == TIPS_TYPE.TT_BACKNORAML)
+            if (type == global::TIPS_TYPE.TT_BACKNORAML)
             {
 
             // Only the first worn item whose subtype is Weapon is used for the luck row.
@@ -1038,6 +1038,16 @@ public class TipsManager : ManagerTemplate<TipsManager>
     }
     #endregion
 
+
+    /// <summary>
+    /// Tip ids (tips table) named in code; the backpack-full tip is 201 as its other callers show.
+    /// </summary>
+    public enum TIPS_TYPE
+    {
+        MSG_BaseBackpackFull = 201,
+        // src/ gives no value: next in declaration order.
+        MSG_GuildDungeonIsOut,
+    }
 
     //================添加tips分组==================
     public enum TipsOption

@@ -56,8 +56,8 @@ public class TipsUtil
             // "...(lv5)+3".
             switch (goodsCfg.type)
             {
-                case 1u:
-                case 11u:
+                case 1:
+                case 11:
                     if (itemSnapshot.item_streng > 0)
                     {
                         text = text + "+" + itemSnapshot.item_streng;

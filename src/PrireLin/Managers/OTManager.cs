@@ -41,6 +41,11 @@ namespace PrireLin.Managers
             }
         }
 
+        public void AddOT(string key, string text)
+        {
+            _texts[key] = text;
+        }
+
         public bool HasOT(string key)
         {
             return key != null && _texts.ContainsKey(key);
