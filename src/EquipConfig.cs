@@ -1,5 +1,3 @@
-using Config;
-
 /// <summary>
 /// Equipment settings; EquipType holds the item types (Goodscfg.type) that are worn rather than
 /// used, the three that NewMountEquipMediator's button switch lists (11, 13, 1) in that order.
@@ -8,8 +6,8 @@ public class EquipConfig
 {
 	public enum EquipType
 	{
-		EQUIP_CULTIVATION = ConfigGroup.GOODS_TYPE_STONE,
-		EQUIP_TALIMAN = ConfigGroup.GOODS_TYPE_MOUNT_EQUIP,
-		EQUIP_ART = ConfigGroup.GOODS_TYPE_EQUIP,
+		EQUIP_CULTIVATION = 11,
+		EQUIP_TALIMAN = 13,
+		EQUIP_ART = 1,
 	}
 }

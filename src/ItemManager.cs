@@ -3291,15 +3291,15 @@ public class ItemManager : ManagerTemplate<ItemManager>
     }
 
     /// <summary>
-    /// Item types (Goodscfg.type); each value is the number that the same check in
-    /// NewMountEquipMediator and BackPackMediator names (8, 11, 13, 31).
+    /// Item types (Goodscfg.type); each value is the number that the same check names in
+    /// NewMountEquipMediator and BackPackMediator (8, 11, 13, 31) and UIEquipmentSlot (13).
     /// </summary>
     public enum ITEM_TYPE
     {
-        ITEM_PET = ConfigGroup.GOODS_TYPE_BOOK,
-        ITEM_MOUNT = ConfigGroup.GOODS_TYPE_STONE,
-        ITEM_MOUNTEQUIP = ConfigGroup.GOODS_TYPE_MOUNT_EQUIP,
-        ITEM_PHOTO = ConfigGroup.GOODS_TYPE_GEMSTONE,
+        ITEM_PET = 8,
+        ITEM_MOUNT = 11,
+        ITEM_MOUNTEQUIP = 13,
+        ITEM_PHOTO = 31,
     }
 
     /// <summary>
