@@ -392,7 +392,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         }
     }
 
-    public static void UseItem(long ownid, int num)
+    public static void UseItem(long ownid, int num = 1)
     {
         GoodsUseGoodsReq useitemreq = new GoodsUseGoodsReq() { id = ownid, num = num };
         ProtocolManager.instance.SendMessage(15550, useitemreq);
@@ -3288,6 +3288,26 @@ public class ItemManager : ManagerTemplate<ItemManager>
         WRONG_LEVEL,    //4
         _LastNotUse,
 
+    }
+
+    /// <summary>
+    /// Item types (Goodscfg.type); each value is the number that the same check names in
+    /// NewMountEquipMediator and BackPackMediator (8, 11, 13, 31) and UIEquipmentSlot (13).
+    /// </summary>
+    public enum ITEM_TYPE
+    {
+        ITEM_PET = 8,
+        ITEM_MOUNT = 11,
+        ITEM_MOUNTEQUIP = 13,
+        ITEM_PHOTO = 31,
+    }
+
+    /// <summary>
+    /// Item subtypes (Goodscfg.subtype); mat is the exp stone, which GemTips also keeps unequipped.
+    /// </summary>
+    public enum EquipType
+    {
+        mat = ConfigGroup.GOODS_SUBTYPE_STONE_EXP,
     }
 
 
