@@ -343,6 +343,16 @@ public class AnimationResData
 		loadCompCallbackList.Clear ();
 	}
 
+	public void AddLoadCompCallBack(Action callBack)
+	{
+		loadCompCallbackList.Add (callBack);
+	}
+
+	public void RemoveLoadCallBack(Action callBack)
+	{
+		loadCompCallbackList.Remove (callBack);
+	}
+
 	public bool IsHeroAssets()
 	{
 		if(SkillManager.instance.SkillEffectAsset.ContainsKey(loaderName))

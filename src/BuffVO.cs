@@ -10,6 +10,10 @@ using UnityEngine;
 /// </summary>
 public class BuffVO
 {
+    // Buffcfg.dataType of the buffs with their own effect (MapBuffItemManager.ShowBuffEffect); src/
+    // gives no values: declaration order, from 1 so that 0 stays a plain buff.
+    public enum DataType { ChangeColor = 1, OpenChest, Invincible, Cross }
+
     private Dictionary<long, BuffData> buffDict = new Dictionary<long, BuffData>();
     private Dictionary<long, BuffData> buffCfgDict = new Dictionary<long, BuffData>();
 

@@ -24,6 +24,7 @@ public class FightManager : ManagerTemplate<FightManager>
 		PUB_CD_RUN = 3,
 		ERROR_TARGET = 7,
 		SKILL_UNTOUCHED = 8,
+		ERROR_PARAMETER = 11, // cleared with ERROR_TARGET (_onUseSkillResp, MyPetManager.FightResp)
 		SKILL_USELESS = 13,
 	}
 	

@@ -3,4 +3,5 @@
 /// </summary>
 public abstract class ManagerTemplate<T> : PrireLin.Managers.ManagerTemplate<T> where T : ManagerTemplate<T>, new()
 {
+    public static T me { get { return instance; } }
 }

@@ -1,4 +1,5 @@
 using JZWLBaseEngine = PrireLin.ZALMERIOBaseEngine;
+using BuffVo = BuffVO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

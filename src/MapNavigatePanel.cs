@@ -42,7 +42,7 @@ public class MapNavigatePanel : Panel
     {
         var closeparam = new CloseParam();
         closeparam.name = "UI/Prefab/MapNavi/MapNaviPanel";
-        UIManager.instance.ShowUIPanel(ResConfig.WORLD_MAP,closeparam:closeparam);
+        UIManager.instance.ShowUIPanel(ResConfig.WORLD_MAP,closeParam:closeparam);
     }
 
     void OnClickbtnFriend(GameObject go)

@@ -1,4 +1,5 @@
 using Config;
+using DMapInfo = Config.SceneTemplate;
 using PrireLin.Loader;
 using UnityEngine;
 

@@ -83,7 +83,7 @@ public class MusicManager
     /// timeDp picks the mode: above 0 a timed one-shot, 0 a loop kept by name, -1 an exclusive
     /// effect; any other negative value plays nothing. volume -1 means use the settings value.
     /// </summary>
-    public void PlayMusic(string name,float timeDp,float volume = -1)
+    public void PlayMusic(string name,float timeDp = -1,float volume = -1)
     {
         // Once more than 10 AudioObj exist, every request is dropped, loops included.
         if (AudioObj.count > 10)

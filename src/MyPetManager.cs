@@ -261,7 +261,7 @@ public class MyPetManager : MonoBehaviour
             MapPetWalkReq reqData = new MapPetWalkReq();
             // mode and dir values are the ones the MAP_PET_WALK request expects for a pull back.
             reqData.mode = 2;
-            reqData.dir      = (int)MapAvatarManager.DirType.Down;
+            reqData.dir      = (int)PlayerAniConifg.directionStatus.SOUTH;
             reqData.pos_x    = (short)nearbyPos.x;
             reqData.pos_y    = (short)nearbyPos.y;
             ProtocolManager.instance.SendMessage((int)ProtocolConstants.CMD.MAP_PET_WALK, reqData);

@@ -68,6 +68,13 @@ public class PlayerData
         OUTLOOK_PROPERTY_WING = 50,
         OUTLOOK_PROPERTY_CARD = 51,
         OUTLOOK_PROPERTY_FASHION_CLOTHES = 52,
+        // Other names the callers use: the body's base look is the clothes, applied even when 0;
+        // the cloth over it is the fashion, applied only when set; the name-colour entry holds the titles.
+        OUTLOOK_PROPERTY_BASE = OUTLOOK_PROPERTY_CLOTHES,
+        OUTLOOK_PROPERTY_CLOTH = OUTLOOK_PROPERTY_FASHION_CLOTHES,
+        OUTLOOK_PROPERTY_NAME_COLOR = OUTLOOK_PROPERTY_TITLE,
+        OUTLOOK_PROPERTY_RIDE = OUTLOOK_PROPERTY_MOUNT,
+        OUTLOOK_PROPERTY_WEAPONE = OUTLOOK_PROPERTY_WEAPON,
     }
 
     public enum PlayerType
@@ -79,5 +86,7 @@ public class PlayerData
         NPC = 4,
         Hero = 5,
         SuperMonster = 6,
+        PLAYER = Player,
+        POSITION = 7, // a skill aimed at a tile: src/ gives no value; next in order
     }
 }

@@ -555,7 +555,7 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 		return AniControl.IsUpDirection();
 	}
 	
-	public bool IsIdel(bool isIncludeRide){
+	public bool IsIdel(bool isIncludeRide = false){
 		return AniControl.IsIdel(isIncludeRide);
 	}
 	

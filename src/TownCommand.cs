@@ -9,6 +9,7 @@ using PrireLin;
 public class TownCommand : SimpleCommand
 {
     public static string NAME = "TownCommand";
+    public const string USE_SKILL_BY_INDEX = TownNotes.USE_SKILL_BY_INDEX, USE_SKILL_BY_REATK = TownNotes.USE_SKILL_BY_REATK, USE_SKILL_AT_TILE = TownNotes.USE_SKILL_AT_TILE;
 
     private static int counter;
 

@@ -6,6 +6,7 @@ using UnityEngine;
 
 namespace PrireLin.Managers
 {
+    using Time = UnityEngine.Time;
     /// <summary>
     /// This is internal class, it used to encapsulate the name and data of the event.
     /// </summary>
@@ -104,6 +105,7 @@ namespace PrireLin.Managers
     /// </summary>
     public class EventManager : ITickObject
     {
+        public const string EVENT_SCENE_PREPARED = GameEvent.SCENE_PREPARED, EVENT_SCENE_INITED = GameEvent.SCENE_INITED, EVENT_GET_HERO_INFO = GameEvent.GET_HERO_INFO;
         public float weakReferenceGCDelay = 30f;
         private float _weakReferenceGCTime = 0f;
 
