@@ -110,9 +110,9 @@ namespace PrireLin
         protected void Update()
         {
             // Every registered object is updated once per frame in the order it was registered.
-            // Adding or removing entries from inside an Update call throws, because ForEach does
-            // not allow the list to change.
-            _tickObjects.ForEach((ITickObject tickObject)=>{tickObject.Update();});
+            // The pass runs over a copy, so entries added or removed inside an Update take effect
+            // from the next frame.
+            new List<ITickObject>(_tickObjects).ForEach((ITickObject tickObject)=>{tickObject.Update();});
         }
 
         private void OnApplicationQuit()

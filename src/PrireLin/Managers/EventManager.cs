@@ -387,7 +387,7 @@ namespace PrireLin.Managers
                 return false;
             }
 
-            listeners.ForEach((l) =>
+            new List<EventReference>(listeners).ForEach((l) =>
             {
                 var listener = l.listener;
                 if (listener != null)
