@@ -1,0 +1,41 @@
+// Shared by the tests: runs the game from the repository's root (where res/ and the settings'
+// relative paths are), drives the engine stand-in's frames, and starts the Server stand-in in-process.
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+static class GameRun
+{
+	public static readonly string Root = FindRoot();
+
+	static string FindRoot()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
+		Directory.SetCurrentDirectory(dir);
+		return dir;
+	}
+
+	/// Runs frames until the condition holds (true) or maxFrames have run (false).
+	public static bool Until(Func<bool> condition, int maxFrames = 900)
+	{
+		_ = Root;
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (condition()) return true;
+			PlayerLoopHost.Frame();
+			Thread.Sleep(2);
+		}
+		return condition();
+	}
+
+	/// Starts the Server stand-in on a background thread with a script (a file under tests/ or JSON text).
+	public static void StartServer(string scriptFileOrJson)
+	{
+		string file = scriptFileOrJson.TrimStart().StartsWith("{") ? Path.GetTempFileName() : Path.Combine(Root, scriptFileOrJson);
+		if (file != Path.Combine(Root, scriptFileOrJson)) File.WriteAllText(file, scriptFileOrJson);
+		new Thread(() => Program.Main(new[] { file })) { IsBackground = true }.Start();
+		Thread.Sleep(300);
+	}
+}
