@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PrireLin.Managers;
 
 /// <summary>
-/// The platform SDK that SDKManager adds by the class name in the settings (SDK/Class): sign-in,
+/// Stand-in for the platform SDK, which SDKManager adds by the class name in the settings (SDK/Class): sign-in,
 /// role report, payment. The platform answers through OnSDKMessage ("code|data"). Payment here
 /// answers unpaid; only a test may set it paid (SetPaid).
 /// </summary>
