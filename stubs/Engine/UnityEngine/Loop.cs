@@ -62,6 +62,7 @@ namespace UnityEngine
 		}
 		static string pendingLevel;
 		static AsyncOperation pendingLevelOp;
+		static int pendingLevelFrame;
 
 		// ---- frame ----
 		internal static void Frame()
@@ -82,7 +83,7 @@ namespace UnityEngine
 			List<KeyValuePair<Object, float>> due = pendingDestroy.FindAll(p => p.Value <= Time.time);
 			pendingDestroy.RemoveAll(p => p.Value <= Time.time);
 			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
-			if (pendingLevel != null)
+			if (pendingLevel != null && Time.frameCount > pendingLevelFrame)
 			{
 				string level = pendingLevel;
 				AsyncOperation op = pendingLevelOp;
@@ -269,6 +270,7 @@ namespace UnityEngine
 		internal static AsyncOperation ScheduleLevel(string name)
 		{
 			pendingLevel = name;
+			pendingLevelFrame = Time.frameCount; // an async load ends a frame later at the earliest, as in Unity
 			pendingLevelOp = new AsyncOperation();
 			return pendingLevelOp;
 		}
