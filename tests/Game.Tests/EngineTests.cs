@@ -14,7 +14,8 @@ public class EngineTests
 	{
 		_ = GameRun.Root;
 		if (ZALMERIOBaseEngine.instance == null) PlayerLoopHost.LoadScene("Welcome");
-		Assert.True(GameRun.Until(() => ZALMERIOBaseEngine.instance != null && PlayerLoopHost.Find("Engine") != null, 60));
+		Assert.True(GameRun.Until(() => ZALMERIOBaseEngine.instance != null, 60));
+		PlayerLoopHost.Frames(2); // its Start and the rest of EngineCreater's coroutine
 		return (Engine)ZALMERIOBaseEngine.instance;
 	}
 
