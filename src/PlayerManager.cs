@@ -339,7 +339,8 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
 
     public bool isOpenUI(int id)
     {
-        return CheckOwnFunction(id);
+        // 0 is no function (FunctionHider.FunctionModule.None): always open.
+        return id == 0 || CheckOwnFunction(id);
     }
 
     public List<BuffData> MyBuff()
