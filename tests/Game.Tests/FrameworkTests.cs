@@ -28,9 +28,19 @@ public class FrameworkTests
 
 	// A scene with a UI layer (the Login scene, as ModuleManager goes to it) and a map the player
 	// is on, with no function closed: what ShowUIPanel needs in town.
+	static bool tablesLoaded;
+
 	static void Town()
 	{
 		Engine();
+		if (!tablesLoaded)
+		{
+			// As GameState does before the managers' init: the config tables from the resource host.
+			ZALMERIOBaseEngine.HOST = ConfigManager.instance.GetResURL();
+			DataManager.instance.LoadDataComplete = () => tablesLoaded = true;
+			DataManager.instance.StartDataLoad("1.0");
+			Assert.True(GameRun.Until(() => tablesLoaded, 300));
+		}
 		if (Scene.Instance == null)
 		{
 			ModuleManager.instance.GotoModule<LoginModule>();
@@ -72,5 +82,91 @@ public class FrameworkTests
 		// Leaving the module removes what it registered.
 		Assert.Null(Facade.Instance.RetrieveProxy(ArenaProxy.NAME));
 		Assert.Null(Facade.Instance.RetrieveMediator(ArenaMediator.NAME));
+	}
+
+	[Fact]
+	public void StateMachineRunsTheGameStatesEventsInOrder()
+	{
+		Engine();
+		StateMachine machine = new StateMachine();
+		machine.Attach(ZALMERIOBaseEngine.instance);
+		machine.Register<GameState>();
+		machine.Register<SdkState>();
+		machine.Register<LoopState>();
+		machine.Init<SceneState>();
+		Assert.Null(machine.currentState);
+		// An event goes to the current state only; GameState answers SwitchAccount with SdkState.
+		machine.Init<LoopState>();
+		machine.Event(GameState.SwitchAccount);
+		Assert.True(machine.IsCurrentState<LoopState>());
+		machine.Init<GameState>();
+		machine.Event(GameState.SwitchAccount);
+		Assert.True(machine.IsCurrentState<SdkState>());
+		machine.Init<GameState>();
+		machine.DelayEvent(0.5f, GameState.SwitchAccount);
+		GameRun.Until(() => false, 10);
+		Assert.True(machine.IsCurrentState<GameState>());
+		Assert.True(GameRun.Until(() => machine.IsCurrentState<SdkState>(), 20));
+		machine.Init<LoopState>();
+	}
+
+	[Fact]
+	public void GotoModuleLoadsItsSceneStartsItThenCallsBack()
+	{
+		Engine();
+		if (Application.loadedLevelName == "Login") PlayerLoopHost.LoadScene("AccountLogin");
+		ModuleManager.instance.GotoModule(typeof(InitializeModule), false);
+		bool started = false;
+		float progress = -1;
+		ModuleManager.instance.GotoModule<LoginModule>(null, () => started = Facade.Instance.RetrieveMediator(LoginMediator.NAME) != null, op => progress = op.progress);
+		Assert.False(started);
+		Assert.True(GameRun.Until(() => started, 100));
+		Assert.Equal("Login", Application.loadedLevelName);
+		Assert.IsType<LoginScene>(Scene.Instance);
+		Assert.Equal(1f, progress);
+		// Going on disposes the module: its mediator is removed.
+		ModuleManager.instance.GotoModule(typeof(InitializeModule), false);
+		Assert.Null(Facade.Instance.RetrieveMediator(LoginMediator.NAME));
+	}
+
+	[Fact]
+	public void AdditionalModulesAreEveryFeatureModuleStartedOnce()
+	{
+		Town();
+		ModuleManager modules = ModuleManager.instance;
+		modules.RemoveAllAdditionalModule();
+		modules.InitAdditionalModule();
+		modules.InitAdditionalModule();
+		Type[] goneTo = { typeof(AccountLoginModule), typeof(LoginModule), typeof(TownModule), typeof(InitializeModule), typeof(RestartModule), typeof(ReConnectModule) };
+		IEnumerable<string> features = typeof(BaseModule).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BaseModule)) && !t.IsAbstract && !goneTo.Contains(t)).Select(t => t.Name).OrderBy(n => n);
+		List<BaseModule> started = (List<BaseModule>)typeof(ModuleManager).GetField("_additionalModules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(modules);
+		Assert.Equal(features, started.Select(m => m.GetType().Name).OrderBy(n => n));
+		Assert.NotNull(Facade.Instance.RetrieveProxy(MedalProxy.NAME));
+		Assert.NotNull(Facade.Instance.RetrieveMediator(ArenaMediator.NAME));
+		modules.RemoveAllAdditionalModule();
+		Assert.Null(Facade.Instance.RetrieveProxy(MedalProxy.NAME));
+		Assert.Null(Facade.Instance.RetrieveMediator(ArenaMediator.NAME));
+	}
+
+	[Fact]
+	public void ShowUIPanelOpensItFromPoolAndItsButtonParksIt()
+	{
+		Town();
+		bool closed = false;
+		GameObject go = UIManager.instance.ShowUIPanel(HistoryTop, true, "", 0, new CloseParam { callback = o => closed = true });
+		HistoryTopView view = go.GetComponent<HistoryTopView>();
+		Assert.True(go.activeInHierarchy);
+		Assert.Same(Scene.Instance.uiLayer, go.transform.parent);
+		Assert.Same(view, UIManager.instance.getPanel(HistoryTop));
+		Assert.Equal(HistoryTop, view.mKeyName);
+		Assert.NotNull(view.TxtTopRank);
+		GameRun.Until(() => false, 2);
+		Assert.True(NGUIHost.Click(view.btnClose.gameObject));
+		Assert.False(go.activeSelf);
+		Assert.False(UIManager.instance.isPanelShow(HistoryTop));
+		Assert.True(closed);
+		// Opened again, the parked instance comes back.
+		Assert.Same(go, UIManager.instance.ShowUIPanel(HistoryTop));
+		UIManager.instance.CloseUIPanel(HistoryTop);
 	}
 }
