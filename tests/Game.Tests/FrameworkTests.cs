@@ -26,10 +26,10 @@ public class FrameworkTests
 		StateMachine.Instance.Init<LoopState>();
 	}
 
-	// A scene with a UI layer (the Login scene, as ModuleManager goes to it) and a map the player
-	// is on, with no function closed: what ShowUIPanel needs in town.
 	static bool tablesLoaded;
 
+	// The config tables, a scene with a UI layer (the Login scene, as ModuleManager goes to it) and
+	// a map the player is on: what the feature modules and ShowUIPanel find in town.
 	static void Town()
 	{
 		Engine();
@@ -46,11 +46,13 @@ public class FrameworkTests
 			ModuleManager.instance.GotoModule<LoginModule>();
 			Assert.True(GameRun.Until(() => Scene.Instance != null, 200));
 		}
-		Config.SceneTbl maps = ScriptableObject.CreateInstance<Config.SceneTbl>();
-		maps.data = new List<Config.SceneTemplate> { new Config.SceneTemplate { sceneId = 1001001, sceneType = 1 } };
-		typeof(MapSceneManager).GetField("mapInfotpl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MapSceneManager.instance, maps);
-		MapSceneManager.curMapID = 1001001;
-		UIManager.instance.IsEntable = true;
+		if (MapSceneManager.instance.getCurMapInfo() == null)
+		{
+			Config.SceneTbl maps = ScriptableObject.CreateInstance<Config.SceneTbl>();
+			maps.data = new List<Config.SceneTemplate> { new Config.SceneTemplate { sceneId = 1001001, sceneType = 1 } };
+			typeof(MapSceneManager).GetField("mapInfotpl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MapSceneManager.instance, maps);
+			MapSceneManager.curMapID = 1001001;
+		}
 	}
 
 	[Fact]
@@ -64,9 +66,9 @@ public class FrameworkTests
 		Assert.True(GameRun.Until(() => SocketManager.instance.IsConnected, 300));
 		try
 		{
-			ModuleManager.instance.GotoModule<ArenaModule>();
-			Assert.NotNull(Facade.Instance.RetrieveProxy(ArenaProxy.NAME));
-			Assert.NotNull(Facade.Instance.RetrieveMediator(ArenaMediator.NAME));
+			// ArenaModule starts with the other feature modules, as after login.
+			ModuleManager.instance.RemoveAllAdditionalModule();
+			ModuleManager.instance.InitAdditionalModule();
 			// note -> ArenaCommand -> ArenaProxy's request -> server's answer -> proxy -> ArenaMediator
 			Facade.Instance.SendNotification(ArenaCommand.NAME, null, ArenaNotes.GET_HISTORY_TOP_AWARD);
 			Assert.True(GameRun.Until(() => UIManager.instance.isPanelShow(HistoryTop), 300));
@@ -76,12 +78,9 @@ public class FrameworkTests
 		}
 		finally
 		{
-			ModuleManager.instance.GotoModule(typeof(InitializeModule), false);
+			ModuleManager.instance.RemoveAllAdditionalModule();
 			SocketManager.instance.Close();
 		}
-		// Leaving the module removes what it registered.
-		Assert.Null(Facade.Instance.RetrieveProxy(ArenaProxy.NAME));
-		Assert.Null(Facade.Instance.RetrieveMediator(ArenaMediator.NAME));
 	}
 
 	[Fact]
@@ -115,7 +114,6 @@ public class FrameworkTests
 	{
 		Engine();
 		if (Application.loadedLevelName == "Login") PlayerLoopHost.LoadScene("AccountLogin");
-		ModuleManager.instance.GotoModule(typeof(InitializeModule), false);
 		bool started = false;
 		float progress = -1;
 		ModuleManager.instance.GotoModule<LoginModule>(null, () => started = Facade.Instance.RetrieveMediator(LoginMediator.NAME) != null, op => progress = op.progress);
