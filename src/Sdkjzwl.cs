@@ -14,7 +14,7 @@ public class Sdkjzwl : SDK
 		NetProtocol.GmCmdReq req = new NetProtocol.GmCmdReq ();
 		req.content = "#recharge " + resp.recharge_order.amount + " "+ ManagerTemplate<ConfigManager>.instance.GetValue("SDK", "Platform") +" 1 "+resp.recharge_order.recharge_type + " "+resp.recharge_order.index;
 		SocketManager.instance.SendMessage (61002, req);
-		return null;
+		return base.FillPayParam(resp);
 	}
 
 	public override void OpenPay(PayParam payParam, OrderResult resp)

@@ -47,6 +47,7 @@ public class ManagerTests : IDisposable
 
     public void Dispose()
     {
+        if (PlayerManager.instance.playerView != null) UnityEngine.Object.Destroy(PlayerManager.instance.playerView);
         PlayerManager.instance.Dispose();
         MythManager.instance.Dispose();
     }
@@ -77,5 +78,103 @@ public class ManagerTests : IDisposable
         // Another record's change is not the hero's.
         Receive(13018, new PlayerChangeAttributeForInt64Resp { obj_id = 8, change_list = new[] { new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 999 } } });
         Assert.Equal(30, pm.GetPlayerMoney("gold"));
+    }
+
+    [Fact]
+    public void OpenedFunctionsComeFromThePanelMessage()
+    {
+        PlayerManager pm = PlayerManager.instance;
+        List<object> opened = new List<object>();
+        int lists = 0;
+        EventListener onOpen = a => opened.Add(a[0]), onList = a => lists++;
+        EventManager.instance.AddEventListener(pm, "TOWN_PANLE_FUN_OPEN", onOpen);
+        EventManager.instance.AddEventListener(pm, "PLAYER_GET_OWN_FUNC_LIST", onList);
+        try
+        {
+            Assert.False(pm.CheckOwnFunction(30));
+            Receive(CommandCode.PANEL_OPEN_RESP, new PanelOpenResp { panel_ids = new[] { new PanelId { id = 30, status = 1 }, new PanelId { id = 7, status = 1 } } });
+            Assert.True(pm.CheckOwnFunction(30));
+            Assert.True(pm.isOpenUI(7));
+            Assert.False(pm.isOpenUI(24));
+            // Events reach their listeners in the next frame.
+            Assert.True(GameRun.Until(() => lists == 1, 20));
+            Assert.Empty(opened);
+            // A function opened later is announced; a known one only takes the new state.
+            Receive(CommandCode.PANEL_OPEN_RESP, new PanelOpenResp { panel_ids = new[] { new PanelId { id = 24, status = 1, effect = 1 }, new PanelId { id = 7, status = 2 } } });
+            Assert.True(pm.CheckOwnFunction(24));
+            Assert.True(GameRun.Until(() => lists == 2, 20));
+            Assert.Equal(24, Assert.IsType<PanelId>(Assert.Single(opened)).id);
+            Assert.Equal(2, pm.OwnPanelList.Find(e => e.id == 7).status);
+            Assert.Equal(3, pm.OwnPanelList.Count);
+        }
+        finally
+        {
+            EventManager.instance.RemoveEventListener(pm, "TOWN_PANLE_FUN_OPEN", onOpen);
+            EventManager.instance.RemoveEventListener(pm, "PLAYER_GET_OWN_FUNC_LIST", onList);
+        }
+    }
+
+    static ButtonHint Hint(List<GameObject> made)
+    {
+        GameObject go = new GameObject("hint");
+        made.Add(go);
+        return go.AddComponent<ButtonHint>();
+    }
+
+    [Fact]
+    public void RedPointOfAChildShowsOnItsParentsUntilCleared()
+    {
+        List<GameObject> made = new List<GameObject>();
+        RedPointManager rp = RedPointManager.instance;
+        ButtonHint root = Hint(made), func = Hint(made), panel = Hint(made), tab = Hint(made);
+        rp.bindView(RedPointConstant.ROOT, root);
+        int myth = (int)RedPointEventData.FuncType.FET_MYTH_SHOP;
+        rp.regiestFuncNode(new FuncCfg { openIndex = myth }, func);
+        Assert.False(func.gameObject.activeSelf);
+        // The mystic shop's info raises its function button (MythManager), and so the root.
+        Receive(22000, new MysteriousShopInfoResp { refresh_cost_type = "gold", refresh_cost_value = 10, next_cd = 60 });
+        Assert.True(func.gameObject.activeSelf);
+        Assert.True(root.gameObject.activeSelf);
+        rp.updateFuncUnitNode(myth, 0);
+        Assert.False(func.gameObject.activeSelf);
+        Assert.False(root.gameObject.activeSelf);
+        // A panel's tab under a function button: its count shows the button and the root.
+        rp.regiestFuncNode(new FuncCfg { openIndex = 30 }, panel);
+        rp.regiestRedPoint("test_tab", tab, RedPointConstant.FunctionUnit + 30);
+        rp.updateRedPoint("test_tab", 2);
+        Assert.True(tab.gameObject.activeSelf && panel.gameObject.activeSelf && root.gameObject.activeSelf);
+        rp.updateRedPoint("test_tab", 0);
+        Assert.False(tab.gameObject.activeSelf || panel.gameObject.activeSelf || root.gameObject.activeSelf);
+        made.ForEach(UnityEngine.Object.Destroy);
+    }
+
+    [Fact]
+    public void RechargeOrderIsAnsweredUnpaidUnlessTheTestSetsPaid()
+    {
+        Receive(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, new PlayerResponsePlayerInfoResp { info = Hero() });
+        List<object> answers = new List<object>();
+        EventListener onPay = a => answers.Add(a[0]);
+        Facade.Instance.RegisterProxy(new RechargeProxy());
+        SDKManager.instance.Init();
+        EventManager.instance.AddEventListener(EventManager.instance, SDKManager.PAY_SDK_COMPLETE, onPay);
+        ResponseRechargeOrderResp order = new ResponseRechargeOrderResp { recharge_order = new RechargeOrderInfo { recharge_type = 1, amount = 600, status = 1 } };
+        try
+        {
+            Receive(13005, order);
+            Assert.True(GameRun.Until(() => answers.Count > 0, 20));
+            Assert.Equal(new object[] { SDK.PAY_UNPAID }, answers);
+            Assert.Equal(100, PlayerManager.instance.GetPlayerMoney("gold"));
+            SDK.SetPaid(true);
+            Receive(13005, order);
+            Assert.True(GameRun.Until(() => answers.Count > 1, 20));
+            Assert.Equal(SDK.PAY_SUCCESS, answers[1]);
+        }
+        finally
+        {
+            SDK.SetPaid(false);
+            EventManager.instance.RemoveEventListener(EventManager.instance, SDKManager.PAY_SDK_COMPLETE, onPay);
+            SDKManager.instance.Dispose();
+            Facade.Instance.RemoveProxy(RechargeProxy.NAME);
+        }
     }
 }
