@@ -39,7 +39,7 @@ public class ManagerTests : IDisposable
             DataManager.instance.LoadDataError = error;
             dataLoaded = true;
         }
-        ProtocolManager.instance.Init(typeof(PlayerManager).Assembly);
+        ProtocolManager.instance.Init(typeof(PlayerManager).Assembly); // as AccountState does on connect
         PlayerManager.instance.Init();
         RedPointManager.instance.Init();
         MythManager.instance.Init();
