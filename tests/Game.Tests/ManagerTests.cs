@@ -1,0 +1,176 @@
+// Tests of the rules that jobs rest on in the game's managers (issue 9): the hero's money and
+// opened functions in PlayerManager, red point counts in RedPointManager, and the recharge
+// payment answered by the SDK stand-in. Messages reach the managers as ProtocolManager hands
+// them on: the body encoded by the game's codec, then Receive(code, bytes).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Config;
+using NetProtocol;
+using PrireLin;
+using PrireLin.Managers;
+using PrireLin.Net.Protocol;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+public class ManagerTests : IDisposable
+{
+    static bool dataLoaded;
+
+    public ManagerTests()
+    {
+        _ = GameRun.Root;
+        if (ZALMERIOBaseEngine.instance == null) PlayerLoopHost.LoadScene("Welcome");
+        // The engine sets the resource host's path once the settings are read.
+        Assert.True(GameRun.Until(() => ZALMERIOBaseEngine.RES_PATH.Length > 0, 300));
+        if (!dataLoaded)
+        {
+            // The tables load as GameState does after login (DataManager.StartDataLoad).
+            Action complete = DataManager.instance.LoadDataComplete, error = DataManager.instance.LoadDataError;
+            bool done = false, err = false;
+            DataManager.instance.LoadDataComplete = () => done = true;
+            DataManager.instance.LoadDataError = () => err = true;
+            DataManager.instance.Init();
+            DataManager.instance.StartDataLoad("1.0");
+            GameRun.Until(() => done || err, 900);
+            Assert.True(done, "tables not loaded");
+            DataManager.instance.LoadDataComplete = complete;
+            DataManager.instance.LoadDataError = error;
+            dataLoaded = true;
+        }
+        ProtocolManager.instance.Init(typeof(PlayerManager).Assembly); // as AccountState does on connect
+        PlayerManager.instance.Init();
+        RedPointManager.instance.Init();
+        MythManager.instance.Init();
+    }
+
+    public void Dispose()
+    {
+        if (PlayerManager.instance.playerView != null) UnityEngine.Object.Destroy(PlayerManager.instance.playerView);
+        PlayerManager.instance.Dispose();
+        MythManager.instance.Dispose();
+    }
+
+    static void Receive(int code, object body)
+    {
+        ProtocolManager.instance.Receive(code, ProtocolCodec.EncodeBody(body));
+    }
+
+    static PlayerAllInfo Hero()
+    {
+        return new PlayerAllInfo { id = 7, gold = 100, bind_gold = 200, coin = 300, bind_coin = 400, donate = 50, dnf = 60, honor = 70 };
+    }
+
+    [Fact]
+    public void HeroMoneyByKindFollowsTheServersChanges()
+    {
+        Receive(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, new PlayerResponsePlayerInfoResp { info = Hero() });
+        PlayerManager pm = PlayerManager.instance;
+        Assert.Equal(new[] { 100, 200, 300, 400, 50, 60, 70, 0 },
+            new[] { "gold", "bind_gold", "coin", "bind_coin", "donate", "dnf", "honor", "no_such_money" }.Select(k => pm.GetPlayerMoney(k)));
+        Receive(13018, new PlayerChangeAttributeForInt64Resp { obj_id = 7, change_list = new[] {
+            new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 30 },
+            new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.bind_coin, data = 5 } } });
+        Assert.Equal(30, pm.GetPlayerMoney("gold"));
+        Assert.Equal(5, pm.GetPlayerMoney("bind_coin"));
+        Assert.Equal(200, pm.GetPlayerMoney("bind_gold"));
+        // Another record's change is not the hero's.
+        Receive(13018, new PlayerChangeAttributeForInt64Resp { obj_id = 8, change_list = new[] { new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 999 } } });
+        Assert.Equal(30, pm.GetPlayerMoney("gold"));
+    }
+
+    [Fact]
+    public void OpenedFunctionsComeFromThePanelMessage()
+    {
+        PlayerManager pm = PlayerManager.instance;
+        List<object> opened = new List<object>();
+        int lists = 0;
+        EventListener onOpen = a => opened.Add(a[0]), onList = a => lists++;
+        EventManager.instance.AddEventListener(pm, "TOWN_PANLE_FUN_OPEN", onOpen);
+        EventManager.instance.AddEventListener(pm, "PLAYER_GET_OWN_FUNC_LIST", onList);
+        try
+        {
+            Assert.False(pm.CheckOwnFunction(30));
+            Receive(CommandCode.PANEL_OPEN_RESP, new PanelOpenResp { panel_ids = new[] { new PanelId { id = 30, status = 1 }, new PanelId { id = 7, status = 1 } } });
+            Assert.True(pm.CheckOwnFunction(30));
+            Assert.True(pm.isOpenUI(7));
+            Assert.False(pm.isOpenUI(24));
+            // Events reach their listeners in the next frame.
+            Assert.True(GameRun.Until(() => lists == 1, 20));
+            Assert.Empty(opened);
+            // A function opened later is announced; a known one only takes the new state.
+            Receive(CommandCode.PANEL_OPEN_RESP, new PanelOpenResp { panel_ids = new[] { new PanelId { id = 24, status = 1, effect = 1 }, new PanelId { id = 7, status = 2 } } });
+            Assert.True(pm.CheckOwnFunction(24));
+            Assert.True(GameRun.Until(() => lists == 2, 20));
+            Assert.Equal(24, Assert.IsType<PanelId>(Assert.Single(opened)).id);
+            Assert.Equal(2, pm.OwnPanelList.Find(e => e.id == 7).status);
+            Assert.Equal(3, pm.OwnPanelList.Count);
+        }
+        finally
+        {
+            EventManager.instance.RemoveEventListener(pm, "TOWN_PANLE_FUN_OPEN", onOpen);
+            EventManager.instance.RemoveEventListener(pm, "PLAYER_GET_OWN_FUNC_LIST", onList);
+        }
+    }
+
+    static ButtonHint Hint(List<GameObject> made)
+    {
+        GameObject go = new GameObject("hint");
+        made.Add(go);
+        return go.AddComponent<ButtonHint>();
+    }
+
+    [Fact]
+    public void RedPointOfAChildShowsOnItsParentsUntilCleared()
+    {
+        List<GameObject> made = new List<GameObject>();
+        RedPointManager rp = RedPointManager.instance;
+        ButtonHint root = Hint(made), func = Hint(made), panel = Hint(made), tab = Hint(made);
+        rp.bindView(RedPointConstant.ROOT, root);
+        int myth = (int)RedPointEventData.FuncType.FET_MYTH_SHOP;
+        rp.regiestFuncNode(new FuncCfg { openIndex = myth }, func);
+        Assert.False(func.gameObject.activeSelf);
+        // The mystic shop's info raises its function button (MythManager), and so the root.
+        Receive(22000, new MysteriousShopInfoResp { refresh_cost_type = "gold", refresh_cost_value = 10, next_cd = 60 });
+        Assert.True(func.gameObject.activeSelf);
+        Assert.True(root.gameObject.activeSelf);
+        rp.updateFuncUnitNode(myth, 0);
+        Assert.False(func.gameObject.activeSelf);
+        Assert.False(root.gameObject.activeSelf);
+        // A panel's tab under a function button: its count shows the button and the root.
+        rp.regiestFuncNode(new FuncCfg { openIndex = 30 }, panel);
+        rp.regiestRedPoint("test_tab", tab, RedPointConstant.FunctionUnit + 30);
+        rp.updateRedPoint("test_tab", 2);
+        Assert.True(tab.gameObject.activeSelf && panel.gameObject.activeSelf && root.gameObject.activeSelf);
+        rp.updateRedPoint("test_tab", 0);
+        Assert.False(tab.gameObject.activeSelf || panel.gameObject.activeSelf || root.gameObject.activeSelf);
+        made.ForEach(UnityEngine.Object.Destroy);
+    }
+
+    [Fact]
+    public void RechargeOrderLeavesTheHeroUnpaid()
+    {
+        // The settings' platform SDK (Sdkjzwl) hands the order to the server as a GM recharge
+        // request; nothing pays it here, so no payment answer comes and the gold stays the same.
+        Receive(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, new PlayerResponsePlayerInfoResp { info = Hero() });
+        List<object> answers = new List<object>();
+        EventListener onPay = a => answers.Add(a[0]);
+        Facade.Instance.RegisterProxy(new RechargeProxy());
+        SDKManager.instance.Init();
+        EventManager.instance.AddEventListener(EventManager.instance, SDKManager.PAY_SDK_COMPLETE, onPay);
+        try
+        {
+            Receive(13005, new ResponseRechargeOrderResp { recharge_order = new RechargeOrderInfo { recharge_type = 1, amount = 600, status = 1 } });
+            GameRun.Until(() => answers.Count > 0, 20);
+            Assert.Empty(answers);
+            Assert.Equal(100, PlayerManager.instance.GetPlayerMoney("gold"));
+        }
+        finally
+        {
+            EventManager.instance.RemoveEventListener(EventManager.instance, SDKManager.PAY_SDK_COMPLETE, onPay);
+            SDKManager.instance.Dispose();
+            Facade.Instance.RemoveProxy(RechargeProxy.NAME);
+        }
+    }
+}
