@@ -26,18 +26,14 @@ public class NetTests
 		public override void HandleNotification(INotification n) { got.Add(n); }
 	}
 
-	// The game as the Player starts it (first scene -> Engine.Init), once per process. The start's
-	// account-server connect finds no server (nothing listens on 7304 here) and the game shows its
-	// restart panel (which closes the socket): from then on it leaves the socket alone.
+	// The game as the Player starts it (first scene -> Engine.Init), once per process, then held in
+	// its idle LoopState before AccountState connects to the settings' account server (port 7304).
 	static void Boot()
 	{
 		if (ZALMERIOBaseEngine.instance != null) return;
-		bool shown = false;
-		EventListener onShow = args => shown = true;
-		EventManager.instance.AddEventListener(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, onShow);
 		PlayerLoopHost.LoadScene("Welcome");
-		Assert.True(GameRun.Until(() => shown));
-		EventManager.instance.RemoveEventListener(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, onShow);
+		Assert.True(GameRun.Until(() => StateMachine.Instance.currentState is AccountState));
+		StateMachine.Instance.Init<LoopState>();
 	}
 
 	[Fact]
