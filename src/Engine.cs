@@ -75,6 +75,8 @@ public class Engine : ZALMERIOBaseEngine
         ManagerTemplate<SDKManager>.instance.Init();
 
         ProfileTime.End("SDKManager.instance.Init", "Init");
+        SettingManager.instance.Init();
+
 
         // Registers every state and then enters SdkState, so all states must be registered before
         // Init.
