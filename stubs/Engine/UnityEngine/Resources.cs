@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources, TextAsset and ScriptableObject: text assets are files under
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
-// of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB").
+// of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
+// an object inside that asset).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -94,19 +95,38 @@ namespace UnityEngine
 			return prefabs;
 		}
 
+		static void AddScripts(GameObject go, string path, string[] scripts)
+		{
+			foreach (string s in scripts)
+			{
+				Type t = Loop.FindType(s);
+				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
+				else go.AddComponent(t);
+			}
+		}
+
 		static GameObject BuildPlaceholder(string path, string[] scripts)
 		{
 			Loop.buildingAsset++;
 			try
 			{
 				GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-				foreach (string s in scripts)
-				{
-					Type t = Loop.FindType(s);
-					if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
-					else go.AddComponent(t);
-				}
+				AddScripts(go, path, scripts);
 				Cloner.Fill(go, 0);
+				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made if
+				// no field made it).
+				foreach (KeyValuePair<string, string[]> p in Prefabs())
+				{
+					if (!p.Key.StartsWith(path + "/")) continue;
+					string rest = p.Key.Substring(path.Length + 1);
+					int slash = rest.LastIndexOf('/');
+					Transform parent = slash < 0 ? go.transform : Loop.FindPath(go.transform, rest.Substring(0, slash), true);
+					if (parent == null) continue;
+					Transform child = Loop.FindPath(parent, rest.Substring(slash + 1), true);
+					if (child == null) (child = new GameObject(rest.Substring(slash + 1)).transform).parent = parent;
+					AddScripts(child.gameObject, p.Key, p.Value);
+					Cloner.Fill(child.gameObject, 0);
+				}
 				return go;
 			}
 			finally { Loop.buildingAsset--; }
