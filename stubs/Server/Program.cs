@@ -142,7 +142,7 @@ public static class Program
                     string text;
                     try
                     {
-                        text = type == null ? Convert.ToHexString(body) : JsonConvert.SerializeObject(ProtocolCodec.DecodeBody(type, body));
+                        text = type == null || body.Length == 0 ? Convert.ToHexString(body) : JsonConvert.SerializeObject(ProtocolCodec.DecodeBody(type, body));
                     }
                     catch (FormatException e)
                     {
