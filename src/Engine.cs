@@ -77,7 +77,6 @@ public class Engine : ZALMERIOBaseEngine
         ProfileTime.End("SDKManager.instance.Init", "Init");
         SettingManager.instance.Init();
 
-
         // Registers every state and then enters SdkState, so all states must be registered before
         // Init.
         InitStateMachine();
