@@ -289,6 +289,9 @@ namespace UnityEngine
 			cam.AddComponent<Camera>();
 			GameObject inst = (GameObject)Object.Instantiate(scene);
 			inst.name = scene.name;
+			// The scene's other root objects: "Scenes/<name>//<Root>" lines.
+			foreach (string root in Resources.SceneRoots(name))
+				((GameObject)Object.Instantiate(Resources.Load("Scenes/" + name + "//" + root))).name = root;
 		}
 
 		// ---- messages ----

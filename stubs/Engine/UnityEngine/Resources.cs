@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Resources, TextAsset and ScriptableObject: text assets are files under
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
-// an object inside that asset).
+// an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,6 +93,12 @@ namespace UnityEngine
 				break;
 			}
 			return prefabs;
+		}
+
+		internal static List<string> SceneRoots(string scene)
+		{
+			string prefix = "Scenes/" + scene + "//";
+			return new List<string>(Prefabs().Keys).FindAll(k => k.StartsWith(prefix) && k.IndexOf('/', prefix.Length) < 0).ConvertAll(k => k.Substring(prefix.Length));
 		}
 
 		static void AddScripts(GameObject go, string path, string[] scripts)
