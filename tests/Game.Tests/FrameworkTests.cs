@@ -15,24 +15,13 @@ public class FrameworkTests
 {
 	const string HistoryTop = "UI/Prefab/Arena/HistoryTopPanel";
 
-	// The engine as the first scene starts it; its own start flow is parked in LoopState, as these
-	// tests drive the parts themselves.
-	static void Engine()
-	{
-		_ = GameRun.Root;
-		if (ZALMERIOBaseEngine.instance != null) return;
-		PlayerLoopHost.LoadScene("Welcome");
-		Assert.True(GameRun.Until(() => StateMachine.Instance.currentState != null, 100));
-		StateMachine.Instance.Init<LoopState>();
-	}
-
 	static bool tablesLoaded;
 
 	// The config tables, a scene with a UI layer (the Login scene, as ModuleManager goes to it) and
 	// a map the player is on: what the feature modules and ShowUIPanel find in town.
 	static void Town()
 	{
-		Engine();
+		GameRun.Boot();
 		if (!tablesLoaded)
 		{
 			// As GameState does before the managers' init: the config tables from the resource host.
@@ -86,7 +75,7 @@ public class FrameworkTests
 	[Fact]
 	public void StateMachineRunsTheGameStatesEventsInOrder()
 	{
-		Engine();
+		GameRun.Boot();
 		StateMachine machine = new StateMachine();
 		machine.Attach(ZALMERIOBaseEngine.instance);
 		machine.Register<GameState>();
@@ -112,7 +101,7 @@ public class FrameworkTests
 	[Fact]
 	public void GotoModuleLoadsItsSceneStartsItThenCallsBack()
 	{
-		Engine();
+		GameRun.Boot();
 		if (Application.loadedLevelName == "Login") PlayerLoopHost.LoadScene("AccountLogin");
 		bool started = false;
 		float progress = -1;

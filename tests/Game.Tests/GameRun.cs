@@ -3,7 +3,9 @@
 using System;
 using System.IO;
 using System.Threading;
+using PrireLin;
 using UnityEngine;
+using Xunit;
 
 static class GameRun
 {
@@ -15,6 +17,22 @@ static class GameRun
 		while (!File.Exists(Path.Combine(dir, "Game.sln"))) dir = Path.GetDirectoryName(dir);
 		Directory.SetCurrentDirectory(dir);
 		return dir;
+	}
+
+	/// The game as the Player starts it (first scene -> EngineCreater -> Engine.Init), once per process,
+	/// then held in its idle LoopState (before AccountState connects to the settings' account server,
+	/// or after the start test has reached the town), as these tests drive the parts themselves.
+	public static void Boot()
+	{
+		_ = Root;
+		if (ZALMERIOBaseEngine.instance == null)
+		{
+			PlayerLoopHost.LoadScene("Welcome");
+			Assert.True(Until(() => StateMachine.Instance.currentState is AccountState));
+		}
+		if (!(StateMachine.Instance.currentState is LoopState)) StateMachine.Instance.Init<LoopState>();
+		// Out of the town the start test reached, where a closed socket raises the disconnect panel.
+		if (Application.loadedLevelName == "Map") { PlayerLoopHost.LoadScene("Login"); PlayerLoopHost.Frames(2); }
 	}
 
 	/// Runs frames until the condition holds (true) or maxFrames have run (false).

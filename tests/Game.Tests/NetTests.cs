@@ -26,20 +26,10 @@ public class NetTests
 		public override void HandleNotification(INotification n) { got.Add(n); }
 	}
 
-	// The game as the Player starts it (first scene -> Engine.Init), once per process, then held in
-	// its idle LoopState before AccountState connects to the settings' account server (port 7304).
-	static void Boot()
-	{
-		if (ZALMERIOBaseEngine.instance != null) return;
-		PlayerLoopHost.LoadScene("Welcome");
-		Assert.True(GameRun.Until(() => StateMachine.Instance.currentState is AccountState));
-		StateMachine.Instance.Init<LoopState>();
-	}
-
 	[Fact]
 	public void ArenaChallengeCrossesTheSocketAndItsRepliesReachTheProxy()
 	{
-		Boot();
+		GameRun.Boot();
 		StringWriter log = new StringWriter();
 		TextWriter stdout = Console.Out, server = TextWriter.Synchronized(log);
 		Console.SetOut(server);
@@ -82,7 +72,7 @@ public class NetTests
 	[Fact]
 	public void RefusedConnectionRaisesSocketClose()
 	{
-		Boot();
+		GameRun.Boot();
 		bool closed = false;
 		EventListener onClose = args => closed = true;
 		EventManager.instance.AddEventListener(SocketManager.instance, SocketManager.SOCKET_CLOSE, onClose);
@@ -102,7 +92,7 @@ public class NetTests
 	[Fact]
 	public void TablesLoadFromResAndAManagerReadsARow()
 	{
-		Boot();
+		GameRun.Boot();
 		DataManager data = DataManager.instance;
 		Action complete = data.LoadDataComplete, error = data.LoadDataError;
 		bool loaded = false, failed = false;
