@@ -53,7 +53,7 @@ static class GameRun
 	{
 		string file = scriptFileOrJson.TrimStart().StartsWith("{") ? Path.GetTempFileName() : Path.Combine(Root, scriptFileOrJson);
 		if (file != Path.Combine(Root, scriptFileOrJson)) File.WriteAllText(file, scriptFileOrJson);
-		new Thread(() => Program.Main(new[] { file })) { IsBackground = true }.Start();
+		new Thread(() => { try { Program.Main(new[] { file }); } catch (Exception e) { Console.WriteLine("server: " + e.Message); } }) { IsBackground = true }.Start();
 		Thread.Sleep(300);
 	}
 }
