@@ -261,6 +261,7 @@ public class DataManager : ManagerTemplate<DataManager>, ITickObject
 
     protected override void OnDispose() {
         reGetCount = 0;
+        isLoadComplete = false;
         AssetsLoader.Unload(loader.versionVO.id, true);
     }
 

@@ -4,6 +4,8 @@
 //   "onConnect": [ { "code": C, "body": { ... } } ],                  sent on each connection
 //   "replies": { "REQUEST_CODE": [ { "code": C, "body": { ... } } ] },  sent on each such request
 //   "requests": { "REQUEST_CODE": "TypeName" } }                      request body types (optional)
+// An entry { "close": true } in a list closes the connection there, once (the server dropping the
+// client; the entry is then dropped from the script, so a reconnected client is not dropped again).
 // A body is the JSON of the code's [Cmd] type (or "type": "TypeName" beside it); it makes up nothing.
 using System;
 using System.Collections.Generic;
@@ -99,16 +101,22 @@ public static class Program
         Print("send " + code + " " + (type == null ? "-" : type.Name) + " " + JsonConvert.SerializeObject(value));
     }
 
-    static void SendAll(NetworkStream stream, JToken list)
+    static bool SendAll(NetworkStream stream, JToken list)
     {
         if (list == null)
         {
-            return;
+            return true;
         }
         foreach (JToken message in list)
         {
+            if (message.Value<bool?>("close") == true)
+            {
+                message.Remove();
+                return false;
+            }
             Send(stream, message);
         }
+        return true;
     }
 
     static void Serve(TcpClient client)
@@ -117,10 +125,10 @@ public static class Program
         try
         {
             NetworkStream stream = client.GetStream();
-            SendAll(stream, script["onConnect"]);
+            bool open = SendAll(stream, script["onConnect"]);
             byte[] buffer = new byte[64 * 1024];
             int count = 0;
-            while (true)
+            while (open)
             {
                 if (count == buffer.Length)
                 {
@@ -134,7 +142,7 @@ public static class Program
                 count += n;
                 int code, used;
                 byte[] body;
-                while ((used = ProtocolCodec.ReadFrame(buffer, count, out code, out body)) > 0)
+                while (open && (used = ProtocolCodec.ReadFrame(buffer, count, out code, out body)) > 0)
                 {
                     count -= used;
                     Buffer.BlockCopy(buffer, used, buffer, 0, count);
@@ -149,7 +157,7 @@ public static class Program
                         text = Convert.ToHexString(body) + " (" + e.Message + ")";
                     }
                     Print("recv " + code + " " + (type == null ? "-" : type.Name) + " " + text);
-                    SendAll(stream, script["replies"]?[code.ToString()]);
+                    open = SendAll(stream, script["replies"]?[code.ToString()]);
                 }
             }
         }

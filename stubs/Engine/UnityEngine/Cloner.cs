@@ -13,7 +13,7 @@ namespace UnityEngine
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly engine = typeof(Object).Assembly;
 
-		internal static Object Clone(Object original)
+		internal static Object Clone(Object original, string name = null)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject g = original as GameObject;
@@ -30,7 +30,7 @@ namespace UnityEngine
 			GameObject src = g ?? c.gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CreateTree(src, null, map);
-			root.name = src.name + "(Clone)";
+			root.name = name ?? src.name + "(Clone)";
 			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 				if (p.Key is Component) CopyComponent((Component)p.Key, (Component)p.Value, map);
 			if (src.activeSelf) root.SetActive(true);

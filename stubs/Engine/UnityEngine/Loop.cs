@@ -287,11 +287,11 @@ namespace UnityEngine
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
-			GameObject inst = (GameObject)Object.Instantiate(scene);
-			inst.name = scene.name;
+			// Named before they wake, as a scene's objects are (Awake may find them by path).
+			Cloner.Clone(scene, scene.name);
 			// The scene's other root objects: "Scenes/<name>//<Root>" lines.
 			foreach (string root in Resources.SceneRoots(name))
-				((GameObject)Object.Instantiate(Resources.Load("Scenes/" + name + "//" + root))).name = root;
+				Cloner.Clone(Resources.Load("Scenes/" + name + "//" + root), root);
 		}
 
 		// ---- messages ----

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources, TextAsset and ScriptableObject: text assets are files under
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
-// an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene).
+// an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,10 +102,17 @@ namespace UnityEngine
 			return new List<string>(Prefabs().Keys).FindAll(k => k.StartsWith(prefix) && k.IndexOf('/', prefix.Length) < 0).ConvertAll(k => k.Substring(prefix.Length));
 		}
 
-		static void AddScripts(GameObject go, string path, string[] scripts)
+		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			foreach (string s in scripts)
 			{
+				if (s.StartsWith("onClick="))
+				{
+					string[] m = s.Substring(8).Split('.');
+					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					continue;
+				}
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
 				else go.AddComponent(t);
@@ -117,7 +125,7 @@ namespace UnityEngine
 			try
 			{
 				GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-				AddScripts(go, path, scripts);
+				AddScripts(go, path, scripts, go);
 				Cloner.Fill(go, 0);
 				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made if
 				// no field made it).
@@ -130,7 +138,7 @@ namespace UnityEngine
 					if (parent == null) continue;
 					Transform child = Loop.FindPath(parent, rest.Substring(slash + 1), true);
 					if (child == null) (child = new GameObject(rest.Substring(slash + 1)).transform).parent = parent;
-					AddScripts(child.gameObject, p.Key, p.Value);
+					AddScripts(child.gameObject, p.Key, p.Value, go);
 					Cloner.Fill(child.gameObject, 0);
 				}
 				return go;

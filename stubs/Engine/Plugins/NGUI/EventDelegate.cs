@@ -1,5 +1,6 @@
 // Stand-in for NGUI's EventDelegate (a callback kept in a list and run by Execute) and
-// UIEventListener (the per-object delegates run by the messages NGUI sends on a touch).
+// UIEventListener (the per-object delegates run by the messages NGUI sends on a touch). A delegate
+// may name a target script and its method, as a prefab's serialized one does (cloned with the prefab).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,12 +10,17 @@ public class EventDelegate
 
 	internal bool oneShot;
 	readonly Callback mCallback;
+	MonoBehaviour mTarget;
+	string mMethodName;
 
+	EventDelegate() { }
 	public EventDelegate(Callback call) { mCallback = call; }
+	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
 	public bool Execute()
 	{
-		if (mCallback == null) return false;
+		if (mCallback == null && mTarget != null) Loop.Call(mTarget, mMethodName);
+		if (mCallback == null) return mTarget != null;
 		mCallback();
 		return true;
 	}
