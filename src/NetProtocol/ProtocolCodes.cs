@@ -275,17 +275,17 @@ namespace NetProtocol
 		SMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY_RESP = 22001,
 		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_FREE_TIMES_RESP = 22005,
 		AS_WifiReward = 15,	// code unknown
-		MSG_GOODMOVEBAG2REPO_REQ = 16,	// code unknown
+		MSG_GOODMOVEBAG2REPO_REQ = 15151,	// CommandCode.GOODS_MOVE_BAG_TO_STORE_REQ, the code of the body its callers send
 		MSG_GOODSADDGOODS_REQ = 17,	// code unknown
-		MSG_GOODSARRANGEPACKAGE_REQ = 18,	// code unknown
+		MSG_GOODSARRANGEPACKAGE_REQ = 15532,	// CommandCode.GOODS_SORT_REQ, the code of the body its callers send
 		MSG_GOODSDELGOODS_REQ = 19,	// code unknown
-		MSG_GOODSEQUIPGOODS_REQ = 20,	// code unknown
-		MSG_GOODSEQUIPGOODS_RESP = 21,	// code unknown
-		MSG_GOODSQRYBAG_REQ = 22,	// code unknown
-		MSG_GOODSTAKEOFFGOODS_REQ = 23,	// code unknown
-		MSG_GOODSTAKEOFFGOODS_RESP = 24,	// code unknown
-		MSG_GOODSUSEGOODS_REQ = 25,	// code unknown
-		MSG_REPOSITORYEXTEND_REQ = 26,	// code unknown
+		MSG_GOODSEQUIPGOODS_REQ = 15530,	// CommandCode.GOODS_LOAD_EQUIP_REQ, the code of the body its callers send
+		MSG_GOODSEQUIPGOODS_RESP = 15530,	// CommandCode.GOODS_LOAD_EQUIP_RESP, the code of the body its callers send
+		MSG_GOODSQRYBAG_REQ = 15510,	// CommandCode.GOODS_PLAYER_GOODS_REQ, the code of the body its callers send
+		MSG_GOODSTAKEOFFGOODS_REQ = 15531,	// CommandCode.GOODS_UNLOAD_EQUIP_REQ, the code of the body its callers send
+		MSG_GOODSTAKEOFFGOODS_RESP = 15531,	// CommandCode.GOODS_UNLOAD_EQUIP_RESP, the code of the body its callers send
+		MSG_GOODSUSEGOODS_REQ = 15550,	// CommandCode.GOODS_USE_GOODS_REQ, the code of the body its callers send
+		MSG_REPOSITORYEXTEND_REQ = 15200,	// CommandCode.GOODS_BUY_CELL_REQ, the code of the body its callers send
 		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_SHOP_INFO_RESP = 27,	// code unknown
 	}
 
