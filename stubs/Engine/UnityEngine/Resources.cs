@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources, TextAsset and ScriptableObject: text assets are files under
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
-// an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene).
+// an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
+// "Script field=value" sets a serialized value of that script).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,14 +102,30 @@ namespace UnityEngine
 			return new List<string>(Prefabs().Keys).FindAll(k => k.StartsWith(prefix) && k.IndexOf('/', prefix.Length) < 0).ConvertAll(k => k.Substring(prefix.Length));
 		}
 
+		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
+		// (a list's items joined by '|'); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts)
 		{
+			Component last = null;
 			foreach (string s in scripts)
 			{
+				int eq = s.IndexOf('=');
+				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
-				else go.AddComponent(t);
+				else last = go.GetComponent(t) ?? go.AddComponent(t);
 			}
+		}
+
+		static void SetValue(Component c, string name, string value)
+		{
+			System.Reflection.FieldInfo f = null;
+			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
+				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
+			Type ft = f.FieldType;
+			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
+				: Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		static GameObject BuildPlaceholder(string path, string[] scripts)
