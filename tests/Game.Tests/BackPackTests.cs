@@ -1,12 +1,13 @@
 // Backpack and equipment through the game's own classes against the Server stand-in with
-// tests/data/bag.json: the goods lists that ItemManager asks for when the hero's info arrives fill
-// the bag (names from the Goodscfg rows), and BackPackCommand's use and equip cases reach the server
-// decoded, whose scripted replies update the bag and the equipment.
+// tests/data/bag.json: the goods lists that ItemManager asks for when the hero's record arrives fill
+// the bag (names from the Goodscfg rows) and the bag panel shows them; BackPackCommand's use and equip
+// cases reach the server decoded, whose scripted replies update the bag, the panel and the equipment.
 using System;
 using System.IO;
 using NetProtocol;
 using PrireLin.Managers;
 using PureMVC.Patterns;
+using UnityEngine;
 using Xunit;
 
 public class BackPackTests
@@ -18,6 +19,29 @@ public class BackPackTests
 	static InvGameItem Bag(long id)
 	{
 		return ManagerTemplate<ItemManager>.instance.BackpackList.Find(e => e.miteminfo.id == id);
+	}
+
+	static GameObject BagPanel()
+	{
+		var view = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/BackPack/BackPackPanel");
+		return view == null ? null : view.GetComponentInChildren<BackPackPanel>().gameObject;
+	}
+
+	static GameObject Slot(int i)
+	{
+		return BagPanel() == null ? null : Find(BagPanel(), "bStorage/grid/slot" + i);
+	}
+
+	static GameObject Find(GameObject root, string path)
+	{
+		Transform t = root == null ? null : root.transform.Find(path);
+		return t == null ? null : t.gameObject;
+	}
+
+	static string Label(GameObject root, string path)
+	{
+		GameObject go = Find(root, path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
 	[Fact]
@@ -40,7 +64,7 @@ public class BackPackTests
 			SocketManager.instance.Connect("127.0.0.1", Port);
 			Assert.True(GameRun.Until(() => SocketManager.instance.IsConnected));
 
-			// What PlayerManager raises when the hero's info arrives: ItemManager asks for its lists.
+			// What PlayerManager raises when the hero's record arrives: ItemManager asks for its goods lists.
 			EventManager.instance.DispatchEvent(EventManager.instance, "GET_HERO_INFO");
 			Assert.True(GameRun.Until(() => Bag(5001) != null && Bag(5002) != null));
 			Assert.Equal("potion", Bag(5001).itemcfg.goodsName);
@@ -48,11 +72,21 @@ public class BackPackTests
 			Assert.Equal("sword", Bag(5002).itemcfg.goodsName);
 			Assert.Equal(24, ItemManager.backpackInfo.max_cell);
 
+			// The main UI's backpack button sends BACKPACK_SHOW_PANEL; the panel shows the bag's goods.
+			Facade.Instance.SendNotification(BackPackNotes.BACKPACK_SHOW_PANEL);
+			Assert.True(GameRun.Until(() => Slot(0) != null && Label(Slot(0), "numberLabel") == "[00ff00]5"));
+			Assert.Equal("[808080]2/24", Label(BagPanel(), "txtStorageUsage"));
+
+			// BackPackCommand's use case (the potion tip's use button sends the same request); the reply leaves 4.
 			Facade.Instance.SendNotification(BackPackCommand.NAME, new GoodsUseGoodsReq { id = 5001, num = 1 }, BackPackNotes.BACKPACK_USE_ITEM);
 			Assert.True(GameRun.Until(() => Bag(5001) != null && Bag(5001).miteminfo.total == 4));
+			Assert.True(GameRun.Until(() => Label(Slot(0), "numberLabel") == "[00ff00]4"));
 
+			// BackPackCommand's equip case; the reply moves the sword from the bag to the equipment.
 			Facade.Instance.SendNotification(BackPackCommand.NAME, new GoodsLoadEquipReq { id = 5002 }, BackPackNotes.EQUIP_ITEM);
 			Assert.True(GameRun.Until(() => Bag(5002) == null && ManagerTemplate<ItemManager>.instance.EquipList.Exists(e => e.miteminfo.id == 5002)));
+			Assert.Equal(1, ItemManager.backpackInfo.use_cell);
+			ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 
 			string printed;
 			lock (server) printed = log.ToString();
