@@ -35,6 +35,29 @@ static class GameRun
 		if (Application.loadedLevelName == "Map") { PlayerLoopHost.LoadScene("Login"); PlayerLoopHost.Frames(2); }
 	}
 
+	/// The object at a '/' path when it is active in the hierarchy, else null.
+	public static GameObject Shown(string path)
+	{
+		GameObject go = PlayerLoopHost.Find(path);
+		return go != null && go.activeInHierarchy ? go : null;
+	}
+
+	/// Presses the object at path as the Player's `click` does, once it is shown.
+	public static void Click(string path, int maxFrames = 900)
+	{
+		Assert.True(Until(() => Shown(path) != null, maxFrames), "not shown: " + path);
+		Assert.True(NGUIHost.Click(Shown(path)), "not clickable: " + path);
+		PlayerLoopHost.Frame();
+	}
+
+	/// Types into the input at path as the Player's `type` does, once it is shown.
+	public static void Type(string path, string text)
+	{
+		Assert.True(Until(() => Shown(path) != null), "not shown: " + path);
+		Assert.True(NGUIHost.Type(Shown(path), text));
+		PlayerLoopHost.Frame();
+	}
+
 	/// Runs frames until the condition holds (true) or maxFrames have run (false).
 	public static bool Until(Func<bool> condition, int maxFrames = 900)
 	{

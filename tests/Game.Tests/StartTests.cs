@@ -14,26 +14,6 @@ public class StartTests
 
 	static bool serverStarted;
 
-	static GameObject Shown(string path)
-	{
-		GameObject go = PlayerLoopHost.Find(path);
-		return go != null && go.activeInHierarchy ? go : null;
-	}
-
-	static void Click(string path)
-	{
-		Assert.True(GameRun.Until(() => Shown(path) != null), "not shown: " + path);
-		Assert.True(NGUIHost.Click(Shown(path)), "not clickable: " + path);
-		PlayerLoopHost.Frame();
-	}
-
-	static void Type(string path, string text)
-	{
-		Assert.True(GameRun.Until(() => Shown(path) != null), "not shown: " + path);
-		Assert.True(NGUIHost.Type(Shown(path), text));
-		PlayerLoopHost.Frame();
-	}
-
 	[Fact]
 	public void StartGoesFromTheFirstSceneToTheTownWithTheScriptedRole()
 	{
@@ -49,27 +29,27 @@ public class StartTests
 		else StateMachine.Instance.Init<SdkState>();
 
 		// An empty account is refused by the login page with its hint, and nothing is sent.
-		Type(Login + "PageLocalLogin/inputAccount", "");
-		Click(Login + "PageLocalLogin/btnLogin");
+		GameRun.Type(Login + "PageLocalLogin/inputAccount", "");
+		GameRun.Click(Login + "PageLocalLogin/btnLogin");
 		Assert.NotEqual("", PlayerLoopHost.Find(Login + "PageLocalLogin/txtHint").GetComponent<UILabel>().text);
-		Assert.NotNull(Shown(Login + "PageLocalLogin"));
+		Assert.NotNull(GameRun.Shown(Login + "PageLocalLogin"));
 
-		Type(Login + "PageLocalLogin/inputAccount", "tester");
-		Click(Login + "PageLocalLogin/btnLogin");
-		Click(Login + "PagePlatformNotice/btnClose");
-		Click(Login + "AccountView/btnChangeServer");
-		Click(Login + "AccountView/serverGrid/Server1");
-		Click(Login + "AccountView/btnEnterGame");
+		GameRun.Type(Login + "PageLocalLogin/inputAccount", "tester");
+		GameRun.Click(Login + "PageLocalLogin/btnLogin");
+		GameRun.Click(Login + "PagePlatformNotice/btnClose");
+		GameRun.Click(Login + "AccountView/btnChangeServer");
+		GameRun.Click(Login + "AccountView/serverGrid/Server1");
+		GameRun.Click(Login + "AccountView/btnEnterGame");
 		// No roles yet: the creation page, its name from the server's random name.
-		Assert.True(GameRun.Until(() => Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput") != null
-			&& Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput").GetComponent<UIInput>().value != ""));
-		Click("Login/uiLayer/LoginPanel/btnCreateChar");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput") != null
+			&& GameRun.Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput").GetComponent<UIInput>().value != ""));
+		GameRun.Click("Login/uiLayer/LoginPanel/btnCreateChar");
 
 		JToken role = JObject.Parse(File.ReadAllText(Path.Combine(GameRun.Root, Script)))["replies"]["13001"][0]["body"]["info"];
 		string info = "Map/birthPos/playerInfoMenuGroup/";
-		Assert.True(GameRun.Until(() => Shown(info + "txtSelfLV") != null && Shown(info + "txtSelfLV").GetComponent<UILabel>().text != "", 1500));
-		Assert.Equal((string)role["nick_name"], Shown(info + "txtPlayerName").GetComponent<UILabel>().text);
-		Assert.Equal((string)role["lv"], Shown(info + "txtSelfLV").GetComponent<UILabel>().text);
+		Assert.True(GameRun.Until(() => GameRun.Shown(info + "txtSelfLV") != null && GameRun.Shown(info + "txtSelfLV").GetComponent<UILabel>().text != "", 1500));
+		Assert.Equal((string)role["nick_name"], GameRun.Shown(info + "txtPlayerName").GetComponent<UILabel>().text);
+		Assert.Equal((string)role["lv"], GameRun.Shown(info + "txtSelfLV").GetComponent<UILabel>().text);
 		Assert.Equal("Map", Application.loadedLevelName);
 	}
 }
