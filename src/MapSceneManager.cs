@@ -309,7 +309,15 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
 
     void InitMapGrid(params object[] args)
     {
+        // The scene's grid takes the current map's cells (MapData) and cell size, and is the PathGrid.
+        MapMaskBase md = MapData;
+        MapGridComponent.columns = md.column;
+        MapGridComponent.rows = md.row;
+        MapGridComponent.cellSize = mapResourceInfotpl.data.Find(e => e.maskId == md.maskID).cellSize;
+        MapGridComponent.blockedCells = md.mask;
+        MapGridComponent.coveredCells = md.cover;
         MapGridComponent.InitMapGrid();
+        PathGrid = MapGridComponent.PathGrid;
     }
 
     /** 地图区域信息 **/

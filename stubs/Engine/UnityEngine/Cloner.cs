@@ -13,7 +13,8 @@ namespace UnityEngine
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly engine = typeof(Object).Assembly;
 
-		internal static Object Clone(Object original)
+		/// <summary>name: a scene's object keeps its own name, already set when its scripts wake.</summary>
+		internal static Object Clone(Object original, string name = null)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject g = original as GameObject;
@@ -30,7 +31,7 @@ namespace UnityEngine
 			GameObject src = g ?? c.gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CreateTree(src, null, map);
-			root.name = src.name + "(Clone)";
+			root.name = name ?? src.name + "(Clone)";
 			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 				if (p.Key is Component) CopyComponent((Component)p.Key, (Component)p.Value, map);
 			if (src.activeSelf) root.SetActive(true);
@@ -138,7 +139,8 @@ namespace UnityEngine
 			if (depth >= 3) return;
 			foreach (Component c in go.components.ToArray())
 			{
-				if (c.GetType().Assembly == engine) continue;
+				// Of the plug-ins' own, a progress bar's widgets are objects of the prefab.
+				if (c.GetType().Assembly == engine && !(c is UIProgressBar)) continue;
 				for (Type t = c.GetType(); t != null && !IsCore(t); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(Fields))
 					{
@@ -148,6 +150,9 @@ namespace UnityEngine
 						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 						if (ft.IsGenericType) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 						if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || IsCore(ft))) continue;
+						// A script listed beside it on the same object is the one it refers to.
+						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
+						if (same != null && same != c) { f.SetValue(c, same); continue; }
 						GameObject child = new GameObject(f.Name);
 						child.transform.parent = go.transform;
 						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)child.AddComponent(ft);

@@ -287,11 +287,12 @@ namespace UnityEngine
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
-			GameObject inst = (GameObject)Object.Instantiate(scene);
-			inst.name = scene.name;
+			// A "Scenes/<name>//Main Camera: Scripts" line names the scripts on that camera.
+			Resources.AddScripts(cam, "Scenes/" + name + "//" + cam.name);
+			Cloner.Clone(scene, scene.name);
 			// The scene's other root objects: "Scenes/<name>//<Root>" lines.
 			foreach (string root in Resources.SceneRoots(name))
-				((GameObject)Object.Instantiate(Resources.Load("Scenes/" + name + "//" + root))).name = root;
+				if (root != cam.name) Cloner.Clone(Resources.Load("Scenes/" + name + "//" + root), root);
 		}
 
 		// ---- messages ----

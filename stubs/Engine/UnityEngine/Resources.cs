@@ -101,6 +101,12 @@ namespace UnityEngine
 			return new List<string>(Prefabs().Keys).FindAll(k => k.StartsWith(prefix) && k.IndexOf('/', prefix.Length) < 0).ConvertAll(k => k.Substring(prefix.Length));
 		}
 
+		internal static void AddScripts(GameObject go, string path)
+		{
+			string[] scripts;
+			if (Prefabs().TryGetValue(path, out scripts)) AddScripts(go, path, scripts);
+		}
+
 		static void AddScripts(GameObject go, string path, string[] scripts)
 		{
 			foreach (string s in scripts)
