@@ -134,6 +134,17 @@ namespace UnityEngine
 
 		/// <summary>Gives each null serialized GameObject/Component field of the game's scripts a blank child
 		/// (lists, arrays and strings become empty, as Unity's loader leaves them).</summary>
+		static Transform Named(Transform t, string name)
+		{
+			foreach (Transform c in t.children)
+			{
+				if (c.name == name) return c;
+				Transform d = Named(c, name);
+				if (d != null) return d;
+			}
+			return null;
+		}
+
 		internal static void Fill(GameObject go, int depth)
 		{
 			if (depth >= 3) return;
@@ -153,9 +164,11 @@ namespace UnityEngine
 						// A script listed beside it on the same object is the one it refers to.
 						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
 						if (same != null && same != c) { f.SetValue(c, same); continue; }
-						GameObject child = new GameObject(f.Name);
-						child.transform.parent = go.transform;
-						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)child.AddComponent(ft);
+						// An object a prefabs.txt line put inside the asset under the field's name is the one.
+						Transform named = Named(go.transform, f.Name);
+						GameObject child = named != null ? named.gameObject : new GameObject(f.Name);
+						if (named == null) child.transform.parent = go.transform;
+						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
 						f.SetValue(c, value);
 						Fill(child, depth + 1);
 					}

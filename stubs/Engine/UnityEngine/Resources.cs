@@ -124,21 +124,28 @@ namespace UnityEngine
 			{
 				GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 				AddScripts(go, path, scripts);
-				Cloner.Fill(go, 0);
-				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made if
-				// no field made it).
+				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made
+				// with the objects above it); the root's fields then take the objects named after them.
 				foreach (KeyValuePair<string, string[]> p in Prefabs())
 				{
 					if (!p.Key.StartsWith(path + "/")) continue;
 					string rest = p.Key.Substring(path.Length + 1);
+					if (rest.StartsWith("/")) continue;
 					int slash = rest.LastIndexOf('/');
-					Transform parent = slash < 0 ? go.transform : Loop.FindPath(go.transform, rest.Substring(0, slash), true);
-					if (parent == null) continue;
+					Transform parent = go.transform;
+					if (slash > 0)
+						foreach (string part in rest.Substring(0, slash).Split('/'))
+						{
+							Transform next = Loop.FindPath(parent, part, true);
+							if (next == null) (next = new GameObject(part).transform).parent = parent;
+							parent = next;
+						}
 					Transform child = Loop.FindPath(parent, rest.Substring(slash + 1), true);
 					if (child == null) (child = new GameObject(rest.Substring(slash + 1)).transform).parent = parent;
 					AddScripts(child.gameObject, p.Key, p.Value);
 					Cloner.Fill(child.gameObject, 0);
 				}
+				Cloner.Fill(go, 0);
 				return go;
 			}
 			finally { Loop.buildingAsset--; }
