@@ -13,6 +13,7 @@ namespace UnityEngine
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly engine = typeof(Object).Assembly;
 
+		/// <summary>name: a scene's object keeps its own name, already set when its scripts wake.</summary>
 		internal static Object Clone(Object original, string name = null)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -133,12 +134,24 @@ namespace UnityEngine
 
 		/// <summary>Gives each null serialized GameObject/Component field of the game's scripts a blank child
 		/// (lists, arrays and strings become empty, as Unity's loader leaves them).</summary>
+		static Transform Named(Transform t, string name)
+		{
+			foreach (Transform c in t.children)
+			{
+				if (c.name == name) return c;
+				Transform d = Named(c, name);
+				if (d != null) return d;
+			}
+			return null;
+		}
+
 		internal static void Fill(GameObject go, int depth)
 		{
 			if (depth >= 3) return;
 			foreach (Component c in go.components.ToArray())
 			{
-				if (c.GetType().Assembly == engine) continue;
+				// Of the plug-ins' own, a progress bar's widgets are objects of the prefab.
+				if (c.GetType().Assembly == engine && !(c is UIProgressBar)) continue;
 				for (Type t = c.GetType(); t != null && !IsCore(t); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(Fields))
 					{
@@ -148,9 +161,14 @@ namespace UnityEngine
 						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 						if (ft.IsGenericType) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 						if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || IsCore(ft))) continue;
-						GameObject child = new GameObject(f.Name);
-						child.transform.parent = go.transform;
-						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)child.AddComponent(ft);
+						// A script listed beside it on the same object is the one it refers to.
+						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
+						if (same != null && same != c) { f.SetValue(c, same); continue; }
+						// An object a prefabs.txt line put inside the asset under the field's name is the one.
+						Transform named = Named(go.transform, f.Name);
+						GameObject child = named != null ? named.gameObject : new GameObject(f.Name);
+						if (named == null) child.transform.parent = go.transform;
+						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
 						f.SetValue(c, value);
 						Fill(child, depth + 1);
 					}

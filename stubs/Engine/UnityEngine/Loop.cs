@@ -287,11 +287,12 @@ namespace UnityEngine
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
-			// Named before they wake, as a scene's objects are (Awake may find them by path).
+			// A "Scenes/<name>//Main Camera: Scripts" line names the scripts on that camera.
+			Resources.AddScripts(cam, "Scenes/" + name + "//" + cam.name);
 			Cloner.Clone(scene, scene.name);
 			// The scene's other root objects: "Scenes/<name>//<Root>" lines.
 			foreach (string root in Resources.SceneRoots(name))
-				Cloner.Clone(Resources.Load("Scenes/" + name + "//" + root), root);
+				if (root != cam.name) Cloner.Clone(Resources.Load("Scenes/" + name + "//" + root), root);
 		}
 
 		// ---- messages ----

@@ -103,6 +103,12 @@ namespace UnityEngine
 			return new List<string>(Prefabs().Keys).FindAll(k => k.StartsWith(prefix) && k.IndexOf('/', prefix.Length) < 0).ConvertAll(k => k.Substring(prefix.Length));
 		}
 
+		internal static void AddScripts(GameObject go, string path)
+		{
+			string[] scripts;
+			if (Prefabs().TryGetValue(path, out scripts)) AddScripts(go, path, scripts, go);
+		}
+
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
 		// (a list's items joined by '|'); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
@@ -143,21 +149,28 @@ namespace UnityEngine
 			{
 				GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 				AddScripts(go, path, scripts, go);
-				Cloner.Fill(go, 0);
-				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made if
-				// no field made it).
+				// "Path/Child/...: Scripts" lines name the scripts on an object inside the asset (made
+				// with the objects above it); the root's fields then take the objects named after them.
 				foreach (KeyValuePair<string, string[]> p in Prefabs())
 				{
 					if (!p.Key.StartsWith(path + "/")) continue;
 					string rest = p.Key.Substring(path.Length + 1);
+					if (rest.StartsWith("/")) continue;
 					int slash = rest.LastIndexOf('/');
-					Transform parent = slash < 0 ? go.transform : Loop.FindPath(go.transform, rest.Substring(0, slash), true);
-					if (parent == null) continue;
+					Transform parent = go.transform;
+					if (slash > 0)
+						foreach (string part in rest.Substring(0, slash).Split('/'))
+						{
+							Transform next = Loop.FindPath(parent, part, true);
+							if (next == null) (next = new GameObject(part).transform).parent = parent;
+							parent = next;
+						}
 					Transform child = Loop.FindPath(parent, rest.Substring(slash + 1), true);
 					if (child == null) (child = new GameObject(rest.Substring(slash + 1)).transform).parent = parent;
 					AddScripts(child.gameObject, p.Key, p.Value, go);
 					Cloner.Fill(child.gameObject, 0);
 				}
+				Cloner.Fill(go, 0);
 				return go;
 			}
 			finally { Loop.buildingAsset--; }
