@@ -58,23 +58,7 @@ public abstract class CommonStorage : MonoBehaviour
         }
         _slotObjects.Clear();
         ClearStorage();
-        GameObject parent = grid != null ? grid.gameObject : gameObject;
-        for (int i = 0; i < count; i++)
-        {
-            GameObject go = NGUITools.AddChild(parent, slot);
-            go.name = slot.name + i;
-            go.SetActive(true);
-            _slotObjects.Add(go);
-            GetSlot(go);
-        }
-        if (grid != null)
-        {
-            grid.Reposition();
-        }
-        if (OnBuildFinish != null)
-        {
-            OnBuildFinish(gameObject);
-        }
+        Bulid_Sunny(count);
     }
 
     /// <summary>

@@ -157,11 +157,6 @@ namespace PureMVC.Patterns
 			return proxy;
 		}
 
-		public bool HasProxy(string proxyName)
-		{
-			lock (sync) return proxyName != null && proxies.ContainsKey(proxyName);
-		}
-
 		public void RegisterMediator(IMediator mediator)
 		{
 			lock (sync)
