@@ -71,6 +71,48 @@ static class GameRun
 		return condition();
 	}
 
+	/// From the parked game to the town's main UI as the README's start input goes, against a script
+	/// whose server answers on the settings' port (the in-process servers share the script loaded last).
+	public static void ToTown(string script)
+	{
+		Login(script);
+		Assert.True(Until(() => Application.loadedLevelName == "Map" && Shown("Map/birthPos/playerInfoMenuGroup/txtPlayerName") != null
+			&& StateMachine.Instance.currentState is SceneState, 1500), "not in the town");
+	}
+
+	/// From the parked game through the game's own relogin, sign-in, server choice and role creation.
+	public static void Login(string script)
+	{
+		const string login = "AccountLogin/uiLayer/AccountLoginPanel/";
+		Boot();
+		StartServer(script);
+		StateMachine.Instance.Init<PreGameState>(PreGameState.Relogin);
+		Type(login + "PageLocalLogin/inputAccount", "tester");
+		Click(login + "PageLocalLogin/btnLogin");
+		Click(login + "PagePlatformNotice/btnClose");
+		Click(login + "AccountView/btnChangeServer");
+		Click(login + "AccountView/serverGrid/Server1");
+		Click(login + "AccountView/btnEnterGame");
+		Assert.True(Until(() => Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput") != null
+			&& Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput").GetComponent<UIInput>().value != ""));
+		Click("Login/uiLayer/LoginPanel/btnCreateChar");
+	}
+
+	static StringWriter log = new StringWriter();
+
+	/// From now on what the in-process servers (and the game) print is kept for Printed().
+	public static void Capture()
+	{
+		log = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(log));
+	}
+
+	/// What was printed since Capture(), e.g. the server's "recv CODE Type {...}" lines.
+	public static string Printed()
+	{
+		lock (Console.Out) return log.ToString();
+	}
+
 	/// Starts the Server stand-in on a background thread with a script (a file under tests/ or JSON text).
 	public static void StartServer(string scriptFileOrJson)
 	{

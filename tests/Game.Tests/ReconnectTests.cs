@@ -9,26 +9,12 @@ using Xunit;
 
 public class ReconnectTests
 {
-	const string Login = "AccountLogin/uiLayer/AccountLoginPanel/";
 	const string Panel = "Map/uiLayer/ClosePanel(Clone)/";
 
 	[Fact]
 	public void ADroppedConnectionInTheTownReconnectsFromThePanelBackToTheTown()
 	{
-		GameRun.Boot();
-		GameRun.StartServer("tests/data/reconnect.json");
-		// From the parked game, the game's own relogin: the old session is cleared, then the login page.
-		StateMachine.Instance.Init<PreGameState>(PreGameState.Relogin);
-		Assert.True(GameRun.Until(() => GameRun.Shown(Login + "PageLocalLogin/inputAccount") != null));
-		Assert.True(NGUIHost.Type(GameRun.Shown(Login + "PageLocalLogin/inputAccount"), "tester"));
-		GameRun.Click(Login + "PageLocalLogin/btnLogin");
-		GameRun.Click(Login + "PagePlatformNotice/btnClose");
-		GameRun.Click(Login + "AccountView/btnChangeServer");
-		GameRun.Click(Login + "AccountView/serverGrid/Server1");
-		GameRun.Click(Login + "AccountView/btnEnterGame");
-		Assert.True(GameRun.Until(() => GameRun.Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput") != null
-			&& GameRun.Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput").GetComponent<UIInput>().value != ""));
-		GameRun.Click("Login/uiLayer/LoginPanel/btnCreateChar");
+		GameRun.Login("tests/data/reconnect.json");
 
 		// The server closes after the map entry: the panel offers to reconnect (or quit).
 		Assert.True(GameRun.Until(() => GameRun.Shown(Panel + "BtnReconnect") != null, 1500), "no reconnect offer");
