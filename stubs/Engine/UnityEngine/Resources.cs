@@ -3,7 +3,7 @@
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
-// "Script field=value" sets a serialized value of that script).
+// "Script field=value" sets a serialized value of that script; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -123,6 +123,7 @@ namespace UnityEngine
 					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
+				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
 				int eq = s.IndexOf('=');
 				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
 				Type t = Loop.FindType(s);
