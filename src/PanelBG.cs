@@ -5,7 +5,7 @@ using UnityEngine;
 /// The common background of a panel or dialog that BGTemplate builds: title, size and a close
 /// button that calls OnClose.
 /// </summary>
-public class PanelBG : MonoBehaviour
+public class PanelBG : UIViewBase
 {
     public UILabel txtTitle;
     public UISprite spBackground;
