@@ -50,4 +50,27 @@ public class TradeTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 15600 "));
 		GameRun.Click(shop + "btnClose");
 	}
+
+	[Fact]
+	public void RechargeListsTheConfigAmountsAndAPurchaseAnswersUnpaidWithNothingCredited()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnCharge");
+		string panel = UI + "RechargePanel/";
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "items/parent/itemTemplate(Clone)") != null));
+		GameRun.Until(() => false, 5);
+		RechargeItem[] tiles = GameRun.Shown(panel + "items/parent").GetComponentsInChildren<RechargeItem>();
+		Assert.Equal(new[] { "year card", "month card", "60元宝", "300元宝", "￥1=10元宝" }, System.Array.ConvertAll(tiles, t => t.TitleLab.text));
+
+		// The 6 yuan tile: the order goes to the server, its reply to the SDK stand-in, which answers
+		// unpaid: the panel's failed path (no waiting spinner) and no gold credited.
+		Assert.True(NGUIHost.Click(tiles[2].gameObject));
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 13005 ")));
+		Assert.Contains("recv 13005 RequestRechargeOrderReq {\"recharge_type\":1,\"index\":0,\"money\":600}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "nWaitSpr") == null));
+		GameRun.Until(() => false, 20);
+		Assert.Equal(1000, PlayerManager.me.gold);
+		Assert.Equal("1000", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
+	}
 }

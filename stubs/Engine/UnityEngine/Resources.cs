@@ -3,7 +3,7 @@
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
-// "Script field=value" sets a serialized value of that script; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a list of widgets names their objects; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -139,6 +139,19 @@ namespace UnityEngine
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
+			// A list of widgets: the objects of those names inside the object (made when missing).
+			if (ft.IsGenericType && typeof(Component).IsAssignableFrom(ft.GetGenericArguments()[0]))
+			{
+				System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+				foreach (string n in value.Split('|'))
+				{
+					Transform t = c.transform.Find(n) ?? new GameObject(n).transform;
+					t.parent = c.transform;
+					list.Add(t.gameObject.GetComponent(ft.GetGenericArguments()[0]) ?? t.gameObject.AddComponent(ft.GetGenericArguments()[0]));
+				}
+				f.SetValue(c, list);
+				return;
+			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
 				: Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
 		}
