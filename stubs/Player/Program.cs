@@ -6,7 +6,7 @@
 //   click path        press and release the object at path, as a tap does
 //   type path text    type text into the input at path (a trailing \n submits it)
 //   quit              end the program
-// A path is object names joined by '/'.
+// A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
 using System;
 using System.Reflection;
 using System.Threading;
@@ -71,7 +71,7 @@ static class Player
 	{
 		if (!go.activeSelf) return;
 		string state = NGUIHost.Describe(go);
-		Console.WriteLine(new string(' ', depth * 2) + go.name + (state.Length > 0 ? "  [" + state + "]" : ""));
+		Console.WriteLine(new string(' ', depth * 2) + PlayerLoopHost.Name(go) + (state.Length > 0 ? "  [" + state + "]" : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Tree(go.transform.GetChild(i).gameObject, depth + 1);
 	}
 }

@@ -19,17 +19,35 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy, level load.</summary>
 		public static void Frame() { Loop.Frame(); }
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Loop.Frame(); }
-		/// <summary>Finds an object (active or not) by names joined by '/', starting with a root's name.</summary>
+		/// <summary>Finds an object (active or not) by names joined by '/', starting with a root's name;
+		/// "name#N" is the N-th of the children that share that name (as Name() shows them).</summary>
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
 			foreach (GameObject root in Roots)
 				if (root.name == parts[0])
 				{
-					Transform t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
+					Transform t = root.transform;
+					if (parts.Length > 1)
+						foreach (string part in parts[1].Split('/'))
+						{
+							Transform next = null;
+							foreach (Transform c in t.children) if (c.gameObject.IsAlive && Name(c.gameObject) == part) { next = c; break; }
+							if ((t = next) == null) break;
+						}
 					if (t != null) return t.gameObject;
 				}
 			return null;
+		}
+		/// <summary>An object's name in a path: "name#N" when N-1 live siblings before it share its name.</summary>
+		public static string Name(GameObject go)
+		{
+			Transform parent = go.transform.parent;
+			if (parent == null) return go.name;
+			int n = 0, i = 0;
+			foreach (Transform c in parent.children)
+				if (c.gameObject.IsAlive && c.name == go.name) { n++; if (c.gameObject == go) i = n; }
+			return n > 1 && i > 1 ? go.name + "#" + i : go.name;
 		}
 		/// <summary>Sends OnApplicationQuit to every live script, as the player does when it closes.</summary>
 		public static void Quit()

@@ -125,20 +125,34 @@ namespace UnityEngine
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
 				int eq = s.IndexOf('=');
-				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
+				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), root); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
 				else last = go.GetComponent(t) ?? go.AddComponent(t);
 			}
 		}
 
-		static void SetValue(Component c, string name, string value)
+		// A list of objects or scripts names them by their paths inside the asset (lines above this one).
+		static void SetValue(Component c, string name, string value, GameObject root)
 		{
 			System.Reflection.FieldInfo f = null;
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
+			Type item = ft.IsGenericType ? ft.GetGenericArguments()[0] : null;
+			if (item != null && (item == typeof(GameObject) || typeof(Component).IsAssignableFrom(item)))
+			{
+				System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+				foreach (string p in value.Split('|'))
+				{
+					Transform t = Loop.FindPath(root.transform, p, true);
+					if (t == null) Debug.LogError("prefabs.txt: no object " + p + " for " + name);
+					else list.Add(item == typeof(GameObject) ? (object)t.gameObject : t.gameObject.GetComponent(item));
+				}
+				f.SetValue(c, list);
+				return;
+			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
 				: Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
 		}
