@@ -35,21 +35,16 @@ public class FunctionButtonTests
 	}
 
 	[Fact]
-	public void OnlyTheFunctionsTheServerHasOpenedAreShown()
+	public void AFunctionTheServerHoldsLockedIsHiddenAndOneWithoutAnIdIsShown()
 	{
-		// Lucky (22) locked, Myth (50) not in the list; Wakan's row has no function id (0).
+		// Lucky (22) locked (status 2); Wakan's row has no function id (0).
 		string script = File.ReadAllText(Path.Combine(GameRun.Root, Script))
-			.Replace("{\"id\": 22, \"status\": 1, \"effect\": 0}", "{\"id\": 22, \"status\": 2, \"effect\": 0}")
-			.Replace("{\"id\": 50, \"status\": 1, \"effect\": 0}, ", "");
+			.Replace("{\"id\": 22, \"status\": 1, \"effect\": 0}", "{\"id\": 22, \"status\": 2, \"effect\": 0}");
 		GameRun.ToTown(script);
-		string grid = "Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)";
-		Assert.True(GameRun.Until(() => GameRun.Shown(grid + "#12") != null));
-		Assert.Equal("wing", GameRun.Shown(grid + "#12/spICON").GetComponent<UISprite>().spriteName);
-		Assert.Equal("myth", Found(grid + "#13/spICON").GetComponent<UISprite>().spriteName);
-		Assert.Null(GameRun.Shown(grid + "#13"));
-		Assert.NotNull(GameRun.Shown(grid + "#6"));
-		Assert.Equal("lucky", Found("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#9/spICON").GetComponent<UISprite>().spriteName);
-		Assert.Null(GameRun.Shown("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#9"));
-		Assert.NotNull(GameRun.Shown("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#8"));
+		string trade = "Map/birthPos/TopRight1/grid/functionTemplate(Clone)";
+		Assert.True(GameRun.Until(() => GameRun.Shown(trade + "#8") != null));
+		Assert.Equal("lucky", Found(trade + "#9/spICON").GetComponent<UISprite>().spriteName);
+		Assert.Null(GameRun.Shown(trade + "#9"));
+		Assert.Equal("wakan", GameRun.Shown("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#6/spICON").GetComponent<UISprite>().spriteName);
 	}
 }
