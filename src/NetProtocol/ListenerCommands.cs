@@ -20,6 +20,8 @@ namespace NetProtocol
 	class CrossFightResultRespCommand : Command { }
 	[Cmd(12001, typeof(MapEnterResp))]
 	class MapEnterRespCommand : Command { }
+	[Cmd(12003, typeof(MapPlayerChangeSceneResp))]
+	class MapPlayerChangeSceneRespCommand : Command { }
 	[Cmd(12004, typeof(MapObjRegainHpResp))]
 	class MapObjRegainHpRespCommand : Command { }
 	[Cmd(12005, typeof(MapPlayerDieTipsResp))]
