@@ -309,11 +309,11 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
 
     void InitMapGrid(params object[] args)
     {
-        // The scene's grid takes the current map's cells (MapData) and cell size, and is the PathGrid.
+        // The scene's grid (its cell the world's 0.09375, as CameraFollow counts) takes the current
+        // map's cells (MapData), and is the PathGrid.
         MapMaskBase md = MapData;
         MapGridComponent.columns = md.column;
         MapGridComponent.rows = md.row;
-        MapGridComponent.cellSize = mapResourceInfotpl.data.Find(e => e.maskId == md.maskID).cellSize;
         MapGridComponent.blockedCells = md.mask;
         MapGridComponent.coveredCells = md.cover;
         MapGridComponent.InitMapGrid();

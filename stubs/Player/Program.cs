@@ -2,12 +2,15 @@
 // (Scenes/Welcome in src/Resources/prefabs.txt, whose root carries WelcomeScreen), runs frames, and
 // reads commands from standard input:
 //   frames N          run N frames
-//   tree [path]       the active objects under path, with each widget's state
+//   tree [path]       the active objects under path, with each widget's state (else a moved object's position)
 //   click path        press and release the object at path, as a tap does
 //   type path text    type text into the input at path (a trailing \n submits it)
+//   drag path dx dy N hold the joystick (EasyJoystick) at path pushed to (dx, dy) (-1..1 each) for
+//                     N frames, then let go of it
 //   quit              end the program
 // A path is object names joined by '/'.
 using System;
+using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -47,6 +50,18 @@ static class Player
 					if (Find(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
 					PlayerLoopHost.Frame();
 					break;
+				case "drag":
+					string[] d = arg.Split(' ');
+					if (d.Length == 4 && Find(d[0]) is GameObject stick && stick.GetComponent<EasyJoystick>() is EasyJoystick joy)
+					{
+						Vector2 axis = new Vector2(float.Parse(d[1], CultureInfo.InvariantCulture), float.Parse(d[2], CultureInfo.InvariantCulture));
+						for (int i = int.Parse(d[3]); i > 0; i--) { EasyTouchHost.Joystick(joy, axis); PlayerLoopHost.Frame(); Thread.Sleep(5); }
+						EasyTouchHost.Release(joy);
+						PlayerLoopHost.Frame();
+						Console.WriteLine("dragged " + d[0]);
+					}
+					else Console.WriteLine("no joystick: " + arg);
+					break;
 				case "quit":
 					PlayerLoopHost.Quit();
 					return 0;
@@ -71,6 +86,8 @@ static class Player
 	{
 		if (!go.activeSelf) return;
 		string state = NGUIHost.Describe(go);
+		// An object on the map (no widget) shows where it stands.
+		if (state.Length == 0 && go.transform.position != Vector3.zero) state = "at " + go.transform.position.x + "," + go.transform.position.y;
 		Console.WriteLine(new string(' ', depth * 2) + go.name + (state.Length > 0 ? "  [" + state + "]" : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Tree(go.transform.GetChild(i).gameObject, depth + 1);
 	}

@@ -8,11 +8,47 @@ public class TownTests
 {
 	const string Script = "tests/data/town.json";
 	const string Hero = "Map Root/PlayerLayer/1001Player";
+	const string Roles = "Login/uiLayer/LoginPanel/pageSelectChar/";
+
+	/// From the parked game to the town through the role page: the script's account has two roles,
+	/// the second (Aldric, 1001) is chosen and enters the game.
+	static void ToTown()
+	{
+		const string login = "AccountLogin/uiLayer/AccountLoginPanel/";
+		GameRun.Boot();
+		GameRun.StartServer(Script);
+		StateMachine.Instance.Init<PreGameState>(PreGameState.Relogin);
+		GameRun.Type(login + "PageLocalLogin/inputAccount", "tester");
+		GameRun.Click(login + "PageLocalLogin/btnLogin");
+		GameRun.Click(login + "PagePlatformNotice/btnClose");
+		GameRun.Click(login + "AccountView/btnChangeServer");
+		GameRun.Click(login + "AccountView/serverGrid/Server1");
+		GameRun.Click(login + "AccountView/btnEnterGame");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Roles + "CharUnit1/txtName") != null));
+		Assert.Equal("Brenna", GameRun.Shown(Roles + "CharUnit0/txtName").GetComponent<UILabel>().text);
+		Assert.Equal("Aldric", GameRun.Shown(Roles + "CharUnit1/txtName").GetComponent<UILabel>().text);
+		GameRun.Click(Roles + "CharUnit1");
+		Assert.NotNull(GameRun.Shown(Roles + "CharUnit1/selectedMark"));
+		GameRun.Click(Roles + "btnEnterGame");
+		Assert.True(GameRun.Until(() => Application.loadedLevelName == "Map" && GameRun.Shown(Hero) != null
+			&& StateMachine.Instance.currentState is SceneState, 1500), "not in the town");
+	}
+
+	[Fact]
+	public void TheRolePageShowsTheAccountsTwoRolesAndTheChosenOneEntersTheGame()
+	{
+		GameRun.Capture();
+		ToTown();
+		Assert.Contains("recv 10004 AccountEnterReq", GameRun.Printed());
+		Assert.Contains("\"user_id\":1001}", GameRun.Printed());
+		Assert.DoesNotContain("recv 10001", GameRun.Printed());
+		Assert.Equal("Aldric", GameRun.Shown("Map/birthPos/playerInfoMenuGroup/txtPlayerName").GetComponent<UILabel>().text);
+	}
 
 	[Fact]
 	public void EnteringTheTownMakesTheMapAndTheJoystickWalksTheHero()
 	{
-		GameRun.ToTown(Script);
+		ToTown();
 
 		// The map is made: the hero on the player layer at the entry cell of the path grid.
 		Assert.True(GameRun.Until(() => GameRun.Shown(Hero) != null, 1500), "no hero on the map");
@@ -25,14 +61,16 @@ public class TownTests
 		EasyJoystick joy = PlayerLoopHost.Find("Map/PlayerJoyStick").GetComponent<EasyJoystick>();
 		// (EasyTouch reads a held stick each frame; the game lets go of it when a panel opens.)
 		float x = t.position.x;
+		GameRun.Capture();
 		Assert.True(GameRun.Until(() => { EasyTouchHost.Joystick(joy, new Vector2(1f, 0f)); return t.position.x > x; }, 300), "the hero did not walk");
 		EasyTouchHost.Release(joy);
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12002 MapPlayerMoveReq {\"direction\":3,\"pos_x\":21,\"pos_y\":20,\"mode\":1}")), "no move request");
 	}
 
 	[Fact]
 	public void AnNpcTransferEntersTheOtherMapWithALiveHero()
 	{
-		GameRun.ToTown(Script);
+		ToTown();
 		Assert.True(GameRun.Until(() => GameRun.Shown(Hero) != null, 1500), "no hero on the map");
 		GameRun.Capture();
 		PureMVC.Patterns.Facade.Instance.SendNotification(NPCCommand.NAME, new NetProtocol.MapNpcTransferReq { transfer_id = 1, transfer_type = 2, param = 0 }, NPCNotes.NPC_TRANSMIT_BT);
