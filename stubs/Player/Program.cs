@@ -87,7 +87,7 @@ static class Player
 		if (!go.activeSelf) return;
 		string state = NGUIHost.Describe(go);
 		// An object on the map (no widget) shows where it stands.
-		if (state.Length == 0 && go.transform.position != Vector3.zero) state = "at " + go.transform.position.x + "," + go.transform.position.y;
+		if (state.Length == 0 && (go.transform.position.x != 0f || go.transform.position.y != 0f)) state = "at " + go.transform.position.x + "," + go.transform.position.y;
 		Console.WriteLine(new string(' ', depth * 2) + go.name + (state.Length > 0 ? "  [" + state + "]" : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Tree(go.transform.GetChild(i).gameObject, depth + 1);
 	}

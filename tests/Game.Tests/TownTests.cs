@@ -8,16 +8,22 @@ public class TownTests
 {
 	const string Script = "tests/data/town.json";
 	const string Hero = "Map Root/PlayerLayer/1001Player";
+	const string RestartTips = "AccountLogin/uiLayer/ClosePanel(Clone)/";
 	const string Roles = "Login/uiLayer/LoginPanel/pageSelectChar/";
 
 	/// From the parked game to the town through the role page: the script's account has two roles,
 	/// the second (Aldric, 1001) is chosen and enters the game.
-	static void ToTown()
+	static void ToTown(System.Action onRestartTips = null)
 	{
 		const string login = "AccountLogin/uiLayer/AccountLoginPanel/";
 		GameRun.Boot();
 		GameRun.StartServer(Script);
 		StateMachine.Instance.Init<PreGameState>(PreGameState.Relogin);
+		// The script's account server drops the first connection: the restart tips, whose button
+		// starts the sign-in again.
+		Assert.True(GameRun.Until(() => GameRun.Shown(RestartTips + "BtnRestart") != null), "no restart tips");
+		if (onRestartTips != null) onRestartTips();
+		GameRun.Click(RestartTips + "BtnRestart");
 		GameRun.Type(login + "PageLocalLogin/inputAccount", "tester");
 		GameRun.Click(login + "PageLocalLogin/btnLogin");
 		GameRun.Click(login + "PagePlatformNotice/btnClose");
@@ -80,5 +86,14 @@ public class TownTests
 			&& GameRun.Shown(Hero).transform.position == MapSceneManager.PathGrid.GetCellCenter(30, 25)), "no hero on the other map");
 		Assert.Same(PlayerManager.instance.playerView, GameRun.Shown(Hero));
 		Assert.Contains("recv 12501 MapNpcTransferReq {\"transfer_id\":1,\"transfer_type\":2,\"param\":0}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void AnAccountServerThatDropsTheConnectionShowsTheRestartTipsWhoseButtonLogsInAgain()
+	{
+		GameRun.Capture();
+		ToTown(() => Assert.Equal("帐号服连接失败", GameRun.Shown(RestartTips + "lab").GetComponent<UILabel>().text));
+		Assert.Null(GameRun.Shown(RestartTips + "BtnRestart"));
+		Assert.Contains("recv 10011 CenterAccountLoginReq", GameRun.Printed());
 	}
 }
