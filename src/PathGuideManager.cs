@@ -55,12 +55,38 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
         }
 
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnPlayerEnteredScene);
+        NavigationAgentComponent.PathFound += OnHeroPathFound;
+        NavigationAgentComponent.Arrived += OnHeroArrived;
     }
 
     protected override void OnDispose()
     {
         CancelPathGuide();
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnPlayerEnteredScene);
+        NavigationAgentComponent.PathFound -= OnHeroPathFound;
+        NavigationAgentComponent.Arrived -= OnHeroArrived;
+    }
+
+    /// <summary>
+    /// The hero's path agent: its path starts the guide (the maps draw it); on its arrival the hero
+    /// stands at its cell (told to the server) and the guide gets ARRIVED_POSITION.
+    /// </summary>
+    private void OnHeroPathFound(NavigationAgentComponent agent, SimpleAI.Steering.PolylinePathway path)
+    {
+        if (agent.gameObject == PlayerManager.instance.playerView)
+        {
+            EventManager.instance.DispatchEvent(this, GameEvent.START_PATH_GUIDE, path);
+        }
+    }
+
+    private void OnHeroArrived(NavigationAgentComponent agent)
+    {
+        if (agent.gameObject == PlayerManager.instance.playerView)
+        {
+            PlayerManager.heroVO.curGridPos = MapSceneManager.PathGrid.GetNode(agent.transform.position);
+            PlayerManager.instance.SynPlayerMove(PlayerManager.heroVO.curGridPos, true);
+            EventManager.instance.DispatchEvent(EventManager.instance, GameEvent.ARRIVED_POSITION);
+        }
     }
 
     private void UserInputCancelPathGuide(params object[] args)

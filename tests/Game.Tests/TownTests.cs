@@ -1,6 +1,7 @@
 // The town as a player enters it (tests/data/town.json): the map is made on entry (path grid, the
 // hero on the player layer, the camera on the hero), and the joystick walks the hero on the grid.
 using PrireLin;
+using PrireLin.Managers;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +10,9 @@ public class TownTests
 	const string Script = "tests/data/town.json";
 	const string Hero = "Map Root/PlayerLayer/1001Player";
 	const string RestartTips = "AccountLogin/uiLayer/ClosePanel(Clone)/";
+	const string Navi = "Map/uiLayer/MapNaviPanel/";
+	const string Npc = "Map/uiLayer/NpcPanel/";
+	const string Transfer = "Map/uiLayer/TransmitPanel/";
 	const string Roles = "Login/uiLayer/LoginPanel/pageSelectChar/";
 
 	/// From the parked game to the town through the role page: the script's account has two roles,
@@ -74,18 +78,47 @@ public class TownTests
 	}
 
 	[Fact]
-	public void AnNpcTransferEntersTheOtherMapWithALiveHero()
+	public void TheMinimapPanelListsTheScenesNpcsAndAChosenOneWalksTheHeroToItsDialogue()
 	{
 		ToTown();
-		Assert.True(GameRun.Until(() => GameRun.Shown(Hero) != null, 1500), "no hero on the map");
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMinimap");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Navi + "NaviMenu/table/second0_1") != null));
+		Assert.Equal("ferryman", GameRun.Shown(Navi + "NaviMenu/table/second0_0/txtTitle").GetComponent<UILabel>().text);
+		Assert.Equal("elder", GameRun.Shown(Navi + "NaviMenu/table/second0_1/txtTitle").GetComponent<UILabel>().text);
+		Assert.Equal("当前地图：town", GameRun.Shown(Navi + "mapName").GetComponent<UILabel>().text);
 		GameRun.Capture();
-		PureMVC.Patterns.Facade.Instance.SendNotification(NPCCommand.NAME, new NetProtocol.MapNpcTransferReq { transfer_id = 1, transfer_type = 2, param = 0 }, NPCNotes.NPC_TRANSMIT_BT);
+		GameRun.Click(Navi + "NaviMenu/table/second0_1");
+
+		// The hero walks the path grid to the elder (20, 26) and stops within its reach; the panel opens.
+		Assert.True(GameRun.Until(() => GameRun.Shown(Npc + "DecUI") != null), "no NPC panel");
+		Assert.Equal("The road is long.", GameRun.Shown(Npc + "DecUI").GetComponent<UILabel>().text);
+		Assert.Equal("transfer", GameRun.Shown(Npc + "PanelType0/text").GetComponent<UILabel>().text);
+		Assert.True(MapSceneManager.PathGrid.GetRect(new Vector2(20, 26), 3).Contains(PlayerManager.heroVO.curGridPos));
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12002 MapPlayerMoveReq")), "no move request");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Npc/NpcPanel");
+	}
+
+	[Fact]
+	public void TheNpcPanelsTransferTakesTheSameLiveHeroToTheOtherMap()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMinimap");
+		GameRun.Click(Navi + "NaviMenu/table/second0_1");
+		GameRun.Click(Npc + "PanelType0");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Transfer + "TransmitBt1") != null));
+		Assert.Equal("outskirts", GameRun.Shown(Transfer + "TransmitBt0/text").GetComponent<UILabel>().text);
+		Assert.Equal("harbour", GameRun.Shown(Transfer + "TransmitBt1/text").GetComponent<UILabel>().text);
+		GameRun.Capture();
+		GameRun.Click(Transfer + "TransmitBt0");
+
 		// The script's 12003 moves the hero to the other map; its entry (12001) gives the same live hero there.
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12001 MapEnterReq"), 1500), "no second map entry");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101002 && GameRun.Shown(Hero) != null
 			&& GameRun.Shown(Hero).transform.position == MapSceneManager.PathGrid.GetCellCenter(30, 25)), "no hero on the other map");
 		Assert.Same(PlayerManager.instance.playerView, GameRun.Shown(Hero));
-		Assert.Contains("recv 12501 MapNpcTransferReq {\"transfer_id\":1,\"transfer_type\":2,\"param\":0}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/birthPos/subMenuGroup/txtmapName").GetComponent<UILabel>().text == "[b]outskirts"));
+		Assert.Contains("recv 12501 MapNpcTransferReq {\"transfer_id\":1,\"transfer_type\":1,\"param\":9002}", GameRun.Printed());
+		Assert.Null(GameRun.Shown(Transfer + "TransmitBt0"));
 	}
 
 	[Fact]

@@ -156,6 +156,10 @@ namespace UnityEngine
 					foreach (FieldInfo f in t.GetFields(Fields))
 					{
 						Type ft = f.FieldType;
+						// A sized array's empty slots are the prefab's objects too: children named field + index.
+						if (IsSerialized(f) && ft.IsArray && f.GetValue(c) is Array slots && Reference(ft.GetElementType()))
+							for (int i = 0; i < slots.Length; i++)
+								if (slots.GetValue(i) == null) slots.SetValue(Child(go, f.Name + i, ft.GetElementType(), depth), i);
 						if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 						if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
 						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
@@ -165,14 +169,25 @@ namespace UnityEngine
 						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
 						if (same != null && same != c) { f.SetValue(c, same); continue; }
 						// An object a prefabs.txt line put inside the asset under the field's name is the one.
-						Transform named = Named(go.transform, f.Name);
-						GameObject child = named != null ? named.gameObject : new GameObject(f.Name);
-						if (named == null) child.transform.parent = go.transform;
-						object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
-						f.SetValue(c, value);
-						Fill(child, depth + 1);
+						f.SetValue(c, Child(go, f.Name, ft, depth));
 					}
 			}
+		}
+
+		static bool Reference(Type t)
+		{
+			return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !IsCore(t));
+		}
+
+		// The object a prefabs.txt line put inside the asset under that name, or a blank child of it.
+		static object Child(GameObject go, string name, Type ft, int depth)
+		{
+			Transform named = Named(go.transform, name);
+			GameObject child = named != null ? named.gameObject : new GameObject(name);
+			if (named == null) child.transform.parent = go.transform;
+			object value = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
+			Fill(child, depth + 1);
+			return value;
 		}
 	}
 }
