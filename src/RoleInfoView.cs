@@ -148,5 +148,6 @@ public class RoleInfoView : MonoBehaviour {
 		{
 			equipment.Equip(item);
 		}
+		EventManager.instance.DispatchEvent(EventManager.instance, "EQUIPSLOT_UPDATE");
 	}
 }

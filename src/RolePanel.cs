@@ -23,8 +23,13 @@ public class RolePanel : UIViewBase {
         UpdateInfo();
 		// 获取财富信息
 		ManagerTemplate<ItemManager>.instance.GetInsureInfo();
+		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "EQUIPMENT_UPDATE", UpdateInfo);
     }
-	void UpdateInfo(){
+    void OnDisable()
+    {
+		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "EQUIPMENT_UPDATE", UpdateInfo);
+    }
+	void UpdateInfo(params object[] args){
 		this.roleInfo.UpdatePlayerInfo(PlayerManager.me);
 		this.roleInfo.UpdateEquip(ManagerTemplate<ItemManager>.instance.EquipList);
 		this.roleEquip.UpdateEquipView(PlayerManager.PlayerVO);

@@ -59,6 +59,7 @@ public class UIEquipmentSlot : UIItemSlot
 		{
 			Pool.GetComponent<UIEventListener>(btnSlot).onClick = OnClickbtnSlot;
 		}
+		refreshSlot();
 	}
 
 	void OnDestroy()

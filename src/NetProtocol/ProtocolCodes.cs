@@ -278,7 +278,7 @@ namespace NetProtocol
 		MSG_GOODMOVEBAG2REPO_REQ = 15151,	// CommandCode.GOODS_MOVE_BAG_TO_STORE_REQ, the code of the body its callers send
 		MSG_GOODSADDGOODS_REQ = 17,	// code unknown
 		MSG_GOODSARRANGEPACKAGE_REQ = 15532,	// CommandCode.GOODS_SORT_REQ, the code of the body its callers send
-		MSG_GOODSDELGOODS_REQ = 19,	// code unknown
+		MSG_GOODSDELGOODS_REQ = 15551,	// CommandCode.GOODS_DESTORY_GOODS_REQ, the code of the body its callers send
 		MSG_GOODSEQUIPGOODS_REQ = 15530,	// CommandCode.GOODS_LOAD_EQUIP_REQ, the code of the body its callers send
 		MSG_GOODSEQUIPGOODS_RESP = 15530,	// CommandCode.GOODS_LOAD_EQUIP_RESP, the code of the body its callers send
 		MSG_GOODSQRYBAG_REQ = 15510,	// CommandCode.GOODS_PLAYER_GOODS_REQ, the code of the body its callers send

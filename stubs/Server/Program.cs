@@ -3,6 +3,7 @@
 // Script (JSON): { "port": 7304,
 //   "onConnect": [ { "code": C, "body": { ... } } ],                  sent on each connection
 //   "replies": { "REQUEST_CODE": [ { "code": C, "body": { ... } } ] },  sent on each such request
+//                ("REQUEST_CODE#N": the replies to the N-th such request since the script was loaded)
 //   "requests": { "REQUEST_CODE": "TypeName" } }                      request body types (optional)
 // An entry { "close": true } in a list closes the connection there, once (the server dropping the
 // client; the entry is then dropped from the script, so a reconnected client is not dropped again).
@@ -23,6 +24,7 @@ public static class Program
     static readonly object printLock = new object();
     static Dictionary<int, Type> types = new Dictionary<int, Type>();
     static JObject script;
+    static readonly Dictionary<int, int> asked = new Dictionary<int, int>();
 
     public static int Main(string[] args)
     {
@@ -32,6 +34,7 @@ public static class Program
             return 2;
         }
         script = JObject.Parse(File.ReadAllText(args[0]));
+        lock (asked) asked.Clear();
         foreach (Command cmd in ProtocolCodec.ReadCommands(typeof(Command).Assembly))
         {
             if (!types.ContainsKey(cmd.code))
@@ -157,7 +160,9 @@ public static class Program
                         text = Convert.ToHexString(body) + " (" + e.Message + ")";
                     }
                     Print("recv " + code + " " + (type == null ? "-" : type.Name) + " " + text);
-                    open = SendAll(stream, script["replies"]?[code.ToString()]);
+                    int nth;
+                    lock (asked) { asked.TryGetValue(code, out nth); asked[code] = ++nth; }
+                    open = SendAll(stream, script["replies"]?[code + "#" + nth] ?? script["replies"]?[code.ToString()]);
                 }
             }
         }

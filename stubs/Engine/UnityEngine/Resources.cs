@@ -3,7 +3,7 @@
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
-// "Script field=value" sets a serialized value of that script; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -125,20 +125,42 @@ namespace UnityEngine
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
 				int eq = s.IndexOf('=');
-				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
+				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), root); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
 				else last = go.GetComponent(t) ?? go.AddComponent(t);
 			}
 		}
 
-		static void SetValue(Component c, string name, string value)
+		static void SetValue(Component c, string name, string value, GameObject root)
 		{
 			System.Reflection.FieldInfo f = null;
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
+			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
+			// each made with the field's component where no line made it.
+			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft;
+			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
+			{
+				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(ft) : null;
+				foreach (string p in value.Split('|'))
+				{
+					Transform at = root.transform;
+					foreach (string part in p.Split('/'))
+					{
+						Transform next = Loop.FindPath(at, part, true);
+						if (next == null) (next = new GameObject(part).transform).parent = at;
+						at = next;
+					}
+					object o = et == typeof(GameObject) ? at.gameObject : (object)(at.gameObject.GetComponent(et) ?? at.gameObject.AddComponent(et));
+					if (list == null) { f.SetValue(c, o); return; }
+					list.Add(o);
+				}
+				f.SetValue(c, list);
+				return;
+			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
 				: Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
 		}
