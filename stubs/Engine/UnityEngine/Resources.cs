@@ -132,6 +132,7 @@ namespace UnityEngine
 			}
 		}
 
+		// A list of objects or scripts names them by their paths inside the asset (lines above this one).
 		static void SetValue(Component c, string name, string value, GameObject root)
 		{
 			System.Reflection.FieldInfo f = null;
