@@ -52,4 +52,28 @@ public class ItemsTests
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 	}
+
+	[Fact]
+	public void WarehouseFromItsButtonTakesAGoodFromTheBagButNotIntoAFullBag()
+	{
+		const string Ware = "Map/uiLayer/WareHousePanel/nClone/WareHouseClonePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#15/btnFunction");
+		Assert.True(GameRun.Until(() => Label(Ware + "txtUsage") == "1/2"));
+
+		// The bag is full: the warehouse's good stays, with the hint.
+		GameRun.Click(Ware + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
+
+		// A bag good pressed while the warehouse is open goes into it.
+		GameRun.Click(Bag + "bStorage/grid/slot0/btnCusSlot");
+		Assert.True(GameRun.Until(() => Label(Ware + "txtUsage") == "2/2"));
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 15151 GoodsMoveBagToStoreReq {\"ids\":[6001]}", printed);
+		Assert.DoesNotContain("recv 15152 ", printed);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Warehourse/WareHousePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
 }
