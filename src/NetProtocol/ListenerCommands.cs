@@ -186,6 +186,8 @@ namespace NetProtocol
 	class AdventureQueryAllRespCommand : Command { }
 	[Cmd(61001, typeof(ChatResp))]
 	class ChatRespCommand : Command { }
+	[Cmd(61002, typeof(TipsResp))]
+	class TipsRespCommand : Command { }
 	[Cmd(61003, typeof(ChatRequestHistoryResp))]
 	class ChatRequestHistoryRespCommand : Command { }
 	[Cmd(61004, typeof(ChatRequestItemResp))]
