@@ -1,5 +1,8 @@
 // People in the town through the game's own classes against the Server stand-in with
 // tests/data/people.json: tips and notices, chat, friends, party, guild, rankings, instant messages.
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using PrireLin.Managers;
 using UnityEngine;
 using Xunit;
@@ -13,6 +16,18 @@ public class PeopleTests
 	{
 		GameObject go = GameRun.Shown(path);
 		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	/// Whether a label under path (shown) ends with the text.
+	static bool Shows(string path, string text)
+	{
+		GameObject go = GameRun.Shown(path);
+		return go != null && go.GetComponentsInChildren<UILabel>().Any(l => l.text.EndsWith(text));
+	}
+
+	static int Count(string pattern)
+	{
+		return Regex.Matches(GameRun.Printed(), pattern).Count;
 	}
 
 	[Fact]
@@ -29,5 +44,37 @@ public class PeopleTests
 		ItemManager.UseItem(5001, 1);
 		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "Used potion"));
 		Assert.Contains("recv 15550 GoodsUseGoodsReq {\"id\":5001,\"num\":1}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void TheChatPanelShowsTheHistorySendsOnTheWorldChannelAndByHorn()
+	{
+		const string Chat = Ui + "ChatPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The town's chat part shows the history (61003); its button opens the panel with it.
+		Assert.True(GameRun.Until(() => Shows("Map/birthPos/chatpart", "good morning")));
+		GameRun.Click("Map/birthPos/chatpart/btnChat");
+		Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "who goes to the mines")));
+
+		// An empty message sends nothing; the horn (three in the bag) is unchecked for plain chat.
+		GameRun.Click(Chat + "BtnSend");
+		GameRun.Click(Chat + "SpeakerIcon");
+		GameRun.Type(Chat + "InputMsg", "hello all");
+		GameRun.Click(Chat + "BtnSend");
+		Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "hello all") && Shows(Ui + "BiliBili", "selling a sword")));
+		Assert.Equal(1, Count("recv 61001 ChatReq [^\\n]*\"chat_type\":1,[^\\n]*\"content\":\"hello all\""));
+
+		// Past the six seconds between two messages, the horn (checked again by the horn that came
+		// in) goes out as a horn on the world channel.
+		Thread.Sleep(6100);
+		Assert.NotNull(GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck"));
+		GameRun.Type(Chat + "InputMsg", "selling a sword");
+		GameRun.Click(Chat + "BtnSend");
+		Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2));
+		Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
+		GameRun.Click(Chat + "BtnClose");
 	}
 }
