@@ -5,6 +5,7 @@
 //   tree [path]       the active objects under path, with each widget's state
 //   click path        press and release the object at path, as a tap does
 //   type path text    type text into the input at path (a trailing \n submits it)
+//   slide path value  drag the slider at path to value (0..1)
 //   quit              end the program
 // A path is object names joined by '/'.
 using System;
@@ -45,6 +46,11 @@ static class Player
 					string[] pt = arg.Split(new[] { ' ' }, 2);
 					string text = pt.Length > 1 ? pt[1].Replace("\\n", "\n") : "";
 					if (Find(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
+					PlayerLoopHost.Frame();
+					break;
+				case "slide":
+					string[] ps = arg.Split(new[] { ' ' }, 2);
+					if (Find(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], System.Globalization.CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
 					PlayerLoopHost.Frame();
 					break;
 				case "quit":

@@ -2,7 +2,8 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
 // "Script field=value" sets a serialized value of that script; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
@@ -121,6 +122,14 @@ namespace UnityEngine
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
 					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					continue;
+				}
+				if (s.StartsWith("onChange="))
+				{
+					string[] m = s.Substring(9).Split('.');
+					Transform up = go.transform;
+					while (up.gameObject.GetComponent(Loop.FindType(m[0])) == null) up = up.parent;
+					go.GetComponent<UIProgressBar>().onChange.Add(new EventDelegate(up.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
