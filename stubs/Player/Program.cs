@@ -7,6 +7,7 @@
 //   type path text    type text into the input at path (a trailing \n submits it)
 //   drag path dx dy N hold the joystick (EasyJoystick) at path pushed to (dx, dy) (-1..1 each) for
 //                     N frames, then let go of it
+//   slide path value  drag the slider at path to value (0..1)
 //   quit              end the program
 // A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
 using System;
@@ -61,6 +62,11 @@ static class Player
 						Console.WriteLine("dragged " + d[0]);
 					}
 					else Console.WriteLine("no joystick: " + arg);
+					break;
+				case "slide":
+					string[] ps = arg.Split(new[] { ' ' }, 2);
+					if (Find(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
+					PlayerLoopHost.Frame();
 					break;
 				case "quit":
 					PlayerLoopHost.Quit();
