@@ -1,0 +1,104 @@
+// Play (tasks, daily activity, dungeons, arena, camp war, newbie guide) through the game's own
+// classes against the Server stand-in with tests/data/play.json: each job from the town's main UI.
+using NetProtocol;
+using PrireLin.GUI;
+using PrireLin.Managers;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+	const string Script = "tests/data/play.json";
+	const string Shortcut = "Map/birthPos/playerInfoMenuGroup/taskShortcutInfo/";
+
+	static GameObject Panel(string path)
+	{
+		Panel p = ManagerTemplate<UIManager>.instance.getPanel(path);
+		return p == null || !p.gameObject.activeInHierarchy ? null : p.gameObject;
+	}
+
+	static GameObject In(string panel, string child)
+	{
+		GameObject root = Panel(panel);
+		Transform t = root == null ? null : root.transform.Find(child);
+		return t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject;
+	}
+
+	static string Label(string panel, string child)
+	{
+		GameObject go = In(panel, child);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	static void Press(string panel, string child)
+	{
+		Assert.True(GameRun.Until(() => In(panel, child) != null), "not shown: " + panel + "/" + child);
+		Assert.True(NGUIHost.Click(In(panel, child)), "not clickable: " + child);
+		PlayerLoopHost.Frame();
+	}
+
+	static TaskInfo Task(long id)
+	{
+		return ManagerTemplate<TaskManager>.instance.TaskList.Find(e => e.id == id);
+	}
+
+	static string Text(string path)
+	{
+		GameObject go = GameRun.Shown(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void TasksFillTheShortcutThenAcceptTalkRewardAndTheDailyExtras()
+	{
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		const string dialog = "UI/Prefab/Task/TaskDialogPanel", talk = "UI/Prefab/Task/TaskTalkPanel", daily = "UI/Prefab/Task/DailyTaskPanel";
+		TaskManager tasks = ManagerTemplate<TaskManager>.instance;
+
+		// The task list (42000) fills the shortcut's main row from the Taskcfg rows.
+		Assert.True(GameRun.Until(() => Text(Shortcut + "txtTaskInfo") == "Visit the smith"));
+
+		// The NPC's quest button (NpcPanel.PushBT) opens the dialog; its button accepts the task.
+		Facade.Instance.SendNotification("SHOW_TASK_DIALOG", Task(1));
+		Assert.True(GameRun.Until(() => Label(dialog, "txtTaskTitle") == "Visit the smith"));
+		Press(dialog, "btn");
+		Assert.True(GameRun.Until(() => Task(1).status == 1 && Panel(dialog) == null));
+
+		// A talk task in progress opens the talk panel: two lines, then the talk is finished.
+		Facade.Instance.SendNotification("SHOW_TASK_DIALOG", Task(1));
+		Assert.True(GameRun.Until(() => Label(talk, "content") == "Welcome, traveller."));
+		Press(talk, "btn");
+		Assert.Equal("完  成[-]", Label(talk, "btn/label"));
+		Press(talk, "btn");
+		Assert.True(GameRun.Until(() => Task(1).status == 2));
+		Assert.True(GameRun.Until(() => Text(Shortcut + "txtDetailTaskInfo") != null && Text(Shortcut + "txtDetailTaskInfo").Contains("(已完成)")));
+
+		// A finished task's dialog takes its reward; the reply's list drops the bounty.
+		Facade.Instance.SendNotification("SHOW_TASK_DIALOG", Task(2));
+		Assert.True(GameRun.Until(() => Label(dialog, "txtTaskTitle") == "Bounty: wolves"));
+		Press(dialog, "btn");
+		Assert.True(GameRun.Until(() => Task(2) == null));
+
+		// The daily task panel: buy an extra round, finish all at once; a VIP tier above the role's
+		// shows the VIP dialog and sends nothing.
+		Facade.Instance.SendNotification("SHOW_DAILY_TASK_PANEL");
+		Assert.True(GameRun.Until(() => Label(daily, "buyTimes") == "[b][00ff12]可购买次数:[ff0000]1[-]环[-]"));
+		Press(daily, "AddTimes");
+		Assert.True(GameRun.Until(() => Label(daily, "buyTimes") == "[b][00ff12]可购买次数:[ff0000]0[-]环[-]"));
+		Press(daily, "btnAward1");
+		Assert.True(GameRun.Until(() => tasks.DailyTaskCounts == 0));
+		int sent = GameRun.Printed().Split("recv ").Length;
+		Press(daily, "btnAward2");
+		Assert.Equal(sent, GameRun.Printed().Split("recv ").Length);
+		Facade.Instance.SendNotification("SHOW_DAILY_TASK_PANEL");
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 42001 TaskAcessReq {\"task_id\":1}", printed);
+		Assert.Contains("recv 42010 TaskTalkReq {\"id\":30001,\"index\":1,\"type\":1}", printed);
+		Assert.Contains("recv 42002 TaskRewardReq {\"task_id\":2,\"draw_type\":0}", printed);
+		Assert.Contains("recv 42005 TaskVipBuyDayCountReq {\"count\":1}", printed);
+		Assert.Contains("recv 42006 TaskVipFinishAllTaskReq {\"mulriple\":1}", printed);
+	}
+}
