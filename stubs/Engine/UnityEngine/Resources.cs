@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
-		// (a list's items joined by '|'); a script the object already has is not added again.
+		// (a list's items joined by '|'; a list of objects names children); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
