@@ -2,8 +2,9 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
-// "Script field=value" sets a serialized value of that script, a list of widgets names their objects; an item "tag=Name" is the object's tag).
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
+// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
-		// (a list's items joined by '|'); a script the object already has is not added again.
+		// (a list's items joined by '|'; a list of objects names children); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
@@ -123,31 +124,49 @@ namespace UnityEngine
 					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
+				if (s.StartsWith("onChange="))
+				{
+					string[] m = s.Substring(9).Split('.');
+					Transform up = go.transform;
+					while (up.gameObject.GetComponent(Loop.FindType(m[0])) == null) up = up.parent;
+					go.GetComponent<UIProgressBar>().onChange.Add(new EventDelegate(up.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					continue;
+				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
 				int eq = s.IndexOf('=');
-				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
+				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), root); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
 				else last = go.GetComponent(t) ?? go.AddComponent(t);
 			}
 		}
 
-		static void SetValue(Component c, string name, string value)
+		// A list of objects or scripts names them by their paths inside the asset (lines above this one).
+		static void SetValue(Component c, string name, string value, GameObject root)
 		{
 			System.Reflection.FieldInfo f = null;
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
-			// A list of widgets: the objects of those names inside the object (made when missing).
-			if (ft.IsGenericType && typeof(Component).IsAssignableFrom(ft.GetGenericArguments()[0]))
+			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
+			// each made with the field's component where no line made it.
+			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft;
+			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
 			{
-				System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
-				foreach (string n in value.Split('|'))
+				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(ft) : null;
+				foreach (string p in value.Split('|'))
 				{
-					Transform t = c.transform.Find(n) ?? new GameObject(n).transform;
-					t.parent = c.transform;
-					list.Add(t.gameObject.GetComponent(ft.GetGenericArguments()[0]) ?? t.gameObject.AddComponent(ft.GetGenericArguments()[0]));
+					Transform at = root.transform;
+					foreach (string part in p.Split('/'))
+					{
+						Transform next = Loop.FindPath(at, part, true);
+						if (next == null) (next = new GameObject(part).transform).parent = at;
+						at = next;
+					}
+					object o = et == typeof(GameObject) ? at.gameObject : (object)(at.gameObject.GetComponent(et) ?? at.gameObject.AddComponent(et));
+					if (list == null) { f.SetValue(c, o); return; }
+					list.Add(o);
 				}
 				f.SetValue(c, list);
 				return;
