@@ -168,9 +168,6 @@ namespace UnityEngine
 						// A script listed beside it on the same object is the one it refers to.
 						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
 						if (same != null && same != c) { f.SetValue(c, same); continue; }
-						// A script of that type on an object above it (the asset's root panel) is the one.
-						for (Transform up = go.transform.parent; same == null && up != null && ft.Assembly != engine; up = up.parent) same = up.gameObject.GetComponent(ft);
-						if (same != null) { f.SetValue(c, same); continue; }
 						// An object a prefabs.txt line put inside the asset under the field's name is the one.
 						f.SetValue(c, Child(go, f.Name, ft, depth));
 					}

@@ -4,7 +4,7 @@
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
-// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -160,6 +160,7 @@ namespace UnityEngine
 					Transform at = root.transform;
 					foreach (string part in p.Split('/'))
 					{
+						if (part == ".") continue;
 						Transform next = Loop.FindPath(at, part, true);
 						if (next == null) (next = new GameObject(part).transform).parent = at;
 						at = next;
