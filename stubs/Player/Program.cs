@@ -8,7 +8,7 @@
 //   drag path dx dy N hold the joystick (EasyJoystick) at path pushed to (dx, dy) (-1..1 each) for
 //                     N frames, then let go of it
 //   quit              end the program
-// A path is object names joined by '/'.
+// A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -88,7 +88,7 @@ static class Player
 		string state = NGUIHost.Describe(go);
 		// An object on the map (no widget) shows where it stands.
 		if (state.Length == 0 && (go.transform.position.x != 0f || go.transform.position.y != 0f)) state = "at " + go.transform.position.x + "," + go.transform.position.y;
-		Console.WriteLine(new string(' ', depth * 2) + go.name + (state.Length > 0 ? "  [" + state + "]" : ""));
+		Console.WriteLine(new string(' ', depth * 2) + PlayerLoopHost.Name(go) + (state.Length > 0 ? "  [" + state + "]" : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Tree(go.transform.GetChild(i).gameObject, depth + 1);
 	}
 }
