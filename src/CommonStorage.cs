@@ -59,10 +59,15 @@ public abstract class CommonStorage : MonoBehaviour
         _slotObjects.Clear();
         ClearStorage();
         Bulid_Sunny(count);
+        if (OnBuildFinish != null)
+        {
+            OnBuildFinish(gameObject);
+        }
     }
 
     /// <summary>
-    /// Grows the grid to size slots, keeping those already made (a smaller size removes none).
+    /// Grows the grid to size slots, keeping those already made (a smaller size removes none); its
+    /// callers fill the slots at once, so only Build announces OnBuildFinish.
     /// </summary>
     public void Bulid_Sunny(int size)
     {
@@ -78,10 +83,6 @@ public abstract class CommonStorage : MonoBehaviour
         if (grid != null)
         {
             grid.Reposition();
-        }
-        if (OnBuildFinish != null)
-        {
-            OnBuildFinish(gameObject);
         }
     }
 

@@ -120,6 +120,10 @@ namespace NetProtocol
 	class GoodsUseGoodsRespCommand : Command { }
 	[Cmd(15553, typeof(GoodsUseLuckyOilResp))]
 	class GoodsUseLuckyOilRespCommand : Command { }
+	[Cmd(15554, typeof(GoodsStrengthenEquipResp))]
+	class GoodsStrengthenEquipRespCommand : Command { }
+	[Cmd(15555, typeof(GoodsBuyStrengthenNumResp))]
+	class GoodsBuyStrengthenNumRespCommand : Command { }
 	[Cmd(15557, typeof(GoodsComposeGoodsAutoResp))]
 	class GoodsComposeGoodsAutoRespCommand : Command { }
 	[Cmd(15558, typeof(GoodsComposeGoodsResp))]

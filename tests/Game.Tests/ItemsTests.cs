@@ -29,7 +29,7 @@ public class ItemsTests
 		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
 		Assert.True(GameRun.Until(() => Label(Role + "slotHelmet/txtEquipName") == "helmet"));
 		Assert.Equal("Aldric", Label(Role + "txtNickName"));
-		Assert.Equal("[808080]2/2", Label(Bag + "txtStorageUsage"));
+		Assert.Equal("[808080]3/3", Label(Bag + "txtStorageUsage"));
 
 		// The bag is full: the helmet's unload button shows the hint and sends nothing.
 		GameRun.Click(Role + "slotHelmet/btnSlot");
@@ -39,7 +39,7 @@ public class ItemsTests
 		// A locked cell's add button offers the cells; buying them reloads the bag with 4 cells.
 		GameRun.Click(Bag + "fakestorage/grid/slot2/nAddCellBt");
 		GameRun.Click(Bag + "btnBuyCell");
-		Assert.True(GameRun.Until(() => Label(Bag + "txtStorageUsage") == "[808080]2/4"));
+		Assert.True(GameRun.Until(() => Label(Bag + "txtStorageUsage") == "[808080]3/5"));
 
 		GameRun.Click(Role + "slotHelmet/btnSlot");
 		GameRun.Click(Tips + "xx");
@@ -75,5 +75,33 @@ public class ItemsTests
 		Assert.DoesNotContain("recv 15152 ", printed);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Warehourse/WareHousePanel");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
+	public void CraftStrengthensAWornHelmetAfterBuyingAChanceUntilTheStonesRunOut()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page3/CraftPage3_Strengthen/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage3");
+		GameRun.Click(Page + "invStorage/grid/slot0/btnCusSlot");
+		Assert.True(GameRun.Until(() => Label(Page + "PreviewMeterialSlot/txtItemNum") == "[00ff00]1/1"));
+
+		// No strengthen left: the chance is bought, then the helmet goes to +1 with the one stone.
+		GameRun.Click(Page + "btnBuyChance");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Page + "txtStrengthenHint") != null));
+		GameRun.Click(Page + "btnStrengthen");
+		Assert.True(GameRun.Until(() => Label(Page + "PreviewItemSlot/txtStrengthen") == "+1"));
+		Assert.Equal("[ff0000]0/1", Label(Page + "PreviewMeterialSlot/txtItemNum"));
+
+		// Too few stones: the hint, and no second request.
+		GameRun.Click(Page + "btnStrengthen");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "材料不足"));
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 15555 GoodsBuyStrengthenNumReq {\"id\":6003,\"type\":0}", printed);
+		Assert.Equal(1, printed.Split("recv 15554 GoodsStrengthenEquipReq {\"id\":6003,\"status\":0,\"type\":0}").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
 	}
 }
