@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
-		// (a list's items joined by '|'); a script the object already has is not added again.
+		// (a list's items joined by '|'; a list of objects names children); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
@@ -148,6 +148,21 @@ namespace UnityEngine
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
+			// A list of objects: its items are the children so named (made here when not there yet).
+			Type it = ft.IsGenericType ? ft.GetGenericArguments()[0] : null;
+			if (it != null && (it == typeof(GameObject) || typeof(Component).IsAssignableFrom(it)))
+			{
+				System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+				foreach (string item in value.Split('|'))
+				{
+					Transform t = Loop.FindPath(c.transform, item, true);
+					if (t == null) (t = new GameObject(item).transform).parent = c.transform;
+					list.Add(it == typeof(GameObject) ? t.gameObject : it == typeof(Transform) ? t : (object)(t.gameObject.GetComponent(it) ?? t.gameObject.AddComponent(it)));
+					Cloner.Fill(t.gameObject, 1);
+				}
+				f.SetValue(c, list);
+				return;
+			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
 				: Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
 		}
