@@ -77,4 +77,48 @@ public class PeopleTests
 		Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
 		GameRun.Click(Chat + "BtnClose");
 	}
+
+	[Fact]
+	public void FriendsLookForAddBlessDeleteAndTheInviteCode()
+	{
+		const string S = Ui + "SocialPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The Social function button opens the panel; looking for a name lists the server's finds.
+		GameRun.Click("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#2/btnFunction");
+		GameRun.Type(S + "SearchKeyWords", "Bram");
+		GameRun.Click(S + "addFriendPlane/btnLookFor");
+		Assert.True(GameRun.Until(() => Shows(S + "recommedDrogPanelObj", "Bram[-]") && Shows(S + "recommedDrogPanelObj", "Cara[-]")));
+		GameRun.Click(S + "recommedDrogPanelObj/recommedDrogBTTemplet(Clone)/btAddFriend");
+		Assert.True(GameRun.Until(() => !Shows(S + "recommedDrogPanelObj", "Bram[-]")));
+
+		// The friend list (friends and enemies from one reply): bless the friend, delete the enemy.
+		GameRun.Click(S + "btnFriendList");
+		Assert.True(GameRun.Until(() => Shows(S + "drogPanelObj", "Bram")));
+		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/nBlessingBtn");
+		GameRun.Click(S + "btnEnermyList");
+		Assert.True(GameRun.Until(() => Shows(S + "drogPanelObj", "Eve")));
+		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/btnCheckPlayer");
+		GameRun.Click(S + "clickEnemyPanel/btnDelete");
+		Assert.True(GameRun.Until(() => !Shows(S + "drogPanelObj", "Eve")));
+
+		// The invite code from the server; a code that is no number is refused with a hint.
+		GameRun.Click(S + "btnInviteCode");
+		Assert.True(GameRun.Until(() => GameRun.Shown(S + "inviteCodePanelObj/myInviteCode").GetComponent<UIInput>().value == "1001"));
+		GameRun.Type(S + "inviteCodePanelObj/friendInviteCode", "abc");
+		GameRun.Click(S + "inviteCodePanelObj/btnSubmitInviteCode");
+		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "输入有误！"));
+		GameRun.Click(S + "btnClosePanel");
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 16000 FriendFindReq {\"name\":\"Bram\"}", printed);
+		Assert.Contains("recv 16001 FriendAddReq {\"ids\":[2002]}", printed);
+		Assert.Contains("recv 16002 FriendSelectReq", printed);
+		Assert.Contains("recv 16015 BlessingReq {\"friend_player_id\":2002}", printed);
+		Assert.Contains("recv 16004 FriendDelReq {\"id\":2005}", printed);
+		Assert.Contains("recv 16020 InviteInfoReq", printed);
+		Assert.DoesNotContain("recv 16021", printed);
+	}
 }

@@ -162,7 +162,9 @@ namespace UnityEngine
 						if (ft.IsGenericType) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 						if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || IsCore(ft))) continue;
 						// A script listed beside it on the same object is the one it refers to.
-						Component same = ft.Assembly == engine ? null : go.GetComponent(ft);
+						// (or one on an object above it: a row's reference to the panel it sits in).
+						Component same = null;
+						for (Transform up = go.transform; same == null && up != null && ft.Assembly != engine; up = up.parent) same = up.gameObject.GetComponent(ft);
 						if (same != null && same != c) { f.SetValue(c, same); continue; }
 						// An object a prefabs.txt line put inside the asset under the field's name is the one.
 						Transform named = Named(go.transform, f.Name);

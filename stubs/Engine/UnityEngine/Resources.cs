@@ -120,7 +120,10 @@ namespace UnityEngine
 				{
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					// The script on the object or the nearest one above it (a row inside a panel), else the root's.
+					Component target = null;
+					for (Transform up = go.transform; target == null && up != null; up = up.parent) target = up.gameObject.GetComponent(Loop.FindType(m[0]));
+					b.onClick.Add(new EventDelegate((target ?? root.GetComponent(Loop.FindType(m[0]))) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
