@@ -1,0 +1,61 @@
+// The character panels reached from the town's function buttons against tests/data/character.json:
+// each shows the state the server gives, one action's reply shows the new level, and one harmless
+// mistake shows the code's own hint and sends nothing.
+using System.Text.RegularExpressions;
+using PrireLin.Managers;
+using UnityEngine;
+using Xunit;
+
+public class CharacterTests
+{
+	const string Script = "tests/data/character.json";
+	const string Buttons = "Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)";
+
+	static string Label(string path)
+	{
+		GameObject go = GameRun.Shown(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	static int Count(string text, string line)
+	{
+		return Regex.Matches(text, Regex.Escape(line)).Count;
+	}
+
+	/// Presses a function button once its Start has bound the press.
+	static void Press(string button)
+	{
+		Assert.True(GameRun.Until(() => GameRun.Shown(button) != null && GameRun.Shown(button).GetComponent<UIEventListener>() != null));
+		GameRun.Click(button);
+	}
+
+	[Fact]
+	public void MedalIsClaimedThenUpgradedOnceAndTooLittleDonateSendsNothing()
+	{
+		const string panel = "Map/uiLayer/MedalPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		// As the Player's `frames 300`: the town's start closes the panels open until then.
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#7/btnFunction");
+		Assert.True(GameRun.Until(() => Label(panel + "firstPanel/btnGetMedal/label") == "领取勋章"));
+
+		// No medal yet: the claim goes to the server, whose reply puts the first medal in the bag.
+		GameRun.Click(panel + "firstPanel/btnGetMedal");
+		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]bronze medal[/b]"));
+		Assert.Equal("[b]silver medal[/b]", Label(panel + "nextLevel"));
+		Assert.Equal("[b]100", Label(panel + "curGuildPoint"));
+
+		GameRun.Click(panel + "btnUpgrade");
+		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]silver medal[/b]"));
+		Assert.Equal("[b][ff0000]1000[-][/b]\n", Label(panel + "upgradePoint"));
+
+		// The next tier asks 1000 donate of the hero's 100: the hint, and no request.
+		GameRun.Click(panel + "btnUpgrade");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "升级条件不满足"));
+		GameRun.Click(panel + "closeButton");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 15700 GoodsGetGuildMedalReq", printed);
+		Assert.Equal(1, Count(printed, "recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6001}"));
+	}
+}
