@@ -73,4 +73,29 @@ public class TradeTests
 		Assert.Equal("1000", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
 	}
+
+	[Fact]
+	public void VipPanelShowsTheLevelsRewardClaimsItAndRefusesOneNotReached()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnVIP");
+		string panel = UI + "VipPanel/";
+		Assert.True(GameRun.Until(() => Label(panel + "name1") == "potion"));
+		Assert.Equal("5", Label(panel + "item1/commonItemSlot/txtItemNum"));
+		Assert.Equal("领取礼包", Label(panel + "getAward/label"));
+		GameRun.Until(() => false, 5);
+
+		// VipCommand's GET_REWARD: the claim reaches the server, whose reward list marks it taken.
+		GameRun.Click(panel + "getAward");
+		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "已领取"));
+		Assert.Contains("recv 13070 PlayerVipRewardReq {\"level\":1}", GameRun.Printed());
+
+		// VIP2's reward is not reached yet (state 0): the code's hint, and no request.
+		GameRun.Click(panel + "rightButton");
+		Assert.Equal("2", Label(panel + "lvGift"));
+		GameRun.Click(panel + "getAward");
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 13070 "));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Vip/VipPanel");
+	}
 }
