@@ -82,7 +82,7 @@ public class TradeTests
 		string panel = UI + "VipPanel/";
 		Assert.True(GameRun.Until(() => Label(panel + "name1") == "potion"));
 		Assert.Equal("5", Label(panel + "item1/commonItemSlot/txtItemNum"));
-		Assert.Equal("领取礼包", Label(panel + "getAward/label"));
+		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "领取礼包"));
 		GameRun.Until(() => false, 5);
 
 		// VipCommand's GET_REWARD: the claim reaches the server, whose reward list marks it taken.
@@ -97,5 +97,35 @@ public class TradeTests
 		GameRun.Until(() => false, 20);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 13070 "));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Vip/VipPanel");
+	}
+
+	[Fact]
+	public void MallShowsThePagesGoodsBuysOneThroughTheDialogAndRefusesTooLittleGold()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnMall1");
+		string panel = UI + "ShopPanel/", item = panel + "pageScrollView/parent/itemTemplate(Clone)";
+		GameRun.Until(() => false, 5);
+		// The level goods' tab, then the day discount's, whose goods the server sent (46000, type 5).
+		GameRun.Click(panel + "h0");
+		GameRun.Click(panel + "h1");
+		Assert.True(GameRun.Until(() => Label(item + "/itemName") == "potion"));
+		Assert.Equal("sword", Label(item + "#2/itemName"));
+
+		// MallCommand's buy through the buy dialog; the reply lowers the gold the town shows.
+		GameRun.Click(item + "/buy");
+		Assert.Equal("[ffff00]总价:100[-]", Label(UI + "ShowItemBuy/priceSum"));
+		GameRun.Click(UI + "ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":301,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+
+		// The sword's 5000 is more than the 900 left: the dialog's hint, and no request.
+		GameRun.Click(item + "#2/buy");
+		GameRun.Click(UI + "ShowItemBuy/buyButton");
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 46001 "));
+		Assert.NotNull(GameRun.Shown(UI + "ShowItemBuy"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Common/ShowItemBuy");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
 	}
 }
