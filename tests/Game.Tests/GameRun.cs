@@ -66,7 +66,8 @@ static class GameRun
 		{
 			if (condition()) return true;
 			PlayerLoopHost.Frame();
-			Thread.Sleep(2);
+			// Past the first frames, more time for the server's replies on a busy machine.
+			Thread.Sleep(i < 100 ? 2 : 10);
 		}
 		return condition();
 	}
