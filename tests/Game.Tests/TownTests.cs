@@ -41,7 +41,8 @@ public class TownTests
 		Assert.NotNull(GameRun.Shown(Roles + "CharUnit1/selectedMark"));
 		GameRun.Click(Roles + "btnEnterGame");
 		Assert.True(GameRun.Until(() => Application.loadedLevelName == "Map" && GameRun.Shown(Hero) != null
-			&& StateMachine.Instance.currentState is SceneState, 1500), "not in the town");
+			&& StateMachine.Instance.currentState is SceneState && MapSceneManager.IsSceneLoaded
+			&& GameRun.Shown("Map Root/PlayerLayer/20002NPC") != null, 1500), "not in the town");
 	}
 
 	[Fact]
@@ -128,5 +129,28 @@ public class TownTests
 		ToTown(() => Assert.Equal("帐号服连接失败", GameRun.Shown(RestartTips + "lab").GetComponent<UILabel>().text));
 		Assert.Null(GameRun.Shown(RestartTips + "BtnRestart"));
 		Assert.Contains("recv 10011 CenterAccountLoginReq", GameRun.Printed());
+	}
+
+	[Fact]
+	public void ASkillOnTheBarHitsTheScriptsMonsterAndWhileItCoolsDownSendsNothing()
+	{
+		const string bar = "Map/birthPos/actionButtonGroup/";
+		const string wolf = "Map Root/PlayerLayer/30001Monster";
+		ToTown();
+		Assert.True(GameRun.Until(() => GameRun.Shown(bar + "btnSkill2/icon") != null
+			&& GameRun.Shown(bar + "btnSkill2/icon").GetComponent<UISprite>().spriteName == "110301"));
+		Assert.Equal("110201", GameRun.Shown(bar + "btnSkill1/icon").GetComponent<UISprite>().spriteName);
+		Assert.True(GameRun.Until(() => GameRun.Shown(wolf) != null));
+		GameRun.Capture();
+		GameRun.Click(bar + "btnSkill1");
+
+		// The reply's hit (120 of the wolf's 300) shows on its bar.
+		Assert.True(GameRun.Until(() => GameRun.Shown(wolf + "/hpBar") != null && GameRun.Shown(wolf + "/hpBar").GetComponent<UISlider>().value == 0.6f), "no damage");
+		Assert.Contains("recv 14001 UseSkillReq {\"user_id\":0,\"skill_id\":110201,\"use_type\":2,\"argv1\":7001,\"argv2\":0}", GameRun.Printed());
+
+		// Pressed again while it cools down: nothing more is sent.
+		GameRun.Click(bar + "btnSkill1");
+		GameRun.Until(() => false, 30);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001"));
 	}
 }
