@@ -104,4 +104,27 @@ public class ItemsTests
 		Assert.Equal(1, printed.Split("recv 15554 GoodsStrengthenEquipReq {\"id\":6003,\"status\":0,\"type\":0}").Length - 1);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
 	}
+
+	[Fact]
+	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
+	{
+		const string Medal = "Map/uiLayer/MedalPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#7/btnFunction");
+		Assert.True(GameRun.Until(() => Label(Medal + "btnGetMedal/label") == "领取勋章"));
+		GameRun.Click(Medal + "btnGetMedal");
+		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal1[/b]"));
+		GameRun.Click(Medal + "btnUpgrade");
+		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal2[/b]"));
+
+		// medal3 asks for 10 guild points, the hero has none: the hint, and no second request.
+		GameRun.Click(Medal + "btnUpgrade");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "升级条件不满足"));
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 15700 ", printed);
+		Assert.Equal(1, printed.Split("recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6006}").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Medal/MedalPanel");
+	}
 }
