@@ -127,4 +127,25 @@ public class ItemsTests
 		Assert.Equal(1, printed.Split("recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6006}").Length - 1);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Medal/MedalPanel");
 	}
+
+	[Fact]
+	public void WakanFromItsButtonRisesALevelUntilTheWakanValueFallsShort()
+	{
+		const string Wakan = "Map/uiLayer/WakanPanel/mainPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#6/btnFunction");
+		Assert.True(GameRun.Until(() => Label(Wakan + "panel_talk/cur_wakanLV") == "1"));
+		GameRun.Click(Wakan + "panel_talk/btn_wakanLV");
+		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
+		Assert.True(GameRun.Until(() => Label(Wakan + "panel_upgrade/cur_wakanLV") == "2"));
+		Assert.Equal("500", Label(Wakan + "panel_upgrade/nextLV_wakanValue"));
+
+		// Level 3 wants 500 wakan, the hero has 50: the hint, and no second request.
+		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "灵力值不够"));
+		Assert.Equal(1, GameRun.Printed().Split("recv 13050 ").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wakan/WakanPanel");
+	}
 }

@@ -2,7 +2,7 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script;
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above it that has Script);
 // "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
@@ -120,7 +120,10 @@ namespace UnityEngine
 				{
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					// The script on the asset's root, else on the nearest object above the button that has it.
+					Component target = root.GetComponent(Loop.FindType(m[0]));
+					for (Transform up = go.transform.parent; target == null && up != null; up = up.parent) target = up.gameObject.GetComponent(Loop.FindType(m[0]));
+					b.onClick.Add(new EventDelegate(target as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
