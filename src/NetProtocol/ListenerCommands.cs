@@ -20,6 +20,8 @@ namespace NetProtocol
 	class CrossFightResultRespCommand : Command { }
 	[Cmd(12001, typeof(MapEnterResp))]
 	class MapEnterRespCommand : Command { }
+	[Cmd(12003, typeof(MapPlayerChangeSceneResp))]
+	class MapPlayerChangeSceneRespCommand : Command { }
 	[Cmd(12004, typeof(MapObjRegainHpResp))]
 	class MapObjRegainHpRespCommand : Command { }
 	[Cmd(12005, typeof(MapPlayerDieTipsResp))]
@@ -190,6 +192,8 @@ namespace NetProtocol
 	class AdventureQueryAllRespCommand : Command { }
 	[Cmd(61001, typeof(ChatResp))]
 	class ChatRespCommand : Command { }
+	[Cmd(61002, typeof(TipsResp))]
+	class TipsRespCommand : Command { }
 	[Cmd(61003, typeof(ChatRequestHistoryResp))]
 	class ChatRequestHistoryRespCommand : Command { }
 	[Cmd(61004, typeof(ChatRequestItemResp))]

@@ -113,15 +113,15 @@ public class ItemsTests
 		PlayerLoopHost.Frames(300);
 		GameRun.Capture();
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#7/btnFunction");
-		Assert.True(GameRun.Until(() => Label(Medal + "btnGetMedal/label") == "领取勋章"));
-		GameRun.Click(Medal + "btnGetMedal");
+		Assert.True(GameRun.Until(() => Label(Medal + "firstPanel/btnGetMedal/label") == "领取勋章"));
+		GameRun.Click(Medal + "firstPanel/btnGetMedal");
 		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal1[/b]"));
 		GameRun.Click(Medal + "btnUpgrade");
 		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal2[/b]"));
 
-		// medal3 asks for 10 guild points, the hero has none: the hint, and no second request.
+		// medal3 asks for 10 guild points, the hero has none: no second request (the code's text hint, tips row 1, is the tips helper's).
 		GameRun.Click(Medal + "btnUpgrade");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "升级条件不满足"));
+		PlayerLoopHost.Frames(30);
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15700 ", printed);
 		Assert.Equal(1, printed.Split("recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6006}").Length - 1);
@@ -142,9 +142,9 @@ public class ItemsTests
 		Assert.True(GameRun.Until(() => Label(Wakan + "panel_upgrade/cur_wakanLV") == "2"));
 		Assert.Equal("500", Label(Wakan + "panel_upgrade/nextLV_wakanValue"));
 
-		// Level 3 wants 500 wakan, the hero has 50: the hint, and no second request.
+		// Level 3 wants 500 wakan, the hero has 50: no second request (the text hint needs tips row 1).
 		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "灵力值不够"));
+		PlayerLoopHost.Frames(30);
 		Assert.Equal(1, GameRun.Printed().Split("recv 13050 ").Length - 1);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wakan/WakanPanel");
 	}

@@ -2,7 +2,8 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above it that has Script);
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
 // "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
@@ -110,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
-		// (a list's items joined by '|'); a script the object already has is not added again.
+		// (a list's items joined by '|'; a list of objects names children); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
@@ -120,10 +121,18 @@ namespace UnityEngine
 				{
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-					// The script on the asset's root, else on the nearest object above the button that has it.
-					Component target = root.GetComponent(Loop.FindType(m[0]));
-					for (Transform up = go.transform.parent; target == null && up != null; up = up.parent) target = up.gameObject.GetComponent(Loop.FindType(m[0]));
-					b.onClick.Add(new EventDelegate(target as MonoBehaviour, m[1]));
+					// The script on the object or the nearest one above it (a row inside a panel), else the root's.
+					Component target = null;
+					for (Transform up = go.transform; target == null && up != null; up = up.parent) target = up.gameObject.GetComponent(Loop.FindType(m[0]));
+					b.onClick.Add(new EventDelegate((target ?? root.GetComponent(Loop.FindType(m[0]))) as MonoBehaviour, m[1]));
+					continue;
+				}
+				if (s.StartsWith("onChange="))
+				{
+					string[] m = s.Substring(9).Split('.');
+					Transform up = go.transform;
+					while (up.gameObject.GetComponent(Loop.FindType(m[0])) == null) up = up.parent;
+					go.GetComponent<UIProgressBar>().onChange.Add(new EventDelegate(up.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
