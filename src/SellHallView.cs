@@ -35,6 +35,7 @@ public class SellHallView : NavigationPanel {
 	}
 
 	void Awake() {
+		base.Awake();
 		Pool.GetComponent<UIEventListener> (btnRecharge).onClick = this.OnClickedRechargeButton;
 
 	}
