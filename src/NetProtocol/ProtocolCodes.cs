@@ -32,7 +32,7 @@ namespace GameProtocol
 		AuctionPutOnShelves = 41021,
 		AuctionBuy = 41022,
 		AuctionPutOffShelves = 41023,
-		AuctionGetInfo = 41028,	// GetAuctionInfoReq
+		AuctionGetInfo = 41020,	// AuctionInfoReq (CommandCode.AUCTION_INFO_REQ)
 	}
 	// a tip id: 201 is the bag-full tip (LuckyPanel)
 	public enum ErrorCode
