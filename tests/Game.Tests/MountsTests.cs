@@ -2,7 +2,6 @@
 // Server stand-in with tests/data/mounts.json: mounts, mount equipment and soul, wings, myth shop,
 // vitality.
 using PrireLin.Managers;
-using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 
@@ -10,29 +9,37 @@ public class MountsTests
 {
 	const string Script = "tests/data/mounts.json";
 
-	static string Dump(Transform t, string pad = "")
+	static string Label(string path)
 	{
-		string s = pad + t.name + " " + NGUIHost.Describe(t.gameObject) + (t.gameObject.activeSelf ? "" : " (off)") + "\n";
-		for (int i = 0; i < t.childCount; i++) s += Dump(t.GetChild(i), pad + "  ");
-		return s;
+		GameObject go = GameRun.Shown(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
 	[Fact]
-	public void MountPanelShowsTheServersMountAndRidesAndPractises()
+	public void MountPanelShowsTheServersMountThenRidesAndPractises()
 	{
-		GameRun.Capture();
+		const string ride = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)/NewRidePanel/";
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
-		try
-		{
-			Facade.Instance.SendNotification(NewRideNotes.MOUNT_SHOW_PANEL);
-			PlayerLoopHost.Frames(20);
-			GameRun.Click("Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)/NewRidePanel/nUpRideBT");
-			PlayerLoopHost.Frames(20);
-		}
-		finally
-		{
-			System.IO.File.WriteAllText("/tmp/mt.txt", GameRun.Printed() + "\n" + Dump(PlayerLoopHost.Find("Map/uiLayer").transform) + Dump(PlayerManager.PlayerVO.playerView.transform));
-		}
+		GameRun.Capture();
+
+		// The Mount function button; the panel shows the mount of the 26000 reply by its Mountcfg row.
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction");
+		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "30/100"));
+		Assert.Equal("grey horse", Label(ride + "nRideProperty/nRideName"));
+		Assert.True(GameRun.Until(() => MountManager.instance.MountInfo != null), "MountManager has no mount");
+
+		// Ride: the reply's oper_type 1 leaves only the dismount button.
+		GameRun.Click(ride + "nUpRideBT");
+		Assert.True(GameRun.Until(() => GameRun.Shown(ride + "nUpRideBT") == null && GameRun.Shown(ride + "nDownRideBT") != null));
+		Assert.Equal(1, MountManager.instance.MountInfo.oper_type);
+
+		// Practise with bind gold: the progress of the next 26000 reply.
+		GameRun.Click(ride + "nRideProperty/praticeRide/btClickup");
+		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "50/100"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+
+		Assert.Contains("recv 26002 MountUpDownWillingReq {\"oper_type\":1}", GameRun.Printed());
+		Assert.Contains("recv 26004 MountPracticeReq {\"type\":0,\"item\":299993}", GameRun.Printed());
 	}
 }
