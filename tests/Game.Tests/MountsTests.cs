@@ -15,6 +15,18 @@ public class MountsTests
 		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
+	/// Presses a function button until the panel it opens shows (the town may still be playing the
+	/// opening of functions a script's 31001 adds to those an earlier start opened).
+	static void Open(string button, string shown)
+	{
+		for (int i = 0; i < 10 && GameRun.Shown(shown) == null; i++)
+		{
+			GameRun.Click(button);
+			GameRun.Until(() => GameRun.Shown(shown) != null, 150);
+		}
+		Assert.NotNull(GameRun.Shown(shown));
+	}
+
 	[Fact]
 	public void MountPanelShowsTheServersMountThenRidesAndPractises()
 	{
@@ -24,7 +36,7 @@ public class MountsTests
 		GameRun.Capture();
 
 		// The Mount function button; the panel shows the mount of the 26000 reply by its Mountcfg row.
-		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction");
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", ride + "nRideProperty");
 		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "30/100"));
 		Assert.Equal("grey horse", Label(ride + "nRideProperty/nRideName"));
 		Assert.True(GameRun.Until(() => MountManager.instance.MountInfo != null), "MountManager has no mount");
@@ -41,5 +53,27 @@ public class MountsTests
 
 		Assert.Contains("recv 26002 MountUpDownWillingReq {\"oper_type\":1}", GameRun.Printed());
 		Assert.Contains("recv 26004 MountPracticeReq {\"type\":0,\"item\":299993}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void VitalityTabShowsTheServersRowsAndTakesAReward()
+	{
+		const string tab = "Map/uiLayer/NewTaskPanel/panelZone/c1/NewVitalityPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The Vitality function button opens the task panel's vitality tab: a row per 13083 entry.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#14/btnFunction", tab);
+		Assert.True(GameRun.Until(() => Label(tab + "nItem(Clone)#2/nLabel_0") == "Daily arena"));
+		Assert.Equal("x1000", Label(tab + "nItem(Clone)/nLabel_1"));
+		// The row whose function is not open offers no button to press.
+		Assert.False(GameRun.Shown(tab + "nItem(Clone)#2/taskBT_1").GetComponent<UIButton>().isEnabled);
+
+		// The finished row's reward: the reply's data marks it taken, and the row goes.
+		GameRun.Click(tab + "nItem(Clone)/taskBT_2");
+		Assert.True(GameRun.Until(() => Label(tab + "nItem(Clone)/nLabel_0") == "Daily arena"));
+		Assert.Contains("recv 13084 PlayerLivenessRewardReq {\"index\":1}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/NewTaskPanel");
 	}
 }
