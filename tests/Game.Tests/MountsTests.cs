@@ -49,8 +49,13 @@ public class MountsTests
 		// Practise with bind gold: the progress of the next 26000 reply.
 		GameRun.Click(ride + "nRideProperty/praticeRide/btClickup");
 		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "50/100"));
+
+		// The one-key practice costs gold the hero has not: the code's tip, and nothing is sent.
+		GameRun.Click(ride + "nRideProperty/praticeRide/btOnceclickup");
+		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
+		Assert.DoesNotContain("\"type\":1", GameRun.Printed());
 		Assert.Contains("recv 26002 MountUpDownWillingReq {\"oper_type\":1}", GameRun.Printed());
 		Assert.Contains("recv 26004 MountPracticeReq {\"type\":0,\"item\":299993}", GameRun.Printed());
 	}
