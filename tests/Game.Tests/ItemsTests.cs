@@ -104,4 +104,48 @@ public class ItemsTests
 		Assert.Equal(1, printed.Split("recv 15554 GoodsStrengthenEquipReq {\"id\":6003,\"status\":0,\"type\":0}").Length - 1);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
 	}
+
+	[Fact]
+	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
+	{
+		const string Medal = "Map/uiLayer/MedalPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#7/btnFunction");
+		Assert.True(GameRun.Until(() => Label(Medal + "firstPanel/btnGetMedal/label") == "领取勋章"));
+		GameRun.Click(Medal + "firstPanel/btnGetMedal");
+		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal1[/b]"));
+		GameRun.Click(Medal + "btnUpgrade");
+		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal2[/b]"));
+
+		// medal3 asks for 10 guild points, the hero has none: no second request (the code's text hint, tips row 1, is the tips helper's).
+		GameRun.Click(Medal + "btnUpgrade");
+		PlayerLoopHost.Frames(30);
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 15700 ", printed);
+		Assert.Equal(1, printed.Split("recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6006}").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Medal/MedalPanel");
+	}
+
+	[Fact]
+	public void WakanFromItsButtonRisesALevelUntilTheWakanValueFallsShort()
+	{
+		const string Wakan = "Map/uiLayer/WakanPanel/mainPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#6/btnFunction");
+		Assert.True(GameRun.Until(() => Label(Wakan + "panel_talk/cur_wakanLV") == "1"));
+		GameRun.Click(Wakan + "panel_talk/btn_wakanLV");
+		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
+		Assert.True(GameRun.Until(() => Label(Wakan + "panel_upgrade/cur_wakanLV") == "2"));
+		Assert.Equal("500", Label(Wakan + "panel_upgrade/nextLV_wakanValue"));
+
+		// Level 3 wants 500 wakan, the hero has 50: no second request (the text hint needs tips row 1).
+		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
+		PlayerLoopHost.Frames(30);
+		Assert.Equal(1, GameRun.Printed().Split("recv 13050 ").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wakan/WakanPanel");
+	}
 }
