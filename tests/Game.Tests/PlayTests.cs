@@ -38,6 +38,17 @@ public class PlayTests
 		PlayerLoopHost.Frame();
 	}
 
+	const string Guide = "UI/Prefab/NewbieGuide/NewbieGuidePanel";
+
+	/// The town as the README's start reaches it, once the new role's first guide step (shown on the
+	/// first entry in the process) has been pressed away.
+	static void InTown()
+	{
+		GameRun.ToTown(Script);
+		if (GameRun.Until(() => Panel(Guide) != null, 60)) Press(Guide, "firstPlane/btnStart");
+		GameRun.Capture();
+	}
+
 	static TaskInfo Task(long id)
 	{
 		return ManagerTemplate<TaskManager>.instance.TaskList.Find(e => e.id == id);
@@ -52,8 +63,7 @@ public class PlayTests
 	[Fact]
 	public void TasksFillTheShortcutThenAcceptTalkRewardAndTheDailyExtras()
 	{
-		GameRun.ToTown(Script);
-		GameRun.Capture();
+		InTown();
 		const string dialog = "UI/Prefab/Task/TaskDialogPanel", talk = "UI/Prefab/Task/TaskTalkPanel", daily = "UI/Prefab/Task/DailyTaskPanel";
 		TaskManager tasks = ManagerTemplate<TaskManager>.instance;
 
@@ -91,8 +101,14 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => tasks.DailyTaskCounts == 0));
 		int sent = GameRun.Printed().Split("recv ").Length;
 		Press(daily, "btnAward2");
+		Assert.True(GameRun.Until(() => Label("UI/Prefab/VIP/VipPriDialog", "tips1") == "[b][fff600]vip等级不足，无法一键完成"));
 		Assert.Equal(sent, GameRun.Printed().Split("recv ").Length);
+		Press("UI/Prefab/VIP/VipPriDialog", "closeButton");
 		Facade.Instance.SendNotification("SHOW_DAILY_TASK_PANEL");
+		// The guidance still waiting to walk to the smith is dropped before leaving the town.
+		tasks.ActiveTaskID = 0;
+		GameRun.Until(() => false, 10);
+		tasks.RemoveTaskDelay();
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 42001 TaskAcessReq {\"task_id\":1}", printed);
@@ -100,5 +116,49 @@ public class PlayTests
 		Assert.Contains("recv 42002 TaskRewardReq {\"task_id\":2,\"draw_type\":0}", printed);
 		Assert.Contains("recv 42005 TaskVipBuyDayCountReq {\"count\":1}", printed);
 		Assert.Contains("recv 42006 TaskVipFinishAllTaskReq {\"mulriple\":1}", printed);
+	}
+
+	[Fact]
+	public void ArenaShowsRivalsThenChallengeBuyAChanceAndTakeTheRewards()
+	{
+		InTown();
+		const string arena = "UI/Prefab/Arena/ArenaPanel", reward = "UI/Prefab/Arena/ArenaRewardPanel", top = "UI/Prefab/Arena/HistoryTopPanel";
+
+		// The arena's function button opens the panel; the arena info (19100) and the rivals' records fill it.
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(arena);
+		Assert.True(GameRun.Until(() => Label(arena, "pageRank/txtMyRank") == "[00ffff]8"));
+		Assert.True(GameRun.Until(() => Label(arena, "pageRank/rival1/txtPlayerName") == "Borin" && Label(arena, "pageRank/rival2/txtPlayerName") == "Cedra"));
+
+		// Challenge the first rival: the fight's result (19000, won) shows the win page, whose reward
+		// button asks for the history top reward (19104).
+		Press(arena, "pageRank/rival1/btnChallenge");
+		Assert.True(GameRun.Until(() => In(arena, "pagePVP/SubPageWin") != null, 3000));
+		Press(arena, "pagePVP/btnGetWinReward");
+		Assert.True(GameRun.Until(() => Label(top, "TxtAwardCount") == "300"));
+		Press(top, "BtnComfirm");
+
+		// Buy a chance (VIP 1 may buy once), then a second try shows the VIP hint and sends nothing.
+		Press(arena, "pageRank/btnAddChance");
+		Press(arena, "pageRank/SubPageBuyChance/btnBuyChance");
+		Assert.True(GameRun.Until(() => Label(arena, "pageRank/txtChance") == "[00ff00]2"));
+		int sent = GameRun.Printed().Split("recv 19103").Length;
+		Press(arena, "pageRank/btnAddChance");
+		Assert.True(GameRun.Until(() => Panel("UI/Prefab/Common4/Panel/JumpVIPPanel") != null));
+		Assert.Null(In(arena, "pageRank/SubPageBuyChance"));
+		Assert.Equal(sent, GameRun.Printed().Split("recv 19103").Length);
+		Press("UI/Prefab/Common4/Panel/JumpVIPPanel", "btnDeny");
+
+		// The rank reward: rank 8 takes the first row's reward.
+		Press(arena, "pageRank/btnCheckReward");
+		Press(reward, "rewardlist/grid/slot0/btnTakeReward");
+		Assert.True(GameRun.Until(() => ArenaManager.instance.ArenaInfo.rank_reward.get_time == 1700000000));
+		Press(reward, "btnClose");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel(arena);
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 19000 ImageFightInitReq {\"type\":1,\"defenseid\":5}", printed);
+		Assert.Contains("recv 19104 ", printed);
+		Assert.Contains("recv 19103 ClashBuyCountReq {\"buy_count\":1}", printed);
+		Assert.Contains("recv 19102 ", printed);
 	}
 }

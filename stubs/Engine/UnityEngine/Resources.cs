@@ -110,7 +110,7 @@ namespace UnityEngine
 		}
 
 		// "Script field=value": a serialized value of the script named before it, as the prefab holds it
-		// (a list's items joined by '|'; a list of objects names children); a script the object already has is not added again.
+		// (a list's items joined by '|'; an object or a list of objects names children); a script the object already has is not added again.
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
@@ -125,33 +125,33 @@ namespace UnityEngine
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
 				int eq = s.IndexOf('=');
-				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1)); continue; }
+				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), path); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
 				else last = go.GetComponent(t) ?? go.AddComponent(t);
 			}
 		}
 
-		static void SetValue(Component c, string name, string value)
+		static void SetValue(Component c, string name, string value, string path)
 		{
 			System.Reflection.FieldInfo f = null;
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
 			Type ft = f.FieldType;
-			// A list of objects: its items are the children so named (made here when not there yet).
-			Type it = ft.IsGenericType ? ft.GetGenericArguments()[0] : null;
-			if (it != null && (it == typeof(GameObject) || typeof(Component).IsAssignableFrom(it)))
+			// An object, or a list of objects: the children so named (made here when not there yet).
+			Type it = ft.IsGenericType ? ft.GetGenericArguments()[0] : ft;
+			if (it == typeof(GameObject) || typeof(Component).IsAssignableFrom(it))
 			{
-				System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+				System.Collections.IList list = ft.IsGenericType ? (System.Collections.IList)Activator.CreateInstance(ft) : new List<object>();
 				foreach (string item in value.Split('|'))
 				{
 					Transform t = Loop.FindPath(c.transform, item, true);
 					if (t == null) (t = new GameObject(item).transform).parent = c.transform;
-					Cloner.Fill(t.gameObject, 1);
 					list.Add(it == typeof(GameObject) ? t.gameObject : it == typeof(Transform) ? t : (object)(t.gameObject.GetComponent(it) ?? t.gameObject.AddComponent(it)));
+					if (!Prefabs().ContainsKey(path + "/" + item)) Cloner.Fill(t.gameObject, 1);
 				}
-				f.SetValue(c, list);
+				f.SetValue(c, ft.IsGenericType ? list : list[0]);
 				return;
 			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
