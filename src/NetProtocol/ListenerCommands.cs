@@ -20,6 +20,8 @@ namespace NetProtocol
 	class CrossFightResultRespCommand : Command { }
 	[Cmd(12001, typeof(MapEnterResp))]
 	class MapEnterRespCommand : Command { }
+	[Cmd(12003, typeof(MapPlayerChangeSceneResp))]
+	class MapPlayerChangeSceneRespCommand : Command { }
 	[Cmd(12004, typeof(MapObjRegainHpResp))]
 	class MapObjRegainHpRespCommand : Command { }
 	[Cmd(12005, typeof(MapPlayerDieTipsResp))]
@@ -120,6 +122,10 @@ namespace NetProtocol
 	class GoodsUseGoodsRespCommand : Command { }
 	[Cmd(15553, typeof(GoodsUseLuckyOilResp))]
 	class GoodsUseLuckyOilRespCommand : Command { }
+	[Cmd(15554, typeof(GoodsStrengthenEquipResp))]
+	class GoodsStrengthenEquipRespCommand : Command { }
+	[Cmd(15555, typeof(GoodsBuyStrengthenNumResp))]
+	class GoodsBuyStrengthenNumRespCommand : Command { }
 	[Cmd(15557, typeof(GoodsComposeGoodsAutoResp))]
 	class GoodsComposeGoodsAutoRespCommand : Command { }
 	[Cmd(15558, typeof(GoodsComposeGoodsResp))]
@@ -186,6 +192,8 @@ namespace NetProtocol
 	class AdventureQueryAllRespCommand : Command { }
 	[Cmd(61001, typeof(ChatResp))]
 	class ChatRespCommand : Command { }
+	[Cmd(61002, typeof(TipsResp))]
+	class TipsRespCommand : Command { }
 	[Cmd(61003, typeof(ChatRequestHistoryResp))]
 	class ChatRequestHistoryRespCommand : Command { }
 	[Cmd(61004, typeof(ChatRequestItemResp))]

@@ -1,0 +1,76 @@
+// Trade and money through the game's own classes from the town against the Server stand-in with
+// tests/data/trade.json: each job's panel opens as its button (or the NPC's dialogue) opens it, its
+// actions reach the server decoded and the scripted replies change what the panel and the town show.
+using UnityEngine;
+using Xunit;
+
+public class TradeTests
+{
+	const string Script = "tests/data/trade.json";
+	const string UI = "Map/uiLayer/";
+
+	static string Label(string path)
+	{
+		GameObject go = GameRun.Shown(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	/// The town as the start input reaches it, once the entry's newbie guide step (which closes the
+	/// open panels) has been recorded.
+	static void ToTown()
+	{
+		GameRun.Capture();
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
+		GameRun.Until(() => false, 5);
+		GameRun.Capture();
+	}
+
+	[Fact]
+	public void NpcShopListsTheConfigGoodsBuysOneAndRefusesTooLittleMoney()
+	{
+		ToTown();
+		// As the NPC dialogue's shop button does (NpcPanel.PushBT): the panel, then the shop's id.
+		UIManager.instance.ShowUIPanel("UI/Prefab/Npc/ShopPanel", true, "", 0, null, 100);
+		UIManager.instance.getPanel("UI/Prefab/Npc/ShopPanel").updateData(1010);
+		string shop = UI + "ShopPanel/";
+		Assert.True(GameRun.Until(() => Label(shop + "tempShopBT(Clone)/ItemNameUI") == "potion"));
+		Assert.Equal("100", Label(shop + "tempShopBT(Clone)/jiaGeUI"));
+		GameRun.Until(() => false, 5);
+
+		GameRun.Click(shop + "tempShopBT(Clone)");
+		GameRun.Click(shop + "btnBuy");
+		Assert.True(GameRun.Until(() => PlayerManager.me.bind_coin == 50), System.Text.RegularExpressions.Regex.Replace(GameRun.Printed(), ".*HeartBeat.*\n", ""));
+		Assert.Contains("recv 15600 BuyGoodsReq {\"shop_id\":1010,\"shop_item_id\":1}", GameRun.Printed());
+
+		// 50 left for a price of 100: the code's hint (TipsManager), and no second request.
+		GameRun.Click(shop + "btnBuy");
+		GameRun.Until(() => false, 20);
+		Assert.Equal(50, PlayerManager.me.bind_coin);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 15600 "));
+		GameRun.Click(shop + "btnClose");
+	}
+
+	[Fact]
+	public void RechargeListsTheConfigAmountsAndAPurchaseAnswersUnpaidWithNothingCredited()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnCharge");
+		string panel = UI + "RechargePanel/";
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "items/parent/itemTemplate(Clone)") != null));
+		GameRun.Until(() => false, 5);
+		RechargeItem[] tiles = GameRun.Shown(panel + "items/parent").GetComponentsInChildren<RechargeItem>();
+		Assert.Equal(new[] { "year card", "month card", "60元宝", "300元宝", "￥1=10元宝" }, System.Array.ConvertAll(tiles, t => t.TitleLab.text));
+
+		// The 6 yuan tile: the order goes to the server, its reply to the SDK stand-in, which answers
+		// unpaid: the panel's failed path (no waiting spinner) and no gold credited.
+		Assert.True(NGUIHost.Click(tiles[2].gameObject));
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 13005 ")));
+		Assert.Contains("recv 13005 RequestRechargeOrderReq {\"recharge_type\":1,\"index\":0,\"money\":600}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "nWaitSpr") == null));
+		GameRun.Until(() => false, 20);
+		Assert.Equal(1000, PlayerManager.me.gold);
+		Assert.Equal("1000", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
+	}
+}
