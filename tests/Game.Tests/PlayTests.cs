@@ -49,6 +49,14 @@ public class PlayTests
 		GameRun.Capture();
 	}
 
+	/// The guidance still waiting to walk to the script's task NPC is dropped before leaving the town.
+	static void LeaveTown()
+	{
+		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+		GameRun.Until(() => false, 10);
+		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
+	}
+
 	static TaskInfo Task(long id)
 	{
 		return ManagerTemplate<TaskManager>.instance.TaskList.Find(e => e.id == id);
@@ -105,10 +113,7 @@ public class PlayTests
 		Assert.Equal(sent, GameRun.Printed().Split("recv ").Length);
 		Press("UI/Prefab/VIP/VipPriDialog", "closeButton");
 		Facade.Instance.SendNotification("SHOW_DAILY_TASK_PANEL");
-		// The guidance still waiting to walk to the smith is dropped before leaving the town.
-		tasks.ActiveTaskID = 0;
-		GameRun.Until(() => false, 10);
-		tasks.RemoveTaskDelay();
+		LeaveTown();
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 42001 TaskAcessReq {\"task_id\":1}", printed);
@@ -154,6 +159,7 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => ArenaManager.instance.ArenaInfo.rank_reward.get_time == 1700000000));
 		Press(reward, "btnClose");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel(arena);
+		LeaveTown();
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 19000 ImageFightInitReq {\"type\":1,\"defenseid\":5}", printed);
