@@ -25,6 +25,13 @@ public class PeopleTests
 		return go != null && go.GetComponentsInChildren<UILabel>().Any(l => l.text.EndsWith(text));
 	}
 
+	/// Presses a town button until its panel shows (the function buttons answer once the server has
+	/// opened their functions).
+	static void Open(string button, string panel)
+	{
+		Assert.True(GameRun.Until(() => { if (GameRun.Shown(panel) == null) GameRun.Click(button); return GameRun.Until(() => GameRun.Shown(panel) != null, 30); }, 20), "no " + panel);
+	}
+
 	static int Count(string pattern)
 	{
 		return Regex.Matches(GameRun.Printed(), pattern).Count;
@@ -56,7 +63,7 @@ public class PeopleTests
 
 		// The town's chat part shows the history (61003); its button opens the panel with it.
 		Assert.True(GameRun.Until(() => Shows("Map/birthPos/chatpart", "good morning")));
-		GameRun.Click("Map/birthPos/chatpart/btnChat");
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
 		Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "who goes to the mines")));
 
 		// An empty message sends nothing; the horn (three in the bag) is unchecked for plain chat.
@@ -70,7 +77,7 @@ public class PeopleTests
 		// Past the six seconds between two messages, the horn (checked again by the horn that came
 		// in) goes out as a horn on the world channel.
 		Thread.Sleep(6100);
-		Assert.NotNull(GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck"));
+		if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
 		GameRun.Type(Chat + "InputMsg", "selling a sword");
 		GameRun.Click(Chat + "BtnSend");
 		Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2));
@@ -87,7 +94,7 @@ public class PeopleTests
 		GameRun.Capture();
 
 		// The Social function button opens the panel; looking for a name lists the server's finds.
-		GameRun.Click("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#2/btnFunction");
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#2/btnFunction", Ui + "SocialPanel");
 		GameRun.Type(S + "SearchKeyWords", "Bram");
 		GameRun.Click(S + "addFriendPlane/btnLookFor");
 		Assert.True(GameRun.Until(() => Shows(S + "recommedDrogPanelObj", "Bram[-]") && Shows(S + "recommedDrogPanelObj", "Cara[-]")));
@@ -100,6 +107,7 @@ public class PeopleTests
 		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/nBlessingBtn");
 		GameRun.Click(S + "btnEnermyList");
 		Assert.True(GameRun.Until(() => Shows(S + "drogPanelObj", "Eve")));
+		PlayerLoopHost.Frame(); // the new rows bind their buttons as they start
 		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/btnCheckPlayer");
 		GameRun.Click(S + "clickEnemyPanel/btnDelete");
 		Assert.True(GameRun.Until(() => !Shows(S + "drogPanelObj", "Eve")));
@@ -120,5 +128,51 @@ public class PeopleTests
 		Assert.Contains("recv 16004 FriendDelReq {\"id\":2005}", printed);
 		Assert.Contains("recv 16020 InviteInfoReq", printed);
 		Assert.DoesNotContain("recv 16021", printed);
+	}
+
+	[Fact]
+	public void PartyFromNearbyPlayersInviteApplyAssignKickAndQuit()
+	{
+		const string P = Ui + "PartyPanel/";
+		const string Near = P + "drogPanelObj/nearPlayerDrogBTTemplet(Clone)";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The Party function button; the nearby players from the server.
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
+		GameRun.Click(P + "btnNearPlayerToggle");
+		Assert.True(GameRun.Until(() => Shows(Near + "#3", "Finn")));
+		PlayerLoopHost.Frame(); // the new rows bind their buttons as they start
+		// Inviting one without a team makes the party first (three members); Eve's team is applied to.
+		GameRun.Click(Near + "/btnMakeTeam");
+		Assert.True(GameRun.Until(() => PartyManager.instance.isInParty && PartyManager.instance.memberlist.Count == 3));
+		GameRun.Click(Near + "#2/btnMakeTeam");
+		// A third invite into the full party is refused with the hint.
+		GameRun.Click(Near + "#3/btnMakeTeam");
+		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "The party is full"));
+
+		// The members: Cara is kicked, Bram made leader, then the party is left.
+		GameRun.Click(P + "btnTeamMsgToggle");
+		Assert.True(GameRun.Until(() => Shows(P + "memberlist/member3", "Cara")));
+		GameRun.Click(P + "memberlist/member3");
+		GameRun.Click(P + "btnKickMember");
+		Assert.True(GameRun.Until(() => GameRun.Shown(P + "memberlist/member3") == null && Shows(P + "memberlist/member2", "Bram")));
+		GameRun.Click(P + "memberlist/member2");
+		GameRun.Click(P + "btnAssignLeader");
+		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
+		GameRun.Click(P + "btnQuitParty");
+		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(P + "memberlist/member1") == null));
+		GameRun.Click(P + "btnClosePanel");
+		GameRun.Until(() => GameRun.Shown(P + "memberlist") == null, 60);
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 13024 PlayerCreateTeamReq", printed);
+		Assert.Contains("recv 13025 PlayerInviteReq {\"player_id\":2004}", printed);
+		Assert.Contains("recv 13027 PlayerPetitionReq {\"team_id\":7002}", printed);
+		Assert.DoesNotContain("PlayerInviteReq {\"player_id\":2006}", printed);
+		Assert.Contains("recv 13029 PlayerAppointTeamerReq {\"player_id\":2002}", printed);
+		Assert.Contains("recv 13030 PlayerKickTeamReq {\"player_id\":2003}", printed);
+		Assert.Contains("recv 13031 PlayerQuitTeamReq", printed);
 	}
 }

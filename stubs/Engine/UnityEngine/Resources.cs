@@ -154,10 +154,10 @@ namespace UnityEngine
 			Type ft = f.FieldType;
 			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
 			// each made with the field's component where no line made it.
-			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft;
+			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
 			{
-				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(ft) : null;
+				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et)) : null;
 				foreach (string p in value.Split('|'))
 				{
 					Transform at = root.transform;
@@ -171,7 +171,8 @@ namespace UnityEngine
 					if (list == null) { f.SetValue(c, o); return; }
 					list.Add(o);
 				}
-				f.SetValue(c, list);
+				if (ft.IsArray) { Array a = Array.CreateInstance(et, list.Count); list.CopyTo(a, 0); f.SetValue(c, a); }
+				else f.SetValue(c, list);
 				return;
 			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
