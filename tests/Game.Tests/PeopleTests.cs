@@ -175,4 +175,26 @@ public class PeopleTests
 		Assert.Contains("recv 13030 PlayerKickTeamReq {\"player_id\":2003}", printed);
 		Assert.Contains("recv 13031 PlayerQuitTeamReq", printed);
 	}
+
+	[Fact]
+	public void RankingsShowTheServersListForTwoKinds()
+	{
+		const string B = Ui + "BillboardPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The Billboard function button opens the power ranking (kind 1): the server's rows and my rank.
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram") && Shows(Ui + "BillboardPanel", "Cara")));
+		Assert.Equal("[00ff00]3[-]", Label(B + "MyPaiHan"));
+		// The level ranking (kind 6), as its sort button asks for it.
+		((BillboardPanel)UIManager.instance.getPanel("UI/Prefab/Billboard/BillboardPanel")).ClickPaiHang(6);
+		Assert.True(GameRun.Until(() => Count("recv 45001 RankPowerReq") == 2));
+		GameRun.Click(B + "btnClose");
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":1}", printed);
+		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":6}", printed);
+	}
 }
