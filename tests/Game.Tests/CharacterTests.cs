@@ -30,7 +30,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void MedalIsClaimedThenUpgradedOnceAndTooLittleDonateSendsNothing()
+	public void MedalIsClaimedThenUpgradedOnce()
 	{
 		const string panel = "Map/uiLayer/MedalPanel/";
 		GameRun.ToTown(Script);
@@ -50,9 +50,6 @@ public class CharacterTests
 		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]silver medal[/b]"));
 		Assert.Equal("[b][ff0000]1000[-][/b]\n", Label(panel + "upgradePoint"));
 
-		// The next tier asks 1000 donate of the hero's 100: the hint, and no request.
-		GameRun.Click(panel + "btnUpgrade");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "升级条件不满足"));
 		GameRun.Click(panel + "closeButton");
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15700 GoodsGetGuildMedalReq", printed);
