@@ -55,4 +55,26 @@ public class CharacterTests
 		Assert.Contains("recv 15700 GoodsGetGuildMedalReq", printed);
 		Assert.Equal(1, Count(printed, "recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6001}"));
 	}
+
+	[Fact]
+	public void WakanUpgradesOnceWithTheServersNewLevel()
+	{
+		const string panel = "Map/uiLayer/WakanPanel/mainPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		// As the Player's `frames 300`: the town's start closes the panels open until then.
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#6/btnFunction");
+		Assert.True(GameRun.Until(() => Label(panel + "panel_talk/cur_wakanLV") == "1"));
+		Assert.Equal("150", Label(panel + "panel_talk/cur_wakanValue"));
+
+		GameRun.Click(panel + "panel_talk/btn_wakanLV");
+		Assert.Equal("100", Label(panel + "panel_upgrade/nextLV_wakanValue"));
+		GameRun.Click(panel + "panel_upgrade/Btn_ReqUpgradeLV");
+		Assert.True(GameRun.Until(() => Label(panel + "panel_upgrade/cur_wakanLV") == "2"));
+		Assert.Equal("50", Label(panel + "panel_upgrade/cur_wakanValue"));
+		Assert.Equal("1000", Label(panel + "panel_upgrade/nextLV_wakanValue"));
+		GameRun.Click("Map/uiLayer/WakanPanel/btnClose");
+		Assert.Contains("recv 13050 PlayerUpWakanReq", GameRun.Printed());
+	}
 }

@@ -2,7 +2,7 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above the button that has it)
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
 // "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
@@ -121,7 +121,10 @@ namespace UnityEngine
 				{
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-					b.onClick.Add(new EventDelegate(root.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					// The script on the nearest object above the button that carries it (the root's, as a rule).
+					Transform on = go.transform;
+					while (on != root.transform && on.gameObject.GetComponent(Loop.FindType(m[0])) == null) on = on.parent;
+					b.onClick.Add(new EventDelegate(on.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("onChange="))
