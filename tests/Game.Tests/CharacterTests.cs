@@ -77,4 +77,24 @@ public class CharacterTests
 		GameRun.Click("Map/uiLayer/WakanPanel/btnClose");
 		Assert.Contains("recv 13050 PlayerUpWakanReq", GameRun.Printed());
 	}
+
+	[Fact]
+	public void MeridiansRiseOnceWithTheServersNewMeridian()
+	{
+		const string panel = "Map/uiLayer/MeridiansPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		// As the Player's `frames 300`: the town's start closes the panels open until then.
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#5/btnFunction");
+		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "150[-]/100"));
+		Assert.Equal("first meridian\nhp+10", Label(panel + "mainpage/jb1"));
+
+		GameRun.Click(panel + "btnTest");
+		// The reply's meridian 2 and cultivation 50, after the 2 s rise effect.
+		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "[ff0000]50[-]/1000"));
+		Assert.Equal("second meridian\nhp+20", Label(panel + "mainpage/jb2"));
+		GameRun.Click(panel + "btnClose");
+		Assert.Contains("recv 13060 PlayerUpMeridiansReq", GameRun.Printed());
+	}
 }

@@ -4,7 +4,7 @@
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above the button that has it)
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
-// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list or array) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -154,10 +154,10 @@ namespace UnityEngine
 			Type ft = f.FieldType;
 			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
 			// each made with the field's component where no line made it.
-			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft;
+			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
 			{
-				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(ft) : null;
+				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et)) : null;
 				foreach (string p in value.Split('|'))
 				{
 					Transform at = root.transform;
@@ -171,6 +171,7 @@ namespace UnityEngine
 					if (list == null) { f.SetValue(c, o); return; }
 					list.Add(o);
 				}
+				if (ft.IsArray) { Array a = Array.CreateInstance(et, list.Count); list.CopyTo(a, 0); f.SetValue(c, a); return; }
 				f.SetValue(c, list);
 				return;
 			}
