@@ -50,4 +50,82 @@ public class TradeTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 15600 "));
 		GameRun.Click(shop + "btnClose");
 	}
+
+	[Fact]
+	public void RechargeListsTheConfigAmountsAndAPurchaseAnswersUnpaidWithNothingCredited()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnCharge");
+		string panel = UI + "RechargePanel/";
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "items/parent/itemTemplate(Clone)") != null));
+		GameRun.Until(() => false, 5);
+		RechargeItem[] tiles = GameRun.Shown(panel + "items/parent").GetComponentsInChildren<RechargeItem>();
+		Assert.Equal(new[] { "year card", "month card", "60元宝", "300元宝", "￥1=10元宝" }, System.Array.ConvertAll(tiles, t => t.TitleLab.text));
+
+		// The 6 yuan tile: the order goes to the server, its reply to the SDK stand-in, which answers
+		// unpaid: the panel's failed path (no waiting spinner) and no gold credited.
+		Assert.True(NGUIHost.Click(tiles[2].gameObject));
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 13005 ")));
+		Assert.Contains("recv 13005 RequestRechargeOrderReq {\"recharge_type\":1,\"index\":0,\"money\":600}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "nWaitSpr") == null));
+		GameRun.Until(() => false, 20);
+		Assert.Equal(1000, PlayerManager.me.gold);
+		Assert.Equal("1000", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
+	}
+
+	[Fact]
+	public void VipPanelShowsTheLevelsRewardClaimsItAndRefusesOneNotReached()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnVIP");
+		string panel = UI + "VipPanel/";
+		Assert.True(GameRun.Until(() => Label(panel + "name1") == "potion"));
+		Assert.Equal("5", Label(panel + "item1/commonItemSlot/txtItemNum"));
+		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "领取礼包"));
+		GameRun.Until(() => false, 5);
+
+		// VipCommand's GET_REWARD: the claim reaches the server, whose reward list marks it taken.
+		GameRun.Click(panel + "getAward");
+		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "已领取"));
+		Assert.Contains("recv 13070 PlayerVipRewardReq {\"level\":1}", GameRun.Printed());
+
+		// VIP2's reward is not reached yet (state 0): the code's hint, and no request.
+		GameRun.Click(panel + "rightButton");
+		Assert.Equal("2", Label(panel + "lvGift"));
+		GameRun.Click(panel + "getAward");
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 13070 "));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Vip/VipPanel");
+	}
+
+	[Fact]
+	public void MallShowsThePagesGoodsBuysOneThroughTheDialogAndRefusesTooLittleGold()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnMall1");
+		string panel = UI + "ShopPanel/", item = panel + "pageScrollView/parent/itemTemplate(Clone)";
+		GameRun.Until(() => false, 5);
+		// The level goods' tab, then the day discount's, whose goods the server sent (46000, type 5).
+		GameRun.Click(panel + "h0");
+		GameRun.Click(panel + "h1");
+		Assert.True(GameRun.Until(() => Label(item + "/itemName") == "potion"));
+		Assert.Equal("sword", Label(item + "#2/itemName"));
+
+		// MallCommand's buy through the buy dialog; the reply lowers the gold the town shows.
+		GameRun.Click(item + "/buy");
+		Assert.Equal("[ffff00]总价:100[-]", Label(UI + "ShowItemBuy/priceSum"));
+		GameRun.Click(UI + "ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":301,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+
+		// The sword's 5000 is more than the 900 left: the dialog's hint, and no request.
+		GameRun.Click(item + "#2/buy");
+		GameRun.Click(UI + "ShowItemBuy/buyButton");
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 46001 "));
+		Assert.NotNull(GameRun.Shown(UI + "ShowItemBuy"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Common/ShowItemBuy");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
+	}
 }

@@ -4,7 +4,7 @@
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
 // an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above the button that has it)
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
-// "Script field=value" sets a serialized value of that script, a reference field (or a list or array) taking paths of objects of the asset; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list or array) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -121,10 +121,10 @@ namespace UnityEngine
 				{
 					string[] m = s.Substring(8).Split('.');
 					UIButton b = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-					// The script on the nearest object above the button that carries it (the root's, as a rule).
-					Transform on = go.transform;
-					while (on != root.transform && on.gameObject.GetComponent(Loop.FindType(m[0])) == null) on = on.parent;
-					b.onClick.Add(new EventDelegate(on.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					// The script on the object or the nearest one above it (a row inside a panel), else the root's.
+					Component target = null;
+					for (Transform up = go.transform; target == null && up != null; up = up.parent) target = up.gameObject.GetComponent(Loop.FindType(m[0]));
+					b.onClick.Add(new EventDelegate((target ?? root.GetComponent(Loop.FindType(m[0]))) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("onChange="))
@@ -163,6 +163,7 @@ namespace UnityEngine
 					Transform at = root.transform;
 					foreach (string part in p.Split('/'))
 					{
+						if (part == ".") continue;
 						Transform next = Loop.FindPath(at, part, true);
 						if (next == null) (next = new GameObject(part).transform).parent = at;
 						at = next;
