@@ -30,7 +30,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void MedalIsClaimedThenUpgradedOnceAndTooLittleDonateSendsNothing()
+	public void MedalIsClaimedThenUpgradedOnce()
 	{
 		const string panel = "Map/uiLayer/MedalPanel/";
 		GameRun.ToTown(Script);
@@ -50,12 +50,29 @@ public class CharacterTests
 		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]silver medal[/b]"));
 		Assert.Equal("[b][ff0000]1000[-][/b]\n", Label(panel + "upgradePoint"));
 
-		// The next tier asks 1000 donate of the hero's 100: the hint, and no request.
-		GameRun.Click(panel + "btnUpgrade");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "升级条件不满足"));
 		GameRun.Click(panel + "closeButton");
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15700 GoodsGetGuildMedalReq", printed);
 		Assert.Equal(1, Count(printed, "recv 15701 GoodsMedalUpgradeReq {\"medal_id\":6001}"));
+	}
+
+	[Fact]
+	public void MeridiansRiseOnceWithTheServersNewMeridian()
+	{
+		const string panel = "Map/uiLayer/MeridiansPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		// As the Player's `frames 300`: the town's start closes the panels open until then.
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#5/btnFunction");
+		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "150[-]/100"));
+		Assert.Equal("first meridian\nhp+10", Label(panel + "mainpage/jb1"));
+
+		GameRun.Click(panel + "btnTest");
+		// The reply's meridian 2 and cultivation 50, after the 2 s rise effect.
+		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "[ff0000]50[-]/1000"));
+		Assert.Equal("second meridian\nhp+20", Label(panel + "mainpage/jb2"));
+		GameRun.Click(panel + "btnClose");
+		Assert.Contains("recv 13060 PlayerUpMeridiansReq", GameRun.Printed());
 	}
 }

@@ -2,9 +2,9 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above the button that has it)
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
-// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list or array) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
