@@ -77,6 +77,8 @@ public class TownModule : BaseModule, ITickObject
         BaseModule.facade.RegisterProxy(new TownProxy());
         BaseModule.facade.RegisterMediator(new TownMediator());
         BaseModule.facade.RegisterCommand(TownCommand.NAME, typeof(TownCommand));
+        BaseModule.facade.RegisterProxy(new SkillProxy());
+        BaseModule.facade.RegisterCommand(SkillCommand.NAME, typeof(SkillCommand));
         if (!isFirst)
         {
             loadingdata.loadingValue = 0f;
@@ -227,6 +229,8 @@ public class TownModule : BaseModule, ITickObject
         BaseModule.facade.RemoveProxy(TownProxy.NAME);
         BaseModule.facade.RemoveMediator(TownMediator.NAME);
         BaseModule.facade.RemoveCommand(TownCommand.NAME);
+        BaseModule.facade.RemoveProxy(SkillProxy.NAME);
+        BaseModule.facade.RemoveCommand(SkillCommand.NAME);
     }
 
     /// <summary>
