@@ -703,6 +703,12 @@ public class TaskShortcutInfo : MonoBehaviour
 
         ZALMERIOBaseEngine.AddTickObject(sendEvent);
     }
+
+    // A pending travel goes with the view (a relogin leaves the town before it fires).
+    void OnDestroy()
+    {
+        ZALMERIOBaseEngine.RemoveTickObject(sendEvent);
+    }
     /// <summary>
     /// go is null for automatic continuation, which travels to the active task. A non-null go is a
     /// user tap, which resolves the main quest and makes it active.

@@ -77,7 +77,7 @@ static class GameRun
 	public static void ToTown(string script)
 	{
 		Login(script);
-		Assert.True(Until(() => Application.loadedLevelName == "Map" && Shown("Map/birthPos/playerInfoMenuGroup/txtPlayerName") != null
+		Assert.True(Until(() => entered && Application.loadedLevelName == "Map" && Shown("Map/birthPos/playerInfoMenuGroup/txtPlayerName") != null
 			&& StateMachine.Instance.currentState is SceneState, 1500), "not in the town");
 	}
 
@@ -96,8 +96,14 @@ static class GameRun
 		Click(login + "AccountView/btnEnterGame");
 		Assert.True(Until(() => Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput") != null
 			&& Shown("Login/uiLayer/LoginPanel/pageCreateChar/NameInput").GetComponent<UIInput>().value != ""));
+		// The town is reached once the map entry's reply has raised SCENE_ENTERED (whose listeners
+		// still close panels and send the town's requests), not when the Map scene shows.
+		entered = false;
+		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SCENE_ENTERED", args => entered = true, false, true);
 		Click("Login/uiLayer/LoginPanel/btnCreateChar");
 	}
+
+	static bool entered;
 
 	static StringWriter log = new StringWriter();
 
