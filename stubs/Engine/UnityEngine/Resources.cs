@@ -2,9 +2,9 @@
 // Resources/ (output dir or ./src/Resources); prefabs and scenes are placeholders built from the lines
 // of Resources/prefabs.txt ("Path/Name: ScriptA, ScriptB"; "Path/Name/Child: ScriptC" puts scripts on
 // an object inside that asset; "Scenes/Name//Root: ScriptD" is another root object of that scene;
-// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script
+// an item "onClick=Script.Method" is a button's serialized onClick calling Method of the root's Script (or of the nearest object above the button that has it)
 // ("onChange=Script.Method" a slider's onChange, listed after the slider, calling the Script above it);
-// "Script field=value" sets a serialized value of that script, a reference field (or a list) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
+// "Script field=value" sets a serialized value of that script, a reference field (or a list or array) taking paths of objects of the asset, "." its root; an item "tag=Name" is the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -154,10 +154,10 @@ namespace UnityEngine
 			Type ft = f.FieldType;
 			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
 			// each made with the field's component where no line made it.
-			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft;
+			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
 			{
-				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(ft) : null;
+				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et)) : null;
 				foreach (string p in value.Split('|'))
 				{
 					Transform at = root.transform;
@@ -172,7 +172,8 @@ namespace UnityEngine
 					if (list == null) { f.SetValue(c, o); return; }
 					list.Add(o);
 				}
-				f.SetValue(c, list);
+				if (ft.IsArray) { Array a = Array.CreateInstance(et, list.Count); list.CopyTo(a, 0); f.SetValue(c, a); }
+				else f.SetValue(c, list);
 				return;
 			}
 			f.SetValue(c, ft == typeof(List<string>) ? new List<string>(value.Split('|')) : ft.IsEnum ? Enum.Parse(ft, value)
