@@ -11,12 +11,6 @@ public class CharacterTests
 	const string Script = "tests/data/character.json";
 	const string Buttons = "Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	static int Count(string text, string line)
 	{
 		return Regex.Matches(text, Regex.Escape(line)).Count;
@@ -38,17 +32,17 @@ public class CharacterTests
 		// As the Player's `frames 300`: the town's start closes the panels open until then.
 		GameRun.Until(() => false, 300);
 		Press(Buttons + "#7/btnFunction");
-		Assert.True(GameRun.Until(() => Label(panel + "firstPanel/btnGetMedal/label") == "领取勋章"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "firstPanel/btnGetMedal/label") == "领取勋章"));
 
 		// No medal yet: the claim goes to the server, whose reply puts the first medal in the bag.
 		GameRun.Click(panel + "firstPanel/btnGetMedal");
-		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]bronze medal[/b]"));
-		Assert.Equal("[b]silver medal[/b]", Label(panel + "nextLevel"));
-		Assert.Equal("[b]100", Label(panel + "curGuildPoint"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "curLevel") == "[b]bronze medal[/b]"));
+		Assert.Equal("[b]silver medal[/b]", GameRun.Label(panel + "nextLevel"));
+		Assert.Equal("[b]100", GameRun.Label(panel + "curGuildPoint"));
 
 		GameRun.Click(panel + "btnUpgrade");
-		Assert.True(GameRun.Until(() => Label(panel + "curLevel") == "[b]silver medal[/b]"));
-		Assert.Equal("[b][ff0000]1000[-][/b]\n", Label(panel + "upgradePoint"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "curLevel") == "[b]silver medal[/b]"));
+		Assert.Equal("[b][ff0000]1000[-][/b]\n", GameRun.Label(panel + "upgradePoint"));
 
 		GameRun.Click(panel + "closeButton");
 		string printed = GameRun.Printed();
@@ -65,13 +59,13 @@ public class CharacterTests
 		// As the Player's `frames 300`: the town's start closes the panels open until then.
 		GameRun.Until(() => false, 300);
 		Press(Buttons + "#5/btnFunction");
-		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "150[-]/100"));
-		Assert.Equal("first meridian\nhp+10", Label(panel + "mainpage/jb1"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "hasTxt") == "150[-]/100"));
+		Assert.Equal("first meridian\nhp+10", GameRun.Label(panel + "mainpage/jb1"));
 
 		GameRun.Click(panel + "btnTest");
 		// The reply's meridian 2 and cultivation 50, after the 2 s rise effect.
-		Assert.True(GameRun.Until(() => Label(panel + "hasTxt") == "[ff0000]50[-]/1000"));
-		Assert.Equal("second meridian\nhp+20", Label(panel + "mainpage/jb2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "hasTxt") == "[ff0000]50[-]/1000"));
+		Assert.Equal("second meridian\nhp+20", GameRun.Label(panel + "mainpage/jb2"));
 		GameRun.Click(panel + "btnClose");
 		Assert.Contains("recv 13060 PlayerUpMeridiansReq", GameRun.Printed());
 	}

@@ -42,6 +42,13 @@ static class GameRun
 		return go != null && go.activeInHierarchy ? go : null;
 	}
 
+	/// The text of the label at path when it is shown, else null.
+	public static string Label(string path)
+	{
+		GameObject go = Shown(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
 	/// Presses the object at path as the Player's `click` does, once it is shown.
 	public static void Click(string path, int maxFrames = 900)
 	{

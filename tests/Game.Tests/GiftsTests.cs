@@ -9,12 +9,6 @@ public class GiftsTests
 	const string Script = "tests/data/gifts.json";
 	const string UI = "Map/uiLayer/";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	static void ToTown()
 	{
 		GameRun.Capture();
@@ -30,8 +24,8 @@ public class GiftsTests
 		ToTown();
 		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#8/btnFunction");
 		string panel = UI + "FirstRechargePanel/";
-		Assert.True(GameRun.Until(() => Label(panel + "item2/TaskAwardItem/TxtNumber") == "1"));
-		Assert.Equal("5", Label(panel + "item1/TaskAwardItem/TxtNumber"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "item2/TaskAwardItem/TxtNumber") == "1"));
+		Assert.Equal("5", GameRun.Label(panel + "item1/TaskAwardItem/TxtNumber"));
 		Assert.Null(GameRun.Shown(panel + "recharge"));
 
 		GameRun.Click(panel + "getAward");

@@ -12,12 +12,6 @@ public class ItemsTests
 	const string Bag = "Map/uiLayer/BackPackPanel/nBackPackClone/BackPackClonePanel/";
 	const string Tips = "Map/uiLayer/NewNoramlTips/";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void RolePanelShowsTheEquipmentAndUnloadsOnceABoughtCellFreesTheFullBag()
 	{
@@ -27,23 +21,23 @@ public class ItemsTests
 		PlayerLoopHost.Frames(300);
 		Assert.True(ManagerTemplate<ItemManager>.instance.EquipList.Exists(e => e.miteminfo.id == 6003));
 		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
-		Assert.True(GameRun.Until(() => Label(Role + "slotHelmet/txtEquipName") == "helmet"));
-		Assert.Equal("Aldric", Label(Role + "txtNickName"));
-		Assert.Equal("[808080]3/3", Label(Bag + "txtStorageUsage"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Role + "slotHelmet/txtEquipName") == "helmet"));
+		Assert.Equal("Aldric", GameRun.Label(Role + "txtNickName"));
+		Assert.Equal("[808080]3/3", GameRun.Label(Bag + "txtStorageUsage"));
 
 		// The bag is full: the helmet's unload button shows the hint and sends nothing.
 		GameRun.Click(Role + "slotHelmet/btnSlot");
 		GameRun.Click(Tips + "xx");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
 
 		// A locked cell's add button offers the cells; buying them reloads the bag with 4 cells.
 		GameRun.Click(Bag + "fakestorage/grid/slot2/nAddCellBt");
 		GameRun.Click(Bag + "btnBuyCell");
-		Assert.True(GameRun.Until(() => Label(Bag + "txtStorageUsage") == "[808080]3/5"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]3/5"));
 
 		GameRun.Click(Role + "slotHelmet/btnSlot");
 		GameRun.Click(Tips + "xx");
-		Assert.True(GameRun.Until(() => Label(Role + "slotHelmet/equLV") == ""
+		Assert.True(GameRun.Until(() => GameRun.Label(Role + "slotHelmet/equLV") == ""
 			&& ManagerTemplate<ItemManager>.instance.BackpackList.Exists(e => e.miteminfo.id == 6003)));
 		string printed = GameRun.Printed();
 		Assert.Equal(1, printed.Split("recv 15531 ").Length - 1);
@@ -61,15 +55,15 @@ public class ItemsTests
 		PlayerLoopHost.Frames(300);
 		GameRun.Capture();
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#15/btnFunction");
-		Assert.True(GameRun.Until(() => Label(Ware + "txtUsage") == "1/2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ware + "txtUsage") == "1/2"));
 
 		// The bag is full: the warehouse's good stays, with the hint.
 		GameRun.Click(Ware + "storage/slotgrid/template(Clone)/btnCusSlot");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
 
 		// A bag good pressed while the warehouse is open goes into it.
 		GameRun.Click(Bag + "bStorage/grid/slot0/btnCusSlot");
-		Assert.True(GameRun.Until(() => Label(Ware + "txtUsage") == "2/2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ware + "txtUsage") == "2/2"));
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15151 GoodsMoveBagToStoreReq {\"ids\":[6001]}", printed);
 		Assert.DoesNotContain("recv 15152 ", printed);
@@ -87,18 +81,18 @@ public class ItemsTests
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
 		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage3");
 		GameRun.Click(Page + "invStorage/grid/slot0/btnCusSlot");
-		Assert.True(GameRun.Until(() => Label(Page + "PreviewMeterialSlot/txtItemNum") == "[00ff00]1/1"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "PreviewMeterialSlot/txtItemNum") == "[00ff00]1/1"));
 
 		// No strengthen left: the chance is bought, then the helmet goes to +1 with the one stone.
 		GameRun.Click(Page + "btnBuyChance");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Page + "txtStrengthenHint") != null));
 		GameRun.Click(Page + "btnStrengthen");
-		Assert.True(GameRun.Until(() => Label(Page + "PreviewItemSlot/txtStrengthen") == "+1"));
-		Assert.Equal("[ff0000]0/1", Label(Page + "PreviewMeterialSlot/txtItemNum"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "PreviewItemSlot/txtStrengthen") == "+1"));
+		Assert.Equal("[ff0000]0/1", GameRun.Label(Page + "PreviewMeterialSlot/txtItemNum"));
 
 		// Too few stones: the hint, and no second request.
 		GameRun.Click(Page + "btnStrengthen");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "材料不足"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足"));
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15555 GoodsBuyStrengthenNumReq {\"id\":6003,\"type\":0}", printed);
 		Assert.Equal(1, printed.Split("recv 15554 GoodsStrengthenEquipReq {\"id\":6003,\"status\":0,\"type\":0}").Length - 1);
@@ -113,11 +107,11 @@ public class ItemsTests
 		PlayerLoopHost.Frames(300);
 		GameRun.Capture();
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#7/btnFunction");
-		Assert.True(GameRun.Until(() => Label(Medal + "firstPanel/btnGetMedal/label") == "领取勋章"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Medal + "firstPanel/btnGetMedal/label") == "领取勋章"));
 		GameRun.Click(Medal + "firstPanel/btnGetMedal");
-		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal1[/b]"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Medal + "curLevel") == "[b]medal1[/b]"));
 		GameRun.Click(Medal + "btnUpgrade");
-		Assert.True(GameRun.Until(() => Label(Medal + "curLevel") == "[b]medal2[/b]"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Medal + "curLevel") == "[b]medal2[/b]"));
 
 		// medal3 asks for 10 guild points, the hero has none: no second request (the code's text hint, tips row 1, is the tips helper's).
 		GameRun.Click(Medal + "btnUpgrade");
@@ -136,11 +130,11 @@ public class ItemsTests
 		PlayerLoopHost.Frames(300);
 		GameRun.Capture();
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#6/btnFunction");
-		Assert.True(GameRun.Until(() => Label(Wakan + "panel_talk/cur_wakanLV") == "1"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Wakan + "panel_talk/cur_wakanLV") == "1"));
 		GameRun.Click(Wakan + "panel_talk/btn_wakanLV");
 		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");
-		Assert.True(GameRun.Until(() => Label(Wakan + "panel_upgrade/cur_wakanLV") == "2"));
-		Assert.Equal("500", Label(Wakan + "panel_upgrade/nextLV_wakanValue"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Wakan + "panel_upgrade/cur_wakanLV") == "2"));
+		Assert.Equal("500", GameRun.Label(Wakan + "panel_upgrade/nextLV_wakanValue"));
 
 		// Level 3 wants 500 wakan, the hero has 50: no second request (the text hint needs tips row 1).
 		GameRun.Click(Wakan + "panel_upgrade/Btn_ReqUpgradeLV");

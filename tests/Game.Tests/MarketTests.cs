@@ -8,12 +8,6 @@ public class MarketTests
 {
 	const string Script = "tests/data/market.json";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void SellHallListsTheServersGoodsBuysOneAndRefusesTooLittleGold()
 	{
@@ -26,15 +20,15 @@ public class MarketTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "btnGrid/btnTmplet(Clone)") != null));
 		GameRun.Click(panel + "btnGrid/btnTmplet(Clone)");
 		// The config's first category (type 0) asks for the listing at once (41028, reply 41020).
-		Assert.True(GameRun.Until(() => Label(page + "itemTemplate(Clone)/txtItemName") == "potion"));
-		Assert.Equal("sword", Label(page + "itemTemplate(Clone)#2/txtItemName"));
-		Assert.Equal("5000", Label(page + "itemTemplate(Clone)#2/txtPrice"));
+		Assert.True(GameRun.Until(() => GameRun.Label(page + "itemTemplate(Clone)/txtItemName") == "potion"));
+		Assert.Equal("sword", GameRun.Label(page + "itemTemplate(Clone)#2/txtItemName"));
+		Assert.Equal("5000", GameRun.Label(page + "itemTemplate(Clone)#2/txtPrice"));
 		GameRun.Until(() => false, 5);
 
 		// The row's tip's buy button: AuctionCommand's AUCTION_BUY_REQ; the reply's gold shows.
 		GameRun.Click(page + "itemTemplate(Clone)/btnBuy");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/gm");
-		Assert.True(GameRun.Until(() => Label(panel + "txtGold") == "900"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtGold") == "900"));
 		Assert.Contains("recv 41022 AuctionBuyReq {\"auction_item_id\":9001}", GameRun.Printed());
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 41020 AuctionInfoReq")));
 
@@ -44,7 +38,7 @@ public class MarketTests
 		GameRun.Click("Map/uiLayer/NewNoramlTips/gm");
 		GameRun.Until(() => false, 20);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41022 "));
-		Assert.Equal("900", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
+		Assert.Equal("900", GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/SellHall/SellPanel");
 	}
 }

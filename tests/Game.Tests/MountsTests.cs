@@ -9,12 +9,6 @@ public class MountsTests
 {
 	const string Script = "tests/data/mounts.json";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	/// Presses a function button until the panel it opens shows (the town may still be playing the
 	/// opening of functions a script's 31001 adds to those an earlier start opened).
 	static void Open(string button, string shown)
@@ -37,8 +31,8 @@ public class MountsTests
 
 		// The Mount function button; the panel shows the mount of the 26000 reply by its Mountcfg row.
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", ride + "nRideProperty");
-		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "30/100"));
-		Assert.Equal("grey horse", Label(ride + "nRideProperty/nRideName"));
+		Assert.True(GameRun.Until(() => GameRun.Label(ride + "nRideProperty/nSliderProcess") == "30/100"));
+		Assert.Equal("grey horse", GameRun.Label(ride + "nRideProperty/nRideName"));
 		Assert.True(GameRun.Until(() => MountManager.instance.MountInfo != null), "MountManager has no mount");
 
 		// Ride: the reply's oper_type 1 leaves only the dismount button.
@@ -48,11 +42,11 @@ public class MountsTests
 
 		// Practise with bind gold: the progress of the next 26000 reply.
 		GameRun.Click(ride + "nRideProperty/praticeRide/btClickup");
-		Assert.True(GameRun.Until(() => Label(ride + "nRideProperty/nSliderProcess") == "50/100"));
+		Assert.True(GameRun.Until(() => GameRun.Label(ride + "nRideProperty/nSliderProcess") == "50/100"));
 
 		// The one-key practice costs gold the hero has not: the code's tip, and nothing is sent.
 		GameRun.Click(ride + "nRideProperty/praticeRide/btOnceclickup");
-		Assert.True(GameRun.Until(() => Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
 		Assert.DoesNotContain("\"type\":1", GameRun.Printed());
@@ -70,14 +64,14 @@ public class MountsTests
 
 		// The Vitality function button opens the task panel's vitality tab: a row per 13083 entry.
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#14/btnFunction", tab);
-		Assert.True(GameRun.Until(() => Label(tab + "nItem(Clone)#2/nLabel_0") == "Daily arena"));
-		Assert.Equal("x1000", Label(tab + "nItem(Clone)/nLabel_1"));
+		Assert.True(GameRun.Until(() => GameRun.Label(tab + "nItem(Clone)#2/nLabel_0") == "Daily arena"));
+		Assert.Equal("x1000", GameRun.Label(tab + "nItem(Clone)/nLabel_1"));
 		// The row whose function is not open offers no button to press.
 		Assert.False(GameRun.Shown(tab + "nItem(Clone)#2/taskBT_1").GetComponent<UIButton>().isEnabled);
 
 		// The finished row's reward: the reply's data marks it taken, and the row goes.
 		GameRun.Click(tab + "nItem(Clone)/taskBT_2");
-		Assert.True(GameRun.Until(() => Label(tab + "nItem(Clone)/nLabel_0") == "Daily arena"));
+		Assert.True(GameRun.Until(() => GameRun.Label(tab + "nItem(Clone)/nLabel_0") == "Daily arena"));
 		Assert.Contains("recv 13084 PlayerLivenessRewardReq {\"index\":1}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/NewTaskPanel");
 	}

@@ -12,12 +12,6 @@ public class PeopleTests
 	const string Script = "tests/data/people.json";
 	const string Ui = "Map/uiLayer/";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	/// Whether a label under path (shown) ends with the text.
 	static bool Shows(string path, string text)
 	{
@@ -44,12 +38,12 @@ public class PeopleTests
 		GameRun.Capture();
 
 		// The map entry's notice (tip 3907, a scrolling one) names its player from the reply.
-		Assert.True(GameRun.Until(() => Label(Ui + "Mareen/textLabel") == "Bram reached level 2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Mareen/textLabel") == "Bram reached level 2"));
 		Assert.NotNull(GameRun.Shown(Ui + "Mareen/btnBlessing"));
 
 		// Using a potion: the server's use reply raises tip 325 with the goods' name.
 		ItemManager.UseItem(5001, 1);
-		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "Used potion"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "Used potion"));
 		Assert.Contains("recv 15550 GoodsUseGoodsReq {\"id\":5001,\"num\":1}", GameRun.Printed());
 	}
 
@@ -117,7 +111,7 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(S + "inviteCodePanelObj/myInviteCode").GetComponent<UIInput>().value == "1001"));
 		GameRun.Type(S + "inviteCodePanelObj/friendInviteCode", "abc");
 		GameRun.Click(S + "inviteCodePanelObj/btnSubmitInviteCode");
-		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "输入有误！"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "输入有误！"));
 		GameRun.Click(S + "btnClosePanel");
 
 		string printed = GameRun.Printed();
@@ -150,7 +144,7 @@ public class PeopleTests
 		GameRun.Click(Near + "#2/btnMakeTeam");
 		// A third invite into the full party is refused with the hint.
 		GameRun.Click(Near + "#3/btnMakeTeam");
-		Assert.True(GameRun.Until(() => Label(Ui + "Tip/txtTips") == "The party is full"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "The party is full"));
 
 		// The members: Cara is kicked, Bram made leader, then the party is left.
 		GameRun.Click(P + "btnTeamMsgToggle");
@@ -187,7 +181,7 @@ public class PeopleTests
 		// The Billboard function button opens the power ranking (kind 1): the server's rows and my rank.
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram") && Shows(Ui + "BillboardPanel", "Cara")));
-		Assert.Equal("[00ff00]3[-]", Label(B + "MyPaiHan"));
+		Assert.Equal("[00ff00]3[-]", GameRun.Label(B + "MyPaiHan"));
 		// The level ranking (kind 6), as its sort button asks for it.
 		((BillboardPanel)UIManager.instance.getPanel("UI/Prefab/Billboard/BillboardPanel")).ClickPaiHang(6);
 		Assert.True(GameRun.Until(() => Count("recv 45001 RankPowerReq") == 2));

@@ -9,12 +9,6 @@ public class SkillsTests
 	const string Panel = "Map/uiLayer/SkillPanel_new/";
 	const string Grid = Panel + "storage/slotgrid/";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void SkillPanelListsTheCareersSkillsAndLevelsUpTheSelectedOne()
 	{
@@ -22,16 +16,16 @@ public class SkillsTests
 		PlayerLoopHost.Frames(300);
 		GameRun.Capture();
 		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#2/btnFunction");
-		Assert.True(GameRun.Until(() => Label(Grid + "template(Clone)#3/txtName") == "[b][ffff00]charge"));
-		Assert.Equal("LV1", Label(Grid + "template(Clone)/txtLevel"));
-		Assert.Equal("LV1", Label(Grid + "template(Clone)#2/txtLevel"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)#3/txtName") == "[b][ffff00]charge"));
+		Assert.Equal("LV1", GameRun.Label(Grid + "template(Clone)/txtLevel"));
+		Assert.Equal("LV1", GameRun.Label(Grid + "template(Clone)#2/txtLevel"));
 		// The third is the career's skill not learned yet: its mark, no level.
 		Assert.NotNull(GameRun.Shown(Grid + "template(Clone)#3/UnLearnMark"));
 
 		// An empty slot's press sends nothing; the level-up takes the selected (first) skill.
 		GameRun.Click(Grid + "template(Clone)#4/btnSkill");
 		GameRun.Click(Panel + "btnUpLV");
-		Assert.True(GameRun.Until(() => Label(Grid + "template(Clone)/txtLevel") == "LV2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)/txtLevel") == "LV2"));
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 14000 GetSkillListReq", printed);
 		Assert.Equal(1, printed.Split("recv 14003 ").Length - 1);

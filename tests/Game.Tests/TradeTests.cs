@@ -9,12 +9,6 @@ public class TradeTests
 	const string Script = "tests/data/trade.json";
 	const string UI = "Map/uiLayer/";
 
-	static string Label(string path)
-	{
-		GameObject go = GameRun.Shown(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
-
 	/// The town as the start input reaches it, once the entry's newbie guide step (which closes the
 	/// open panels) has been recorded.
 	static void ToTown()
@@ -34,8 +28,8 @@ public class TradeTests
 		UIManager.instance.ShowUIPanel("UI/Prefab/Npc/ShopPanel", true, "", 0, null, 100);
 		UIManager.instance.getPanel("UI/Prefab/Npc/ShopPanel").updateData(1010);
 		string shop = UI + "ShopPanel/";
-		Assert.True(GameRun.Until(() => Label(shop + "tempShopBT(Clone)/ItemNameUI") == "potion"));
-		Assert.Equal("100", Label(shop + "tempShopBT(Clone)/jiaGeUI"));
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "tempShopBT(Clone)/ItemNameUI") == "potion"));
+		Assert.Equal("100", GameRun.Label(shop + "tempShopBT(Clone)/jiaGeUI"));
 		GameRun.Until(() => false, 5);
 
 		GameRun.Click(shop + "tempShopBT(Clone)");
@@ -70,7 +64,7 @@ public class TradeTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "nWaitSpr") == null));
 		GameRun.Until(() => false, 20);
 		Assert.Equal(1000, PlayerManager.me.gold);
-		Assert.Equal("1000", Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
+		Assert.Equal("1000", GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
 	}
 
@@ -80,19 +74,19 @@ public class TradeTests
 		ToTown();
 		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnVIP");
 		string panel = UI + "VipPanel/";
-		Assert.True(GameRun.Until(() => Label(panel + "name1") == "potion"));
-		Assert.Equal("5", Label(panel + "item1/commonItemSlot/txtItemNum"));
-		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "领取礼包"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "name1") == "potion"));
+		Assert.Equal("5", GameRun.Label(panel + "item1/commonItemSlot/txtItemNum"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "getAward/label") == "领取礼包"));
 		GameRun.Until(() => false, 5);
 
 		// VipCommand's GET_REWARD: the claim reaches the server, whose reward list marks it taken.
 		GameRun.Click(panel + "getAward");
-		Assert.True(GameRun.Until(() => Label(panel + "getAward/label") == "已领取"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "getAward/label") == "已领取"));
 		Assert.Contains("recv 13070 PlayerVipRewardReq {\"level\":1}", GameRun.Printed());
 
 		// VIP2's reward is not reached yet (state 0): the code's hint, and no request.
 		GameRun.Click(panel + "rightButton");
-		Assert.Equal("2", Label(panel + "lvGift"));
+		Assert.Equal("2", GameRun.Label(panel + "lvGift"));
 		GameRun.Click(panel + "getAward");
 		GameRun.Until(() => false, 20);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 13070 "));
@@ -109,14 +103,14 @@ public class TradeTests
 		// The level goods' tab, then the day discount's, whose goods the server sent (46000, type 5).
 		GameRun.Click(panel + "h0");
 		GameRun.Click(panel + "h1");
-		Assert.True(GameRun.Until(() => Label(item + "/itemName") == "potion"));
-		Assert.Equal("sword", Label(item + "#2/itemName"));
+		Assert.True(GameRun.Until(() => GameRun.Label(item + "/itemName") == "potion"));
+		Assert.Equal("sword", GameRun.Label(item + "#2/itemName"));
 
 		// MallCommand's buy through the buy dialog; the reply lowers the gold the town shows.
 		GameRun.Click(item + "/buy");
-		Assert.Equal("[ffff00]总价:100[-]", Label(UI + "ShowItemBuy/priceSum"));
+		Assert.Equal("[ffff00]总价:100[-]", GameRun.Label(UI + "ShowItemBuy/priceSum"));
 		GameRun.Click(UI + "ShowItemBuy/buyButton");
-		Assert.True(GameRun.Until(() => Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
 		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":301,\"number\":1,\"currency_no\":1}", GameRun.Printed());
 
 		// The sword's 5000 is more than the 900 left: the dialog's hint, and no request.
