@@ -194,6 +194,14 @@ public class TaskMediator : Mediator
         if (taskInfo == null)
             return;
 
+        // A transfer the player has confirmed (the dialog's continue to a target on another map)
+        // takes the hero to the task's place.
+        if (isTransferComfirm)
+        {
+            SendNotification(TaskCommand.NAME, (int)taskInfo.id, "TASK_TRANSFER_REQ");
+            return;
+        }
+
         Config.Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 
         // Only the first target decides the dialog; it assumes the config has at least one target.

@@ -170,6 +170,8 @@ namespace NetProtocol
 	class GoodsDecomposeListUpdateRespCommand : Command { }
 	[Cmd(15811, typeof(GemstoneInfoResp))]
 	class GemstoneInfoRespCommand : Command { }
+	[Cmd(32001, typeof(DungeonEnterResp))]
+	class DungeonEnterRespCommand : Command { }
 	[Cmd(32002, typeof(DungeonLeaveResp))]
 	class DungeonLeaveRespCommand : Command { }
 	[Cmd(32004, typeof(DungeonInfoResp))]

@@ -136,14 +136,14 @@ namespace NetProtocol
 		CS_RD_DUNGEON_BUFF_ADD = 32016,
 		CS_RD_DUNGEON_MAINLINE_RESET = 32025,
 		CS_DUNGEON_EXPEDTION_BOSS_INFO = 2,	// code unknown
-		CS_DUNGEON_QUIT = 3,	// code unknown
+		CS_DUNGEON_QUIT = 32002,
 		CS_RD_DUNGEONS_SPECIAL_COMPLETE = 4,	// code unknown
 		CS_RD_DUNGEON_ENTER_START_TRAOTANG = 5,	// code unknown
 		CS_RD_DUNGEON_ENTER_STOP_TRAOTANG = 6,	// code unknown
 		CS_RD_DUNGEON_GET_ALL_INFO = 7,	// code unknown
 		CS_RD_DUNGEON_MAINLINE_VIP_RESET = 8,	// code unknown
 		CS_RD_GET_PRACTICE_EXP = 9,	// code unknown
-		CS_RD_PLAYER_BUY_ENERGY = 10,	// code unknown
+		CS_RD_PLAYER_BUY_ENERGY = 13086,
 		CS_RD_PRACTICE_RESET_FIGHT_TIME = 11,	// code unknown
 		CS_RD_PRACTICE_RESET_MAX_TIME = 12,	// code unknown
 	}

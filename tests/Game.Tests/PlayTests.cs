@@ -68,6 +68,14 @@ public class PlayTests
 		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
+	/// Whether one of the floating tips (each its own Tip object on the UI layer) shows the text.
+	static bool Tipped(string text)
+	{
+		foreach (Transform t in PlayerLoopHost.Find("Map/uiLayer").transform)
+			if (t.name == "Tip" && t.gameObject.activeInHierarchy && t.Find("txtTips") != null && t.Find("txtTips").GetComponent<UILabel>().text == text) return true;
+		return false;
+	}
+
 	[Fact]
 	public void TasksFillTheShortcutThenAcceptTalkRewardAndTheDailyExtras()
 	{
@@ -124,6 +132,21 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void TaskTransferTakesTheHeroToATargetOnAnotherMap()
+	{
+		InTown();
+		const string dialog = "UI/Prefab/Task/TaskDialogPanel";
+
+		// A task in progress whose target lies on another map (its Taskcfg row allows a transfer):
+		// its dialog's continue asks the server to transfer the hero there (42007).
+		Facade.Instance.SendNotification("SHOW_TASK_DIALOG", Task(3));
+		Assert.True(GameRun.Until(() => Label(dialog, "txtTaskTitle") == "Scout the pass"));
+		Press(dialog, "btn");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42007 TaskTargetTransferReq {\"task_id\":3}") && Panel(dialog) == null));
+		LeaveTown();
+	}
+
+	[Fact]
 	public void ArenaShowsRivalsThenChallengeBuyAChanceAndTakeTheRewards()
 	{
 		InTown();
@@ -137,6 +160,9 @@ public class PlayTests
 		// Challenge the first rival: the fight's result (19000, won) shows the win page, whose reward
 		// button asks for the history top reward (19104).
 		Press(arena, "pageRank/rival1/btnChallenge");
+		// The fight view's fighters wake whole (their header, wing and effect layers) and show the rival.
+		Assert.True(GameRun.Until(() => Label(arena, "pagePVP/turnBaseCon/TargetPlayerView/playerName") == "Borin"));
+		Assert.DoesNotContain("NullReferenceException", GameRun.Printed());
 		Assert.True(GameRun.Until(() => In(arena, "pagePVP/SubPageWin") != null, 3000));
 		Press(arena, "pagePVP/btnGetWinReward");
 		Assert.True(GameRun.Until(() => Label(top, "TxtAwardCount") == "300"));
@@ -166,5 +192,118 @@ public class PlayTests
 		Assert.Contains("recv 19104 ", printed);
 		Assert.Contains("recv 19103 ClashBuyCountReq {\"buy_count\":1}", printed);
 		Assert.Contains("recv 19102 ", printed);
+	}
+
+	[Fact]
+	public void DungeonsEnterTheCurrentDungeon()
+	{
+		InTown();
+		const string dungeons = "UI/Prefab/Dungeons/DungeonsPanel", scene = "UI/Prefab/Dungeons/DungeonScenePlane";
+
+		// Its function button opens the panel with the hero's stamina; the current dungeon is the
+		// first main-line one of the server's list (32004).
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#2/btnFunction");
+		Assert.True(GameRun.Until(() => Label(dungeons, "tiLiLabel") == "10/100"));
+		DungeonsView view = Panel(dungeons).GetComponent<DungeonsView>();
+		Assert.Equal(20101, view.dungeonsSelectedID);
+
+		// Too little stamina for the second dungeon (50): the start panel's enter button
+		// (DungeonStartPanel.ClickEntDungeon) shows the stamina purchase instead and sends nothing.
+		view.dungeonsSelectedID = 20102;
+		view.OnEnterDungeons();
+		Assert.True(GameRun.Until(() => Label(dungeons, "nBuyStaPrefab/BuySTAPanel/nCurTiLi") == "当前体力：（10/100）"));
+		Assert.DoesNotContain("recv 32001", GameRun.Printed());
+
+		// The current dungeon: the request (32001) and the second map entry (12003, then the map
+		// entry's reply in the dungeon's scene with the dungeon's own reply) take the hero there with
+		// the dungeon's bar.
+		view.dungeonsSelectedID = 20101;
+		view.OnEnterDungeons();
+		Assert.True(GameRun.Until(() => Panel(scene) != null && MapSceneManager.curMapID == 20101001 && Panel(dungeons) == null));
+		LeaveTown();
+
+		Assert.Contains("recv 32001 DungeonEnterReq {\"dungeon_id\":20101,\"dungeon_layer\":0}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void DailyActivityTakesTheDayRewardAndTheOnlineReward()
+	{
+		InTown();
+		const string daily = "UI/Prefab/DailyActivity/DailyActivityPanel", panel = "Map/uiLayer/DailyActivityPanel/";
+		const string login = panel + "viewCon/cloneTmplet(Clone)/NewLoginAwardsPart/gridView/", online = panel + "viewCon/cloneTmplet(Clone)#2/OnlineAwards_beat1/btnGetReward";
+
+		// Its function button opens the daily welfare tab: a card per day the server lists (13108),
+		// filled from the LoginRewardConfigTbl rows; only the finished day can be taken.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(login + "OneDayLoginObj(Clone)#2/DayNumLabel") == "2"));
+		Assert.Equal("potion", GameRun.Label(login + "OneDayLoginObj(Clone)/commonItemSlot/txtItemName"));
+		Assert.False(GameRun.Shown(login + "OneDayLoginObj(Clone)#2/btnTakeItem").GetComponent<UIButton>().isEnabled);
+		GameRun.Click(login + "OneDayLoginObj(Clone)/btnTakeItem");
+		Assert.True(GameRun.Until(() => GameRun.Label(login + "OneDayLoginObj(Clone)/DayNumLabel") == "2" && GameRun.Shown(login + "OneDayLoginObj(Clone)#2") == null));
+
+		// The online reward tab takes the reward that is ready (13101); the new record turns the button off.
+		GameRun.Click(panel + "btnGrid/btnTmplet(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Shown(online) != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click(online);
+		Assert.True(GameRun.Until(() => !GameRun.Shown(online).GetComponent<UIButton>().isEnabled));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel(daily);
+
+		// The cross-server battle: a battle field's queue button (ChooseBattleFieldItem) signs up
+		// (11002); the reply's state 2 opens the prompt, whose enter button enters the battle (11003).
+		CrossFightRegisterReq queue = new CrossFightRegisterReq();
+		queue.id = 1;
+		Facade.Instance.SendNotification(CrossServiceBatlleCommand.NAME, queue, "START_BATTLE_REQ");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarPanel/nLab") == "跨服战已经开启，是否进入"));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/CampWarPanel/enterWarPage/btnEnter");
+		Assert.True(GameRun.Until(() => Panel("UI/Prefab/CampWar/CampWarPanel") == null && GameRun.Printed().Contains("recv 11003 CrossFightEnterReq")));
+		LeaveTown();
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 13109 PlayerLoginRewardReq {\"index\":1}", printed);
+		Assert.Contains("recv 13101 OnlineRewardGetReq {\"id\":1}", printed);
+		Assert.Contains("recv 11002 CrossFightRegisterReq {\"id\":1}", printed);
+		Assert.Contains("recv 11003 CrossFightEnterReq", printed);
+	}
+
+	[Fact]
+	public void CampWarAppliesJoinsRobsTheFlagAndGoesToTheMonsterAttack()
+	{
+		InTown();
+		const string camp = "UI/Prefab/CampWar/CampWarPanel", flag = "UI/Prefab/CampWar/CampWarFlagPanel", panel = "Map/uiLayer/CampWarPanel/";
+		const string button = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#4/btnFunction";
+
+		// The camp war button opens the prompt; applying (18000) shows the reply's tip and closes it,
+		// a second application is refused by the server (status 4).
+		GameRun.Click(button);
+		GameRun.Click(panel + "npcRequestPage/btnApply");
+		Assert.True(GameRun.Until(() => Tipped("Signed up for the camp war") && Panel(camp) == null));
+		GameRun.Click(button);
+		GameRun.Click(panel + "npcRequestPage/btnApply");
+		Assert.True(GameRun.Until(() => Tipped("Already signed up")));
+
+		// Its enter button joins the war (18002).
+		GameRun.Click(button);
+		GameRun.Click(panel + "enterWarPage/btnEnter");
+		Assert.True(GameRun.Until(() => Panel(camp) == null));
+
+		// The bosses' notice opens it for the monster attack, whose enter goes to the royal city (12510).
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(camp, true, "2", 0, null, 100);
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nLab") != null && GameRun.Label(panel + "nLab").Contains("BOSS")));
+		GameRun.Click(panel + "enterWarPage/btnEnter");
+
+		// The flag panel robs the flag (18001); status 1 closes it.
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(flag);
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/CampWarFlagPanel/btnRobFlag");
+		Assert.True(GameRun.Until(() => Panel(flag) == null));
+		LeaveTown();
+
+		string printed = GameRun.Printed();
+		Assert.Equal(3, printed.Split("recv 18000 CampBattleInvoteFightReq").Length);
+		Assert.Contains("recv 18002 CampBattleJoinReq", printed);
+		Assert.Contains("recv 12510", printed);
+		Assert.Contains("recv 18001", printed);
 	}
 }
