@@ -32,7 +32,8 @@ public class LuckyMediator : Mediator
             LuckyNotes.SHOW_EXCHANGE_PANEL,
             LuckyNotes.SHOW_BAG_PANEL,
             LuckyNotes.POP_DIALOG,
-            LuckyNotes.UPDATE_BAG_PANEL
+            LuckyNotes.UPDATE_BAG_PANEL,
+            LuckyNotes.UPDATE_POINTS
         };
     }
 
@@ -47,6 +48,21 @@ public class LuckyMediator : Mediator
                 break;
             case LuckyNotes.SHOW_REWARD_PANEL:
                 OnShowRewardPanel((PlayerLuckyResp)notification.Body);
+                break;
+            case LuckyNotes.SHOW_EXCHANGE_PANEL:
+                OnShowExchangePanel();
+                break;
+            case LuckyNotes.SHOW_BAG_PANEL:
+                OnShowBagPanel();
+                break;
+            case LuckyNotes.UPDATE_BAG_PANEL:
+            case LuckyNotes.UPDATE_POINTS:
+                var shown = ManagerTemplate<UIManager>.instance.getPanel(notification.Name == LuckyNotes.UPDATE_POINTS
+                    ? "UI/Prefab/Lucky/PointsPanel" : "UI/Prefab/Lucky/BagPanel");
+                if (shown != null)
+                {
+                    shown._RefreshPanel();
+                }
                 break;
         }
     }

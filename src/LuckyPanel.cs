@@ -19,6 +19,34 @@ public class LuckyBag : Panel
     public PageNav pageNav;
 
     List<GameObject> itemList = new List<GameObject>();
+
+    protected override void _Opened()
+    {
+        _RefreshPanel();
+    }
+
+    /// <summary>
+    /// One slot per item of the lucky warehouse, as the server last sent it.
+    /// </summary>
+    public override void _RefreshPanel()
+    {
+        var items = (Facade.Instance.RetrieveProxy(LuckyProxy.NAME) as LuckyProxy).bagItems;
+        for (int i = 0; i < items.Count; i++)
+        {
+            if (itemList.Count <= i)
+            {
+                itemList.Add(NGUITools.AddChild(itemGrid.gameObject, itemShow));
+            }
+            itemList[i].SetActive(true);
+            itemList[i].GetComponent<LuckyBagItem>().Init(items[i]);
+        }
+        for (int i = items.Count; i < itemList.Count; i++)
+        {
+            itemList[i].SetActive(false);
+        }
+        itemShow.SetActive(false);
+        itemGrid.Reposition();
+    }
 }
 
 public class LuckyBagItem : MonoBehaviour

@@ -9,6 +9,10 @@ public class LuckyProxy : Proxy
 {
     public static new string NAME = "LuckyProxy";
 
+    // The lucky warehouse's items (13072) and the exchange points (13067), as the server last sent them.
+    public List<LuckyItemTypeNum> bagItems = new List<LuckyItemTypeNum>();
+    public int points;
+
     public LuckyProxy() : base(NAME)
     {
     }
@@ -19,6 +23,20 @@ public class LuckyProxy : Proxy
         ProtocolManager.AddListener((int) G2C_MessageType.G2C_LuckySucced, OnPlayerLuckyResp);
         ProtocolManager.AddListener((int) G2C_MessageType.G2C_LuckyChangeSucceed, OnPlayerExchangeResp);
         ProtocolManager.AddListener((int) G2C_MessageType.G2C_LuckyBinGou, OnPlayerGetResp);
+        ProtocolManager.AddListener(CommandCode.PLAYER_LUCKY_ITEMS_RESP, OnPlayerItemsResp);
+        ProtocolManager.AddListener(CommandCode.PLAYER_LUCKY_POINTS_RESP, OnPlayerPointsResp);
+    }
+
+    void OnPlayerItemsResp(params object[] args)
+    {
+        bagItems = new List<LuckyItemTypeNum>((args[1] as PlayerLuckyItemsResp).item);
+        SendNotification(LuckyNotes.UPDATE_BAG_PANEL, bagItems);
+    }
+
+    void OnPlayerPointsResp(params object[] args)
+    {
+        points = (args[1] as PlayerLuckyPointsResp).points;
+        SendNotification(LuckyNotes.UPDATE_POINTS, points);
     }
 
     void OnPlayerGetResp(params object[] args)

@@ -1,16 +1,35 @@
 using UnityEngine;
 using Config;
 using PrireLin.Managers;
+using PureMVC.Patterns;
 
 /// <summary>
 /// The lucky draw's main panel: the player's gold and bound gold, and the price of each draw
-/// (config rows by id, 1 for the first button), red when the player can not pay it.
+/// (config rows by id, 1 for the first button), red when the player can not pay it. Each draw
+/// button draws its row; the points and bag buttons open the exchange and the lucky warehouse.
 /// </summary>
 public class LuckyView : Panel
 {
     public UILabel txtGold;
     public UILabel txtBindGold;
     public UILabel[] txtCosts;
+    public UIButton[] btnDraws;
+    public UIButton btnExchange;
+    public UIButton btnBag;
+
+    protected override void _FirstInit()
+    {
+        for (int i = 0; i < btnDraws.Length; i++)
+        {
+            int id = i + 1;
+            Pool.GetComponent<UIEventListener>(btnDraws[i]).onClick =
+                go => Facade.Instance.SendNotification(LuckyCommand.NAME, id, LuckyNotes.LUCKY_REQ);
+        }
+        Pool.GetComponent<UIEventListener>(btnExchange).onClick =
+            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_EXCHANGE_PANEL);
+        Pool.GetComponent<UIEventListener>(btnBag).onClick =
+            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
+    }
 
     protected override void _Opened()
     {

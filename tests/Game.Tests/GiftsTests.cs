@@ -1,6 +1,7 @@
 // Gifts through the game's own classes from the town against the Server stand-in with
 // tests/data/gifts.json: the Gift function button opens the first top-up gift panel filled from the
-// gift config rows, its claim reaches the server decoded and the replies mark the gift taken.
+// gift config rows, its claim reaches the server decoded and the replies mark the gift taken; the
+// lucky draw's panel draws, exchanges points and takes an item out of its warehouse.
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,37 @@ public class GiftsTests
 		Assert.Contains("recv 46003 GetGiftReq {\"id\":10001}", GameRun.Printed());
 		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "LastActivityComPanel") != null));
 		UIManager.instance.CloseUIPanel("UI/Prefab/LastActivity/LastActivityComPanel");
+	}
+
+	[Fact]
+	public void LuckyDrawDrawsExchangesAndTakesAnItemUntilTheBagIsFull()
+	{
+		ToTown();
+		string lucky = "Map/birthPos/TopRight1/grid/functionTemplate(Clone)#9/btnFunction";
+		GameRun.Click(lucky);
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "MainPanel/cost2") == "[ff0000]5000[-]"));
+		GameRun.Click(UI + "MainPanel/btnDraw1");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Reward/grid/itemTemplate(Clone)#2/itemCP/commonItemSlot/txtItemName") == "stone"));
+		Assert.Contains("recv 13065 PlayerLuckyReq {\"type\":1}", GameRun.Printed());
+
+		GameRun.Click(UI + "MainPanel/btnExchange");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "PointsPanel/txtPoints") == "40"));
+		GameRun.Click(UI + "PointsPanel/grid/rowTemplate(Clone)");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "PointsPanel/txtPoints") == "30"));
+		Assert.Contains("recv 13066 PlayerLuckyExchangeReq {\"index\":1}", GameRun.Printed());
+
+		GameRun.Click(lucky);
+		GameRun.Click(UI + "MainPanel/btnBag");
+		string slot = UI + "BagPanel/itemGrid/itemShow(Clone)/icon";
+		Assert.True(GameRun.Until(() => GameRun.Shown(slot) != null));
+		GameRun.Click(slot);
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel/itemGrid/itemShow(Clone)#2") == null));
+		Assert.Contains("recv 13073 PlayerLuckyGetReq {\"items\":[{\"type\":201001,\"num\":2}]}", GameRun.Printed());
+		GameRun.Click(slot);
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "背包已满"));
+		GameRun.Until(() => false, 5);
+		Assert.Equal(2, GameRun.Printed().Split("recv 13073").Length);
+		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/BagPanel");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/Reward");
 	}
 }
