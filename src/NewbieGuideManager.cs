@@ -20,6 +20,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
     {
         ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
         EventManager.instance.AddEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
+        UICamera.onClick += ClickButton;
         mGuideInfoTbl = DataManager.instance.GetData<GuideInfoTbl>(ResConfig.TPL_NEWBIE_GUIDE);
         // Duplicate guide names in the table keep the first row, so later rows with the same name
         // are never used.
@@ -39,6 +40,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         nIsGoto = true;
         ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
         EventManager.instance.RemoveEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
+        UICamera.onClick -= ClickButton;
     }
 	
 	/// <summary>

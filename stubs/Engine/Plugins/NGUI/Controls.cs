@@ -315,6 +315,9 @@ public class UICamera : MonoBehaviour
 	public static RaycastHit lastHit;
 	/// <summary>The object that has the input focus.</summary>
 	public static GameObject selectedObject;
+	public delegate void VoidDelegate(GameObject go);
+	/// <summary>Told of every click, after the clicked object's own handlers.</summary>
+	public static VoidDelegate onClick;
 }
 
 public class UIDragScrollView : MonoBehaviour

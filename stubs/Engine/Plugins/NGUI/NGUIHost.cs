@@ -3,8 +3,9 @@
 //   NGUIHost.Click(go)          press, release and click on go, as a tap does: OnPress(true),
 //                               OnSelect, OnPress(false), OnClick sent to every MonoBehaviour on go
 //                               (UIEventListener, UIButton.onClick, UIToggle, UIPlayTween and the
-//                               game's own OnClick methods). False when go is inactive or its button
-//                               is disabled (a disabled button's collider takes no touch).
+//                               game's own OnClick methods), then UICamera.onClick (told of every
+//                               click). False when go is inactive or its button is disabled (a
+//                               disabled button's collider takes no touch).
 //   NGUIHost.Press(go, down)    OnPress(down) alone (a held press).
 //   NGUIHost.Type(go, text)     selects go's UIInput and sets its value (onChange); a text ending
 //                               in "\n" is submitted as the Enter key does (UIInput.onSubmit, then
@@ -29,6 +30,7 @@ public static class NGUIHost
 		Select(go);
 		Notify(go, "OnPress", false);
 		if (go.activeInHierarchy) Notify(go, "OnClick");
+		if (UICamera.onClick != null) UICamera.onClick(go);
 		return true;
 	}
 
