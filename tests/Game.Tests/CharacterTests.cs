@@ -69,4 +69,30 @@ public class CharacterTests
 		GameRun.Click(panel + "btnClose");
 		Assert.Contains("recv 13060 PlayerUpMeridiansReq", GameRun.Printed());
 	}
+
+	[Fact]
+	public void GemIsFedOnceAndALockedGemIsRefused()
+	{
+		const string panel = "Map/uiLayer/GemPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#4/btnFunction");
+		// The worn ruby (15510 location 1) at level 1, the gem store's two rubies (location 3).
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtExp") == "10/100"));
+		Assert.Equal("+1", GameRun.Label(panel + "equip/slot1/itemlv"));
+
+		GameRun.Click(panel + "gemInfoView/btnUpLV");
+		// The locked ruby is refused with tip 223 and no request.
+		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "锁定的宝石不能吞噬"));
+		GameRun.Click(panel + "gStorage/grid/slot0/btnGemStorageSlot");
+		GameRun.Click(panel + "gemInfoView/btnEatGem");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "equip/slot1/itemlv") == "+2"));
+		Assert.Equal("10/200", GameRun.Label(panel + "gemInfoView/txtExp"));
+		GameRun.Click(panel + "btnClose");
+		string printed = GameRun.Printed();
+		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
+		Assert.Equal(1, Count(printed, "recv 15559"));
+	}
 }
