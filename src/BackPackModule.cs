@@ -50,8 +50,8 @@ public class BackPackModule : PrireLin.Managers.Helper.BaseModule
         facade.RemoveMediator(RareWeaponMediator.NAME);
         facade.RemoveCommand(RareWeaponCommand.NAME);
 
-        facade.RemoveProxy(FashionCommand.NAME);
-        facade.RemoveMediator(FashionCommand.NAME);
+        facade.RemoveProxy(FashionProxy.NAME);
+        facade.RemoveMediator(FashionMediator.NAME);
         facade.RemoveCommand(FashionCommand.NAME);
 
     }

@@ -95,4 +95,34 @@ public class CharacterTests
 		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
 		Assert.Equal(1, Count(printed, "recv 15559"));
 	}
+
+	[Fact]
+	public void FashionIsActivatedDressedAndHidden()
+	{
+		const string panel = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#7/FashionPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The list (23002 with the map entry): the worn red robe, the blue robe not yet active.
+		Press(Buttons + "#8/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nItem(Clone)#2/itemName") == "blue robe"));
+		Assert.Equal("5001", GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName);
+		GameRun.Click(panel + "nItem(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "timeLabel") == "[dfd995]时限时间：[-]未激活"));
+
+		// Not active: wearing it is refused with the code's hint and no request.
+		GameRun.Click(panel + "btnWear");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Activate the fashion before wearing it"));
+		GameRun.Click(panel + "btnActive");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "totalPower") == "100"));
+		GameRun.Click(panel + "btnWear");
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName == "5002"));
+		GameRun.Click(panel + "showToggle");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 23004 FashionHiddenReq {\"hidden_status\":0}")));
+		// The role view's close button sends ROLE_SHOW_PANEL, which nothing hears.
+		UIManager.instance.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":1,\"day\":0,\"cost_way\":2}", printed);
+		Assert.Equal(1, Count(printed, "recv 23003 DressFashionReq {\"id\":5002}"));
+	}
 }
