@@ -132,6 +132,8 @@ namespace NetProtocol
 	class GoodsComposeGoodsRespCommand : Command { }
 	[Cmd(15561, typeof(GoodsActivityComposeGoodsResp))]
 	class GoodsActivityComposeGoodsRespCommand : Command { }
+	[Cmd(15562, typeof(GodArmorResp))]
+	class GodArmorRespCommand : Command { }
 	[Cmd(15564, typeof(GodWeaponInfoResp))]
 	class GodWeaponInfoRespCommand : Command { }
 	[Cmd(15569, typeof(GodWeaponPracInfoResp))]

@@ -125,4 +125,50 @@ public class CharacterTests
 		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":1,\"day\":0,\"cost_way\":2}", printed);
 		Assert.Equal(1, Count(printed, "recv 23003 DressFashionReq {\"id\":5002}"));
 	}
+
+	[Fact]
+	public void RareWearIsPractisedOnceThenRefusedForTooFewFragments()
+	{
+		const string view = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#6/RareWearView/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The server's armour (15562): the dragon armour at level 1, the hero's 150 fragments.
+		Press(Buttons + "#9/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nNeedSuipitxt") == "[00ff00]100[-]"));
+		Assert.Equal("tiger armor", GameRun.Label(view + "nRareWearListView/nItem(Clone)#2/nNametxt"));
+		Assert.Equal("150", GameRun.Label(view + "nCurrentSuipitxt"));
+
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nCurrentSuipitxt") == "50"));
+		Assert.Equal("[e99201]神甲等级: [-][f3eeb4]2级[-][00ff00] → (3级)[-]", GameRun.Label(view + "nRareWearProperty/nLeveltxt"));
+		// Level 3 wants 200 fragments: the code's hint and no request.
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "神甲碎片不足，无法升级."));
+		UIManager.instance.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15563 GodArmorUpLevelReq {\"id\":1}"));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15563"));
+	}
+
+	[Fact]
+	public void AnotherPlayerIsLookedAtFromTheRankings()
+	{
+		const string panel = "Map/uiLayer/CheckPlayerPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/BillboardPanel/tempBt(Clone)/nName") == "Bram"));
+		GameRun.Click("Map/uiLayer/BillboardPanel/tempBt(Clone)");
+		// Bram's record (13004) and equipment (15511) from the server.
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtNickName") == "Bram"));
+		Assert.Equal("3200", GameRun.Label(panel + "txtPower"));
+		Assert.Equal("V2", GameRun.Label(panel + "txtVipLV"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "slotWeapon/txtEquipName") == "sword"));
+		Assert.Equal("helmet", GameRun.Label(panel + "slotHelmet/txtEquipName"));
+		GameRun.Click(panel + "btnClose");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 13004 PlayerGetOtherPlayerInfoReq {\"id\":2002}", printed);
+		Assert.Contains("recv 15511 GoodsOtherPlayerGoodsReq {\"id\":2002}", printed);
+	}
 }
