@@ -171,4 +171,27 @@ public class CharacterTests
 		Assert.Contains("recv 13004 PlayerGetOtherPlayerInfoReq {\"id\":2002}", printed);
 		Assert.Contains("recv 15511 GoodsOtherPlayerGoodsReq {\"id\":2002}", printed);
 	}
+
+	[Fact]
+	public void RareWeaponIsPractisedOnceThenRefusedForTooFewFragments()
+	{
+		const string view = "Map/uiLayer/RareComPanel/weaponView/nRareProperty/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The server's weapons (15564): the frost blade at level 1, the hero's 150 weapon fragments.
+		Press(Buttons + "#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nMoneyLabel") == "[00ff00]150/100"));
+		Assert.Equal("[b]frost blade", GameRun.Label("Map/uiLayer/RareComPanel/weaponView/nRareInfo/nNameLabel"));
+
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nMoneyLabel") == "[ff0000]50/200"));
+		Assert.Equal("2/10", GameRun.Label(view + "nSliderProcess"));
+		// Level 3 wants 200 fragments: the code's hint and no request.
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足，无法升级."));
+		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566 GodWeaponUpReq {\"cfg_id\":1}"));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566"));
+	}
 }
