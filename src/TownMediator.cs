@@ -77,9 +77,7 @@ public class TownMediator : Mediator
 			switch (name)
 			{
 			case "GUILD_QUIT":
-				// Passing null makes ActiveShowTaskInfo index a null array, which throws when _UI
-				// is present.
-				ActiveShowTaskInfo(null);
+				ActiveShowTaskInfo(false);
 				break;
 			case "TOWN_PLAYER_INFO_UPDATE":
 				OnPlayerInfoUpdate();

@@ -26,6 +26,17 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => { if (GameRun.Shown(panel) == null) GameRun.Click(button); return GameRun.Until(() => GameRun.Shown(panel) != null, 30); }, 20), "no " + panel);
 	}
 
+	/// The shown row (name, name#2...) whose label is the text.
+	static string RowOf(string row, string text)
+	{
+		for (int n = 1; n < 20; n++)
+		{
+			string path = n == 1 ? row : row + "#" + n;
+			if (GameRun.Label(path + "/messagetxt") == text) return path;
+		}
+		return row;
+	}
+
 	static int Count(string pattern)
 	{
 		return Regex.Matches(GameRun.Printed(), pattern).Count;
@@ -80,7 +91,7 @@ public class PeopleTests
 	}
 
 	[Fact]
-	public void FriendsLookForAddBlessDeleteAndTheInviteCode()
+	public void FriendsLookForAddBlessDeleteRecommendedAndTheInviteCode()
 	{
 		const string S = Ui + "SocialPanel/";
 		GameRun.ToTown(Script);
@@ -114,7 +125,15 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "输入有误！"));
 		GameRun.Click(S + "btnClosePanel");
 
+		// The recommended friend (16013, asked as the panel opened) waits in the instant messages.
+		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
+		Assert.True(GameRun.Until(() => Shows(Ui + "InstantMessagePanel/messageContainer/grid", "Dara请求加您为好友")));
+		GameRun.Click(RowOf(Ui + "InstantMessagePanel/messageContainer/grid/template(Clone)", "Dara请求加您为好友") + "/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && GameRun.Shown(Ui + "InstantMessageButton") == null));
+
 		string printed = GameRun.Printed();
+		Assert.Contains("recv 16013 FriendRecommendReq", printed);
+		Assert.Contains("recv 16001 FriendAddReq {\"ids\":[2004]}", printed);
 		Assert.Contains("recv 16000 FriendFindReq {\"name\":\"Bram\"}", printed);
 		Assert.Contains("recv 16001 FriendAddReq {\"ids\":[2002]}", printed);
 		Assert.Contains("recv 16002 FriendSelectReq", printed);
@@ -182,13 +201,125 @@ public class PeopleTests
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram") && Shows(Ui + "BillboardPanel", "Cara")));
 		Assert.Equal("[00ff00]3[-]", GameRun.Label(B + "MyPaiHan"));
-		// The level ranking (kind 6), as its sort button asks for it.
-		((BillboardPanel)UIManager.instance.getPanel("UI/Prefab/Billboard/BillboardPanel")).ClickPaiHang(6);
-		Assert.True(GameRun.Until(() => Count("recv 45001 RankPowerReq") == 2));
+		// The level ranking (kind 6) from its sort button: the server's second list replaces the first.
+		GameRun.Click(B + "nScrollToggle/nSortSub(Clone)#2/nBt");
+		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn") && !Shows(Ui + "BillboardPanel", "Bram")));
 		GameRun.Click(B + "btnClose");
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":1}", printed);
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":6}", printed);
+	}
+
+	[Fact]
+	public void InstantMessagesListThePushesAnswerThePartyInviteAndClear()
+	{
+		const string P = Ui + "PartyPanel/";
+		const string M = Ui + "InstantMessagePanel/";
+		const string Slot = M + "messageContainer/grid/template(Clone)";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The party panel's setting off: invites then wait in the instant messages.
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
+		if (GameRun.Shown(P + "btnSetting").GetComponent<UIToggle>().value) GameRun.Click(P + "btnSetting");
+		GameRun.Click(P + "btnClosePanel");
+		GameRun.Until(() => GameRun.Shown(Ui + "PartyPanel") == null, 60);
+
+		// The Social panel asks for recommended friends; the server's reply brings Dara and Gus's party
+		// invite: the message button shows them.
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#2/btnFunction", Ui + "SocialPanel");
+		GameRun.Click(Ui + "SocialPanel/btnClosePanel");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton/btnOpenMsgPanel") != null));
+		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
+		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+
+		// Accept the invite (the invitee's answer); clearing the list removes the rest.
+		GameRun.Click(RowOf(Slot, "Gus邀请您组队") + "/btnAccept");
+		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+		GameRun.Click(M + "btnClearList");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && InstantMessageManager.instance.messageList.Count == 0));
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton") == null)); // the button goes with an empty list
+
+		// The setting back on.
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
+		GameRun.Click(P + "btnSetting");
+		GameRun.Click(P + "btnClosePanel");
+		GameRun.Until(() => GameRun.Shown(Ui + "PartyPanel") == null, 60);
+		Assert.Equal(1, PlayerPrefs.GetInt("SET_PARTY_AUTOACCEPTINVITE"));
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 16013 FriendRecommendReq", printed);
+		Assert.Contains("recv 13026 PlayerRespondInviteReq {\"agree_or_reject\":1,\"team_id\":7005}", printed);
+		Assert.DoesNotContain("recv 16001", printed);
+	}
+
+	[Fact]
+	public void GuildApplyCreateNoticeUpgradeDonateLogsMembersAndLeave()
+	{
+		const string G = Ui + "GuildPanel/";
+		const string Info = G + "ViewCon/GuildInfo/";
+		const string Button = "Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#3/btnFunction";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// Without a guild the Guild function button lists the server's guilds; apply to the first.
+		Open(Button, Ui + "GuildApplyPanel");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "GuildApplyPanel/guild1/txtName") == "Oak" && GameRun.Label(Ui + "GuildApplyPanel/guild2/txtName") == "Ash"));
+		GameRun.Click(Ui + "GuildApplyPanel/guild1/btnApply");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "GuildApplyPanel/guild1/spriteApply") != null && GameRun.Shown(Ui + "GuildApplyPanel/guild1/btnApply") == null));
+
+		// Create: an empty name is refused with the hint; a name creates the guild and opens its panel.
+		GameRun.Click(Ui + "GuildApplyPanel/BtnCreate");
+		GameRun.Click(Ui + "CreateGuildPanel/BtnCreate");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "Enter a guild name"));
+		Assert.DoesNotContain("recv 40003", GameRun.Printed());
+		GameRun.Type(Ui + "CreateGuildPanel/txtNameInput", "Pine");
+		GameRun.Click(Ui + "CreateGuildPanel/BtnCreate");
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GameRun.Label(Info + "TxtMyPosition") == "Leader"));
+		PlayerLoopHost.Frame(); // the page binds its buttons as it starts
+
+		// The notice, then the upgrade (level 2: the fund drops to the server's 3000).
+		GameRun.Type(Info + "txtContent", "Meet at dawn");
+		GameRun.Click(Info + "btnModifyNotice");
+		GameRun.Click(Info + "BtnLevelUp");
+		GameRun.Click(Info + "nLevePlane/LevelUpGuildPanel/BtnComfirm");
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtLvUpDonate") == "3000"));
+
+		// Donate coins (two left); stone wants gold the hero lacks: the hint, nothing sent.
+		GameRun.Click(G + "BtnDonate");
+		GameRun.Click(G + "ViewCon/DonatePanel/BtnJinbi");
+		Assert.True(GameRun.Until(() => GameRun.Label(G + "ViewCon/DonatePanel/txtRemainCoinCount") == "剩余捐献次数：[00ff00]2"));
+		GameRun.Click(G + "ViewCon/DonatePanel/BtnKuanShi");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "元宝不足"));
+		GameRun.Click(G + "BtnGuildInfo");
+		GameRun.Click(G + "BtnDonate");
+		GameRun.Click(G + "BtnGuildInfo");
+
+		// The logs; the function button leads back to the guild, then the members and leave.
+		GameRun.Click(Info + "btnShowLog");
+		Assert.True(GameRun.Until(() => Shows(Ui + "GuildLogPanel/ListObj", "[00ff00]Cara[-] joined the guild")));
+		Open(Button, G + "ViewCon/GuildInfo");
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine"));
+		GameRun.Click(Info + "btnManagerMember");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/txtName") == "Cara"));
+		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
+		GameRun.Click(Ui + "QuitGuildPanel/BtnOK");
+		Assert.True(GameRun.Until(() => PlayerManager.me.guild_id == 0 && GuildManager.instance.guildInfo == null && GameRun.Shown(Ui + "GuildApplyPanel") != null));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Guild/GuildApplyPanel");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Guild/GuildHostPanel");
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 40000 GuildListReq {\"page\":1}", printed);
+		Assert.Contains("recv 40009 GuildInvoteReq {\"gid\":9001}", printed);
+		Assert.Contains("recv 40003 GuildCreateReq {\"name\":\"Pine\"}", printed);
+		Assert.Contains("recv 40017 GuildNoticeChangeReq {\"notice\":\"Meet at dawn\"}", printed);
+		Assert.Contains("recv 40006 GuildManageReq {\"type\":1}", printed);
+		Assert.Contains("recv 40005 DonateCurrencyReq {\"type\":1,\"amount\":0}", printed);
+		Assert.Equal(1, Count("recv 40005"));
+		Assert.Contains("recv 40011 EvenListReq", printed);
+		Assert.Contains("recv 40004 GuildQuitReq", printed);
 	}
 }

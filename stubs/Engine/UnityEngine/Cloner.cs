@@ -145,6 +145,8 @@ namespace UnityEngine
 			return null;
 		}
 
+		internal static readonly HashSet<FieldInfo> leftEmpty = new HashSet<FieldInfo>();
+
 		internal static void Fill(GameObject go, int depth)
 		{
 			if (depth >= 3) return;
@@ -160,7 +162,7 @@ namespace UnityEngine
 						if (IsSerialized(f) && ft.IsArray && f.GetValue(c) is Array slots && Reference(ft.GetElementType()))
 							for (int i = 0; i < slots.Length; i++)
 								if (slots.GetValue(i) == null) slots.SetValue(Child(go, f.Name + i, ft.GetElementType(), depth), i);
-						if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+						if (!IsSerialized(f) || f.GetValue(c) != null || leftEmpty.Contains(f)) continue;
 						if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
 						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 						if (ft.IsGenericType) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }

@@ -151,6 +151,8 @@ namespace UnityEngine
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 			if (f == null) { Debug.LogError("prefabs.txt: no field " + name + " on " + c.GetType().Name); return; }
+			// "field=null": a reference the prefab leaves empty (None), which no blank child fills.
+			if (value == "null") { Cloner.leftEmpty.Add(f); return; }
 			Type ft = f.FieldType;
 			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
 			// each made with the field's component where no line made it.
