@@ -38,4 +38,67 @@ public class EventsTests
 		Assert.True(GameRun.Shown(panel + "PicSettingView/MaskGuildTog").GetComponent<UIToggle>().value);
 		GameRun.Click(panel + "BtnClose");
 	}
+
+	const string Festival = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/";
+
+	/// Opens the events hub with a TopRight2 function button and its festival tab, then the festival
+	/// page named by its OperateActivityConfigTbl row's id.
+	static void OpenFestivalPage(string button, string page)
+	{
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)" + button + "/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)#9");
+		GameRun.Click(Festival + "btnGrid/" + page);
+	}
+
+	[Fact]
+	public void FestivalPanelShowsItsActivitiesAndExchangesGoods()
+	{
+		const string exchange = Festival + "viewCon/cloneTmplet(Clone)#2/ExchangeAct/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The Festival button: a tab per running OperateActivityConfigTbl row; the exchange page
+		// counts the bag's 5 potions against its recipes.
+		OpenFestivalPage("#8", "2");
+		Assert.Equal("online gift", GameRun.Label(Festival + "btnGrid/1/mLabel"));
+		Assert.True(GameRun.Until(() => GameRun.Label(exchange + "nItem(Clone)/nWillNumLabel") == "[00ff00]可兑换:2个[-]"));
+		Assert.Equal("sword", GameRun.Label(exchange + "nItem(Clone)#2/nWillNameLabel"));
+
+		// An exchange: the reply's bag change leaves 3 potions and a stone.
+		PlayerLoopHost.Frames(5); // the rows' own scripts start (and bind their buttons)
+		GameRun.Click(exchange + "nItem(Clone)/nGetButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(exchange + "nItem(Clone)/nWillNumLabel") == "[00ff00]可兑换:1个[-]"));
+		Assert.Contains("recv 15561 GoodsActivityComposeGoodsReq {\"compose_id\":1,\"compose_num\":1}", GameRun.Printed());
+
+		// Two stones wanted, one owned: the code's tip, and nothing is sent.
+		GameRun.Click(exchange + "nItem(Clone)#2/nGetButton");
+		Assert.Equal("兑换材料不足，无法兑换.", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.DoesNotContain("\"compose_id\":2", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
+	public void OnlineGiftShowsTheServersRewardAndTakesIt()
+	{
+		const string gift = Festival + "viewCon/cloneTmplet(Clone)/OnlineGift/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The OnlineGift button: the page asks 20022; reward 1 (its OperateActivityRewardConfigTbl row)
+		// is due now.
+		OpenFestivalPage("#9", "1");
+		Assert.True(GameRun.Until(() => GameRun.Label(gift + "nTimeLable") == "点击领取"));
+		Assert.Equal("Online 10 minutes", GameRun.Label(gift + "nDesLable"));
+		Assert.Contains("recv 20022", GameRun.Printed());
+
+		// Taken: the next 20022 names reward 2, half an hour away, and the button waits for it.
+		GameRun.Click(gift + "nGetRewardBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(gift + "nDesLable") == "Online 30 minutes"));
+		Assert.Contains("recv 13101", GameRun.Printed());
+		PlayerLoopHost.Frame();
+		Assert.False(GameRun.Shown(gift + "nGetRewardBt").GetComponent<UIButton>().isEnabled);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
 }

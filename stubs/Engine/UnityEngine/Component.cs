@@ -11,6 +11,8 @@ namespace UnityEngine
 		internal GameObject go;
 
 		public GameObject gameObject { get { return go; } }
+		/// <summary>A component made with new (on no GameObject) is Unity's null object.</summary>
+		internal override bool IsAlive { get { return !destroyed && go != null; } }
 		public Transform transform { get { return go?.transform; } }
 		public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }

@@ -11,17 +11,17 @@ namespace UnityEngine
 
 		public virtual string name { get { return objName; } set { objName = value; } }
 
-		internal bool IsAlive { get { return !destroyed; } }
+		internal virtual bool IsAlive { get { return !destroyed; } }
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+			bool an = ReferenceEquals(a, null) || !a.IsAlive, bn = ReferenceEquals(b, null) || !b.IsAlive;
 			if (an || bn) return an && bn;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
+		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && o.IsAlive; }
+		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && !IsAlive; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
