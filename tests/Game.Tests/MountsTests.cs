@@ -47,11 +47,46 @@ public class MountsTests
 		// The one-key practice costs gold the hero has not: the code's tip, and nothing is sent.
 		GameRun.Click(ride + "nRideProperty/praticeRide/btOnceclickup");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+
+		// Dismount: the second 26002 reply's oper_type 0 and look (12106, mount 0) hide the hero's PET.
+		Assert.NotNull(GameRun.Shown("Map Root/PlayerLayer/1001Player/PET"));
+		GameRun.Click(ride + "nDownRideBT");
+		Assert.True(GameRun.Until(() => GameRun.Shown(ride + "nUpRideBT") != null && GameRun.Shown("Map Root/PlayerLayer/1001Player/PET") == null));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
 		Assert.DoesNotContain("\"type\":1", GameRun.Printed());
 		Assert.Contains("recv 26002 MountUpDownWillingReq {\"oper_type\":1}", GameRun.Printed());
 		Assert.Contains("recv 26004 MountPracticeReq {\"type\":0,\"item\":299993}", GameRun.Printed());
+		Assert.Contains("recv 26002 MountUpDownWillingReq {\"oper_type\":0}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void MountSkillTabShowsTheServersSkillLevelAndUpgradesIt()
+	{
+		const string skill = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#4/NewRideSkillPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The panel asks for the skill level (26005); its tab shows it by the DataMountSkill rows.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#4");
+		Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶1级"));
+		Assert.Equal("iron hoof", GameRun.Label(skill + "nSkillName"));
+		Assert.Equal("[00ff00]50", GameRun.Label(skill + "nItemNumLab"));
+
+		// Upgrade with bind coins (60 of the next level's 50): the reply's level 2 after its effect.
+		GameRun.Click(skill + "nClickUp");
+		Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶2级"));
+		Assert.Equal("[ff0000]500", GameRun.Label(skill + "nItemNumLab"));
+
+		// The next level costs 500: the code's tip, and nothing more is sent.
+		GameRun.Click(skill + "nClickUp");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "你的绑定金币不足,无法升级"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+
+		Assert.Contains("recv 26005 QueryMountSkillReq", GameRun.Printed());
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 26006 MountSkillPracticeReq \\{\"type\":2\\}"));
 	}
 
 	[Fact]
