@@ -110,4 +110,31 @@ public class MountsTests
 		Assert.Contains("recv 13084 PlayerLivenessRewardReq {\"index\":1}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/NewTaskPanel");
 	}
+
+	[Fact]
+	public void MountTrainTabShowsTheServersMountSoulsAndTrainsOne()
+	{
+		const string train = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#2/MountTrain/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The train tab lists the career's Mountsoulcfg rows; the soul of the 26009 reply is open.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Label(train + "mountInfoView/txtProgress") == "20/100"));
+		Assert.Equal("30级开启", GameRun.Label(train + "mountListView/gridCon/tplMountItem(Clone)#2/txtLimit"));
+
+		// Train with 5 bind gold (26010 type 0): the reply's progress.
+		GameRun.Click(train + "mountInfoView/btnTrain");
+		Assert.True(GameRun.Until(() => GameRun.Label(train + "mountInfoView/txtProgress") == "30/100"));
+
+		// The one-key train costs gold the hero has not: the code's tip, and nothing is sent.
+		GameRun.Click(train + "mountInfoView/btnOneKeyTrain");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+
+		Assert.Contains("recv 26010 MountSoulPracticeReq {\"mount_id\":1,\"item\":299993,\"type\":0}", GameRun.Printed());
+		Assert.DoesNotContain("\"type\":1}", GameRun.Printed());
+	}
 }
