@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A count chooser: minus, plus and max buttons around the count, kept within 1..max (0 when max is
-/// 0); each change calls OnProvideNumUpdate.
+/// 0); each change by its buttons calls OnProvideNumUpdate (its callers set the count's effects themselves).
 /// </summary>
 public class AddMinerNum : MonoBehaviour
 {
@@ -40,8 +40,11 @@ public class AddMinerNum : MonoBehaviour
     public void InitAddMinerNum(int maxNum, int num)
     {
         _maxNum = maxNum;
-        _finalNum = -1;
-        SetNum(num);
+        _finalNum = _maxNum <= 0 ? 0 : Mathf.Clamp(num, 1, _maxNum);
+        if (txtNum != null)
+        {
+            txtNum.text = _finalNum.ToString();
+        }
     }
 
     /// <summary>

@@ -100,6 +100,31 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftDecomposesTheChosenSwordIntoStonesButNothingWhenNoneIsChosen()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		// The sword (ResolvecfgTbl row: 2 stones for 10 bind coin) is chosen: the preview shows the stones.
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("[00ff00]10", GameRun.Label(Page + "txtDecomposeCost"));
+		Assert.Equal("[00ff00]2", GameRun.Label(Page + "previewStorage/slotgrid/template(Clone)/numberLabel"));
+		GameRun.Click(Page + "btnStartDecompose");
+		Assert.True(GameRun.Until(() => !ManagerTemplate<ItemManager>.instance.BackpackList.Exists(e => e.miteminfo.id == 6002)
+			&& GameRun.Label(Page + "txtDecomposeCost") == ""));
+
+		// Nothing chosen: no second request.
+		GameRun.Click(Page + "btnStartDecompose");
+		PlayerLoopHost.Frames(30);
+		Assert.Equal(1, GameRun.Printed().Split("recv 15800 GoodsDecomposeReq {\"id\":[6002]}").Length - 1);
+		Assert.Equal(1, GameRun.Printed().Split("recv 15800 ").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";

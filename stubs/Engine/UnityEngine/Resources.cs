@@ -155,6 +155,8 @@ namespace UnityEngine
 			// A reference (or a list of them) to objects of the asset: their paths from the asset's root,
 			// each made with the field's component where no line made it.
 			Type et = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : ft.IsArray ? ft.GetElementType() : ft;
+			// "field=" (no value): an object the prefab leaves unset, a missing object that reads as null.
+			if (value.Length == 0 && ft == typeof(GameObject)) { GameObject none = new GameObject(name); Object.DestroyImmediate(none); f.SetValue(c, none); return; }
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
 			{
 				System.Collections.IList list = et != ft ? (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et)) : null;
