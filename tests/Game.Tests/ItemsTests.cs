@@ -125,6 +125,52 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftComposesAPotionFromThreeStonesOnceTheBagHasRoomUntilTheStonesRunOut()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page2/CraftPage2_Compose/";
+		const string Menu = Page + "composeMenu/table/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage2");
+		// The ComposecfgTbl recipe (3 stones make a potion) from its type and subtype.
+		Assert.Equal("potions", GameRun.Label(Menu + "firstTmplet(Clone)/label"));
+		GameRun.Click(Menu + "firstTmplet(Clone)");
+		GameRun.Click(Menu + "secondTmplet(Clone)");
+		GameRun.Click(Menu + "recipeTmplet(Clone)");
+		Assert.Equal("[ff0000]1/3", GameRun.Label(Page + "meterialSlot1/txtItemNum"));
+
+		// The bag is full: the hint, nothing sent.
+		GameRun.Click(Page + "btnCompose");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
+		Assert.DoesNotContain("recv 15558 ", GameRun.Printed());
+
+		// The sword decomposed into 2 more stones frees a cell: the potion is composed.
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		GameRun.Click("Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/storage/slotgrid/template(Clone)/btnCusSlot");
+		GameRun.Click("Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/btnStartDecompose");
+		Assert.True(GameRun.Until(() => ManagerTemplate<ItemManager>.instance.SpecifyItemCount(301002) == 3));
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage2");
+		GameRun.Click(Menu + "firstTmplet(Clone)");
+		GameRun.Click(Menu + "secondTmplet(Clone)");
+		GameRun.Click(Menu + "recipeTmplet(Clone)");
+		Assert.Equal("[00ff00]3/3", GameRun.Label(Page + "meterialSlot1/txtItemNum"));
+		GameRun.Click(Page + "btnCompose");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "合成成功"
+			&& ManagerTemplate<ItemManager>.instance.SpecifyItemCount(301002) == 0));
+
+		// No stones left (the page is reset after the success effect): the hint, no second request.
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "txtComposeCost") == ""));
+		GameRun.Click(Menu + "recipeTmplet(Clone)");
+		Assert.Equal("[ff0000]0/3", GameRun.Label(Page + "meterialSlot1/txtItemNum"));
+		GameRun.Click(Page + "btnCompose");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足"));
+		Assert.Equal(1, GameRun.Printed().Split("recv 15558 GoodsComposeGoodsReq {\"compose_id\":1,\"compose_num\":1}").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";
