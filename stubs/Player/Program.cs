@@ -8,6 +8,8 @@
 //   drag path dx dy N hold the joystick (EasyJoystick) at path pushed to (dx, dy) (-1..1 each) for
 //                     N frames, then let go of it
 //   slide path value  drag the slider at path to value (0..1)
+//   tap path [dx dy]  a short touch (EasyTouch's tap) on the object at path (it is picked), or (dx, dy)
+//                     screen pixels away from it, where nothing is picked (the ground)
 //   quit              end the program
 // A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
 using System;
@@ -66,6 +68,21 @@ static class Player
 				case "slide":
 					string[] ps = arg.Split(new[] { ' ' }, 2);
 					if (Find(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
+					PlayerLoopHost.Frame();
+					break;
+				case "tap":
+					// tap path: on the object (picked); tap path dx dy: (dx, dy) pixels from it on the screen, nothing picked (the ground)
+					string[] t = arg.Split(' ');
+					float dx = 0f, dy = 0f;
+					bool beside = t.Length >= 3 && float.TryParse(t[t.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) && float.TryParse(t[t.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy);
+					string tp = beside ? string.Join(" ", t, 0, t.Length - 2) : arg;
+					if (Find(tp) is GameObject picked)
+					{
+						Vector2 at = Camera.main.WorldToScreenPoint(picked.transform.position);
+						if (beside) at += new Vector2(dx, dy);
+						EasyTouchHost.Tap(at, beside ? null : picked);
+						Console.WriteLine("tapped " + arg);
+					}
 					PlayerLoopHost.Frame();
 					break;
 				case "quit":

@@ -153,4 +153,51 @@ public class TownTests
 		GameRun.Until(() => false, 30);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001"));
 	}
+
+	/// A tap (EasyTouch's) at the screen point of an object on the map, or beside it on the ground.
+	static void Tap(string path, float dx = 0f, float dy = 0f)
+	{
+		GameObject go = GameRun.Shown(path);
+		Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+		EasyTouchHost.Tap(at + new Vector2(dx, dy), dx == 0f && dy == 0f ? go : null);
+	}
+
+	[Fact]
+	public void ATapOnTheGroundWalksTheHeroThereAndATapOnAnNpcWalksToItsPanel()
+	{
+		ToTown();
+		Vector2 start = PlayerManager.heroVO.curGridPos;
+		GameRun.Capture();
+		// Two cells east of the hero on the screen: the hero walks the path grid there.
+		Tap(Hero, 2 * 0.09375f * Screen.height / 2f / Camera.main.orthographicSize, 0f);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Hero).transform.position == MapSceneManager.PathGrid.GetCellCenter((int)start.x + 2, (int)start.y)), "the hero did not walk");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12002 MapPlayerMoveReq {\"direction\":1,\"pos_x\":" + (start.x + 2) + ",\"pos_y\":" + start.y)), "no move request");
+
+		// The elder tapped: the hero walks to it and its NPC panel opens.
+		Tap("Map Root/PlayerLayer/20002NPC");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Npc + "DecUI") != null), "no NPC panel");
+		Assert.Equal("The road is long.", GameRun.Label(Npc + "DecUI"));
+		Assert.True(MapSceneManager.PathGrid.GetRect(new Vector2(20, 26), 3).Contains(PlayerManager.heroVO.curGridPos));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Npc/NpcPanel");
+	}
+
+	[Fact]
+	public void ATapOnTheHerosOwnCellOrWhileAPanelIsOpenWalksNowhere()
+	{
+		ToTown();
+		// The hero tapped is the ground under it: its own cell, no walk.
+		GameRun.Capture();
+		Tap(Hero);
+		GameRun.Until(() => false, 30);
+		Assert.DoesNotContain("recv 12002", GameRun.Printed());
+
+		// With the map panel open, a tap on the ground walks nowhere.
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMinimap");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Navi + "NaviMenu/table/second0_1") != null));
+		Tap(Hero, 100f, 0f);
+		GameRun.Until(() => false, 30);
+		Assert.DoesNotContain("recv 12002", GameRun.Printed());
+		Assert.Equal(MapSceneManager.PathGrid.GetCellCenter(20, 20), GameRun.Shown(Hero).transform.position);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/MapNavi/MapNaviPanel");
+	}
 }

@@ -3,6 +3,8 @@
 //   EasyTouchHost.Swipe(from, to)          On_SwipeStart, On_Swipe, On_SwipeEnd with that gesture
 //   EasyTouchHost.Joystick(joystick, axis) touches and moves the stick (axis in -1..1 each way)
 //   EasyTouchHost.Release(joystick)        lets go of it (back to rest)
+//   EasyTouchHost.Tap(position, picked)    a short touch at a screen point (the mouse's position after it):
+//                                          On_SimpleTap with the object picked there (null: nothing)
 using UnityEngine;
 
 namespace HedgehogTeam.EasyTouch
@@ -18,12 +20,19 @@ namespace HedgehogTeam.EasyTouch
 		public static event SwipeStartHandler On_SwipeStart;
 		public static event SwipeHandler On_Swipe;
 		public static event SwipeEndHandler On_SwipeEnd;
+		public delegate void SimpleTapHandler(Gesture gesture);
+		public static event SimpleTapHandler On_SimpleTap;
 
 		internal static void RaiseSwipe(Gesture g)
 		{
 			if (On_SwipeStart != null) On_SwipeStart(g);
 			if (On_Swipe != null) On_Swipe(g);
 			if (On_SwipeEnd != null) On_SwipeEnd(g);
+		}
+
+		internal static void RaiseSimpleTap(Gesture g)
+		{
+			if (On_SimpleTap != null) On_SimpleTap(g);
 		}
 	}
 }
@@ -40,6 +49,7 @@ public class Gesture
 	public HedgehogTeam.EasyTouch.EasyTouch.SwipeDirection swipe;
 	public float swipeLength;
 	public Vector2 swipeVector;
+	public GameObject pickObject;
 }
 
 public class MovingJoystick
@@ -121,4 +131,10 @@ public static class EasyTouchHost
 	public static void Joystick(EasyJoystick joystick, Vector2 axis) { joystick.Drive(axis); }
 
 	public static void Release(EasyJoystick joystick) { joystick.Drive(Vector2.zero); }
+
+	public static void Tap(Vector2 position, GameObject picked)
+	{
+		Input.mousePosition = new Vector3(position.x, position.y, 0f);
+		HedgehogTeam.EasyTouch.EasyTouch.RaiseSimpleTap(new Gesture { startPosition = position, position = position, pickObject = picked });
+	}
 }

@@ -30,7 +30,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static Vector3 mousePosition { get; internal set; }
 		public static bool simulateMouseWithTouches { get; set; } = true;
 		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
