@@ -32,4 +32,28 @@ public class SkillsTests
 		Assert.Contains("recv 14003 UplvSkillReq {\"skill_id\":110201,\"equip_ids\":[]}", printed);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
 	}
+
+	[Fact]
+	public void APressedSlotIsSelectedAndItsSkillNotLearnedYetIsActivated()
+	{
+		GameRun.ToTown("tests/data/skills.json");
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#2/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)#3/txtName") == "[b][ffff00]charge"));
+		GameRun.Capture();
+
+		// The charge slot pressed: it is the selected one (and SkillManager's), the first is not.
+		GameRun.Click(Grid + "template(Clone)#3/btnSkill");
+		Assert.True(GameRun.Shown(Grid + "template(Clone)#3/skillSelectToggle").GetComponent<UIToggle>().value);
+		Assert.False(GameRun.Shown(Grid + "template(Clone)/skillSelectToggle").GetComponent<UIToggle>().value);
+		Assert.Equal(110601, ManagerTemplate<SkillManager>.instance.selectedSkill.mskillinfo.skill_id);
+
+		// Not learned yet: the button activates it (14007), and the refresh shows it learned.
+		GameRun.Click(Panel + "btnUpLV");
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)#3/txtLevel") == "LV1"));
+		Assert.Null(GameRun.Shown(Grid + "template(Clone)#3/UnLearnMark"));
+		Assert.Contains("recv 14007 ActiveSkillReq {\"skill_id\":110601}", GameRun.Printed());
+		Assert.DoesNotContain("recv 14003", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
+	}
 }
