@@ -101,4 +101,28 @@ public class EventsTests
 		Assert.False(GameRun.Shown(gift + "nGetRewardBt").GetComponent<UIButton>().isEnabled);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
 	}
+
+	[Fact]
+	public void ExcitingPanelShowsTheDaysEventsAndTakesTheMeal()
+	{
+		const string panel = "Map/uiLayer/ExcitingActPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The Exciting button: each event's row by the server's time (the heartbeat's 12:30, UTC
+		// here) and rows; the meal is open, the world boss (20:00-21:00) not.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#7/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nIng_chicken") == "[20ff00]已开启[-]"));
+		Assert.Equal("20:00-21:00", GameRun.Label(panel + "startime_worldboss"));
+		Assert.False(GameRun.Shown(panel + "nWorldBossTog").GetComponent<UIButton>().isEnabled);
+
+		// The meal's tab and its button: 13200, and the button is spent.
+		GameRun.Click(panel + "nChickenTog");
+		GameRun.Click(panel + "clone_chicken/EatChicken/nEat");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13200")));
+		Assert.False(GameRun.Shown(panel + "clone_chicken/EatChicken/nEat").GetComponent<UIButton>().isEnabled);
+		Assert.True(GameRun.Until(() => RewardManager.instance.nChickenInfo.timestamp == 1699965000));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
+	}
 }
