@@ -322,4 +322,23 @@ public class PeopleTests
 		Assert.Contains("recv 40011 EvenListReq", printed);
 		Assert.Contains("recv 40004 GuildQuitReq", printed);
 	}
+
+	[Fact]
+	public void VoiceStopsAtTheMicrophoneTheEngineDoesNotHave()
+	{
+		const string Chat = Ui + "ChatPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// Holding the microphone button: the engine stand-in lists no microphone, so the code's hint
+		// shows and no recording starts (no speech to send, no sound to fetch: 61010).
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+		GameRun.Click(Chat + "BtnMicroInput");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "No microphone found"));
+		Assert.Empty(Microphone.devices);
+		GameRun.Click(Chat + "BtnClose");
+		Assert.DoesNotContain("recv 61010", GameRun.Printed());
+		Assert.DoesNotContain("recv 61001", GameRun.Printed());
+	}
 }
