@@ -80,12 +80,17 @@ public class PeopleTests
 		Assert.Equal(1, Count("recv 61001 ChatReq [^\\n]*\"chat_type\":1,[^\\n]*\"content\":\"hello all\""));
 
 		// Past the six seconds between two messages, the horn (checked again by the horn that came
-		// in) goes out as a horn on the world channel.
-		Thread.Sleep(6100);
-		if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
-		GameRun.Type(Chat + "InputMsg", "selling a sword");
-		GameRun.Click(Chat + "BtnSend");
-		Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2));
+		// in) goes out as a horn on the world channel. (A heartbeat within the six seconds sets the
+		// server time back to the script's fixed one: the code refuses that send; wait again.)
+		for (int i = 0; i < 3 && Count("recv 61001 ChatReq") < 2; i++)
+		{
+			Thread.Sleep(6100);
+			if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
+			GameRun.Type(Chat + "InputMsg", "selling a sword");
+			GameRun.Click(Chat + "BtnSend");
+			GameRun.Until(() => Count("recv 61001 ChatReq") == 2, 120);
+		}
+		Assert.Equal(2, Count("recv 61001 ChatReq"));
 		Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
 		GameRun.Click(Chat + "BtnClose");
 	}
@@ -204,11 +209,14 @@ public class PeopleTests
 		// The level ranking (kind 6) from its sort button: the server's second list replaces the first.
 		GameRun.Click(B + "nScrollToggle/nSortSub(Clone)#2/nBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn") && !Shows(Ui + "BillboardPanel", "Bram")));
+		// The page before the first is no page: nothing is asked.
+		GameRun.Click(B + "btnUp");
 		GameRun.Click(B + "btnClose");
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":1}", printed);
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":6}", printed);
+		Assert.Equal(2, Count("recv 45001"));
 	}
 
 	[Fact]
@@ -302,7 +310,7 @@ public class PeopleTests
 		GameRun.Click(Info + "btnShowLog");
 		Assert.True(GameRun.Until(() => Shows(Ui + "GuildLogPanel/ListObj", "[00ff00]Cara[-] joined the guild")));
 		Open(Button, G + "ViewCon/GuildInfo");
-		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GuildManager.instance.MemberInfoList.Count == 2));
 		GameRun.Click(Info + "btnManagerMember");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/txtName") == "Cara"));
 		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
