@@ -86,6 +86,8 @@ static class GameRun
 		Login(script);
 		Assert.True(Until(() => entered && Application.loadedLevelName == "Map" && Shown("Map/birthPos/playerInfoMenuGroup/txtPlayerName") != null
 			&& StateMachine.Instance.currentState is SceneState, 1500), "not in the town");
+		// A new role's welcome (the newbie guide's first plane) is closed as the player closes it.
+		if (Shown("Map/uiLayer/NewbieGuidePanel/firstPlane/btnStart") != null) Click("Map/uiLayer/NewbieGuidePanel/firstPlane/btnStart");
 	}
 
 	/// From the parked game through the game's own relogin, sign-in, server choice and role creation.

@@ -38,14 +38,11 @@ public class PlayTests
 		PlayerLoopHost.Frame();
 	}
 
-	const string Guide = "UI/Prefab/NewbieGuide/NewbieGuidePanel";
 
-	/// The town as the README's start reaches it, once the new role's first guide step (shown on the
-	/// first entry in the process) has been pressed away.
+	/// The town as the README's start reaches it (the new role's welcome closed by GameRun.ToTown).
 	static void InTown()
 	{
 		GameRun.ToTown(Script);
-		if (GameRun.Until(() => Panel(Guide) != null, 60)) Press(Guide, "firstPlane/btnStart");
 		GameRun.Capture();
 	}
 
