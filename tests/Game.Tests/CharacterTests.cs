@@ -71,7 +71,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void GemIsFedOnceAndALockedGemIsRefused()
+	public void GemIsFedOnceAndALockedGemIsRefusedThenUnlocked()
 	{
 		const string panel = "Map/uiLayer/GemPanel/";
 		GameRun.ToTown(Script);
@@ -90,10 +90,15 @@ public class CharacterTests
 		GameRun.Click(panel + "gemInfoView/btnEatGem");
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "equip/slot1/itemlv") == "+2"));
 		Assert.Equal("10/200", GameRun.Label(panel + "gemInfoView/txtExp"));
+		// The locked ruby's tips offer the unlock (15560), whose reply clears its lock mark.
+		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/qxsd");
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot1/lockMark") == null));
 		GameRun.Click(panel + "btnClose");
 		string printed = GameRun.Printed();
 		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
 		Assert.Equal(1, Count(printed, "recv 15559"));
+		Assert.Contains("recv 15560 GoodsStoneLockOperationReq {\"id\":7003}", printed);
 	}
 
 	[Fact]
