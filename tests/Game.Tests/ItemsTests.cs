@@ -171,6 +171,33 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftEvolvesTheSwordWithAStoneButNotTheGreatSwordWithoutOne()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page4/CraftPage4_Evolution/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage4");
+		// The sword (GradualecfgTbl row 1: a stone and 10 bind coin make the great sword).
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("[00ff00]1/1", GameRun.Label(Page + "costslot1/txtItemNum"));
+		Assert.Equal("[00ff00]10", GameRun.Label(Page + "txtEvolutionCost"));
+		GameRun.Click(Page + "btnEvolution");
+		Assert.True(GameRun.Until(() => ManagerTemplate<ItemManager>.instance.BackpackList.Exists(e => e.miteminfo.goods_id == 1100102)));
+
+		// The great sword wants a stone too, and none is left: the hint, no second request.
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("[ff0000]0/1", GameRun.Label(Page + "costslot1/txtItemNum"));
+		GameRun.Click(Page + "btnEvolution");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足"));
+		Assert.Equal(1, GameRun.Printed().Split("recv 15805 GoodsGradualeGoodsReq {\"dest_id\":6002}").Length - 1);
+		Assert.Equal(1, GameRun.Printed().Split("recv 15805 ").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseTips();
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";
