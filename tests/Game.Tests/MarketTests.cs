@@ -90,4 +90,61 @@ public class MarketTests
 		Assert.Equal("Cedric", GameRun.Label(log + "#2/txtBuyer"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/SellHall/SellPanel");
 	}
+	[Fact]
+	public void AuctionListsTheGoodsBuysOneShelvesABagGoodAndTakesItOff()
+	{
+		GameRun.Capture();
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
+		GameRun.Until(() => false, 5);
+		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#3/btnFunction");
+		string panel = "Map/uiLayer/AuctionPanel/", row = panel + "pageBuy/shelf/grid/auctionItemPrefab(Clone)";
+		string tips = "Map/birthPos/defaultTipsPlace/AuctionTips/";
+		// The panel asks for page 1 (41020): the others' goods to buy, the own horn to take off.
+		Assert.True(GameRun.Until(() => GameRun.Label(row + "/txtItemName") == "potion"));
+		Assert.Equal("[ffdf01]Brenna[-]", GameRun.Label(row + "/txtPlayerName"));
+		Assert.True(GameRun.Until(() => GameRun.Label(row + "#3/txtItemName") == "horn"));
+		Assert.NotNull(GameRun.Shown(row + "#3/btnSold"));
+		Assert.Null(GameRun.Shown(row + "#3/btnBuy"));
+		GameRun.Until(() => false, 5);
+
+		// AuctionCommand's AUCTION_BUY_REQ through the listing's tip; the reply's gold and the hint.
+		GameRun.Click(row + "/btnBuy");
+		Assert.Equal("100", GameRun.Label(tips + "txtPrice"));
+		GameRun.Click(tips + "btnBuy");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "pageBuy/buyhint/txtItemName") == "potion"));
+		Assert.Contains("recv 41022 AuctionBuyReq {\"auction_item_id\":9001}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
+		Assert.Equal("购买成功", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+
+		// The sword's 5000 is more than the 900 left: the code's hint, and no request.
+		GameRun.Click(row + "#2/btnBuy");
+		GameRun.Click(tips + "btnBuy");
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41022 "));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
+
+		// AUCTION_PUT_ON_SHELVE from the put page: the stone, all ten at 20.
+		GameRun.Click(panel + "btnPageSold");
+		GameRun.Click(panel + "pageSold/btnActivePutPage");
+		string put = panel + "pagePut/";
+		Assert.True(GameRun.Until(() => GameRun.Label(put + "storage/slotgrid/template(Clone)/numberLabel") == "[00ff00]10"));
+		GameRun.Until(() => false, 5);
+		GameRun.Click(put + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("10", GameRun.Shown(put + "inputAuctionNum").GetComponent<UIInput>().value);
+		GameRun.Type(put + "inputUnitPrice", "20");
+		GameRun.Click(put + "btnPut");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 41024 ")));
+		Assert.Contains("recv 41021 AuctionPutOnShelvesReq {\"item_id\":5003,\"item_num\":10,\"unit_price\":20}", GameRun.Printed());
+
+		// AUCTION_PUT_OFF_SHELVE from the own shelf: the stone goes back to the bag.
+		GameRun.Click(panel + "btnPageSold");
+		string sold = panel + "pageSold/shelf/grid/auctionItemPrefab(Clone)#2/";
+		Assert.True(GameRun.Until(() => GameRun.Label(sold + "txtItemName") == "stone"));
+		GameRun.Until(() => false, 5);
+		GameRun.Click(sold + "btnSold");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 41023 AuctionPutOffShelvesReq {\"auction_item_id\":9102}")));
+		Assert.True(GameRun.Until(() => ItemManager.instance.BackpackList.Exists(e => e.miteminfo.id == 5003 && e.miteminfo.total == 10)));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Auction/AuctionPanel");
+	}
 }
