@@ -122,4 +122,29 @@ public class TradeTests
 		UIManager.instance.CloseUIPanel("UI/Prefab/Common/ShowItemBuy");
 		UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
 	}
+	[Fact]
+	public void CheapShopListsTheDayOffersBuysOneAndRefusesTooLittleGold()
+	{
+		ToTown();
+		// As the seven-day page's button (and an NPC's function with extra 1) opens it: the day offers.
+		UIManager.instance.ShowUIPanel("UI/Prefab/Npc/CheaPanel", true, "1", 0, null, 100);
+		string row = UI + "CheaPanel/tempCheaOb(Clone)";
+		Assert.True(GameRun.Until(() => GameRun.Label(row + "/ItemEndJie") == "100"));
+		Assert.Contains("recv 46000 MallShoplistReq {\"type\":5}", GameRun.Printed());
+		Assert.Equal("[00ff00]限购99次", GameRun.Label(row + "/ItemChiShu"));
+		Assert.True(GameRun.Until(() => GameRun.Label(row + "#2/ItemEndJie") == "5000"));
+		GameRun.Until(() => false, 5);
+
+		// ShopCommand's list and MallCommand's buy: the reply's gold shows in the town.
+		GameRun.Click(row + "/ItemBuyBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":301,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+
+		// The sword's 5000 is more than the 900 left: the code's hint, and no request.
+		GameRun.Click(row + "#2/ItemBuyBt");
+		GameRun.Until(() => false, 20);
+		Assert.Equal("元宝不够，无法购买", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 46001 "));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Npc/CheaPanel");
+	}
 }
