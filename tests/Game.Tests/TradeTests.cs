@@ -147,4 +147,32 @@ public class TradeTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 46001 "));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Npc/CheaPanel");
 	}
+	[Fact]
+	public void MallLevelGoodsBuysOneThroughTheDialogAndRefusesOneBoughtBefore()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnMall1");
+		string panel = UI + "ShopPanel/", item = panel + "pageScrollView/parent/itemTemplate(Clone)";
+		GameRun.Until(() => false, 5);
+		// The level goods' tab shows the list the server sent at the entry (46010).
+		GameRun.Click(panel + "h1");
+		GameRun.Click(panel + "h0");
+		Assert.True(GameRun.Until(() => GameRun.Label(item + "/itemName") == "potion"));
+		Assert.Equal("sword", GameRun.Label(item + "#2/itemName"));
+		GameRun.Until(() => false, 5);
+
+		// MallCommand's LEVEL_GOODS_BUY_REQ through the buy dialog; the reply lowers the gold.
+		GameRun.Click(item + "/buy");
+		GameRun.Click(UI + "ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "920"));
+		Assert.Contains("recv 46011 LevelSaleBuyReq {\"shopid\":401,\"no\":1}", GameRun.Printed());
+
+		// The sword was bought before (is_buy): marked, its button disabled, and nothing is sent.
+		Assert.NotNull(GameRun.Shown(item + "#2/hasBuy"));
+		Assert.False(GameRun.Shown(item + "#2/buy").GetComponent<UIButton>().isEnabled);
+		GameRun.Until(() => false, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 46011 "));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Common/ShowItemBuy");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
+	}
 }
