@@ -137,4 +137,37 @@ public class MountsTests
 		Assert.Contains("recv 26010 MountSoulPracticeReq {\"mount_id\":1,\"item\":299993,\"type\":0}", GameRun.Printed());
 		Assert.DoesNotContain("\"type\":1}", GameRun.Printed());
 	}
+
+	[Fact]
+	public void MountEquipTabEquipsAndTakesOffMountEquipment()
+	{
+		const string equip = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#3/NewMountEquipPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The equipment tab: the worn stirrup (15510 location 6) in slot 2, the bag's saddle, the power.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#3");
+		Assert.True(GameRun.Until(() => GameRun.Shown(equip + "slots/s2/icon")?.GetComponent<UISprite>().spriteName == "1300201"));
+		Assert.Equal("3", GameRun.Label(equip + "nPowertxt"));
+		PlayerLoopHost.Frames(2); // the slots' Start binds their buttons
+
+		// Taking it off with the bag full: the code's tip, and nothing is sent.
+		GameRun.Click(equip + "slots/s2/btnSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/xx");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "背包已满"));
+		Assert.DoesNotContain("recv 26008", GameRun.Printed());
+
+		// Equip the saddle (26007, cell 1): the reply's 15145 puts it in slot 1 and the power grows.
+		GameRun.Click(equip + "nStorage/slotgrid/template(Clone)/btnCusSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/zb");
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "7"));
+		Assert.Equal("1300101", GameRun.Shown(equip + "slots/s1/icon").GetComponent<UISprite>().spriteName);
+
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+
+		Assert.Contains("recv 26007 MountPutOnEquipReq {\"goods_id\":7001,\"mount_id\":1,\"cell\":1}", GameRun.Printed());
+		Assert.Contains("recv 26009 QueryMountSoulReq", GameRun.Printed());
+	}
 }
