@@ -132,6 +132,8 @@ namespace NetProtocol
 	class GoodsComposeGoodsRespCommand : Command { }
 	[Cmd(15561, typeof(GoodsActivityComposeGoodsResp))]
 	class GoodsActivityComposeGoodsRespCommand : Command { }
+	[Cmd(15562, typeof(GodArmorResp))]
+	class GodArmorRespCommand : Command { }
 	[Cmd(15564, typeof(GodWeaponInfoResp))]
 	class GodWeaponInfoRespCommand : Command { }
 	[Cmd(15569, typeof(GodWeaponPracInfoResp))]
@@ -170,6 +172,8 @@ namespace NetProtocol
 	class GoodsDecomposeListUpdateRespCommand : Command { }
 	[Cmd(15811, typeof(GemstoneInfoResp))]
 	class GemstoneInfoRespCommand : Command { }
+	[Cmd(32001, typeof(DungeonEnterResp))]
+	class DungeonEnterRespCommand : Command { }
 	[Cmd(32002, typeof(DungeonLeaveResp))]
 	class DungeonLeaveRespCommand : Command { }
 	[Cmd(32004, typeof(DungeonInfoResp))]

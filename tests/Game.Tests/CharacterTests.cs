@@ -69,4 +69,134 @@ public class CharacterTests
 		GameRun.Click(panel + "btnClose");
 		Assert.Contains("recv 13060 PlayerUpMeridiansReq", GameRun.Printed());
 	}
+
+	[Fact]
+	public void GemIsFedOnceAndALockedGemIsRefusedThenUnlocked()
+	{
+		const string panel = "Map/uiLayer/GemPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#4/btnFunction");
+		// The worn ruby (15510 location 1) at level 1, the gem store's two rubies (location 3).
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtExp") == "10/100"));
+		Assert.Equal("+1", GameRun.Label(panel + "equip/slot1/itemlv"));
+
+		GameRun.Click(panel + "gemInfoView/btnUpLV");
+		// The locked ruby is refused with tip 223 and no request.
+		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "锁定的宝石不能吞噬"));
+		GameRun.Click(panel + "gStorage/grid/slot0/btnGemStorageSlot");
+		GameRun.Click(panel + "gemInfoView/btnEatGem");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "equip/slot1/itemlv") == "+2"));
+		Assert.Equal("10/200", GameRun.Label(panel + "gemInfoView/txtExp"));
+		// The locked ruby's tips offer the unlock (15560), whose reply clears its lock mark.
+		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/qxsd");
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot1/lockMark") == null));
+		GameRun.Click(panel + "btnClose");
+		string printed = GameRun.Printed();
+		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
+		Assert.Equal(1, Count(printed, "recv 15559"));
+		Assert.Contains("recv 15560 GoodsStoneLockOperationReq {\"id\":7003}", printed);
+	}
+
+	[Fact]
+	public void FashionIsActivatedDressedAndHidden()
+	{
+		const string panel = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#7/FashionPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The list (23002 with the map entry): the worn red robe, the blue robe not yet active.
+		Press(Buttons + "#8/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nItem(Clone)#2/itemName") == "blue robe"));
+		Assert.Equal("5001", GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName);
+		GameRun.Click(panel + "nItem(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "timeLabel") == "[dfd995]时限时间：[-]未激活"));
+
+		// Not active: wearing it is refused with the code's hint and no request.
+		GameRun.Click(panel + "btnWear");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Activate the fashion before wearing it"));
+		GameRun.Click(panel + "btnActive");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "totalPower") == "100"));
+		GameRun.Click(panel + "btnWear");
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName == "5002"));
+		GameRun.Click(panel + "showToggle");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 23004 FashionHiddenReq {\"hidden_status\":0}")));
+		// The role view's close button sends ROLE_SHOW_PANEL, which nothing hears.
+		UIManager.instance.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":1,\"day\":0,\"cost_way\":2}", printed);
+		Assert.Equal(1, Count(printed, "recv 23003 DressFashionReq {\"id\":5002}"));
+	}
+
+	[Fact]
+	public void RareWearIsPractisedOnceThenRefusedForTooFewFragments()
+	{
+		const string view = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#6/RareWearView/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The server's armour (15562): the dragon armour at level 1, the hero's 150 fragments.
+		Press(Buttons + "#9/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nNeedSuipitxt") == "[00ff00]100[-]"));
+		Assert.Equal("tiger armor", GameRun.Label(view + "nRareWearListView/nItem(Clone)#2/nNametxt"));
+		Assert.Equal("150", GameRun.Label(view + "nCurrentSuipitxt"));
+
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nCurrentSuipitxt") == "50"));
+		Assert.Equal("[e99201]神甲等级: [-][f3eeb4]2级[-][00ff00] → (3级)[-]", GameRun.Label(view + "nRareWearProperty/nLeveltxt"));
+		// Level 3 wants 200 fragments: the code's hint and no request.
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "神甲碎片不足，无法升级."));
+		UIManager.instance.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15563 GodArmorUpLevelReq {\"id\":1}"));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15563"));
+	}
+
+	[Fact]
+	public void AnotherPlayerIsLookedAtFromTheRankings()
+	{
+		const string panel = "Map/uiLayer/CheckPlayerPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/BillboardPanel/tempBt(Clone)/nName") == "Bram"));
+		GameRun.Click("Map/uiLayer/BillboardPanel/tempBt(Clone)");
+		// Bram's record (13004) and equipment (15511) from the server.
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtNickName") == "Bram"));
+		Assert.Equal("3200", GameRun.Label(panel + "txtPower"));
+		Assert.Equal("V2", GameRun.Label(panel + "txtVipLV"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "slotWeapon/txtEquipName") == "sword"));
+		Assert.Equal("helmet", GameRun.Label(panel + "slotHelmet/txtEquipName"));
+		GameRun.Click(panel + "btnClose");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 13004 PlayerGetOtherPlayerInfoReq {\"id\":2002}", printed);
+		Assert.Contains("recv 15511 GoodsOtherPlayerGoodsReq {\"id\":2002}", printed);
+	}
+
+	[Fact]
+	public void RareWeaponIsPractisedOnceThenRefusedForTooFewFragments()
+	{
+		const string view = "Map/uiLayer/RareComPanel/weaponView/nRareProperty/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The server's weapons (15564): the frost blade at level 1, the hero's 150 weapon fragments.
+		Press(Buttons + "#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nMoneyLabel") == "[00ff00]150/100"));
+		Assert.Equal("[b]frost blade", GameRun.Label("Map/uiLayer/RareComPanel/weaponView/nRareInfo/nNameLabel"));
+
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nMoneyLabel") == "[ff0000]50/200"));
+		Assert.Equal("2/10", GameRun.Label(view + "nSliderProcess"));
+		// Level 3 wants 200 fragments: the code's hint and no request.
+		GameRun.Click(view + "nPraticeBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足，无法升级."));
+		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566 GodWeaponUpReq {\"cfg_id\":1}"));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566"));
+	}
 }
