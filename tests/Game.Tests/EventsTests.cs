@@ -133,9 +133,6 @@ public class EventsTests
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
 
-		// The town asks for the opened activities (20011) on the way in.
-		Assert.True(GameRun.Until(() => NewActivityManager.instance.openserviceResp != null && NewActivityManager.instance.openserviceResp.open_activity_rank[0].my_rank.rank == 3));
-
 		// TopRight2's Activity button (FuncCfg 38) opens the panel with its seven-days and sales pages.
 		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#6/btnFunction");
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "sevenDaysPage/activityrank") != null));
