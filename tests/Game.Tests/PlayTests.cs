@@ -217,9 +217,18 @@ public class PlayTests
 		view.dungeonsSelectedID = 20101;
 		view.OnEnterDungeons();
 		Assert.True(GameRun.Until(() => Panel(scene) != null && MapSceneManager.curMapID == 20101001 && Panel(dungeons) == null));
+
+		// The quit question's OK (32002) and the second map entry back (12003) take the hero to the town.
+		// The plane binds its buttons in Start, the frame after it shows: a press before that is lost.
+		DungeonScenePlane plane = Panel(scene).GetComponent<DungeonScenePlane>();
+		Assert.True(GameRun.Until(() => plane.btnQuitOK.GetComponent<UIEventListener>() != null && plane.btnQuitOK.GetComponent<UIEventListener>().onClick != null));
+		plane.QuitBt();
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && Panel(scene) == null));
 		LeaveTown();
 
 		Assert.Contains("recv 32001 DungeonEnterReq {\"dungeon_id\":20101,\"dungeon_layer\":0}", GameRun.Printed());
+		Assert.Contains("recv 32002 ", GameRun.Printed());
 	}
 
 	[Fact]
