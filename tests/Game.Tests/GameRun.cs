@@ -90,6 +90,16 @@ static class GameRun
 		if (Shown("Map/uiLayer/NewbieGuidePanel/firstPlane/btnStart") != null) Click("Map/uiLayer/NewbieGuidePanel/firstPlane/btnStart");
 	}
 
+	/// ToTown with the printout captured, then a few frames past the entry's newbie guide record (13080),
+	/// whose panel closes the panels open by then.
+	public static void ToTownPastGuide(string script)
+	{
+		Capture();
+		ToTown(script);
+		Assert.True(Until(() => Printed().Contains("recv 13080 PlayerNewRecordReq")));
+		Until(() => false, 5);
+	}
+
 	/// From the parked game through the game's own relogin, sign-in, server choice and role creation.
 	public static void Login(string script)
 	{

@@ -12,10 +12,7 @@ public class GiftsTests
 
 	static void ToTown()
 	{
-		GameRun.Capture();
-		GameRun.ToTown(Script);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
-		GameRun.Until(() => false, 5);
+		GameRun.ToTownPastGuide(Script);
 		GameRun.Capture();
 	}
 

@@ -11,10 +11,7 @@ public class MarketTests
 	[Fact]
 	public void SellHallListsTheServersGoodsBuysOneAndRefusesTooLittleGold()
 	{
-		GameRun.Capture();
-		GameRun.ToTown(Script);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
-		GameRun.Until(() => false, 5);
+		GameRun.ToTownPastGuide(Script);
 		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#4/btnFunction");
 		string panel = "Map/uiLayer/SellPanel/", page = panel + "viewCon/cloneTmplet(Clone)/PageBuy/";
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "btnGrid/btnTmplet(Clone)") != null));
@@ -45,10 +42,7 @@ public class MarketTests
 	[Fact]
 	public void SellHallShelvesABagGoodTakesItOffAndShowsTheLog()
 	{
-		GameRun.Capture();
-		GameRun.ToTown(Script);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
-		GameRun.Until(() => false, 5);
+		GameRun.ToTownPastGuide(Script);
 		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#4/btnFunction");
 		string panel = "Map/uiLayer/SellPanel/", page = panel + "viewCon/cloneTmplet(Clone)#2/PagePut/";
 		string sold = "Map/uiLayer/SellSoldPanel/";
@@ -93,10 +87,7 @@ public class MarketTests
 	[Fact]
 	public void AuctionListsTheGoodsBuysOneShelvesABagGoodAndTakesItOff()
 	{
-		GameRun.Capture();
-		GameRun.ToTown(Script);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
-		GameRun.Until(() => false, 5);
+		GameRun.ToTownPastGuide(Script);
 		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#3/btnFunction");
 		string panel = "Map/uiLayer/AuctionPanel/", row = panel + "pageBuy/shelf/grid/auctionItemPrefab(Clone)";
 		string tips = "Map/birthPos/defaultTipsPlace/AuctionTips/";

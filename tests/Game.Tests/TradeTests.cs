@@ -13,10 +13,7 @@ public class TradeTests
 	/// open panels) has been recorded.
 	static void ToTown()
 	{
-		GameRun.Capture();
-		GameRun.ToTown(Script);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq")));
-		GameRun.Until(() => false, 5);
+		GameRun.ToTownPastGuide(Script);
 		GameRun.Capture();
 	}
 
