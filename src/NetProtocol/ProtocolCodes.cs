@@ -266,7 +266,7 @@ namespace NetProtocol
 		C_S_ActiveRankDataReq = 20003,
 		ACTIVITY_EXCHANGE = 20006,
 		GrowGiftInfoResp = 20014,
-		AccumulationReq = 20015,
+		AccumulationReq = 20017,	// CommandCode.EXCHANGE_ACCUMULATION_REWARD_REQ, the code of the body its callers send
 		GrowGiftReq = 20015,
 		AcumulativeConsumeRewardReq = 20026,
 		CMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_TIMES = 22000,

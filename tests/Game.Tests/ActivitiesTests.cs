@@ -36,4 +36,84 @@ public class ActivitiesTests
 		Assert.Equal("1/1", GameRun.Label(page + "activityrank/txtPage"));
 		GameRun.Click("Map/uiLayer/ActivityPanel/btnClose");
 	}
+
+	[Fact]
+	public void OpenedActivitiesTabShowsEachActivityOfTheServerAndItsRanking()
+	{
+		const string panel = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)/OpenServicePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+		// The town's entry asks 20011 once per process (the start test's run took it): asked again
+		// as the entry asks it.
+		NewActivityManager.instance.GetOpenInfo(0);
+		Assert.True(GameRun.Until(() => NewActivityManager.instance.openserviceResp != null));
+
+		// The Festival button opens the events hub; its first tab (shown as the entry's 20011 came)
+		// asks again (20011, id 1001) and makes a toggle per opened activity, the last one chosen.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#8/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nPageClone/OpenServicePage/nMyRank") == "[ff0000]未上榜[-]"));
+		Assert.Contains("recv 20011 GetOpenActivityReq {\"id\":1001}", GameRun.Printed());
+		Assert.Equal("Level race", GameRun.Label(panel + "toggles/nToggleClone(Clone)/desc1"));
+
+		// The first activity: the player's rank and level, the reward rows of its config row, and
+		// the ranking popup with the reply's players.
+		GameRun.Click(panel + "toggles/nToggleClone(Clone)");
+		Assert.Equal("[00ff00]3名[-]", GameRun.Label(panel + "nPageClone/OpenServicePage/nMyRank"));
+		Assert.Equal("[00ff00]30级[-]", GameRun.Label(panel + "nPageClone/OpenServicePage/nMyPower"));
+		Assert.Equal("Rank 2-10", GameRun.Label(panel + "nPageClone/OpenServicePage/nItem(Clone)#2/txtDesc"));
+		GameRun.Click(panel + "nPageClone/OpenServicePage/nCheckRank");
+		Assert.Equal("Cedric", GameRun.Label(panel + "nPageClone/OpenServicePage/nRankClone/OpenServiceRank/nItem(Clone)#2/txtName"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
+	public void GrowGiftTabTakesTheReadyGiftAndLeavesTheOneNotReached()
+	{
+		const string gifts = "Map/uiLayer/DailyActivityPanel/viewCon/cloneTmplet(Clone)#5/GrowUpPanel/poolItems/parent/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The daily activity button's grow gift tab: a row per gift of the 20014 record, by its
+		// GrowGiftDataTbl row; the level 20 gift is not reached (state 0), so its button is off.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)/btnFunction");
+		GameRun.Click("Map/uiLayer/DailyActivityPanel/btnGrid/btnTmplet(Clone)#5");
+		Assert.True(GameRun.Until(() => GameRun.Label(gifts + "itemTemplate(Clone)/typeLabel") == "Level 10 gift"));
+		Assert.Equal("stone", GameRun.Label(gifts + "itemTemplate(Clone)/poolReward/parent/rewardTemplate(Clone)#2/commonItemSlot/txtItemName"));
+		Assert.False(GameRun.Shown(gifts + "itemTemplate(Clone)#2/getRewardBtn").GetComponent<UIButton>().isEnabled);
+
+		// Taken: 20015 with the gift's type; the new record marks it taken and its row goes.
+		GameRun.Click(gifts + "itemTemplate(Clone)/getRewardBtn");
+		Assert.True(GameRun.Until(() => GameRun.Shown(gifts + "itemTemplate(Clone)") == null));
+		Assert.Contains("recv 20015 GetGrowGiftReq {\"type\":1}", GameRun.Printed());
+		Assert.Equal("Level 20 gift", GameRun.Label(gifts + "itemTemplate(Clone)#2/typeLabel"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/DailyActivity/DailyActivityPanel");
+	}
+
+	[Fact]
+	public void TopUpTotalTabTakesAReachedRewardAndLeavesTheOneNotReached()
+	{
+		const string view = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#7/AccumulativeRechargeAct/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The events hub's top-up total tab (shown by the 20016 record): the amount and a row per
+		// reward of its RechargeConsumeActivityConfigTbl row; 500 is not reached, so its button is off.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#8/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)#7");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "moneyLab") == "[00ff00]300[ffd200]元[-]"));
+		Assert.Equal("Top up 500", GameRun.Label(view + "itemList/itemPrefab(Clone)#2/descLab"));
+		Assert.False(GameRun.Shown(view + "itemList/itemPrefab(Clone)#2/getRewardBtn").GetComponent<UIButton>().isEnabled);
+
+		// Taken: 20017 (its type and reward); the new record marks the reward taken.
+		PlayerLoopHost.Frames(2); // the rows' own scripts start (and bind their buttons)
+		GameRun.Click(view + "itemList/itemPrefab(Clone)/getRewardBtn");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "itemList/itemPrefab(Clone)/getRewardBtn/mLabel") == "已领取"));
+		Assert.Contains("recv 20017 ExchangeAccumulationRewardReq {\"type\":2,\"reward_id\":1}", GameRun.Printed());
+		Assert.DoesNotContain("\"reward_id\":2", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
 }
