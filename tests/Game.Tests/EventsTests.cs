@@ -127,6 +127,44 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WeekTakePanelSignsInLateSignsTakesTheAwardAndSendsTheGiftCode()
+	{
+		const string panel = "Map/uiLayer/WeekTakePanel/";
+		GameRun.ToTownPastGuide(Script);
+		PlayerLoopHost.Frames(100);
+
+		// The Reward button: the panel asks for the sign state; the server's day is Tuesday (2), so
+		// Monday and Tuesday take a press, the later days none; the SignDataTbl awards wait.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#5/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13061 PlayerSignStateReq") && GameRun.Label(panel + "txtDays") == "0"));
+		Assert.Equal("签到1次可领取", GameRun.Label(panel + "award1/qiaoDaoNum"));
+		Assert.False(GameRun.Shown(panel + "day3").GetComponent<UIButton>().isEnabled);
+
+		// Today signs in, Monday is signed late; each reply's sign state counts the days.
+		GameRun.Click(panel + "day2");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtDays") == "1"));
+		Assert.Contains("recv 13062 PlayerSignReq", GameRun.Printed());
+		GameRun.Click(panel + "day1");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtDays") == "2"));
+		Assert.Contains("recv 13063 PlayerSignPastReq {\"day_of_week\":1}", GameRun.Printed());
+
+		// The one-day award, then taken.
+		GameRun.Click(panel + "award1");
+		Assert.True(GameRun.Until(() => !GameRun.Shown(panel + "award1").GetComponent<UIImageButton>().isEnabled));
+		Assert.Contains("recv 13064 PlayerSignAwardReq {\"day_count\":1}", GameRun.Printed());
+
+		// An empty gift code: the hint, and nothing is sent; a typed one is sent.
+		GameRun.Click(panel + "btnCdk");
+		Assert.Equal("请输入激活码", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.DoesNotContain("recv 13085", GameRun.Printed());
+		GameRun.Type(panel + "inputCdk", "GIFT2023");
+		GameRun.Click(panel + "btnCdk");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Gift code accepted"));
+		Assert.Contains("recv 13085 PlayerCdkeyReq {\"cdk\":\"GIFT2023\"}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Reward/WeekTakePanel");
+	}
+
+	[Fact]
 	public void ActivityButtonOpensTheActivitiesPanelWithItsPages()
 	{
 		const string panel = "Map/uiLayer/ActivityPanel/";
