@@ -234,7 +234,7 @@ namespace NetProtocol
 
 	public enum ProtType
 	{
-		ONLINE_GET_REWARD_REQ = 13101,
+		ONLINE_GET_REWARD_REQ = 20023,
 		ONLINE_PANEL_INFO_QUERY_REQ = 20022,
 		ONLINE_PANEL_INFO_QUERY_RESP = 20022,
 	}
@@ -274,7 +274,7 @@ namespace NetProtocol
 		CMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY = 22001,
 		SMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY_RESP = 22001,
 		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_FREE_TIMES_RESP = 22005,
-		AS_WifiReward = 15,	// code unknown
+		AS_WifiReward = 13103,
 		MSG_GOODMOVEBAG2REPO_REQ = 15151,	// CommandCode.GOODS_MOVE_BAG_TO_STORE_REQ, the code of the body its callers send
 		MSG_GOODSADDGOODS_REQ = 17,	// code unknown
 		MSG_GOODSARRANGEPACKAGE_REQ = 15532,	// CommandCode.GOODS_SORT_REQ, the code of the body its callers send

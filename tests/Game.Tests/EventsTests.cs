@@ -96,7 +96,7 @@ public class EventsTests
 		// Taken: the next 20022 names reward 2, half an hour away, and the button waits for it.
 		GameRun.Click(gift + "nGetRewardBt");
 		Assert.True(GameRun.Until(() => GameRun.Label(gift + "nDesLable") == "Online 30 minutes"));
-		Assert.Contains("recv 13101", GameRun.Printed());
+		Assert.Contains("recv 20023 ActivityOnlineTimeRewardReq", GameRun.Printed());
 		PlayerLoopHost.Frame();
 		Assert.False(GameRun.Shown(gift + "nGetRewardBt").GetComponent<UIButton>().isEnabled);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
