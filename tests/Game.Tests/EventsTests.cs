@@ -79,6 +79,36 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void FestivalShopListsTheDiscountsAndBuysOne()
+	{
+		const string shop = Festival + "viewCon/cloneTmplet(Clone)#3/FestivalShop/grid/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The shop's tab asks for mall page 9; a row per good at its discount.
+		OpenFestivalPage("#8", "3");
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]2"));
+		Assert.Contains("recv 46000 MallShoplistReq {\"type\":9}", GameRun.Printed());
+		Assert.Equal("8折", GameRun.Label(shop + "festivalPrefab(Clone)/dicountLabel"));
+		PlayerLoopHost.Frames(5); // the rows' own scripts start (and bind their buttons)
+
+		// The sword's 2500 gold is more than the hero's 1000: the dialog's tip, nothing sent.
+		GameRun.Click(shop + "festivalPrefab(Clone)#2/btnBuy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.Equal("元宝不足", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.DoesNotContain("recv 46001", GameRun.Printed());
+		GameRun.Click("Map/uiLayer/ShowItemBuy/cancelButtion");
+
+		// The potion is bought; the reply's row has one left.
+		GameRun.Click(shop + "festivalPrefab(Clone)/btnBuy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]1"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":901,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
 	public void OnlineGiftShowsTheServersRewardAndTakesIt()
 	{
 		const string gift = Festival + "viewCon/cloneTmplet(Clone)/OnlineGift/";
