@@ -199,4 +199,65 @@ public class CharacterTests
 		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566 GodWeaponUpReq {\"cfg_id\":1}"));
 		Assert.Equal(1, Count(GameRun.Printed(), "recv 15566"));
 	}
+
+	[Fact]
+	public void RareWeaponIsActivatedOnceTheWeaponBeforeItIsUp()
+	{
+		const string view = "Map/uiLayer/RareComPanel/weaponView/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nRareProperty/nPowerLabel") == "250"));
+		// The storm bow wants the thunder axe at level 1: the code's hint and no request.
+		GameRun.Click(view + "nRightBt");
+		GameRun.Click(view + "nRightBt");
+		GameRun.Click(view + "nRightBt");
+		Assert.Equal("[b]storm bow", GameRun.Label(view + "nRareInfo/nNameLabel"));
+		GameRun.Click(view + "nRareProperty/nActiveBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足，无法激活."));
+
+		// The thunder axe wants the fire spear at level 1 and 100 bind coins, both there.
+		GameRun.Click(view + "nLeftBt");
+		Assert.Equal("fire spear: [00ff00]1/1[-]等级\n绑定金币: [00ff00]500/100[-]\n", GameRun.Label(view + "nRareProperty/nActiveConditionLabel"));
+		GameRun.Click(view + "nRareProperty/nActiveBt");
+		// The reply's weapons count the active thunder axe's power.
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nRareProperty/nPowerLabel") == "430"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15565 GodWeaponActReq {\"cfg_id\":3}"));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15565"));
+	}
+
+	[Fact]
+	public void RareWeaponAtItsTopLevelIsRefreshedWithAChosenCostThenKept()
+	{
+		const string view = "Map/uiLayer/RareComPanel/refreshView/nRareInfoView/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/RareComPanel/weaponView/nRareProperty/nPowerLabel") == "250"));
+		// The fire spear is at its top level: its button leads to the refresh view, which asks for 15569.
+		GameRun.Click("Map/uiLayer/RareComPanel/weaponView/nRightBt");
+		GameRun.Click("Map/uiLayer/RareComPanel/weaponView/nRareProperty/nGotoRefreshPanelBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "sunny_max_attack  15"));
+		Assert.Equal("fire spear", GameRun.Label("Map/uiLayer/RareComPanel/refreshView/nRareListView/nItem(Clone)#2/nNametxt"));
+		Assert.Equal("[00ff00]2/1", GameRun.Label(view + "nRareRefreshMode/nCGCostNumtxt"));
+
+		// No cost chosen: the code's hint and no request.
+		GameRun.Click(view + "nRareRefreshMode/nRefreshBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "请先选择刷新消耗材料."));
+		GameRun.Click(view + "nRareRefreshMode/nItem0/nTogglebt");
+		GameRun.Click(view + "nRareRefreshMode/nRefreshBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nRefreshLabel") == "[00ff00]+3[-]"));
+		Assert.Equal("[ff0000]-5[-]", GameRun.Label(view + "nItem(Clone)/nRefreshLabel"));
+		GameRun.Click(view + "nRareRefreshMode/nKeepBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "sunny_max_attack  18"));
+		Assert.Null(GameRun.Shown(view + "nRareRefreshMode/nKeepBt"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
+		string printed = GameRun.Printed();
+		Assert.Equal(1, Count(printed, "recv 15567 GodWeaponPracReq {\"cfg_id\":2,\"type\":0}"));
+		Assert.Equal(1, Count(printed, "recv 15567"));
+		Assert.Contains("recv 15568 GodWeaponSaveReq {\"cfg_id\":2}", printed);
+	}
 }

@@ -136,6 +136,8 @@ namespace UnityEngine
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
+				// "active=false": an object the prefab saves inactive (its scripts wake when the code shows it).
+				if (s == "active=false") { go.activeFlag = false; continue; }
 				int eq = s.IndexOf('=');
 				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), root); continue; }
 				Type t = Loop.FindType(s);
