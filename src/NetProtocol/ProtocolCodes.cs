@@ -274,7 +274,7 @@ namespace NetProtocol
 		CMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY = 22001,
 		SMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY_RESP = 22001,
 		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_FREE_TIMES_RESP = 22005,
-		AS_WifiReward = 13103,
+		AS_WifiReward = 13103,	// CommandCode.WIFI_REWARD_GET_REQ, the code ActivityManager hears the claim on (13103)
 		MSG_GOODMOVEBAG2REPO_REQ = 15151,	// CommandCode.GOODS_MOVE_BAG_TO_STORE_REQ, the code of the body its callers send
 		MSG_GOODSADDGOODS_REQ = 17,	// code unknown
 		MSG_GOODSARRANGEPACKAGE_REQ = 15532,	// CommandCode.GOODS_SORT_REQ, the code of the body its callers send
