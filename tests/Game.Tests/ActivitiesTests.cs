@@ -116,4 +116,29 @@ public class ActivitiesTests
 		Assert.DoesNotContain("\"reward_id\":2", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
 	}
+
+	[Fact]
+	public void FestivalSpendTotalTakesAReachedRewardAndSortsItLast()
+	{
+		const string view = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/viewCon/cloneTmplet(Clone)#4/AccumulativeConsume/nNewActivity/NewAccumulativeActivity/itemList/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The hub's festival tab, its spend total page (OperateActivityConfigTbl row 4): a row per
+		// reward by the 20024 record; 500 is not reached, so its button is off.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#8/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)#9");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/btnGrid/4");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "itemPrefab(Clone)/descLab") == "Spend 100"));
+		Assert.False(GameRun.Shown(view + "itemPrefab(Clone)#2/getRewardBtn").GetComponent<UIButton>().isEnabled);
+
+		// Taken: 20026 (type, reward, activity); the new record sorts the taken reward last, marked.
+		PlayerLoopHost.Frames(2); // the rows' own scripts start (and bind their buttons)
+		GameRun.Click(view + "itemPrefab(Clone)/getRewardBtn");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "itemPrefab(Clone)/descLab") == "Spend 500"));
+		Assert.Contains("recv 20026 AcumulativeConsumeRewardReq {\"type\":3,\"reward_id\":3,\"activity_id\":4}", GameRun.Printed());
+		Assert.NotNull(GameRun.Shown(view + "itemPrefab(Clone)#2/nOverSpr"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
 }
