@@ -141,4 +141,24 @@ public class ActivitiesTests
 		Assert.NotNull(GameRun.Shown(view + "itemPrefab(Clone)#2/nOverSpr"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
 	}
+
+	[Fact]
+	public void WifiGiftShowsTheRecordsRewardsAndItsClaimClosesIt()
+	{
+		const string panel = "Map/uiLayer/WifiActivityPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		Assert.True(GameRun.Until(() => ActivityManager.instance.WifiActivityData != null));
+		GameRun.Capture();
+
+		// The Wifi function button (FuncCfg 42, function 46): the 13102 record's rewards.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "grid/RewardTemplate(Clone)#2/txtItemName") == "stone"));
+
+		// The claim (on wifi, as the SDK stand-in reports): 13103, whose reply closes the panel.
+		GameRun.Click(panel + "btnGetReward");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/WifiActivityPanel") == null));
+		Assert.Contains("recv 13103 WifiRewardGetReq", GameRun.Printed());
+		Assert.Null(ActivityManager.instance.WifiActivityData);
+	}
 }
