@@ -198,6 +198,70 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftTransfersTheBladesStrengthenToTheHelmetUntilTheStonesRunOut()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page5/CraftPage5_Transfer/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage5");
+		// The worn blade (+2) is the base; the helmet (+0) receives it (DataStrengthenExtendTbl: a stone, 80%).
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("helmet[00ff00](Lv1)[-]", GameRun.Label(Page + "previewslot/txtItemName"));
+		Assert.Equal("[00ff00]1", GameRun.Label(Page + "nCostMetiValueLabel"));
+		GameRun.Click(Page + "btnTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "previewslot/txtStrengthen") == "+2"));
+		// The page lists the goods again half a second after the bag's update.
+		PlayerLoopHost.Frames(30);
+		Assert.Equal("helmet+2", GameRun.Label(Page + "nTransferCompleteView/nNameLabel"));
+		GameRun.Click(Page + "nTransferCompleteView/nConfirmBt");
+
+		// The helmet back to the blade: the stone is spent, the hint and no second request.
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("[ff0000]1", GameRun.Label(Page + "nCostMetiValueLabel"));
+		GameRun.Click(Page + "btnTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "材料不足，无法传承."));
+		Assert.Equal(1, GameRun.Printed().Split("recv 15570 EquipStrengthenExtendReq {\"extend_equip_id\":6008,\"equip_id\":6003,\"type\":0}").Length - 1);
+		Assert.Equal(1, GameRun.Printed().Split("recv 15570 ").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
+	public void CraftRefreshesTheBladesChosenPropertyWithTheSwordOnceOneIsChosenAndCancelsIt()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page6/CraftPage6_Refresh/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage6");
+		// The worn blade, then the bag's sword of its kind (DataReplaceTbl: 10 bind coin).
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.Equal("[ffffff]p_max_attack8[-]", GameRun.Label(Page + "nFirstPropertyView/nItem(Clone)/nPropertyLabel"));
+		Assert.Equal("[00ff00]10", GameRun.Label(Page + "nCostView/nItem(Clone)/nValuetxt"));
+
+		// No property chosen: the hint, nothing sent.
+		GameRun.Click(Page + "btnRefreshTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "请选择对应的属性."));
+		Assert.DoesNotContain("recv 15573 ", GameRun.Printed());
+
+		// The first property: the reply's new value shows once the wheel stops; cancel asks to undo it.
+		GameRun.Click(Page + "nFirstPropertyView/nItem(Clone)/nClickBt");
+		GameRun.Click(Page + "btnRefreshTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "nCompleteView/nLastPropertyLabel") == "[00ff00]p_max_attack +12"));
+		Assert.Equal("[ffffff]p_max_attack +8", GameRun.Label(Page + "nCompleteView/nBeforePropertyLabel"));
+		PlayerLoopHost.Frames(5);
+		GameRun.Click(Page + "nCompleteView/nCancelBt");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15574 EquipReplaceRenewReq {\"equip\":6008}")));
+		Assert.Contains("recv 15573 EquipReplaceReq {\"equip_id\":6008,\"equip_rep_id\":6002,\"index\":1}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";
