@@ -48,6 +48,31 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void BagQuickShopRecyclesTheChosenSwordButNothingWhenNoneIsChosen()
+	{
+		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		GameRun.Click(Bag + "btnQuickShop");
+		// Nothing chosen: nothing sent.
+		GameRun.Click(Shop + "btnQuickSold");
+		PlayerLoopHost.Frames(10);
+		Assert.DoesNotContain("recv 15800 ", GameRun.Printed());
+
+		// A bag good pressed while the quick shop shows goes into it, with what it yields (ResolvecfgTbl: 2 stones).
+		GameRun.Click(Bag + "bStorage/grid/slot1/btnCusSlot");
+		Assert.Equal("[00ff00]2", GameRun.Label(Shop + "storage/slotgrid/template(Clone)/numberLabel"));
+		GameRun.Click(Shop + "btnQuickSold");
+		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]2/3"));
+		Assert.Equal(1, GameRun.Printed().Split("recv 15800 GoodsDecomposeReq {\"id\":[6002]}").Length - 1);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/QuickShopPanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
 	public void WarehouseFromItsButtonTakesAGoodFromTheBagButNotIntoAFullBag()
 	{
 		const string Ware = "Map/uiLayer/WareHousePanel/nClone/WareHouseClonePanel/";
