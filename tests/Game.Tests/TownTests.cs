@@ -132,7 +132,7 @@ public class TownTests
 	}
 
 	[Fact]
-	public void ASkillOnTheBarHitsTheScriptsMonsterAndWhileItCoolsDownSendsNothing()
+	public void ASkillOnTheBarHitsTheScriptsMonsterWhileItCoolsDownSendsNothingAndATapThenWalks()
 	{
 		const string bar = "Map/birthPos/actionButtonGroup/";
 		const string wolf = "Map Root/PlayerLayer/30001Monster";
@@ -152,6 +152,12 @@ public class TownTests
 		GameRun.Click(bar + "btnSkill1");
 		GameRun.Until(() => false, 30);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001"));
+
+		// The attack ended on its clip's last frame: a tap two cells east walks the hero there.
+		Assert.False(PlayerManager.instance.isAttaking());
+		Vector2 start = PlayerManager.heroVO.curGridPos;
+		Tap(Hero, 2 * 0.09375f * Screen.height / 2f / Camera.main.orthographicSize, 0f);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Hero).transform.position == MapSceneManager.PathGrid.GetCellCenter((int)start.x + 2, (int)start.y)), "the hero did not walk");
 	}
 
 	/// A tap (EasyTouch's) at the screen point of an object on the map, or beside it on the ground.

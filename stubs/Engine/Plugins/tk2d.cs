@@ -62,11 +62,18 @@ public class tk2dSpriteAnimationFrame
 public class tk2dSpriteAnimation : MonoBehaviour
 {
 	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+	[System.NonSerialized] Dictionary<string, tk2dSpriteAnimationClip> blankClips = new Dictionary<string, tk2dSpriteAnimationClip>();
 
+	/// <summary>A library whose art is missing (a blank placeholder, no clips of its own) has a blank
+	/// one-frame clip under each name asked for, as the art's library has a clip per direction and action.</summary>
 	public tk2dSpriteAnimationClip GetClipByName(string name)
 	{
 		foreach (tk2dSpriteAnimationClip c in clips) if (c.name == name) return c;
-		return null;
+		if (clips.Length > 0) return null;
+		tk2dSpriteAnimationClip blank;
+		if (!blankClips.TryGetValue(name, out blank))
+			blankClips[name] = blank = new tk2dSpriteAnimationClip { name = name, frames = new[] { new tk2dSpriteAnimationFrame() } };
+		return blank;
 	}
 
 	public int GetClipIdByName(string name)
