@@ -309,10 +309,15 @@ public class PeopleTests
 		// The logs; the function button leads back to the guild, then the members and leave.
 		GameRun.Click(Info + "btnShowLog");
 		Assert.True(GameRun.Until(() => Shows(Ui + "GuildLogPanel/ListObj", "[00ff00]Cara[-] joined the guild")));
-		Open(Button, G + "ViewCon/GuildInfo");
+		// (One press: the function is open by now, and each showing of the page asks for the guild's
+		// details again, 40012, whose N-th requests the script answers.)
+		GameRun.Click(Button);
 		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GuildManager.instance.MemberInfoList.Count == 2));
 		GameRun.Click(Info + "btnManagerMember");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/txtName") == "Cara"));
+		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
+		// guild id was another; else the one the creation's push makes needless) and the one after
+		// leaving (the 7th, or the 8th when the entry asked).
 		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
 		GameRun.Click(Ui + "QuitGuildPanel/BtnOK");
 		Assert.True(GameRun.Until(() => PlayerManager.me.guild_id == 0 && GuildManager.instance.guildInfo == null && GameRun.Shown(Ui + "GuildApplyPanel") != null));
