@@ -136,12 +136,11 @@ public class WingNewPanel : Panel
     }
 
     /// <summary>
-    /// The refresh notification is sent before StartWingPage is set, so anything it triggers
-    /// synchronously still sees the previous page.
+    /// StartWingPage is set before the refresh notification, whose list build reads it.
     /// </summary>
     public override void _FunPanel(string funType)
     {
-        Facade.Instance.SendNotification("WING_REF_NEW_PANEL");
         StartWingPage = funType;
+        Facade.Instance.SendNotification("WING_REF_NEW_PANEL");
     }
 }

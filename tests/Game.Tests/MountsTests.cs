@@ -170,4 +170,51 @@ public class MountsTests
 		Assert.Contains("recv 26007 MountPutOnEquipReq {\"goods_id\":7001,\"mount_id\":1,\"cell\":1}", GameRun.Printed());
 		Assert.Contains("recv 26009 QueryMountSoulReq", GameRun.Printed());
 	}
+
+	[Fact]
+	public void WingPanelShowsTheServersWingsThenActivatesWearsUpgradesAndOnceUps()
+	{
+		const string wing = "Map/uiLayer/WingNewPanel/";
+		const string up = "Map/uiLayer/WingUpgradePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The Wing function button: a row per wing of the 28001 reply by its Wingcfgnew row.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
+		Assert.Equal("cloud wing", GameRun.Label(wing + "winglist/grid/slot0/txtName"));
+		Assert.Equal("flame wing", GameRun.Label(wing + "winglist/grid/slot1/txtName"));
+		Assert.Equal("20/25", GameRun.Label(wing + "winglist/grid/slot0/txtEXP"));
+
+		// Activate the flame wing with bind gold (28000 type 2): the reply's 28002 turns the panel to upgrading.
+		GameRun.Click(wing + "winglist/grid/slot1/btnActive");
+		GameRun.Click(up + "btnBindGoldActive");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "0/25"));
+		GameRun.Click(up + "btnClose");
+
+		// Wear it (28005): the reply's look marks its row worn.
+		GameRun.Click(wing + "btnWare");
+		Assert.True(GameRun.Until(() => GameRun.Shown(wing + "winglist/grid/slot1/MarkEquiped") != null));
+
+		// Upgrade the cloud wing with its feather (type 6), then the free once-up of its full star.
+		GameRun.Click(wing + "winglist/grid/slot0/btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtUpCost") == "1/1"));
+		GameRun.Click(up + "btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "25/25"));
+		GameRun.Click(up + "btnOnceUp");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "0/25"));
+
+		// No feather left and too little bind gold: the code's tip, and nothing is sent.
+		GameRun.Click(up + "btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "绑定元宝不足"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingUpgradePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
+
+		Assert.Contains("recv 28000 WingActiveNewReq {\"cfg_id\":110002,\"active_type\":2}", GameRun.Printed());
+		Assert.Contains("recv 28005 WingDressNewReq {\"cfg_id\":110002}", GameRun.Printed());
+		Assert.Contains("recv 28006 WingStarNewReq {\"cfg_id\":110001}", GameRun.Printed());
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 28003 WingUpgradeReq \\{\"cfg_id\":110001,\"upgrade_type\":6\\}"));
+		Assert.DoesNotContain("\"upgrade_type\":5", GameRun.Printed());
+	}
 }
