@@ -165,9 +165,14 @@ public class MountsTests
 		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "7"));
 		Assert.Equal("1300101", GameRun.Shown(equip + "slots/s1/icon").GetComponent<UISprite>().spriteName);
 
+		// The saddle left a cell free: the stirrup comes off (26008) to the bag, and the power drops.
+		GameRun.Click(equip + "slots/s2/btnSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/xx");
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "4"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
 		Assert.Contains("recv 26007 MountPutOnEquipReq {\"goods_id\":7001,\"mount_id\":1,\"cell\":1}", GameRun.Printed());
+		Assert.Contains("recv 26008 MountTakeOffEquipReq {\"goods_id\":7002}", GameRun.Printed());
 		Assert.Contains("recv 26009 QueryMountSoulReq", GameRun.Printed());
 	}
 
