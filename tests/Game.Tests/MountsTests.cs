@@ -146,11 +146,14 @@ public class MountsTests
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
 		GameRun.Capture();
 
-		// The equipment tab: the worn stirrup (15510 location 6) in slot 2, the bag's saddle, the power.
+		// The equipment tab: the worn stirrup (15510 location 6) in slot 2, the bag's saddle, the power
+		// and the attributes (its Goodscfg row's min and max by the Powercfg rows).
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
 		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#3");
 		Assert.True(GameRun.Until(() => GameRun.Shown(equip + "slots/s2/icon")?.GetComponent<UISprite>().spriteName == "1300201"));
-		Assert.Equal("3", GameRun.Label(equip + "nPowertxt"));
+		Assert.Equal("4", GameRun.Label(equip + "nPowertxt"));
+		Assert.Equal("Attack", GameRun.Label(equip + "nProperty/grid/propertyTemplate(Clone)/txtTitle"));
+		Assert.Equal("2-6", GameRun.Label(equip + "nProperty/grid/propertyTemplate(Clone)/txtValue"));
 		PlayerLoopHost.Frames(2); // the slots' Start binds their buttons
 
 		// Taking it off with the bag full: the code's tip, and nothing is sent.
@@ -162,13 +165,13 @@ public class MountsTests
 		// Equip the saddle (26007, cell 1): the reply's 15145 puts it in slot 1 and the power grows.
 		GameRun.Click(equip + "nStorage/slotgrid/template(Clone)/btnCusSlot");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/zb");
-		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "7"));
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "10"));
 		Assert.Equal("1300101", GameRun.Shown(equip + "slots/s1/icon").GetComponent<UISprite>().spriteName);
 
 		// The saddle left a cell free: the stirrup comes off (26008) to the bag, and the power drops.
 		GameRun.Click(equip + "slots/s2/btnSlot");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/xx");
-		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "4"));
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "6"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
 		Assert.Contains("recv 26007 MountPutOnEquipReq {\"goods_id\":7001,\"mount_id\":1,\"cell\":1}", GameRun.Printed());
