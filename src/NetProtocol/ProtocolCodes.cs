@@ -286,7 +286,7 @@ namespace NetProtocol
 		MSG_GOODSTAKEOFFGOODS_RESP = 15531,	// CommandCode.GOODS_UNLOAD_EQUIP_RESP, the code of the body its callers send
 		MSG_GOODSUSEGOODS_REQ = 15550,	// CommandCode.GOODS_USE_GOODS_REQ, the code of the body its callers send
 		MSG_REPOSITORYEXTEND_REQ = 15200,	// CommandCode.GOODS_BUY_CELL_REQ, the code of the body its callers send
-		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_SHOP_INFO_RESP = 27,	// code unknown
+		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_SHOP_INFO_RESP = 22004,	// CommandCode.MYSTERIOUS_LUCKY_CHANGE_RESP, the change MythManager.OnMythLuckyChangeResp answers
 	}
 
 	public enum ProtocolCmd

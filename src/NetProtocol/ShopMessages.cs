@@ -153,7 +153,7 @@ namespace NetProtocol
 	{
 		public string currency_type;
 		public int currency_value;
-		public int shopid;
+		public long shopid;
 		public long goodsid;
 		public int number;
 		public int cell;

@@ -168,7 +168,8 @@ public class MountsTests
 		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "10"));
 		Assert.Equal("1300101", GameRun.Shown(equip + "slots/s1/icon").GetComponent<UISprite>().spriteName);
 
-		// The saddle left a cell free: the stirrup comes off (26008) to the bag, and the power drops.
+		// The saddle left a cell free (the reply's 15140): the stirrup comes off (26008) to the bag, and the power drops.
+		Assert.True(GameRun.Until(() => !ManagerTemplate<ItemManager>.instance.isBackpackFull()));
 		GameRun.Click(equip + "slots/s2/btnSlot");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/xx");
 		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "6"));
@@ -224,5 +225,42 @@ public class MountsTests
 		Assert.Contains("recv 28006 WingStarNewReq {\"cfg_id\":110001}", GameRun.Printed());
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 28003 WingUpgradeReq \\{\"cfg_id\":110001,\"upgrade_type\":6\\}"));
 		Assert.DoesNotContain("\"upgrade_type\":5", GameRun.Printed());
+	}
+
+	[Fact]
+	public void MythShopTabShowsTheServersGoodsThenBuysAndRefreshes()
+	{
+		const string shop = "Map/uiLayer/ShopPanel/";
+		const string goods = shop + "pageScrollView/parent/itemTemplate(Clone)";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The Myth function button opens the mall's myth tab: the goods of the 22000 reply, a free refresh.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#13/btnFunction", goods + "#2/itemName");
+		Assert.Equal("potion", GameRun.Label(goods + "/itemName"));
+		Assert.Equal("40", GameRun.Label(goods + "/dPriceCP/Currency/value"));
+		Assert.Equal("[00ff00]本次免费[-]", GameRun.Label(shop + "mythZone/freeLabel"));
+
+		// Buy the potion (22003): the reply's 22000 marks it bought.
+		GameRun.Click(goods + "/buy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Shown(goods + "/hasBuy") != null));
+
+		// The horn costs gold the hero has not: the dialog's tip, and nothing is sent.
+		GameRun.Click(goods + "#2/buy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+		GameRun.Click("Map/uiLayer/ShowItemBuy/cancelButtion");
+
+		// The free refresh (22002): the reply's goods, and no free refresh left.
+		GameRun.Click(shop + "mythZone/refreshButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(goods + "/itemName") == "horn"));
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "mythZone/freeLabel") == ""));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
+
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 22003 MysteriousShopBuyReq"));
+		Assert.Contains("recv 22003 MysteriousShopBuyReq {\"which_shopid\":1}", GameRun.Printed());
+		Assert.Contains("recv 22002 MysteriousShopRefreshReq {\"refresh_way\":1}", GameRun.Printed());
 	}
 }
