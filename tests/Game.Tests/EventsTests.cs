@@ -79,6 +79,36 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void FestivalShopListsTheDiscountsAndBuysOne()
+	{
+		const string shop = Festival + "viewCon/cloneTmplet(Clone)#3/FestivalShop/grid/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		GameRun.Capture();
+
+		// The shop's tab asks for mall page 9; a row per good at its discount.
+		OpenFestivalPage("#8", "3");
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]2"));
+		Assert.Contains("recv 46000 MallShoplistReq {\"type\":9}", GameRun.Printed());
+		Assert.Equal("8折", GameRun.Label(shop + "festivalPrefab(Clone)/dicountLabel"));
+		PlayerLoopHost.Frames(5); // the rows' own scripts start (and bind their buttons)
+
+		// The sword's 2500 gold is more than the hero's 1000: the dialog's tip, nothing sent.
+		GameRun.Click(shop + "festivalPrefab(Clone)#2/btnBuy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.Equal("元宝不足", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.DoesNotContain("recv 46001", GameRun.Printed());
+		GameRun.Click("Map/uiLayer/ShowItemBuy/cancelButtion");
+
+		// The potion is bought; the reply's row has one left.
+		GameRun.Click(shop + "festivalPrefab(Clone)/btnBuy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]1"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":901,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
 	public void OnlineGiftShowsTheServersRewardAndTakesIt()
 	{
 		const string gift = Festival + "viewCon/cloneTmplet(Clone)/OnlineGift/";
@@ -96,7 +126,7 @@ public class EventsTests
 		// Taken: the next 20022 names reward 2, half an hour away, and the button waits for it.
 		GameRun.Click(gift + "nGetRewardBt");
 		Assert.True(GameRun.Until(() => GameRun.Label(gift + "nDesLable") == "Online 30 minutes"));
-		Assert.Contains("recv 13101", GameRun.Printed());
+		Assert.Contains("recv 20023 ActivityOnlineTimeRewardReq", GameRun.Printed());
 		PlayerLoopHost.Frame();
 		Assert.False(GameRun.Shown(gift + "nGetRewardBt").GetComponent<UIButton>().isEnabled);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
@@ -124,6 +154,44 @@ public class EventsTests
 		Assert.False(GameRun.Shown(panel + "clone_chicken/EatChicken/nEat").GetComponent<UIButton>().isEnabled);
 		Assert.True(GameRun.Until(() => RewardManager.instance.nChickenInfo.timestamp == 1699965000));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
+	}
+
+	[Fact]
+	public void WeekTakePanelSignsInLateSignsTakesTheAwardAndSendsTheGiftCode()
+	{
+		const string panel = "Map/uiLayer/WeekTakePanel/";
+		GameRun.ToTownPastGuide(Script);
+		PlayerLoopHost.Frames(100);
+
+		// The Reward button: the panel asks for the sign state; the server's day is Tuesday (2), so
+		// Monday and Tuesday take a press, the later days none; the SignDataTbl awards wait.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#5/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13061 PlayerSignStateReq") && GameRun.Label(panel + "txtDays") == "0"));
+		Assert.Equal("签到1次可领取", GameRun.Label(panel + "award1/qiaoDaoNum"));
+		Assert.False(GameRun.Shown(panel + "day3").GetComponent<UIButton>().isEnabled);
+
+		// Today signs in, Monday is signed late; each reply's sign state counts the days.
+		GameRun.Click(panel + "day2");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtDays") == "1"));
+		Assert.Contains("recv 13062 PlayerSignReq", GameRun.Printed());
+		GameRun.Click(panel + "day1");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "txtDays") == "2"));
+		Assert.Contains("recv 13063 PlayerSignPastReq {\"day_of_week\":1}", GameRun.Printed());
+
+		// The one-day award, then taken.
+		GameRun.Click(panel + "award1");
+		Assert.True(GameRun.Until(() => !GameRun.Shown(panel + "award1").GetComponent<UIImageButton>().isEnabled));
+		Assert.Contains("recv 13064 PlayerSignAwardReq {\"day_count\":1}", GameRun.Printed());
+
+		// An empty gift code: the hint, and nothing is sent; a typed one is sent.
+		GameRun.Click(panel + "btnCdk");
+		Assert.Equal("请输入激活码", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		Assert.DoesNotContain("recv 13085", GameRun.Printed());
+		GameRun.Type(panel + "inputCdk", "GIFT2023");
+		GameRun.Click(panel + "btnCdk");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Gift code accepted"));
+		Assert.Contains("recv 13085 PlayerCdkeyReq {\"cdk\":\"GIFT2023\"}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Reward/WeekTakePanel");
 	}
 
 	[Fact]
