@@ -128,9 +128,10 @@ public class AuctionManager : ManagerTemplate<AuctionManager> {
 		if( (int)args[ 0 ] == 0 )
 		{
 			SellHallView panel = ManagerTemplate<UIManager>.instance.getPanel(ResConfig.SELL_HALL_PANEL) as SellHallView;
-			// The storage view is refreshed without a null check, so this relies on the sell hall
-			// panel being open when the listing reply arrives.
-			panel.UpdatePart<SellConfigView>(new object[]{SellConfigView.UpdateType.UpdataStorage});
+			// The storage view is refreshed only if the sell hall panel is open, as its siblings do.
+			if( panel != null){
+				panel.UpdatePart<SellConfigView>(new object[]{SellConfigView.UpdateType.UpdataStorage});
+			}
 		}
 	}
 	

@@ -41,7 +41,7 @@ namespace GameProtocol
 	}
 	public enum Misc
 	{
-		PlayerInfoUpdate = 1,	// code unknown
+		PlayerInfoUpdate = 13018,	// PlayerChangeAttributeForInt64Resp, the player info update ShopComInfoView hears
 	}
 }
 
