@@ -172,4 +172,53 @@ public class TradeTests
 		UIManager.instance.CloseUIPanel("UI/Prefab/Common/ShowItemBuy");
 		UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
 	}
+	[Fact]
+	public void TradeWithAPlayerAddsGoodsLocksAcceptsAndTheGoodsMoveByTheReplies()
+	{
+		ToTown();
+		// A chat row's player (13004) opens the interaction menu; its trade button invites him (41000),
+		// and his acceptance (41005) opens the trade with the bag's unbound goods beside it.
+		GameRun.Click("Map/birthPos/chatpart/btnChat");
+		GameRun.Click(UI + "ChatPanel/ListParent/000/btnCheckPlayer");
+		// The menu binds its buttons in its Start, the frame after it shows.
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "PlayerInteractionPanel/btnTrade") != null));
+		GameRun.Until(() => false, 2);
+		GameRun.Click(UI + "PlayerInteractionPanel/btnTrade");
+		string trade = UI + "TradePanel/", bag = UI + "TradBackPanel/storage/slotgrid/template(Clone)";
+		Assert.True(GameRun.Until(() => GameRun.Label(trade + "TradeFrePlayName") == "Bram"));
+		Assert.Contains("recv 41000 TransactionRequestReq {\"player_id\":2002}", GameRun.Printed());
+		GameRun.Until(() => false, 5);
+
+		// Four goods fill this side (41002 each; the reply shows his horn); a fifth is refused.
+		GameRun.Click(bag + "/btnCusSlot");
+		Assert.True(GameRun.Until(() => GameRun.Shown(trade + "IconList0/icon").GetComponent<UISprite>().spriteName == "207006"));
+		for (int i = 2; i <= 5; i++) GameRun.Click(bag + "#" + i + "/btnCusSlot");
+		Assert.Equal("Your side of the trade is full", GameRun.Label(UI + "Tip/txtTips"));
+		Assert.True(GameRun.Until(() => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41002 ").Count == 4));
+		Assert.Contains("recv 41002 TransactionGoods {\"id\":5003,\"gid\":1100102,\"num\":1,", GameRun.Printed());
+		// The last one taken back (41010), then lock (41003 state 1); his lock shows the confirm.
+		GameRun.Click(trade + "IconList7/commonItemSlot/btnSlot");
+		Assert.Equal("null", GameRun.Shown(trade + "IconList7/icon").GetComponent<UISprite>().spriteName);
+		GameRun.Click(trade + "LockBT");
+		GameRun.Click(trade + "EnterObject");
+		Assert.True(GameRun.Until(() => GameRun.Shown(trade + "IconList0") == null));
+		Assert.Contains("recv 41010 TransactionCancelGoodsReq {\"postion\":3}", GameRun.Printed());
+		Assert.Contains("recv 41003 TransactionRefreshStateResp {\"state\":2}", GameRun.Printed());
+		// The finish (41011) closes it and the bag update moves the goods: the horn in, the great sword out.
+		Assert.True(GameRun.Until(() => ItemManager.instance.BackpackList.Exists(e => e.miteminfo.id == 7001)));
+		Assert.DoesNotContain(ItemManager.instance.BackpackList, e => e.miteminfo.id == 5003);
+
+		// His invite (41006) as an instant message: accepting it (41001) opens the trade; closing cancels it (41004).
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "InstantMessageButton/btnOpenMsgPanel") != null));
+		GameRun.Until(() => false, 5);
+		GameRun.Click(UI + "InstantMessageButton/btnOpenMsgPanel");
+		GameRun.Until(() => false, 5);
+		GameRun.Click(UI + "InstantMessagePanel/messageContainer/grid/template(Clone)/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Label(trade + "TradeFrePlayName") == "Bram"));
+		Assert.Contains("recv 41001 TransactionResponseReq {\"player_id\":2002,\"response\":1}", GameRun.Printed());
+		GameRun.Until(() => false, 5);
+		GameRun.Click(trade + "btnClose");
+		Assert.True(GameRun.Until(() => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41004 ").Count == 2));
+		Assert.Null(GameRun.Shown(trade + "LockBT"));
+	}
 }
