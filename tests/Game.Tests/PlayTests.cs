@@ -232,6 +232,40 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void DungeonsFromTheTownButtonSweepEnterAndQuitByTheMapButton()
+	{
+		InTown();
+		const string panel = "Map/uiLayer/DungeonsPanel/", plane = panel + "nNewChaptePlanePrefab/NewChaptePlane/", start = panel + "nStartPanel/DungeonStartPanel/";
+
+		// The town's dungeon button opens the panel on the server's current chapter: a button per
+		// dungeon of the chapter's rows, the first one cleared (32007), the next one open.
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMainDun");
+		Assert.True(GameRun.Until(() => GameRun.Label(plane + "tempDungeonBT(Clone)#2/nameUI") == "wolf den"));
+		Assert.Equal("2", GameRun.Label(panel + "nTempChpeateBtClonePrefab/ChaptersBT(Clone)/XingNumUI"));
+
+		// The first dungeon's start panel sweeps it once (32015): the reply's awards fill the sweep's first row.
+		GameRun.Click(plane + "tempDungeonBT(Clone)");
+		Assert.Equal("old road", GameRun.Label(start + "nTempLate/PanelBG/txtTitle"));
+		GameRun.Click(start + "nShaoDangMin");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "nShaoDangPlane/DungeonShaoDangPlane/nTempItem(Clone)/item1/commonItemSlot/txtItemName") == "potion"));
+
+		// Its enter takes the hero there (32001); the dungeon map's quit button and the question's OK bring it back.
+		GameRun.Click(plane + "tempDungeonBT(Clone)");
+		GameRun.Click(start + "btnEnter");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20101001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane/btnQuitOK") != null));
+		GameRun.Click("Map/birthPos/subMenuGroup/mapFuncCon/DungeonMapFunction#2/btnQuitMap");
+		GameRun.Until(() => false, 5);
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane") == null));
+		LeaveTown();
+
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 32015 DungeonMainLineOneKeyReq {\"dungeon\":20101,\"layer\":0,\"times\":1}", printed);
+		Assert.Contains("recv 32001 DungeonEnterReq {\"dungeon_id\":20101,\"dungeon_layer\":0}", printed);
+		Assert.Contains("recv 32002 ", printed);
+	}
+
+	[Fact]
 	public void DailyActivityTakesTheDayRewardAndTheOnlineReward()
 	{
 		InTown();
