@@ -232,7 +232,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void DungeonsFromTheTownButtonSweepEnterAndQuitByTheMapButton()
+	public void DungeonsFromTheTownButtonSweepEnterQuitByTheMapButtonAndTheBossHome()
 	{
 		InTown();
 		const string panel = "Map/uiLayer/DungeonsPanel/", plane = panel + "nNewChaptePlanePrefab/NewChaptePlane/", start = panel + "nStartPanel/DungeonStartPanel/";
@@ -257,9 +257,18 @@ public class PlayTests
 		GameRun.Until(() => false, 5);
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane") == null));
+
+		// The chapter's boss home entry (open all day by its ActiveSceneTime row) asks to go there
+		// (32020); the reply's map change takes the hero to the boss map.
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMainDun");
+		GameRun.Click(panel + "nExperBT3");
+		Assert.Equal("[00ff00]00:00-24:00[-]", GameRun.Label(panel + "nBossHomePlane/DungeonBossPanel/nTime"));
+		GameRun.Click(panel + "nBossHomePlane/DungeonBossPanel/btnEnter");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20199001));
 		LeaveTown();
 
 		string printed = GameRun.Printed();
+		Assert.Contains("recv 32020 DungeonMainLineTransferBossReq {\"chapter\":1}", printed);
 		Assert.Contains("recv 32015 DungeonMainLineOneKeyReq {\"dungeon\":20101,\"layer\":0,\"times\":1}", printed);
 		Assert.Contains("recv 32001 DungeonEnterReq {\"dungeon_id\":20101,\"dungeon_layer\":0}", printed);
 		Assert.Contains("recv 32002 ", printed);
