@@ -123,8 +123,11 @@ public class TradeTests
 	public void CheapShopListsTheDayOffersBuysOneAndRefusesTooLittleGold()
 	{
 		ToTown();
-		// As the seven-day page's button (and an NPC's function with extra 1) opens it: the day offers.
-		UIManager.instance.ShowUIPanel("UI/Prefab/Npc/CheaPanel", true, "1", 0, null, 100);
+		// The Activity function button, then the seven-day page's sales button: the day offers.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#6/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "ActivityPanel/sevenDaysPage/btnJumpTimeSales") != null));
+		GameRun.Until(() => false, 5);
+		GameRun.Click(UI + "ActivityPanel/sevenDaysPage/btnJumpTimeSales");
 		string row = UI + "CheaPanel/tempCheaOb(Clone)";
 		Assert.True(GameRun.Until(() => GameRun.Label(row + "/ItemEndJie") == "100"));
 		Assert.Contains("recv 46000 MallShoplistReq {\"type\":5}", GameRun.Printed());
