@@ -232,7 +232,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void DungeonsFromTheTownButtonSweepEnterQuitByTheMapButtonAndTheBossHome()
+	public void DungeonsFromTheTownButtonSweepEnterQuitByTheMapButtonTheBossHomeAndTheGoldenMine()
 	{
 		InTown();
 		const string panel = "Map/uiLayer/DungeonsPanel/", plane = panel + "nNewChaptePlanePrefab/NewChaptePlane/", start = panel + "nStartPanel/DungeonStartPanel/";
@@ -265,6 +265,12 @@ public class PlayTests
 		Assert.Equal("[00ff00]00:00-24:00[-]", GameRun.Label(panel + "nBossHomePlane/DungeonBossPanel/nTime"));
 		GameRun.Click(panel + "nBossHomePlane/DungeonBossPanel/btnEnter");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20199001));
+
+		// The golden mine's double time (13326 state 1) asks whether to go; its OK sends the mine's enter (12006) and closes.
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq") && GameRun.Shown("Map/uiLayer/TipsPanel") == null));
 		LeaveTown();
 
 		string printed = GameRun.Printed();
