@@ -41,7 +41,7 @@ namespace GameProtocol
 	}
 	public enum Misc
 	{
-		PlayerInfoUpdate = 1,	// code unknown
+		PlayerInfoUpdate = 13018,	// PlayerChangeAttributeForInt64Resp, the player info update ShopComInfoView hears
 	}
 }
 
@@ -266,7 +266,7 @@ namespace NetProtocol
 		C_S_ActiveRankDataReq = 20003,
 		ACTIVITY_EXCHANGE = 20006,
 		GrowGiftInfoResp = 20014,
-		AccumulationReq = 20015,
+		AccumulationReq = 20017,	// CommandCode.EXCHANGE_ACCUMULATION_REWARD_REQ, the code of the body its callers send
 		GrowGiftReq = 20015,
 		AcumulativeConsumeRewardReq = 20026,
 		CMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_TIMES = 22000,
@@ -274,7 +274,7 @@ namespace NetProtocol
 		CMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY = 22001,
 		SMSG_GET_WORLD_BOSS_MYSTERIOUS_SHOP_LUCKY_RESP = 22001,
 		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_FREE_TIMES_RESP = 22005,
-		AS_WifiReward = 13103,
+		AS_WifiReward = 13103,	// CommandCode.WIFI_REWARD_GET_REQ, the code ActivityManager hears the claim on (13103)
 		MSG_GOODMOVEBAG2REPO_REQ = 15151,	// CommandCode.GOODS_MOVE_BAG_TO_STORE_REQ, the code of the body its callers send
 		MSG_GOODSADDGOODS_REQ = 17,	// code unknown
 		MSG_GOODSARRANGEPACKAGE_REQ = 15532,	// CommandCode.GOODS_SORT_REQ, the code of the body its callers send
@@ -286,7 +286,7 @@ namespace NetProtocol
 		MSG_GOODSTAKEOFFGOODS_RESP = 15531,	// CommandCode.GOODS_UNLOAD_EQUIP_RESP, the code of the body its callers send
 		MSG_GOODSUSEGOODS_REQ = 15550,	// CommandCode.GOODS_USE_GOODS_REQ, the code of the body its callers send
 		MSG_REPOSITORYEXTEND_REQ = 15200,	// CommandCode.GOODS_BUY_CELL_REQ, the code of the body its callers send
-		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_SHOP_INFO_RESP = 27,	// code unknown
+		SMSG_REFRESH_WORLD_BOSS_MYSTERIOUS_SHOP_INFO_RESP = 22004,	// CommandCode.MYSTERIOUS_LUCKY_CHANGE_RESP, the change MythManager.OnMythLuckyChangeResp answers
 	}
 
 	public enum ProtocolCmd
