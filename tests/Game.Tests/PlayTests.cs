@@ -271,6 +271,7 @@ public class PlayTests
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq") && GameRun.Shown("Map/uiLayer/TipsPanel") == null));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
 		LeaveTown();
 
 		string printed = GameRun.Printed();
