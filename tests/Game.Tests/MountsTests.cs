@@ -146,11 +146,14 @@ public class MountsTests
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
 		GameRun.Capture();
 
-		// The equipment tab: the worn stirrup (15510 location 6) in slot 2, the bag's saddle, the power.
+		// The equipment tab: the worn stirrup (15510 location 6) in slot 2, the bag's saddle, the power
+		// and the attributes (its Goodscfg row's min and max by the Powercfg rows).
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
 		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#3");
 		Assert.True(GameRun.Until(() => GameRun.Shown(equip + "slots/s2/icon")?.GetComponent<UISprite>().spriteName == "1300201"));
-		Assert.Equal("3", GameRun.Label(equip + "nPowertxt"));
+		Assert.Equal("4", GameRun.Label(equip + "nPowertxt"));
+		Assert.Equal("Attack", GameRun.Label(equip + "nProperty/grid/propertyTemplate(Clone)/txtTitle"));
+		Assert.Equal("2-6", GameRun.Label(equip + "nProperty/grid/propertyTemplate(Clone)/txtValue"));
 		PlayerLoopHost.Frames(2); // the slots' Start binds their buttons
 
 		// Taking it off with the bag full: the code's tip, and nothing is sent.
@@ -162,12 +165,102 @@ public class MountsTests
 		// Equip the saddle (26007, cell 1): the reply's 15145 puts it in slot 1 and the power grows.
 		GameRun.Click(equip + "nStorage/slotgrid/template(Clone)/btnCusSlot");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/zb");
-		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "7"));
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "10"));
 		Assert.Equal("1300101", GameRun.Shown(equip + "slots/s1/icon").GetComponent<UISprite>().spriteName);
 
+		// The saddle left a cell free (the reply's 15140): the stirrup comes off (26008) to the bag, and the power drops.
+		Assert.True(GameRun.Until(() => !ManagerTemplate<ItemManager>.instance.isBackpackFull()));
+		GameRun.Click(equip + "slots/s2/btnSlot");
+		GameRun.Click("Map/uiLayer/NewNoramlTips/xx");
+		Assert.True(GameRun.Until(() => GameRun.Label(equip + "nPowertxt") == "6"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
 
 		Assert.Contains("recv 26007 MountPutOnEquipReq {\"goods_id\":7001,\"mount_id\":1,\"cell\":1}", GameRun.Printed());
+		Assert.Contains("recv 26008 MountTakeOffEquipReq {\"goods_id\":7002}", GameRun.Printed());
 		Assert.Contains("recv 26009 QueryMountSoulReq", GameRun.Printed());
+	}
+
+	[Fact]
+	public void WingPanelShowsTheServersWingsThenActivatesWearsUpgradesAndOnceUps()
+	{
+		const string wing = "Map/uiLayer/WingNewPanel/";
+		const string up = "Map/uiLayer/WingUpgradePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The Wing function button: a row per wing of the 28001 reply by its Wingcfgnew row.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
+		Assert.Equal("cloud wing", GameRun.Label(wing + "winglist/grid/slot0/txtName"));
+		Assert.Equal("flame wing", GameRun.Label(wing + "winglist/grid/slot1/txtName"));
+		Assert.Equal("20/25", GameRun.Label(wing + "winglist/grid/slot0/txtEXP"));
+
+		// Activate the flame wing with bind gold (28000 type 2): the reply's 28002 turns the panel to upgrading.
+		GameRun.Click(wing + "winglist/grid/slot1/btnActive");
+		GameRun.Click(up + "btnBindGoldActive");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "0/25"));
+		GameRun.Click(up + "btnClose");
+
+		// Wear it (28005): the reply's look marks its row worn.
+		GameRun.Click(wing + "btnWare");
+		Assert.True(GameRun.Until(() => GameRun.Shown(wing + "winglist/grid/slot1/MarkEquiped") != null));
+
+		// Upgrade the cloud wing with its feather (type 6), then the free once-up of its full star.
+		GameRun.Click(wing + "winglist/grid/slot0/btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtUpCost") == "1/1"));
+		GameRun.Click(up + "btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "25/25"));
+		GameRun.Click(up + "btnOnceUp");
+		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "0/25"));
+
+		// No feather left and too little bind gold: the code's tip, and nothing is sent.
+		GameRun.Click(up + "btnUpgrade");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "绑定元宝不足"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingUpgradePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
+
+		Assert.Contains("recv 28000 WingActiveNewReq {\"cfg_id\":110002,\"active_type\":2}", GameRun.Printed());
+		Assert.Contains("recv 28005 WingDressNewReq {\"cfg_id\":110002}", GameRun.Printed());
+		Assert.Contains("recv 28006 WingStarNewReq {\"cfg_id\":110001}", GameRun.Printed());
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 28003 WingUpgradeReq \\{\"cfg_id\":110001,\"upgrade_type\":6\\}"));
+		Assert.DoesNotContain("\"upgrade_type\":5", GameRun.Printed());
+	}
+
+	[Fact]
+	public void MythShopTabShowsTheServersGoodsThenBuysAndRefreshes()
+	{
+		const string shop = "Map/uiLayer/ShopPanel/";
+		const string goods = shop + "pageScrollView/parent/itemTemplate(Clone)";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		GameRun.Capture();
+
+		// The Myth function button opens the mall's myth tab: the goods of the 22000 reply, a free refresh.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#13/btnFunction", goods + "#2/itemName");
+		Assert.Equal("potion", GameRun.Label(goods + "/itemName"));
+		Assert.Equal("40", GameRun.Label(goods + "/dPriceCP/Currency/value"));
+		Assert.Equal("[00ff00]本次免费[-]", GameRun.Label(shop + "mythZone/freeLabel"));
+
+		// Buy the potion (22003): the reply's 22000 marks it bought.
+		GameRun.Click(goods + "/buy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Shown(goods + "/hasBuy") != null));
+
+		// The horn costs gold the hero has not: the dialog's tip, and nothing is sent.
+		GameRun.Click(goods + "#2/buy");
+		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+		GameRun.Click("Map/uiLayer/ShowItemBuy/cancelButtion");
+
+		// The free refresh (22002): the reply's goods, and no free refresh left.
+		GameRun.Click(shop + "mythZone/refreshButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(goods + "/itemName") == "horn"));
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "mythZone/freeLabel") == ""));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
+
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 22003 MysteriousShopBuyReq"));
+		Assert.Contains("recv 22003 MysteriousShopBuyReq {\"which_shopid\":1}", GameRun.Printed());
+		Assert.Contains("recv 22002 MysteriousShopRefreshReq {\"refresh_way\":1}", GameRun.Printed());
 	}
 }
