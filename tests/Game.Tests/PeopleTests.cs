@@ -285,8 +285,18 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "Enter a guild name"));
 		Assert.DoesNotContain("recv 40003", GameRun.Printed());
 		GameRun.Type(Ui + "CreateGuildPanel/txtNameInput", "Pine");
+		// Each asking for the guild (40001, 40012, 40013 in a row) is answered late on a busy machine,
+		// and a late answer puts the old notice back or empties the members: the test goes on once
+		// the server has answered the asking it has seen and the game has handled each list and details.
+		int asked = Count("recv 40013"), details = 0, lists = 0, sentDetails = Count("send 40012 "), sentLists = Count("send 40001 ");
+		EventListener onDetails = args => details++, onList = args => lists++;
+		EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", onDetails, false, false);
+		EventManager.instance.AddEventListener(EventManager.instance, "GET_MEMBER_LIST_COMP", onList, false, false);
+		System.Func<int, bool> answered = n => Count("recv 40013") >= n && Count("recv 40013") == Count("recv 40012")
+			&& details == Count("send 40012 ") - sentDetails && lists == Count("send 40001 ") - sentLists;
 		GameRun.Click(Ui + "CreateGuildPanel/BtnCreate");
-		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GameRun.Label(Info + "TxtMyPosition") == "Leader"));
+		// (The creation asks three times: its reply, the page's showing, the guild id's change.)
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GameRun.Label(Info + "TxtMyPosition") == "Leader" && answered(asked + 3)));
 		PlayerLoopHost.Frame(); // the page binds its buttons as it starts
 
 		// The notice, then the upgrade (level 2: the fund drops to the server's 3000).
@@ -311,8 +321,11 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => Shows(Ui + "GuildLogPanel/ListObj", "[00ff00]Cara[-] joined the guild")));
 		// (One press: the function is open by now, and each showing of the page asks for the guild's
 		// details again, 40012, whose N-th requests the script answers.)
+		asked = Count("recv 40013");
 		GameRun.Click(Button);
-		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && GuildManager.instance.MemberInfoList.Count == 2));
+		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtName") == "Pine" && answered(asked + 1) && GuildManager.instance.MemberInfoList.Count == 2));
+		EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", onDetails);
+		EventManager.instance.RemoveEventListener(EventManager.instance, "GET_MEMBER_LIST_COMP", onList);
 		GameRun.Click(Info + "btnManagerMember");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/txtName") == "Cara"));
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
