@@ -49,7 +49,10 @@ public class MeridiansPanel : Panel {
 	
 	private void BindBtnListFunction()
 	{
-
+		for(int i=0 ; i<btnlist.Count ; i++){
+			Pool.GetComponent<UIEventListener>(btnlist[i]).onClick = OnClickbtnMM;
+		}
+		Pool.GetComponent<UIEventListener>(mainpage.transform.Find("btnPractice")).onClick = OnClickbtnPractice;
 	}
 	
 	private void OnClickbtnMM(GameObject go)
@@ -367,12 +370,18 @@ public class MeridiansPanel : Panel {
 		yield return 0;
 	}
 	
+	/// <summary>
+	/// Asks the server to open the practice the last 17000 reply names.
+	/// </summary>
 	private void OnClickbtnPractice(GameObject go)
 	{
-		
+		PracticeOpenReq body = new PracticeOpenReq();
+		body.id = PlayerManager.practice.id;
+		Facade.Instance.SendNotification(MeridiansCommand.NAME, body, MeridiansNotes.MERIDIANS_REQ_OPEN_PRACTICE);
 	}
 	
 	public void UpdatePraticeInfo(PracticeQueryResp info)
 	{
+		baseTxt.text = info.level.ToString();
 	}
 }

@@ -18,6 +18,8 @@ namespace NetProtocol
 
 	public class PracticeQueryResp
 	{
+		public int id;
+		public int level;
 	}
 
 	public class PracticeProgress

@@ -71,6 +71,26 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void MeridianPracticeIsOpenedThenPractisedOnce()
+	{
+		const string panel = "Map/uiLayer/MeridiansPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#5/btnFunction");
+		// The 17000 reply's practice 10001 at level 0; each press's reply pushes 17000 with the new level.
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "baseTxt") == "0"));
+		GameRun.Click(panel + "mainpage/btnPractice");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "baseTxt") == "1"));
+		GameRun.Click(panel + "mainpage/mm1");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "baseTxt") == "2"));
+		GameRun.Click(panel + "btnClose");
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 17001 PracticeOpenReq {\"id\":10001}", printed);
+		Assert.Contains("recv 17002 PracticeOpenReq {\"id\":10001}", printed);
+	}
+
+	[Fact]
 	public void GemIsFedOnceAndALockedGemIsRefusedThenUnlocked()
 	{
 		const string panel = "Map/uiLayer/GemPanel/";
