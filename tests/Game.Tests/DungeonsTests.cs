@@ -82,19 +82,26 @@ public class DungeonsTests
 		Assert.Contains("recv 13087 GetPracticeInfoReq {\"para\":101}", printed);
 		Assert.Contains("recv 13088 GetPracticePlayerDetailReq {\"player_ids\":[2001]}", printed);
 
-		// A monster's seat cannot be robbed (nothing sent); occupying it sends 13090.
+		// A monster's seat cannot be robbed (nothing sent); occupying it sends 13090, whose reply's
+		// fight against the wolf ends in the result, and the new record leaves 7 robberies.
 		GameRun.Click(Exp + "nTempPeopleItem(Clone)/nRoleBT");
 		GameRun.Click(ExpAsk + "nBtTwo");
 		Assert.True(Tipped("怪物无法掠夺"));
 		Assert.DoesNotContain("recv 13094", GameRun.Printed());
 		GameRun.Click(ExpAsk + "nBtOne");
-		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "nLabTimece") == "7"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "AnimatPlane/nTurnBaseFightViewTemp(Clone)/TargetPlayerView/playerName") == "wolf"));
+		Assert.True(GameRun.Until(() => GameRun.Label(ExpAsk + "nDec0") == "恭喜您占领成功", 3000));
+		GameRun.Click(ExpAsk + "nBtOne");
+		Assert.Equal("7", GameRun.Label(Exp + "nLabTimece"));
 
-		// Robbing Borin (13094): the reply's wait shows red; clearing it for 10 bound gold (13092)
-		// and buying a robbery (13093, VIP privilege 19) change the page again.
+		// Robbing Borin (13094): the fight's result shows the reply's experience and the record's
+		// wait shows red; clearing it for 10 bound gold (13092) and buying a robbery (13093, VIP
+		// privilege 19) change the page again.
 		GameRun.Click(Exp + "nTempPeopleItem(Clone)#2/nRoleBT");
 		GameRun.Click(ExpAsk + "nBtTwo");
-		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "nExpNextTime") == "[ff0000]01:00:00"));
+		Assert.True(GameRun.Until(() => GameRun.Label(ExpAsk + "nDec0") == "恭喜您掠夺成功\n获取了120点经验", 3000));
+		GameRun.Click(ExpAsk + "nBtOne");
+		Assert.Equal("[ff0000]01:00:00", GameRun.Label(Exp + "nExpNextTime"));
 		GameRun.Click(Exp + "nVipBt");
 		Assert.Equal("花费10绑定元宝清除CD", GameRun.Label(ExpAsk + "nDec0"));
 		GameRun.Click(ExpAsk + "nBtTwo");
