@@ -1,7 +1,8 @@
 // The dungeon module's other pages through the game's own classes against the Server stand-in with
 // tests/data/dungeons.json, each opened from the town's dungeon button as a player opens it: the
 // chapter reward, the entry count's reset and the stamina purchase; the experience page (practice
-// seats); the outdoor map's transfer with its boss count, and the PK call's enter.
+// seats); the outdoor map's transfer with its boss count, and the PK call's enter (and the PK tab's
+// level check).
 using PrireLin.Managers;
 using UnityEngine;
 using Xunit;
@@ -135,6 +136,16 @@ public class DungeonsTests
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32003 PkMapEnterReq")));
+
+		// The exciting events' PK tab (open by that stage, its time from the ActiveSceneTime row of
+		// type 13) keeps a hero below level 40 out: a tip, nothing sent.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#7/btnFunction");
+		GameRun.Click("Map/uiLayer/ExcitingActPanel/nKingOfPkTog");
+		Assert.StartsWith("[E7E7E7]20:00~20:30[-]", GameRun.Label("Map/uiLayer/ExcitingActPanel/clone_kingOfPk/KingOfPk/activityTime"));
+		GameRun.Click("Map/uiLayer/ExcitingActPanel/clone_kingOfPk/KingOfPk/btnEnter");
+		Assert.True(Tipped("玩家等级未达要求"));
+		Assert.Single(GameRun.Printed().Split("recv 32003 ")[1..]);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 12602 MapBossCountReq {\"scene_id\":20101001}", printed);
