@@ -272,9 +272,12 @@ public class PlayTests
 		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq") && GameRun.Shown("Map/uiLayer/TipsPanel") == null));
 
-		// Leaving the boss home (the boss home HUD's quit OK) sends the boss map's quit (32021, as the map
-		// button's quit for that scene type does); the reply's map change brings the hero back.
-		Facade.Instance.SendNotification(DungeonsCommand.NAME, null, "DUNGEONS_BOSSHOME_LEAVE");
+		// The boss home's HUD (DungeonScenePlane in its BOSSHOME mode, kept over the tip) and the map's quit
+		// button (the CfgSceneFunc row of scene type 7): the question's OK sends the boss map's quit (32021);
+		// the reply's map change brings the hero back.
+		Assert.NotNull(GameRun.Shown("Map/uiLayer/DungeonScenePlane"));
+		GameRun.Click("Map/birthPos/subMenuGroup/mapFuncCon/DungeonMapFunction#2/btnQuitMap");
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Printed().Contains("recv 32021 QuitBossMapReq")));
 		GameRun.Until(() => false, 10);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
