@@ -266,19 +266,32 @@ public class PlayTests
 		GameRun.Click(panel + "nBossHomePlane/DungeonBossPanel/btnEnter");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20199001));
 
-		// The golden mine's double time (13326 state 1) asks whether to go; its OK sends the mine's enter (12006) and closes.
-		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
-		PlayerLoopHost.Frames(2);
-		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq") && GameRun.Shown("Map/uiLayer/TipsPanel") == null));
-
-		// The boss home's HUD (DungeonScenePlane in its BOSSHOME mode, kept over the tip) and the map's quit
-		// button (the CfgSceneFunc row of scene type 7): the question's OK sends the boss map's quit (32021);
-		// the reply's map change brings the hero back.
-		Assert.NotNull(GameRun.Shown("Map/uiLayer/DungeonScenePlane"));
+		// The boss home's HUD (DungeonScenePlane in its BOSSHOME mode) and the map's quit button (the
+		// CfgSceneFunc row of scene type 7): the question's OK sends the boss map's quit (32021); the
+		// reply's map change brings the hero back.
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/DungeonScenePlane") != null));
 		GameRun.Click("Map/birthPos/subMenuGroup/mapFuncCon/DungeonMapFunction#2/btnQuitMap");
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Printed().Contains("recv 32021 QuitBossMapReq")));
+
+		// The golden mine's double time (13326 state 1) asks whether to go; its OK sends the mine's enter
+		// (12006), answered by the mine's times (13327) and a map change to the mine, whose info box shows them.
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
+		const string mine = "Map/birthPos/playerInfoMenuGroup/goldenMineInfo/";
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 5010001 && GameRun.Label(mine + "context") != null && GameRun.Label(mine + "context").Contains("2/3")));
+		Assert.True(GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq"));
+
+		// The box's quit leaves the mine (32021); back in the town a friend's encounter invite (32058)
+		// lists in the instant messages, whose answer sends the response (32059).
+		GameRun.Click(mine + "btnQuitMap");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Shown("Map/uiLayer/InstantMessageButton/btnOpenMsgPanel") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/InstantMessageButton/btnOpenMsgPanel");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/messagetxt") == "[00ff00]Borin[-]  邀您击杀[00ff00]wolf king(LV12)[-]"));
+		GameRun.Click("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32059 DungeonAdventureResponseReq {\"adventure_id\":7,\"owner_id\":2001}") && GameRun.Shown("Map/uiLayer/InstantMessagePanel") == null));
 		GameRun.Until(() => false, 10);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
 		LeaveTown();
