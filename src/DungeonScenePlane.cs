@@ -16,6 +16,8 @@ public class DungeonScenePlane : Panel
     public GameObject nWinPlane;
     public GameObject nLosePlane;
     public WorldBossRank nWorldBossRank;
+    public ScrollInfoView nInfoView;
+    private GameObject mSceneView;
     /// <summary>
     /// Set by KingOfPkPanel before it asks to quit; cleared when the question box closes.
     /// </summary>
@@ -34,6 +36,24 @@ public class DungeonScenePlane : Panel
         nWinPlane.SetActive(false);
         nLosePlane.SetActive(false);
         nWorldBossRank.gameObject.SetActive(funType == "BOOSWORLD");
+        ShowSceneView();
+    }
+
+    /// <summary>
+    /// The scene's info rows in nInfoView: the floor map (scene type 1003) shows FloorScenceView's.
+    /// </summary>
+    void ShowSceneView()
+    {
+        if (mSceneView != null)
+        {
+            Destroy(mSceneView);
+            mSceneView = null;
+        }
+        if (ManagerTemplate<MapSceneManager>.instance.getCurMapInfo().sceneType == 1003)
+        {
+            mSceneView = Pool.Get(ResConfig.DUNGEONFLOORSCENCEVIEW, transform);
+            mSceneView.GetComponent<DungeonSceneBase>().SetInfo(nInfoView);
+        }
     }
 
     public void QuitBt()

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The dungeon info panel's scrolling text: the content, a line per wave/time (SetTimeBoCiEx) and
-/// a click on a line that goes to the dungeon view's handler with the line's name.
+/// a click on a line that goes to the dungeon view's handler with the line's link.
 /// </summary>
 public class ScrollInfoView : MonoBehaviour
 {
@@ -11,30 +11,21 @@ public class ScrollInfoView : MonoBehaviour
     public UILabel[] txtTimeBoCi;
     public UIScrollView scrollView;
 
-    private Action<string> _actionEvent;
     private bool _dirty;
 
     public void SetActionEvent(Action<string> actionEvent)
     {
-        _actionEvent = actionEvent;
+        // A click on a line hands on the link under it ([url=...]), as the line's UrlLabEvent reads it.
         if (txtContent != null)
         {
-            UIEventListener.Get(txtContent.gameObject).onClick = OnClickLine;
+            Pool.GetComponent<UrlLabEvent>(txtContent.gameObject).SetEvent(actionEvent);
         }
         if (txtTimeBoCi != null)
         {
             foreach (UILabel label in txtTimeBoCi)
             {
-                UIEventListener.Get(label.gameObject).onClick = OnClickLine;
+                Pool.GetComponent<UrlLabEvent>(label.gameObject).SetEvent(actionEvent);
             }
-        }
-    }
-
-    private void OnClickLine(GameObject go)
-    {
-        if (_actionEvent != null)
-        {
-            _actionEvent(go.name);
         }
     }
 

@@ -1,7 +1,8 @@
 // The dungeon floors (FloorPanel) against tests/data/floors.json: the gem panel's btnFloor opens the
 // floors tab on the server's floor state (32011), whose buttons send the sweep, reset, VIP reset,
-// buff and enter requests through DungeonsCommand; leaving the floor map reopens the panel, whose
-// next floor sends 32003. A floor above the hero's level is refused with the code's hint.
+// buff and enter requests through DungeonsCommand; the floor map's info rows (FloorScenceView) buy
+// the buff again; leaving the floor map reopens the panel, whose next floor sends 32003. A floor
+// above the hero's level and a buff without bind coins are refused with the code's hints.
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -10,6 +11,7 @@ public class FloorsTests
 	const string Script = "tests/data/floors.json";
 	const string Gem = "Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#4/btnFunction";
 	const string Floor = "Map/uiLayer/FloorPanel/nFloorPlane/";
+	const string Hud = "Map/uiLayer/DungeonScenePlane/";
 
 	static int Count(string text, string line)
 	{
@@ -25,7 +27,7 @@ public class FloorsTests
 	}
 
 	[Fact]
-	public void FloorsSweepResetVipResetBuffEnterAndNextFloor()
+	public void FloorsSweepResetVipResetBuffEnterTheMapsBuffAndNextFloor()
 	{
 		GameRun.ToTown(Script);
 		GameRun.Capture();
@@ -61,6 +63,14 @@ public class FloorsTests
 		// takes the hero back in.
 		GameRun.Click(Floor + "nTiaoZhanBt");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/subMenuGroup/txtmapName") == "[b]tower", 1500));
+		// The floor map's info rows (FloorScenceView): the buff link shows its prices; the hero has
+		// no bind coins (the code's hint, nothing sent) and buys it with gold.
+		GameRun.Click(Hud + "nInfoView/txtTimeBoCi4");
+		Assert.Equal("[feff8a]20", GameRun.Label(Hud + "FloorScenceView/nGuPlane/nMoneyGold/MoneyTool/txtValue"));
+		GameRun.Click(Hud + "FloorScenceView/nGuPlane/nBindCoinBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "绑定金币不够"));
+		GameRun.Click(Hud + "FloorScenceView/nGuPlane/nGoldBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(Hud + "nInfoView/txtTimeBoCi3") == "[f9d5a1]鼓舞次数 : [-]2/5[-]次"));
 		Quit();
 		Assert.True(GameRun.Until(() => GameRun.Label(Floor + "nCurFloorlabel") == "1"));
 		GameRun.Click(Floor + "nNextFloorBt");
@@ -70,7 +80,8 @@ public class FloorsTests
 		Assert.Equal(1, Count(printed, "recv 32012 DungeonChonglouOneKeyFinishReq"));
 		Assert.Equal(1, Count(printed, "recv 32011 DungeonChonglouResetReq"));
 		Assert.Equal(1, Count(printed, "recv 32017 DungeonChonglouVipAddResetTimesReq"));
-		Assert.Equal(1, Count(printed, "recv 32016 DungeonChonglouBuffReq"));
+		Assert.Equal(2, Count(printed, "recv 32016 DungeonChonglouBuffReq"));
+		Assert.Equal(1, Count(printed, "recv 32016 DungeonChonglouBuffReq {\"type\":2}"));
 		Assert.Equal(1, Count(printed, "recv 32001 DungeonEnterReq {\"dungeon_id\":20301,\"dungeon_layer\":1}"));
 		Assert.Equal(1, Count(printed, "recv 32003 EnterNextChonglouReq"));
 		Assert.Null(GameRun.Shown("Map/uiLayer/FloorPanel"));
