@@ -307,13 +307,13 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
         //检测是否可以领取WIFI奖励
         if (PlayerManager.instance.CheckOwnFunction(FunctionUnitCfg.FUNCTION_TYPE.TYPE_WIFI_REWARD))
         {
-            ProtocolManager.instance.SendMessage((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_REQ);
+            ProtocolManager.instance.SendMessage((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_REQ);
         }
 
         //检测是否可以领取在线奖励
         if (PlayerManager.instance.CheckOwnFunction(FunctionUnitCfg.FUNCTION_TYPE.TYPE_ONLINE_REWARD))
         {
-            ProtocolManager.instance.SendMessage((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_REQ);
+            ProtocolManager.instance.SendMessage((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_REQ);
         }
     }
 

@@ -112,9 +112,12 @@ public class EventsTests
 	public void OnlineGiftShowsTheServersRewardAndTakesIt()
 	{
 		const string gift = Festival + "viewCon/cloneTmplet(Clone)/OnlineGift/";
+		GameRun.Capture();
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100);
-		GameRun.Capture();
+		// The online function (45, without the wifi one) has the entry ask the online record only.
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13100 OnlineRewardInfoReq")));
+		Assert.DoesNotContain("recv 13102", GameRun.Printed());
 
 		// The OnlineGift button: the page asks 20022; reward 1 (its OperateActivityRewardConfigTbl row)
 		// is due now.
