@@ -11,7 +11,8 @@ using PureMVC.Patterns;
 /// (REWARD_QIANDAO), an earlier unsigned day is signed late (REWARD_BUQIAN); a signed or later day
 /// takes no press. The accumulated sign-in awards (JiangLiBT, the SignDataTbl rows of
 /// SIGN_AWARD_TYPE_ACCUMULATE, index the count of days) take their reward once that many days are
-/// signed. The gift code (CDK) is sent as typed (REWARD_CDK).
+/// signed. The gift code (CDK) is sent as typed (REWARD_CDK). The secretary page (MiShuPanel, whose
+/// buttons go to a function and close this panel) lists the SecretaryDataTbl rows of a type.
 /// </summary>
 public class WeekTakePanel : Panel
 {
@@ -20,6 +21,7 @@ public class WeekTakePanel : Panel
     public JiangLiBT[] awards;
     public UIInput inputCdk;
     public UIButton btnCdk;
+    public MiShuPanel miShu;
 
     protected override void _FirstInit()
     {
@@ -50,6 +52,15 @@ public class WeekTakePanel : Panel
     {
         int index = (int)TimeManager.GetTime(ManagerTemplate<TimeManager>.instance.CurServerTimeSec().ToString()).DayOfWeek;
         return index == 0 ? 7 : index;
+    }
+
+    /// <summary>
+    /// "page#type", as RoleInfoView opens it ("1#2"): the secretary page shows that type.
+    /// </summary>
+    public override void _FunPanel(string funType)
+    {
+        string[] strs = funType.Split('#');
+        miShu.SetType(int.Parse(strs[strs.Length - 1]));
     }
 
     void OnClickDay(byte day)

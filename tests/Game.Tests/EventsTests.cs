@@ -198,6 +198,34 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void RolesSecretaryButtonShowsThePowerFunctionsAndGoesToOne()
+	{
+		const string page = "Map/uiLayer/WeekTakePanel/miShu/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+
+		// The role panel's nMsBt opens the week panel on the secretary's type 2 (SecretaryDataTbl):
+		// vitality (function 11, opened) and skills (function 3, not opened: its button is off).
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/RolePanel_new/roleInfo/nMsBt") != null));
+		GameRun.Click("Map/uiLayer/RolePanel_new/roleInfo/nMsBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(page + "tempBt(Clone)/btnName") == "Vitality"));
+		Assert.Equal("500", GameRun.Label(page + "nDec"));
+		Assert.Equal("Opens at level 5", GameRun.Label(page + "tempBt(Clone)#2/nSta"));
+		Assert.False(GameRun.Shown(page + "tempBt(Clone)#2/nBt").GetComponent<UIButton>().isEnabled);
+
+		// The first type's tab, then its row goes to the task panel and closes the week panel.
+		GameRun.Click(page + "navBtGrid/0");
+		Assert.Equal("Tasks", GameRun.Label(page + "tempBt(Clone)/btnName"));
+		GameRun.Click(page + "tempBt(Clone)/nBt");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/NewTaskPanel") != null));
+		Assert.Null(GameRun.Shown("Map/uiLayer/WeekTakePanel"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/NewTaskPanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
 	public void ActivityButtonOpensTheActivitiesPanelWithItsPages()
 	{
 		const string panel = "Map/uiLayer/ActivityPanel/";
