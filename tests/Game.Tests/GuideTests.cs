@@ -24,4 +24,31 @@ public class GuideTests
 		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/NewbieGuidePanel") == null));
 		Assert.True(UIManager.instance.JoyStick.enable);
 	}
+
+	[Fact]
+	public void TheWelcomeGuidesTheHeroToTheSmithWhoseTaskIsAcceptedTalkedAndRewarded()
+	{
+		const string shortcut = "Map/birthPos/playerInfoMenuGroup/taskShortcutInfo/txtTaskInfo";
+		GameRun.Capture();
+		// ToTown presses the welcome's btnStart (ClickFirst): the hero walks to the smith, NPC 30001
+		// of the town's SceneTbl row, and the task dialog of the main task opens on arrival.
+		GameRun.ToTown("tests/data/play-more.json");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/txtTaskTitle") == "Visit the smith"), GameRun.Printed());
+		Assert.Contains("recv 12002", GameRun.Printed());
+		GameRun.Click("Map/uiLayer/TaskDialogPanel/btn");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42001 TaskAcessReq {\"task_id\":1}")));
+
+		// Accepted, the guide goes on to the talk, whose end is told to the server (42010).
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskTalkPanel/content") == "Welcome, traveller."));
+		GameRun.Click("Map/uiLayer/TaskTalkPanel/btn");
+		GameRun.Click("Map/uiLayer/TaskTalkPanel/btn");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42010 TaskTalkReq {\"id\":30001,\"index\":1,\"type\":1}")));
+
+		// Finished, the dialog opens again for the reward; the reply deletes the task.
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/btn/label") == "task_btn_status2[-]"));
+		GameRun.Click("Map/uiLayer/TaskDialogPanel/btn");
+		Assert.True(GameRun.Until(() => GameRun.Label(shortcut) == "主线任务已完成"));
+		Assert.Contains("recv 42002 TaskRewardReq {\"task_id\":1,\"draw_type\":0}", GameRun.Printed());
+		PrireLin.Managers.ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+	}
 }
