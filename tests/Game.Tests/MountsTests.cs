@@ -185,8 +185,12 @@ public class MountsTests
 	{
 		const string wing = "Map/uiLayer/WingNewPanel/";
 		const string up = "Map/uiLayer/WingUpgradePanel/";
+		GameRun.Capture();
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		// The wings are asked for once the hero's record is in, so their list's badge reads its money.
+		Assert.Contains("recv 28001 WingQueryAllNewReq", GameRun.Printed());
+		Assert.DoesNotContain("listener of 28001", GameRun.Printed());
 		GameRun.Capture();
 
 		// The Wing function button: a row per wing of the 28001 reply by its Wingcfgnew row.

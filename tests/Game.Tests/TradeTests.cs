@@ -21,9 +21,13 @@ public class TradeTests
 	public void NpcShopListsTheConfigGoodsBuysOneAndRefusesTooLittleMoney()
 	{
 		ToTown();
-		// As the NPC dialogue's shop button does (NpcPanel.PushBT): the panel, then the shop's id.
-		UIManager.instance.ShowUIPanel("UI/Prefab/Npc/ShopPanel", true, "", 0, null, 100);
-		UIManager.instance.getPanel("UI/Prefab/Npc/ShopPanel").updateData(1010);
+		// The minimap's elder: the hero walks to it and its dialogue's shop function (NpcFunTbl 1010,
+		// NpcPanel.PushBT) opens the shop with that id.
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMinimap");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "MapNaviPanel/NaviMenu/table/second0_1") != null));
+		GameRun.Click(UI + "MapNaviPanel/NaviMenu/table/second0_1");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "NpcPanel/PanelType1/text") == "shop", 1500), "no NPC panel");
+		GameRun.Click(UI + "NpcPanel/PanelType1");
 		string shop = UI + "ShopPanel/";
 		Assert.True(GameRun.Until(() => GameRun.Label(shop + "tempShopBT(Clone)/ItemNameUI") == "potion"));
 		Assert.Equal("100", GameRun.Label(shop + "tempShopBT(Clone)/jiaGeUI"));
@@ -223,5 +227,15 @@ public class TradeTests
 		GameRun.Click(trade + "btnClose");
 		Assert.True(GameRun.Until(() => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41004 ").Count == 2));
 		Assert.Null(GameRun.Shown(trade + "LockBT"));
+
+		// His next invite: the message panel's clear empties the list and clears the requests (41011).
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "InstantMessageButton/btnOpenMsgPanel") != null));
+		GameRun.Until(() => false, 5);
+		GameRun.Click(UI + "InstantMessageButton/btnOpenMsgPanel");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "InstantMessagePanel/messageContainer/grid/template(Clone)") != null));
+		GameRun.Click(UI + "InstantMessagePanel/btnClearList");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 41011 TransactionFinishResp")));
+		Assert.Empty(InstantMessageManager.instance.messageList);
+		Assert.Null(GameRun.Shown(UI + "InstantMessagePanel/messageContainer/grid/template(Clone)"));
 	}
 }
