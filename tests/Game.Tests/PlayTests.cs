@@ -292,6 +292,23 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/messagetxt") == "[00ff00]Borin[-]  邀您击杀[00ff00]wolf king(LV12)[-]"));
 		GameRun.Click("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/btnAccept");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32059 DungeonAdventureResponseReq {\"adventure_id\":7,\"owner_id\":2001}") && GameRun.Shown("Map/uiLayer/InstantMessagePanel") == null));
+
+		// The encounter's notice (32051, the script's answer) asks to intercept; its enter opens the
+		// encounter list (FloorPanel's third tab, 32050: a row per encounter); a row's go enters it (32053)
+		// and the encounter map's HUD quits back to the town (32002).
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarPanel/nLab") == "山中游玩，偶遇[00ff00]wolf[-],是否立即进行拦截？"));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/CampWarPanel/enterWarPage/btnEnter");
+		const string list = "Map/uiLayer/FloorPanel/nQiYuPlane/";
+		Assert.True(GameRun.Until(() => GameRun.Label(list + "nItemz(Clone)#2/nHeroName") == "Cedra" && GameRun.Label(list + "joinRewardLable") == "6/10"));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click(list + "nItemz(Clone)/nGo");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20198001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane/btnQuitOK") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001));
+		Assert.Contains("recv 32053 EnterAdventureReq {\"player_id\":2001,\"adven_id\":7}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/FloorPanel");
 		GameRun.Until(() => false, 10);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
 		LeaveTown();
