@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Page turner of a list the server pages: previous/next buttons and the "current/max" label; a
-/// turn calls every change callback, which reads CurPage (pages count from 1).
+/// turn or a new page count calls every change callback, which reads CurPage (pages count from 1).
 /// </summary>
 public class PageGroupView : MonoBehaviour
 {
@@ -48,7 +48,7 @@ public class PageGroupView : MonoBehaviour
         {
             _curPage = _maxPage;
         }
-        Refresh();
+        Changed();
     }
 
     public void SetPageInfo(int page, int maxPage)
@@ -65,6 +65,15 @@ public class PageGroupView : MonoBehaviour
             return;
         }
         _curPage = page;
+        Changed();
+    }
+
+    /// <summary>
+    /// A new page count shows the (clamped) page again: the lists rebuild their rows in the change
+    /// callbacks (ApplyMemberView shows its rows only so).
+    /// </summary>
+    private void Changed()
+    {
         Refresh();
         foreach (EventDelegate.Callback callback in new List<EventDelegate.Callback>(_callbacks))
         {

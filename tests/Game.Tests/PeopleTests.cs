@@ -134,6 +134,9 @@ public class PeopleTests
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
 		Assert.True(GameRun.Until(() => Shows(Ui + "InstantMessagePanel/messageContainer/grid", "Dara请求加您为好友")));
 		GameRun.Click(RowOf(Ui + "InstantMessagePanel/messageContainer/grid/template(Clone)", "Dara请求加您为好友") + "/btnAccept");
+		Assert.True(GameRun.Until(() => !Shows(Ui + "InstantMessagePanel/messageContainer/grid", "Dara请求加您为好友")));
+		// (The party application and the guild invite pushed with it stay: the list is cleared.)
+		GameRun.Click(Ui + "InstantMessagePanel/btnClearList");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && GameRun.Shown(Ui + "InstantMessageButton") == null));
 
 		string printed = GameRun.Printed();
@@ -220,7 +223,7 @@ public class PeopleTests
 	}
 
 	[Fact]
-	public void InstantMessagesListThePushesAnswerThePartyInviteAndClear()
+	public void InstantMessagesListThePushesAnswerThePartyInviteTheApplicationTheGuildInviteAndClear()
 	{
 		const string P = Ui + "PartyPanel/";
 		const string M = Ui + "InstantMessagePanel/";
@@ -243,9 +246,22 @@ public class PeopleTests
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
 		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
 
-		// Accept the invite (the invitee's answer); clearing the list removes the rest.
+		// Accept the invite (the invitee's answer) and Finn's application to the hero's party.
 		GameRun.Click(RowOf(Slot, "Gus邀请您组队") + "/btnAccept");
 		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+		GameRun.Click(RowOf(Slot, "Finn申请加入您的队伍") + "/btnAccept");
+		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Finn申请加入您的队伍")));
+		// Eve's guild invite accepted: the server's answer tells of the manor war (40045, 40056), whose
+		// tip's OK goes into the area (40046); the area's fight info (40049) names the two guilds.
+		GameRun.Click(RowOf(Slot, "[00ff00]Eve  [-]邀请您加入帮会【[00ff00]Ash[-]】") + "/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "TipsPanel/TxtTips") == "领地战已开启，是否参与？"));
+		PlayerLoopHost.Frame(); // the tip binds its button as it starts
+		GameRun.Click(Ui + "TipsPanel/BtnOK");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "AreaFightInfoView/MyGuildName") == "Ash" && GameRun.Label(Ui + "AreaFightInfoView/OtherGuildName") == "Oak"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Guild/AreaFightInfoView");
+		// Clearing the list removes the rest.
+		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
+		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
 		GameRun.Click(M + "btnClearList");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && InstantMessageManager.instance.messageList.Count == 0));
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton") == null)); // the button goes with an empty list
@@ -260,11 +276,14 @@ public class PeopleTests
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 16013 FriendRecommendReq", printed);
 		Assert.Contains("recv 13026 PlayerRespondInviteReq {\"agree_or_reject\":1,\"team_id\":7005}", printed);
+		Assert.Contains("recv 13028 PlayerRespondPetitionReq {\"agree_or_reject\":1,\"player_id\":2006}", printed);
+		Assert.Contains("recv 40010 ResponsePetitionReq {\"type\":1,\"guild_id\":9002}", printed);
+		Assert.Contains("recv 40046 EnterManorReq", printed);
 		Assert.DoesNotContain("recv 16001", printed);
 	}
 
 	[Fact]
-	public void GuildApplyCreateNoticeUpgradeDonateLogsMembersAndLeave()
+	public void GuildApplyCreateNoticeUpgradeDonateLogsMembersApplicantsAndLeave()
 	{
 		const string G = Ui + "GuildPanel/";
 		const string Info = G + "ViewCon/GuildInfo/";
@@ -319,6 +338,16 @@ public class PeopleTests
 		// The logs; the function button leads back to the guild, then the members and leave.
 		GameRun.Click(Info + "btnShowLog");
 		Assert.True(GameRun.Until(() => Shows(Ui + "GuildLogPanel/ListObj", "[00ff00]Cara[-] joined the guild")));
+		// From the chat, a player's menu invites Bram into the guild (the hero leads it, not full).
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+		Assert.True(GameRun.Until(() => Shows(Ui + "ChatPanel/ListParent", "good morning")));
+		PlayerLoopHost.Frame(); // the rows bind their buttons as they start
+		GameRun.Click(Ui + "ChatPanel/ListParent/000/btnCheckPlayer");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "PlayerInteractionPanel/btnGuild") != null));
+		PlayerLoopHost.Frame();
+		GameRun.Click(Ui + "PlayerInteractionPanel/btnGuild");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "PlayerInteractionPanel") == null && Count("recv 40014 ") == 1));
+		GameRun.Click(Ui + "ChatPanel/BtnClose");
 		// (One press: the function is open by now, and each showing of the page asks for the guild's
 		// details again, 40012, whose N-th requests the script answers.)
 		asked = Count("recv 40013");
@@ -328,6 +357,30 @@ public class PeopleTests
 		EventManager.instance.RemoveEventListener(EventManager.instance, "GET_MEMBER_LIST_COMP", onList);
 		GameRun.Click(Info + "btnManagerMember");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/txtName") == "Cara"));
+		// The applicants (40015, asked at the entry): Dara accepted joins the members, Gus refused; the
+		// auto-accept toggle (on, as the guild's is_open_check 0 says) turned off.
+		const string Apply = Ui + "MemberView/ApplyMemberView/";
+		const string Row = Apply + "ItemsGrid/infoItemTemplate(Clone)";
+		GameRun.Click(Ui + "MemberView/BtnApplyMember");
+		Assert.True(GameRun.Until(() => GameRun.Label(Row + "/txtName") == "Dara" && GameRun.Label(Row + "#2/txtName") == "Gus"));
+		GameRun.Click(Row + "/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Label(Row + "/txtName") == "Gus" && GuildManager.instance.MemberInfoList.Count == 3));
+		GameRun.Click(Row + "/btnDeny");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Row) == null));
+		GameRun.Click(Apply + "nApplyToggle");
+		GameRun.Click(Apply + "BtnQuit");
+		// Cara made vice leader (confirmed), refused the same position with the hint, then removed.
+		const string Second = Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/";
+		GameRun.Click(Second + "BtnArrange");
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnViceLeader");
+		GameRun.Click(Ui + "MemberView/Clone/MemberArrangeView/BtnOK");
+		Assert.True(GameRun.Until(() => GameRun.Label(Second + "txtPosition") == "Vice leader"));
+		GameRun.Click(Second + "BtnArrange");
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnViceLeader");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "Already Vice leader"));
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnQuit");
+		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberConfirmPanel/BtnOK");
+		Assert.True(GameRun.Until(() => GameRun.Label(Second + "txtName") == "Dara" && GuildManager.instance.MemberInfoList.Count == 2));
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
 		// guild id was another; else the one the creation's push makes needless) and the one after
 		// leaving (the 7th, or the 8th when the entry asked).
@@ -347,6 +400,13 @@ public class PeopleTests
 		Assert.Equal(1, Count("recv 40005"));
 		Assert.Contains("recv 40011 EvenListReq", printed);
 		Assert.Contains("recv 40004 GuildQuitReq", printed);
+		Assert.Contains("recv 40007 MemberManageReq {\"type\":2,\"pids\":[2004]}", printed);
+		Assert.Contains("recv 40007 MemberManageReq {\"type\":3,\"pids\":[2007]}", printed);
+		Assert.Contains("recv 40007 MemberManageReq {\"type\":4,\"pids\":[2003]}", printed);
+		Assert.Contains("recv 40007 MemberManageReq {\"type\":1,\"pids\":[2003]}", printed);
+		Assert.Equal(4, Count("recv 40007"));
+		Assert.Contains("recv 40014 PetitionPlayerReq {\"pids\":[2002]}", printed);
+		Assert.Contains("recv 40057 OpenCheckReq {\"status\":1}", printed);
 	}
 
 	[Fact]
