@@ -253,11 +253,15 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Finn申请加入您的队伍")));
 		// Eve's guild invite accepted: the server's answer tells of the manor war (40045, 40056), whose
 		// tip's OK goes into the area (40046); the area's fight info (40049) names the two guilds.
+		// (The script sends no guild id with the answer: the later tests start without a guild.)
 		GameRun.Click(RowOf(Slot, "[00ff00]Eve  [-]邀请您加入帮会【[00ff00]Ash[-]】") + "/btnAccept");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "TipsPanel/TxtTips") == "领地战已开启，是否参与？"));
 		PlayerLoopHost.Frame(); // the tip binds its button as it starts
 		GameRun.Click(Ui + "TipsPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "AreaFightInfoView/MyGuildName") == "Ash" && GameRun.Label(Ui + "AreaFightInfoView/OtherGuildName") == "Oak"));
+		// The statues' health (40048): the defender's 800 of 1000 on my bar, the attacker's 300 on the other.
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "AreaFightInfoView/OtherBloodBar").GetComponent<UIProgressBar>().value == 0.3f));
+		Assert.Equal(0.8f, GameRun.Shown(Ui + "AreaFightInfoView/MyBloodBar").GetComponent<UIProgressBar>().value);
 		UIManager.instance.CloseUIPanel("UI/Prefab/Guild/AreaFightInfoView");
 		// Clearing the list removes the rest.
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
@@ -373,13 +377,13 @@ public class PeopleTests
 		const string Second = Ui + "MemberView/gridGroup/itemTemplate(Clone)#2/";
 		GameRun.Click(Second + "BtnArrange");
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnViceLeader");
-		GameRun.Click(Ui + "MemberView/Clone/MemberArrangeView/BtnOK");
+		GameRun.Click(Ui + "MemberView/Clone/ArrangeComfirmPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Label(Second + "txtPosition") == "Vice leader"));
 		GameRun.Click(Second + "BtnArrange");
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnViceLeader");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "Already Vice leader"));
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnQuit");
-		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberConfirmPanel/BtnOK");
+		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberComfirmPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Label(Second + "txtName") == "Dara" && GuildManager.instance.MemberInfoList.Count == 2));
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
 		// guild id was another; else the one the creation's push makes needless) and the one after
