@@ -91,7 +91,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void GemIsFedOnceAndALockedGemIsRefusedThenUnlocked()
+	public void GemIsFedOnceAndALockedGemIsRefusedThenUnlockedAndSold()
 	{
 		const string panel = "Map/uiLayer/GemPanel/";
 		GameRun.ToTown(Script);
@@ -114,11 +114,24 @@ public class CharacterTests
 		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
 		GameRun.Click("Map/uiLayer/NewNoramlTips/qxsd");
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot1/lockMark") == null));
+		// The sell page: nothing chosen sends nothing; the unlocked ruby chosen is sold (15521),
+		// and the reply's 15803 takes it from the gem store.
+		const string shop = "Map/uiLayer/GemShopPanel/";
+		GameRun.Click(panel + "btnSoldGem");
+		Assert.True(GameRun.Until(() => GameRun.Shown(shop + "btnQuickSold") != null));
+		GameRun.Click(shop + "btnQuickSold");
+		GameRun.Click(panel + "gStorage/grid/slot1/btnGemStorageSlot");
+		Assert.Equal("1", GameRun.Label(shop + "txtPrice"));
+		GameRun.Click(shop + "btnQuickSold");
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "txtPrice") == "0"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gStorage/grid/slot1/txtGemName") == ""));
 		GameRun.Click(panel + "btnClose");
 		string printed = GameRun.Printed();
 		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
 		Assert.Equal(1, Count(printed, "recv 15559"));
 		Assert.Contains("recv 15560 GoodsStoneLockOperationReq {\"id\":7003}", printed);
+		Assert.Equal(1, Count(printed, "recv 15521"));
+		Assert.Contains("recv 15521 GoodsSellGoodsReq {\"sell_goods_list\":[{\"id\":7003,\"num\":1}]}", printed);
 	}
 
 	[Fact]

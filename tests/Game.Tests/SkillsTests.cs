@@ -56,4 +56,31 @@ public class SkillsTests
 		Assert.DoesNotContain("recv 14003", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
 	}
+
+	[Fact]
+	public void TheStagePageRaisesTheSkillsStageOnceAndIsClosedAtItsTopStage()
+	{
+		GameRun.ToTown("tests/data/skills.json");
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#2/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)#3/txtName") == "[b][ffff00]charge"));
+		GameRun.Capture();
+
+		// Cleave chosen: its next stage's row (SkillupcfgTbl) and cost; the button sends 14005, and
+		// the refresh (14002) brings cleave at stage 2, its total level 11.
+		GameRun.Click(Grid + "template(Clone)/btnSkill");
+		Assert.Equal("cleave II", GameRun.Label(Panel + "upStageInfo/InfoEffectNext"));
+		Assert.Equal("feather", GameRun.Label(Panel + "upStageInfo/UpStageCostName"));
+		GameRun.Click(Panel + "upStageInfo/UpStageButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(Grid + "template(Clone)/txtTotalLevel") == "11/1"));
+		// Chosen again at its top stage: no next stage, the button is disabled and sends nothing.
+		GameRun.Click(Grid + "template(Clone)/btnSkill");
+		Assert.Equal("已满阶", GameRun.Label(Panel + "upStageInfo/InfoEffectNext"));
+		Assert.False(NGUIHost.Click(GameRun.Shown(Panel + "upStageInfo/UpStageButton")));
+		PlayerLoopHost.Frames(10);
+		string printed = GameRun.Printed();
+		Assert.Equal(1, printed.Split("recv 14005 ").Length - 1);
+		Assert.Contains("recv 14005 UpstageSkillReq {\"skill_id\":110201}", printed);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
+	}
 }
