@@ -112,9 +112,12 @@ public class EventsTests
 	public void OnlineGiftShowsTheServersRewardAndTakesIt()
 	{
 		const string gift = Festival + "viewCon/cloneTmplet(Clone)/OnlineGift/";
+		GameRun.Capture();
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100);
-		GameRun.Capture();
+		// The online function (45, without the wifi one) has the entry ask the online record only.
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13100 OnlineRewardInfoReq")));
+		Assert.DoesNotContain("recv 13102", GameRun.Printed());
 
 		// The OnlineGift button: the page asks 20022; reward 1 (its OperateActivityRewardConfigTbl row)
 		// is due now.
@@ -192,6 +195,34 @@ public class EventsTests
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Gift code accepted"));
 		Assert.Contains("recv 13085 PlayerCdkeyReq {\"cdk\":\"GIFT2023\"}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Reward/WeekTakePanel");
+	}
+
+	[Fact]
+	public void RolesSecretaryButtonShowsThePowerFunctionsAndGoesToOne()
+	{
+		const string page = "Map/uiLayer/WeekTakePanel/miShu/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+
+		// The role panel's nMsBt opens the week panel on the secretary's type 2 (SecretaryDataTbl):
+		// vitality (function 11, opened) and skills (function 3, not opened: its button is off).
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/RolePanel_new/roleInfo/nMsBt") != null));
+		GameRun.Click("Map/uiLayer/RolePanel_new/roleInfo/nMsBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(page + "tempBt(Clone)/btnName") == "Vitality"));
+		Assert.Equal("500", GameRun.Label(page + "nDec"));
+		Assert.Equal("Opens at level 5", GameRun.Label(page + "tempBt(Clone)#2/nSta"));
+		Assert.False(GameRun.Shown(page + "tempBt(Clone)#2/nBt").GetComponent<UIButton>().isEnabled);
+
+		// The first type's tab, then its row goes to the task panel and closes the week panel.
+		GameRun.Click(page + "navBtGrid/0");
+		Assert.Equal("Tasks", GameRun.Label(page + "tempBt(Clone)/btnName"));
+		GameRun.Click(page + "tempBt(Clone)/nBt");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/NewTaskPanel") != null));
+		Assert.Null(GameRun.Shown("Map/uiLayer/WeekTakePanel"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/NewTaskPanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 	}
 
 	[Fact]

@@ -266,16 +266,49 @@ public class PlayTests
 		GameRun.Click(panel + "nBossHomePlane/DungeonBossPanel/btnEnter");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20199001));
 
-		// The golden mine's double time (13326 state 1) asks whether to go; its OK sends the mine's enter (12006) and closes.
+		// The boss home's HUD (DungeonScenePlane in its BOSSHOME mode) and the map's quit button (the
+		// CfgSceneFunc row of scene type 7): the question's OK sends the boss map's quit (32021); the
+		// reply's map change brings the hero back.
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/DungeonScenePlane") != null));
+		GameRun.Click("Map/birthPos/subMenuGroup/mapFuncCon/DungeonMapFunction#2/btnQuitMap");
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Printed().Contains("recv 32021 QuitBossMapReq")));
+
+		// The golden mine's double time (13326 state 1) asks whether to go; its OK sends the mine's enter
+		// (12006), answered by the mine's times (13327) and a map change to the mine, whose info box shows them.
 		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq") && GameRun.Shown("Map/uiLayer/TipsPanel") == null));
+		const string mine = "Map/birthPos/playerInfoMenuGroup/goldenMineInfo/";
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 5010001 && GameRun.Label(mine + "context") != null && GameRun.Label(mine + "context").Contains("2/3")));
+		Assert.True(GameRun.Printed().Contains("recv 12006 GoldenMineEnterReq"));
 
-		// Leaving the boss home (the boss home HUD's quit OK) sends the boss map's quit (32021, as the map
-		// button's quit for that scene type does); the reply's map change brings the hero back.
-		Facade.Instance.SendNotification(DungeonsCommand.NAME, null, "DUNGEONS_BOSSHOME_LEAVE");
-		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Printed().Contains("recv 32021 QuitBossMapReq")));
+		// The box's quit leaves the mine (32021); back in the town a friend's encounter invite (32058)
+		// lists in the instant messages, whose answer sends the response (32059).
+		GameRun.Click(mine + "btnQuitMap");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && GameRun.Shown("Map/uiLayer/InstantMessageButton/btnOpenMsgPanel") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/InstantMessageButton/btnOpenMsgPanel");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/messagetxt") == "[00ff00]Borin[-]  邀您击杀[00ff00]wolf king(LV12)[-]"));
+		GameRun.Click("Map/uiLayer/InstantMessagePanel/messageContainer/grid/template(Clone)/btnAccept");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32059 DungeonAdventureResponseReq {\"adventure_id\":7,\"owner_id\":2001}") && GameRun.Shown("Map/uiLayer/InstantMessagePanel") == null));
+
+		// The encounter's notice (32051, the script's answer) asks to intercept; its enter opens the
+		// encounter list (FloorPanel's third tab, 32050: a row per encounter); a row's go enters it (32053)
+		// and the encounter map's HUD quits back to the town (32002).
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarPanel/nLab") == "山中游玩，偶遇[00ff00]wolf[-],是否立即进行拦截？"));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/CampWarPanel/enterWarPage/btnEnter");
+		const string list = "Map/uiLayer/FloorPanel/nQiYuPlane/";
+		Assert.True(GameRun.Until(() => GameRun.Label(list + "nItemz(Clone)#2/nHeroName") == "Cedra" && GameRun.Label(list + "joinRewardLable") == "6/10"));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click(list + "nItemz(Clone)/nGo");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20198001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane/btnQuitOK") != null));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001));
+		Assert.Contains("recv 32053 EnterAdventureReq {\"player_id\":2001,\"adven_id\":7}", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/FloorPanel");
 		GameRun.Until(() => false, 10);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
 		LeaveTown();
