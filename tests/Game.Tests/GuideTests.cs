@@ -28,7 +28,6 @@ public class GuideTests
 	[Fact]
 	public void TheWelcomeGuidesTheHeroToTheSmithWhoseTaskIsAcceptedTalkedAndRewarded()
 	{
-		const string shortcut = "Map/birthPos/playerInfoMenuGroup/taskShortcutInfo/txtTaskInfo";
 		GameRun.Capture();
 		// ToTown presses the welcome's btnStart (ClickFirst): the hero walks to the smith, NPC 30001
 		// of the town's SceneTbl row, and the task dialog of the main task opens on arrival.
@@ -47,7 +46,7 @@ public class GuideTests
 		// Finished, the dialog opens again for the reward; the reply deletes the task.
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/btn/label") == "task_btn_status2[-]"));
 		GameRun.Click("Map/uiLayer/TaskDialogPanel/btn");
-		Assert.True(GameRun.Until(() => GameRun.Label(shortcut) == "主线任务已完成"));
+		Assert.True(GameRun.Until(() => PrireLin.Managers.ManagerTemplate<TaskManager>.instance.TaskList.Find(e => e.id == 1) == null));
 		Assert.Contains("recv 42002 TaskRewardReq {\"task_id\":1,\"draw_type\":0}", GameRun.Printed());
 		PrireLin.Managers.ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
 	}
