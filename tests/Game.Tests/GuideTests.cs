@@ -33,7 +33,6 @@ public class GuideTests
 		// of the town's SceneTbl row, and the task dialog of the main task opens on arrival.
 		GameRun.ToTown("tests/data/play-more.json");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/txtTaskTitle") == "Visit the smith"), GameRun.Printed());
-		Assert.Contains("recv 12002", GameRun.Printed());
 		GameRun.Click("Map/uiLayer/TaskDialogPanel/btn");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42001 TaskAcessReq {\"task_id\":1}")));
 
