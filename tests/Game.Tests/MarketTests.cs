@@ -127,8 +127,8 @@ public class MarketTests
 		Assert.Equal("10", GameRun.Shown(put + "inputAuctionNum").GetComponent<UIInput>().value);
 		GameRun.Type(put + "inputUnitPrice", "20");
 		GameRun.Click(put + "btnPut");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 41024 ")));
-		Assert.Contains("recv 41021 AuctionPutOnShelvesReq {\"item_id\":5003,\"item_num\":10,\"unit_price\":20}", GameRun.Printed());
+		// The sold page's own list request (41024) was answered before: wait for the put itself.
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 41021 AuctionPutOnShelvesReq {\"item_id\":5003,\"item_num\":10,\"unit_price\":20}")));
 
 		// AUCTION_PUT_OFF_SHELVE from the own shelf: the stone goes back to the bag.
 		GameRun.Click(panel + "btnPageSold");
