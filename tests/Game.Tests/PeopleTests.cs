@@ -92,6 +92,16 @@ public class PeopleTests
 		}
 		Assert.Equal(2, Count("recv 61001 ChatReq"));
 		Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
+		// A "!" message is a GM command (SENT_GM): it goes as 61002, not to a channel.
+		for (int i = 0; i < 3 && Count("recv 61002 ") == 0; i++)
+		{
+			Thread.Sleep(6100);
+			GameRun.Type(Chat + "InputMsg", "!level 30");
+			GameRun.Click(Chat + "BtnSend");
+			GameRun.Until(() => Count("recv 61002 ") == 1, 120);
+		}
+		Assert.Contains("recv 61002 GmCmdReq {\"content\":\"!level 30\"}", GameRun.Printed());
+		Assert.Equal(2, Count("recv 61001 ChatReq"));
 		GameRun.Click(Chat + "BtnClose");
 	}
 
