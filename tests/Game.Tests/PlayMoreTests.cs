@@ -1,5 +1,6 @@
 // Play jobs' actions that tests/data/play.json does not reach from the town's buttons, through the
 // game's own classes against tests/data/play-more.json.
+using System.Linq;
 using PrireLin.Managers;
 using Xunit;
 
@@ -26,5 +27,39 @@ public class PlayMoreTests
 		GameRun.Click("Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)#2/taskButton");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/subMenuGroup/txtmapName") == "[b]outskirts", 900), GameRun.Printed());
 		Assert.Contains("recv 42007 TaskTargetTransferReq {\"task_id\":3}", GameRun.Printed());
+	}
+
+	[Fact]
+	public void TheDailyTaskRowOpensTheDailyPanelWhichBuysARoundAndFinishesAll()
+	{
+		const string daily = "Map/uiLayer/DailyTaskPanel/";
+		GameRun.ToTown("tests/data/play-more.json");
+		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
+		GameRun.Capture();
+
+		// The daily task's row (its Taskcfg row's openFunction) opens the daily task panel.
+		GameRun.Click("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#6/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)#3/taskName") == "Daily errands"));
+		GameRun.Click("Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)#3/taskButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(daily + "extraTimes") == "[b]今日还可完成日常9环"));
+
+		// An extra round (42005), then no purchase left: the tip, nothing sent.
+		GameRun.Click(daily + "AddTimes");
+		Assert.True(GameRun.Until(() => GameRun.Label(daily + "extraTimes") == "[b]今日还可完成日常10环"));
+		GameRun.Click(daily + "AddTimes");
+		Assert.Equal("今天购买次数已用完", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+
+		// The one-key finish (42006): the reply's rewards (42008) show as value tips.
+		GameRun.Click(daily + "btnAward1");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/ValueTips/text") == "[b][F8B500]经验:300"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/ValueTips#2/text") == "[b][F8B500]绑定金币:200"), GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Label(daily + "extraTimes") == "[b]今日还可完成日常0环"));
+		GameRun.Click(daily + "closeButton");
+		Assert.Null(GameRun.Shown(daily));
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 42005 TaskVipBuyDayCountReq {\"count\":1}", printed);
+		Assert.Single(printed.Split("recv 42005").Skip(1));
+		Assert.Contains("recv 42006 TaskVipFinishAllTaskReq {\"mulriple\":1}", printed);
 	}
 }
