@@ -14,6 +14,7 @@ public class SkillPanel : MonoBehaviour
 {
 	public UISkillStorage storage;
 	public SkillUpStageInfo upStageInfo;
+	public UISkillEquip skillEquip;
 	public UIButton btnUpLV;
 	public int slotNum = 4;
 
@@ -38,6 +39,7 @@ public class SkillPanel : MonoBehaviour
 	{
 		storage.FillSkillList(new List<GameSkill>(ManagerTemplate<SkillManager>.instance.OwnSkills.Values));
 		upStageInfo.UpdateUpStageInfo();
+		skillEquip.UpdateEquipSkill(new List<GameSkill>(ManagerTemplate<SkillManager>.instance.SetSkills.Values));
 	}
 
 	/// <summary>

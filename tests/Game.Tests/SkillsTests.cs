@@ -34,7 +34,7 @@ public class SkillsTests
 	}
 
 	[Fact]
-	public void APressedSlotIsSelectedAndItsSkillNotLearnedYetIsActivated()
+	public void APressedSlotIsSelectedActivatedWhenNotLearnedAndEquippedIntoTheBar()
 	{
 		GameRun.ToTown("tests/data/skills.json");
 		PlayerLoopHost.Frames(300);
@@ -54,7 +54,26 @@ public class SkillsTests
 		Assert.Null(GameRun.Shown(Grid + "template(Clone)#3/UnLearnMark"));
 		Assert.Contains("recv 14007 ActiveSkillReq {\"skill_id\":110601}", GameRun.Printed());
 		Assert.DoesNotContain("recv 14003", GameRun.Printed());
+
+		// The equip bar: charge into slot3 (14004 type 1), the new list (14000) shows it there; cleave
+		// into slot4 leaves slot1 first (type 2), as one skill sits in one slot.
+		Assert.Equal("110201", Icon(Panel + "skillEquip/slot1/icon"));
+		GameRun.Click(Panel + "skillEquip/slot3/btnSlot");
+		Assert.True(GameRun.Until(() => Icon(Panel + "skillEquip/slot3/icon") == "110601"));
+		GameRun.Click(Grid + "template(Clone)/btnSkill");
+		GameRun.Click(Panel + "skillEquip/slot4/btnSlot");
+		Assert.True(GameRun.Until(() => Icon(Panel + "skillEquip/slot4/icon") == "110201"));
+		Assert.Equal("JN_BT_3", Icon(Panel + "skillEquip/slot1/icon"));
+		string printed = GameRun.Printed();
+		Assert.Contains("recv 14004 LoadUnloadSkillReq {\"type\":1,\"skill_pos_type\":1,\"src_pos\":3,\"dest_pos\":3}", printed);
+		Assert.Contains("recv 14004 LoadUnloadSkillReq {\"type\":2,\"skill_pos_type\":1,\"src_pos\":1,\"dest_pos\":0}", printed);
+		Assert.Contains("recv 14004 LoadUnloadSkillReq {\"type\":1,\"skill_pos_type\":1,\"src_pos\":1,\"dest_pos\":4}", printed);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
+	}
+
+	static string Icon(string path)
+	{
+		return GameRun.Shown(path).GetComponent<UISprite>().spriteName;
 	}
 
 	[Fact]
