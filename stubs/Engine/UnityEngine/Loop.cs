@@ -85,6 +85,9 @@ namespace UnityEngine
 		// ---- frame ----
 		internal static void Frame()
 		{
+			// What was destroyed between frames (a Player's or test's press) goes at the end of that
+			// frame, as input handled in Unity's frame does: before the next frame starts scripts.
+			DestroyDue();
 			Time.Advance();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && Runnable(mb))
@@ -98,9 +101,7 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runnable(mb)) Call(mb, "LateUpdate");
 			RunCoroutines(true);
-			List<KeyValuePair<Object, float>> due = pendingDestroy.FindAll(p => p.Value <= Time.time);
-			pendingDestroy.RemoveAll(p => p.Value <= Time.time);
-			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
+			DestroyDue();
 			if (pendingLevel != null && Time.frameCount > pendingLevelFrame)
 			{
 				string level = pendingLevel;
@@ -232,6 +233,13 @@ namespace UnityEngine
 			}
 			foreach (Transform t in go.transform.children.ToArray())
 				if (t.gameObject.activeSelf) ActivationChanged(t.gameObject, now);
+		}
+
+		static void DestroyDue()
+		{
+			List<KeyValuePair<Object, float>> due = pendingDestroy.FindAll(p => p.Value <= Time.time);
+			pendingDestroy.RemoveAll(p => p.Value <= Time.time);
+			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float when)
