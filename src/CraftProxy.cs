@@ -198,10 +198,12 @@ public class CraftProxy : Proxy {
 
     public void requestGetDecomposeResult()
     {
+        ProtocolManager.instance.SendMessage(15802, new GoodsDecomposeGetReq());
     }
 
     public void requestCheckDecomposeStorage()
     {
+        ProtocolManager.instance.SendMessage(15801, new GoodsDecomposeSelectReq());
     }
 
     /// <summary>

@@ -150,6 +150,36 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftDecomposePageTakesTheOutputTheServerHoldsAndRefusesAChoiceUntilThen()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		// Each time the page is prepared it asks for the output held for the hero (15801); the second answer holds 2 stones.
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "previewStorage/slotgrid/template(Clone)/numberLabel") == "[00ff00]2"));
+		Assert.Equal("分解产出", GameRun.Label(Page + "txtPreviewStorageTitle"));
+
+		// While it waits, a good chosen is refused with the hint and its tick goes off.
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "请先领取分解产出"));
+		Assert.False(GameRun.Shown(Page + "storage/slotgrid/template(Clone)/togDecomposeChoose").GetComponent<UIToggle>().value);
+
+		// Taking it (15802): the stones come into the bag and the preview is cleared.
+		GameRun.Click(Page + "btnTakeOutput");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "txtPreviewStorageTitle") == "分解预览"
+			&& ManagerTemplate<ItemManager>.instance.SpecifyItemCount(301002) == 3));
+		string printed = GameRun.Printed();
+		Assert.Equal(2, printed.Split("recv 15801 GoodsDecomposeSelectReq").Length - 1);
+		Assert.Equal(1, printed.Split("recv 15802 GoodsDecomposeGetReq").Length - 1);
+		Assert.DoesNotContain("recv 15800 ", printed);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void CraftComposesAPotionFromThreeStonesOnceTheBagHasRoomUntilTheStonesRunOut()
 	{
 		const string Page = "Map/uiLayer/CraftPanel2/page2/CraftPage2_Compose/";
