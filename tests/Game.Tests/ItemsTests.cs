@@ -317,6 +317,28 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void BagTipsRefreshButtonOpensTheRefreshPageWithTheWornBladeAndTheBagsSword()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page6/CraftPage6_Refresh/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		// The bag's random sword, of the worn random blade's kind: its tips offer 洗炼 (xl).
+		GameRun.Click(Bag + "bStorage/grid/slot1/btnCusSlot");
+		GameRun.Click(Tips + "xl");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "nCostPropertyView/nItemNameLabel") == "sword[00ff00](Lv1)[-]"));
+		Assert.Equal("blade[0096ff](Lv1)[-]", GameRun.Label(Page + "nFirstPropertyView/nItemNameLabel"));
+		GameRun.Click(Page + "costType/btnTransfer");
+		GameRun.Click(Page + "btnRefreshTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15575 EquipAttrExtendReq {\"equip_id\":6002,\"child_equip_id\":6008}")));
+		PlayerLoopHost.Frames(100);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";
