@@ -639,6 +639,8 @@ public class GuildManager : ManagerTemplate<GuildManager>
 
     protected override void OnDispose()
     {
+        // The instance outlives a relogin: the next login's first player update starts from -1 again.
+        LastGuildID = -1;
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "GET_HERO_INFO", EnterGameGetGuildInfo);
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40047, OnGetManorWarRank);

@@ -346,8 +346,6 @@ public class PeopleTests
 		GameRun.Click(G + "ViewCon/DonatePanel/BtnKuanShi");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "元宝不足"));
 		GameRun.Click(G + "BtnGuildInfo");
-		GameRun.Click(G + "BtnDonate");
-		GameRun.Click(G + "BtnGuildInfo");
 
 		// The logs; the function button leads back to the guild, then the members and leave.
 		GameRun.Click(Info + "btnShowLog");
