@@ -35,6 +35,11 @@ public class DungeonsView : Panel
     public UILabel tiLiLabel = null;
     private string[] ShuStr = { "一", "二", "三" };
     private int nTishiId = 0;
+    //当前章节星星数和章节奖励状态
+    public UILabel nChapterXingLab = null;
+    public UILabel nChapterAwardLab = null;
+    //已领取奖励的章节
+    List<int> mGotChapters = new List<int>();
 
     public ClonePrefab nShaoDangPlane = null;
     int mCurNum = 0;
@@ -468,6 +473,7 @@ public class DungeonsView : Panel
         // A status of 0 means the claim succeeded, so the award state is refreshed.
         if ((byte)args[0] == 0)
         {
+            mGotChapters.Add(mReqAwar.chapter);
             ShowGotChapterAwareState();
         }
         else if ((byte)args[0] == 1)
@@ -543,6 +549,7 @@ public class DungeonsView : Panel
 
     private void ShowGotChapterAwareState()
     {
+        ShowCurChapterPanelAwareInfos(ManagerTemplate<DungeonManager>.instance.GetDungeonAllPassXing(curChapterNum + 1));
     }
 
     private void ShowChapterSandMap(int chaNum)
@@ -575,6 +582,26 @@ public class DungeonsView : Panel
 
     private void ShowCurChapterPanelAwareInfos(int xingNum)
     {
+        // The reward takes all the chapter's stars: three for each of its levels, as its chapter
+        // button counts them.
+        int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(curChapterNum + 1));
+        int maxXing = curLow * ManagerTemplate<DungeonManager>.instance.getMaxChapterJie(curChapterNum + 1);
+        nChapterXingLab.text = xingNum.ToString() + "/" + maxXing.ToString();
+        if (mGotChapters.Contains(curChapterNum + 1))
+        {
+            nTishiId = 3;
+            nChapterAwardLab.text = "已领取";
+        }
+        else if (xingNum < maxXing)
+        {
+            nTishiId = 1;
+            nChapterAwardLab.text = "未达成";
+        }
+        else
+        {
+            nTishiId = 2;
+            nChapterAwardLab.text = "可领取";
+        }
     }
 
     private int getSelectZhang(int zhang)

@@ -1,6 +1,6 @@
 // The dungeon module's other pages through the game's own classes against the Server stand-in with
 // tests/data/dungeons.json, each opened from the town's dungeon button as a player opens it: the
-// chapter reward, the entry count's reset and the stamina purchase; the experience page (practice
+// chapter reward (its stars and state), the entry count's reset and the stamina purchase; the experience page (practice
 // seats); the outdoor map's transfer with its boss count, and the PK call's enter (and the PK tab's
 // level check).
 using PrireLin.Managers;
@@ -42,9 +42,16 @@ public class DungeonsTests
 	public void ChapterRewardEntryResetAndStaminaPurchase()
 	{
 		OpenDungeons();
-		// The chapter reward asks for chapter 1's reward (32005).
+		// Chapter 1 has all its stars (32007: two levels of three): its reward shows ready, its
+		// button asks for it (32005), and the reply shows it taken; a second press only tips.
+		Assert.Equal("6/6", GameRun.Label(Panel + "nChapterXingLab"));
+		Assert.Equal("可领取", GameRun.Label(Panel + "nChapterAwardLab"));
 		GameRun.Click(Panel + "btnChapterAward");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32005 DungeonMainLineAwardReq {\"chapter\":1,\"type\":0}")));
+		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nChapterAwardLab") == "已领取"));
+		Assert.Contains("recv 32005 DungeonMainLineAwardReq {\"chapter\":1,\"type\":0}", GameRun.Printed());
+		GameRun.Click(Panel + "btnChapterAward");
+		Assert.True(Tipped("奖励已经领取"));
+		Assert.Single(GameRun.Printed().Split("recv 32005 ")[1..]);
 
 		// old road's entries are used up (32007): its reset (VIP privilege 21: one reset for 10 gold)
 		// asks, and its OK sends the reset (32025); the new record shows the entries again.
