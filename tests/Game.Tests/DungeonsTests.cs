@@ -1,8 +1,8 @@
 // The dungeon module's other pages through the game's own classes against the Server stand-in with
 // tests/data/dungeons.json, each opened from the town's dungeon button as a player opens it: the
 // chapter reward (its stars and state), the entry count's reset and the stamina purchase; the experience page (practice
-// seats); the outdoor map's transfer with its boss count, and the PK call's enter (and the PK tab's
-// level check).
+// seats); the outdoor map's transfer with its boss count, the PK call's enter (and the PK tab's
+// level check) and the map's line change.
 using PrireLin.Managers;
 using UnityEngine;
 using Xunit;
@@ -128,21 +128,34 @@ public class DungeonsTests
 	}
 
 	[Fact]
-	public void OutdoorMapTransferWithItsBossThenThePkCall()
+	public void OutdoorMapTransferWithItsBossThePkCallAndTheLineChange()
 	{
 		OpenDungeons();
 		// The chapter's map entry shows its boss (SceneMon row) and asks for its count (12602).
 		GameRun.Click(Panel + "nExperBT1");
 		Assert.Equal("bandit chief", GameRun.Label(Panel + "transPlane/DungeonTransPanel/nTransBossLable"));
 		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "transPlane/DungeonTransPanel/nTranBossSta") == "[00ff00]未击杀[-]"));
-		// Its transfer (32014) closes the panel; the reply's map change takes the hero there, where
-		// the PK call (12008 stage 1) asks, and its OK enters (32003).
+		// Its transfer (32014) closes the panel; the reply's map change takes the hero to the
+		// chapter's map (scene type 8, line 1), where the PK call (12008 stage 1) asks, and its OK
+		// enters (32003).
 		GameRun.Click(Panel + "transPlane/DungeonTransPanel/btnTrans");
-		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101002 && GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20100001 && GameRun.Shown("Map/uiLayer/TipsPanel/BtnOK") != null));
 		Assert.Null(GameRun.Shown("Map/uiLayer/DungeonsPanel"));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/TipsPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 32003 PkMapEnterReq")));
+
+		// The map panel's line list (the chapter's lines, 32020): the current line cannot be
+		// pressed, the other one transfers there (32014 with its line) and the hero enters line 2.
+		const string lines = "Map/uiLayer/MapNaviPanel/LinesListView/grid/";
+		GameRun.Click("Map/birthPos/subMenuGroup/btnMinimap");
+		GameRun.Click("Map/uiLayer/MapNaviPanel/btnChangeLine");
+		Assert.Equal("1线(当前)", GameRun.Label(lines + "LineUnitTemplate(Clone)/txtLineTitle"));
+		Assert.False(GameRun.Shown(lines + "LineUnitTemplate(Clone)/btnUnit").GetComponent<UIButton>().isEnabled);
+		Assert.Equal("2线", GameRun.Label(lines + "LineUnitTemplate(Clone)#2/txtLineTitle"));
+		GameRun.Click(lines + "LineUnitTemplate(Clone)#2/btnUnit");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/subMenuGroup/txtmapName") == "[b]hills(2线)"));
+		Assert.Contains("recv 32014 DungeonMainLineTransferReq {\"chapter\":1,\"line\":1}", GameRun.Printed());
 
 		// The exciting events' PK tab (open by that stage, its time from the ActiveSceneTime row of
 		// type 13) keeps a hero below level 40 out: a tip, nothing sent.
@@ -155,7 +168,7 @@ public class DungeonsTests
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
 
 		string printed = GameRun.Printed();
-		Assert.Contains("recv 12602 MapBossCountReq {\"scene_id\":20101001}", printed);
+		Assert.Contains("recv 12602 MapBossCountReq {\"scene_id\":20100001}", printed);
 		Assert.Contains("recv 32014 DungeonMainLineTransferReq {\"chapter\":1,\"line\":0}", printed);
 	}
 }
