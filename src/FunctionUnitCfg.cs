@@ -50,5 +50,5 @@ public static class HomeScenceType
 {
     public const int BOSS_HOME = ConfigGroup.SCENE_TYPE_BOSS_HOME;
     public const int KING_OF_PK = ConfigGroup.SCENE_TYPE_PK;
-    public const int MOSTER = ConfigGroup.SCENE_TYPE_CAMP_BATTLE;
+    public const int MOSTER = ConfigGroup.SCENE_TYPE_WORLD;
 }

@@ -344,15 +344,23 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => !GameRun.Shown(online).GetComponent<UIButton>().isEnabled));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel(daily);
 
-		// The cross-server battle: a battle field's queue button (ChooseBattleFieldItem) signs up
+		// The cross-server battle: the chat's shortcut "kf" opens its panel; the start button shows
+		// the battle fields (CrossServiceBattleConfigTbl), the one for the hero's level signs up
 		// (11002); the reply's state 2 opens the prompt, whose enter button enters the battle (11003).
-		CrossFightRegisterReq queue = new CrossFightRegisterReq();
-		queue.id = 1;
-		Facade.Instance.SendNotification(CrossServiceBatlleCommand.NAME, queue, "START_BATTLE_REQ");
+		const string cross = "Map/uiLayer/CrossServiceBattle/", field = cross + "nChooseBattleFieldObj/nItem(Clone)";
+		GameRun.Click("Map/birthPos/chatpart/btnChat");
+		GameRun.Type("Map/uiLayer/ChatPanel/InputMsg", "kf");
+		PlayerLoopHost.Frames(2);
+		GameRun.Click("Map/uiLayer/ChatPanel/BtnSend");
+		GameRun.Click(cross + "nStartLineObj/nStartLineBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(field + "/nBattleNametxt") == "mine field"));
+		Assert.False(GameRun.Shown(field + "#2/nStartLineBt").GetComponent<UIButton>().isEnabled);
+		GameRun.Click(field + "/nStartLineBt");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarPanel/nLab") == "跨服战已经开启，是否进入"));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/CampWarPanel/enterWarPage/btnEnter");
 		Assert.True(GameRun.Until(() => Panel("UI/Prefab/CampWar/CampWarPanel") == null && GameRun.Printed().Contains("recv 11003 CrossFightEnterReq")));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/DailyActivity/CrossServiceBattle");
 		LeaveTown();
 
 		string printed = GameRun.Printed();
@@ -400,5 +408,35 @@ public class PlayTests
 		Assert.Contains("recv 18002 CampBattleJoinReq", printed);
 		Assert.Contains("recv 12510", printed);
 		Assert.Contains("recv 18001", printed);
+	}
+
+	[Fact]
+	public void MonsterAttackFromTheExcitingPanelRefusesALowLevelThenEntersAtForty()
+	{
+		const string exciting = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#7/btnFunction", view = "Map/uiLayer/ExcitingActPanel/clone_monster/MonsterAttack/";
+
+		// Level 1: the tab shows the siege's hours (ActiveSceneTimeTbl row 1) and its reward, and
+		// the enter button only tips the level it needs.
+		InTown();
+		GameRun.Click(exciting);
+		GameRun.Click("Map/uiLayer/ExcitingActPanel/nMosterTog");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nTime") == "[20ff00]22:00-23:00  [-]"));
+		Assert.Equal("potion", GameRun.Label(view + "commonItemSlot/txtItemName"));
+		GameRun.Click(view + "nGO");
+		Assert.True(GameRun.Until(() => Tipped("Level 40 needed")));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
+		LeaveTown();
+		Assert.DoesNotContain("recv 12510", GameRun.Printed());
+
+		// Level 40: the enter button asks for the siege's scene (12510).
+		GameRun.ToTown(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)).Replace("\"lv\": 1,", "\"lv\": 40,"));
+		GameRun.Capture();
+		GameRun.Click(exciting);
+		GameRun.Click("Map/uiLayer/ExcitingActPanel/nMosterTog");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nLV") == "[20ff00]40级"));
+		GameRun.Click(view + "nGO");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 12510")));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/ExcitingActPanel");
+		LeaveTown();
 	}
 }

@@ -115,6 +115,8 @@ namespace UnityEngine
 		static void AddScripts(GameObject go, string path, string[] scripts, GameObject root)
 		{
 			Component last = null;
+			// A script named twice on one line is two components of that type (as a prefab may hold).
+			HashSet<Type> named = new HashSet<Type>();
 			foreach (string s in scripts)
 			{
 				if (s.StartsWith("onClick="))
@@ -142,7 +144,7 @@ namespace UnityEngine
 				if (eq > 0 && last != null) { SetValue(last, s.Substring(0, eq), s.Substring(eq + 1), root); continue; }
 				Type t = Loop.FindType(s);
 				if (t == null) Debug.LogError("prefabs.txt: no script " + s + " for " + path);
-				else last = go.GetComponent(t) ?? go.AddComponent(t);
+				else last = (named.Add(t) ? go.GetComponent(t) : null) ?? go.AddComponent(t);
 			}
 		}
 
