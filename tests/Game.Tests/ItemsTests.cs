@@ -339,6 +339,23 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void BagTipsComposeButtonOpensTheComposePageOnTheStonesRecipe()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page2/CraftPage2_Compose/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		// The stone's Goodscfg row names ComposecfgTbl recipe 1 (3 stones make a potion): its tips offer 合成 (hc).
+		GameRun.Click(Bag + "bStorage/grid/slot2/btnCusSlot");
+		GameRun.Click(Tips + "hc");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "meterialSlot1/txtItemNum") == "[ff0000]1/3"));
+		Assert.Equal("potion", GameRun.Label(Page + "previewitemslot/txtItemName"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
 	public void MedalFromItsButtonIsTakenAndUpgradedUntilTheGuildPointsFallShort()
 	{
 		const string Medal = "Map/uiLayer/MedalPanel/";
