@@ -150,6 +150,36 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftDecomposePageTakesTheOutputTheServerHoldsAndRefusesAChoiceUntilThen()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		// Each time the page is prepared it asks for the output held for the hero (15801); the second answer holds 2 stones.
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage1");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "previewStorage/slotgrid/template(Clone)/numberLabel") == "[00ff00]2"));
+		Assert.Equal("分解产出", GameRun.Label(Page + "txtPreviewStorageTitle"));
+
+		// While it waits, a good chosen is refused with the hint and its tick goes off.
+		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "请先领取分解产出"));
+		Assert.False(GameRun.Shown(Page + "storage/slotgrid/template(Clone)/togDecomposeChoose").GetComponent<UIToggle>().value);
+
+		// Taking it (15802): the stones come into the bag and the preview is cleared.
+		GameRun.Click(Page + "btnTakeOutput");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "txtPreviewStorageTitle") == "分解预览"
+			&& ManagerTemplate<ItemManager>.instance.SpecifyItemCount(301002) == 3));
+		string printed = GameRun.Printed();
+		Assert.Equal(2, printed.Split("recv 15801 GoodsDecomposeSelectReq").Length - 1);
+		Assert.Equal(1, printed.Split("recv 15802 GoodsDecomposeGetReq").Length - 1);
+		Assert.DoesNotContain("recv 15800 ", printed);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void CraftComposesAPotionFromThreeStonesOnceTheBagHasRoomUntilTheStonesRunOut()
 	{
 		const string Page = "Map/uiLayer/CraftPanel2/page2/CraftPage2_Compose/";
@@ -284,6 +314,28 @@ public class ItemsTests
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15574 EquipReplaceRenewReq {\"equip\":6008}")));
 		Assert.Contains("recv 15573 EquipReplaceReq {\"equip_id\":6008,\"equip_rep_id\":6002,\"index\":1}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
+	public void BagTipsRefreshButtonOpensTheRefreshPageWithTheWornBladeAndTheBagsSword()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page6/CraftPage6_Refresh/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		// The bag's random sword, of the worn random blade's kind: its tips offer 洗炼 (xl).
+		GameRun.Click(Bag + "bStorage/grid/slot1/btnCusSlot");
+		GameRun.Click(Tips + "xl");
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "nCostPropertyView/nItemNameLabel") == "sword[00ff00](Lv1)[-]"));
+		Assert.Equal("blade[0096ff](Lv1)[-]", GameRun.Label(Page + "nFirstPropertyView/nItemNameLabel"));
+		GameRun.Click(Page + "costType/btnTransfer");
+		GameRun.Click(Page + "btnRefreshTransfer");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15575 EquipAttrExtendReq {\"equip_id\":6002,\"child_equip_id\":6008}")));
+		PlayerLoopHost.Frames(100);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 	}
 
 	[Fact]
