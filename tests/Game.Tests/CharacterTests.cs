@@ -125,6 +125,10 @@ public class CharacterTests
 		GameRun.Click(shop + "btnQuickSold");
 		Assert.True(GameRun.Until(() => GameRun.Label(shop + "txtPrice") == "0"));
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gStorage/grid/slot1/txtGemName") == ""));
+		// The sort (15532, the gem store's location 3) holds its button off until the store is rebuilt.
+		GameRun.Click(panel + "btnSortStorage");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15532 GoodsSortReq {\"location\":3}")));
+		Assert.False(GameRun.Shown(panel + "btnSortStorage").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(panel + "btnClose");
 		string printed = GameRun.Printed();
 		Assert.Equal(1, Count(printed, "recv 15559 GoodsEatStoneReq {\"id\":7001,\"stone_list\":[{\"id\":7002,\"num\":2}]}"));
