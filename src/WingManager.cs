@@ -80,6 +80,8 @@ public class WingManager : ManagerTemplate<WingManager>
         ProtocolManager.instance.AddProtocolListent(28001, _OnQueryAllNewResp);
         ProtocolManager.instance.AddProtocolListent(28002, _OnQueryByIDNewResp);
         ProtocolManager.instance.AddProtocolListent(28004, _OnPreviewNewResp);
+        // Requests the full wing list at init, before any hero info event arrives.
+        ProtocolManager.instance.SendMessage(28001, new WingQueryAllNewReq());
     }
 
     protected override void OnDispose()

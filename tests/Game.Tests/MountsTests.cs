@@ -188,7 +188,8 @@ public class MountsTests
 		GameRun.Capture();
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
-		// The wings are asked for once the hero's record is in, so their list's badge reads its money.
+		// The wings are asked for at init and again once the hero's record is in; the script answers the
+		// second, so the list's badge reads the hero's money.
 		Assert.Contains("recv 28001 WingQueryAllNewReq", GameRun.Printed());
 		Assert.DoesNotContain("listener of 28001", GameRun.Printed());
 		GameRun.Capture();

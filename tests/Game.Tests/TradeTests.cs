@@ -104,6 +104,8 @@ public class TradeTests
 		// The level goods' tab, then the day discount's, whose goods the server sent (46000, type 5).
 		GameRun.Click(panel + "h0");
 		GameRun.Click(panel + "h1");
+		// The level tab's list also starts with the potion (46010, at 80): wait for the day discount's rows.
+		GameRun.Until(() => GameRun.Label(item + "#2/itemName") == "sword");
 		Assert.True(GameRun.Until(() => GameRun.Label(item + "/itemName") == "potion"));
 		Assert.Equal("sword", GameRun.Label(item + "#2/itemName"));
 
