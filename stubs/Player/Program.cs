@@ -12,6 +12,8 @@
 //                     screen pixels away from it, where nothing is picked (the ground)
 //   quit              end the program
 // A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
+// click, type, drag, slide and tap wait for their object: while it is not there (or not shown), frames
+// run, up to WaitFrames, as on a slow machine a page comes later; then "not found" as before.
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -21,6 +23,7 @@ using UnityEngine;
 static class Player
 {
 	const string FirstScene = "Welcome";
+	const int WaitFrames = 300;
 
 	static int Main()
 	{
@@ -44,18 +47,18 @@ static class Player
 					else if (Find(arg) is GameObject go) Tree(go, 0);
 					break;
 				case "click":
-					if (Find(arg) is GameObject target) Console.WriteLine(NGUIHost.Click(target) ? "clicked " + arg : "not clickable: " + arg);
+					if (Wait(arg) is GameObject target) Console.WriteLine(NGUIHost.Click(target) ? "clicked " + arg : "not clickable: " + arg);
 					PlayerLoopHost.Frame();
 					break;
 				case "type":
 					string[] pt = arg.Split(new[] { ' ' }, 2);
 					string text = pt.Length > 1 ? pt[1].Replace("\\n", "\n") : "";
-					if (Find(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
+					if (Wait(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
 					PlayerLoopHost.Frame();
 					break;
 				case "drag":
 					string[] d = arg.Split(' ');
-					if (d.Length == 4 && Find(d[0]) is GameObject stick && stick.GetComponent<EasyJoystick>() is EasyJoystick joy)
+					if (d.Length == 4 && Wait(d[0]) is GameObject stick && stick.GetComponent<EasyJoystick>() is EasyJoystick joy)
 					{
 						Vector2 axis = new Vector2(float.Parse(d[1], CultureInfo.InvariantCulture), float.Parse(d[2], CultureInfo.InvariantCulture));
 						for (int i = int.Parse(d[3]); i > 0; i--) { EasyTouchHost.Joystick(joy, axis); PlayerLoopHost.Frame(); Thread.Sleep(5); }
@@ -67,7 +70,7 @@ static class Player
 					break;
 				case "slide":
 					string[] ps = arg.Split(new[] { ' ' }, 2);
-					if (Find(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
+					if (Wait(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
 					PlayerLoopHost.Frame();
 					break;
 				case "tap":
@@ -76,7 +79,7 @@ static class Player
 					float dx = 0f, dy = 0f;
 					bool beside = t.Length >= 3 && float.TryParse(t[t.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) && float.TryParse(t[t.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy);
 					string tp = beside ? string.Join(" ", t, 0, t.Length - 2) : arg;
-					if (Find(tp) is GameObject picked)
+					if (Wait(tp) is GameObject picked)
 					{
 						Vector2 at = Camera.main.WorldToScreenPoint(picked.transform.position);
 						if (beside) at += new Vector2(dx, dy);
@@ -103,6 +106,18 @@ static class Player
 		GameObject go = PlayerLoopHost.Find(path);
 		if (go == null) Console.WriteLine("not found: " + path);
 		return go;
+	}
+
+	static GameObject Wait(string path)
+	{
+		for (int i = 0; i < WaitFrames; i++)
+		{
+			GameObject go = PlayerLoopHost.Find(path);
+			if (go != null && go.activeInHierarchy) return go;
+			PlayerLoopHost.Frame();
+			Thread.Sleep(5);
+		}
+		return Find(path);
 	}
 
 	static void Tree(GameObject go, int depth)

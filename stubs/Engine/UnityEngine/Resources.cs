@@ -129,12 +129,17 @@ namespace UnityEngine
 					b.onClick.Add(new EventDelegate((target ?? root.GetComponent(Loop.FindType(m[0]))) as MonoBehaviour, m[1]));
 					continue;
 				}
-				if (s.StartsWith("onChange="))
+				// "onChange=" / "onFinished=": the event list of that name on the script named last before it that has
+				// one (a slider, an input, a toggle, a tween), else on the object's first such script.
+				if (s.StartsWith("onChange=") || s.StartsWith("onFinished="))
 				{
-					string[] m = s.Substring(9).Split('.');
+					string list = s.Substring(0, s.IndexOf('='));
+					string[] m = s.Substring(list.Length + 1).Split('.');
 					Transform up = go.transform;
 					while (up.gameObject.GetComponent(Loop.FindType(m[0])) == null) up = up.parent;
-					go.GetComponent<UIProgressBar>().onChange.Add(new EventDelegate(up.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
+					Component src = last != null && last.GetType().GetField(list) != null ? last
+						: Array.Find(go.GetComponents<Component>(), c => c.GetType().GetField(list) != null);
+					((List<EventDelegate>)src.GetType().GetField(list).GetValue(src)).Add(new EventDelegate(up.gameObject.GetComponent(Loop.FindType(m[0])) as MonoBehaviour, m[1]));
 					continue;
 				}
 				if (s.StartsWith("tag=")) { go.tag = s.Substring(4); continue; }
