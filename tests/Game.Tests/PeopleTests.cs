@@ -106,6 +106,24 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void AChannelToggleSelectsItsChannelTheGuildOneWithoutAGuildShowsTheHint()
+	{
+		const string Chat = Ui + "ChatPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+
+		// The guild toggle (Btn3, channel 2): a message there without a guild gets the code's hint, and nothing goes out.
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+		GameRun.Click(Chat + "Btn3");
+		GameRun.Type(Chat + "InputMsg", "hi guild");
+		GameRun.Click(Chat + "BtnSend");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "You are in no guild"));
+		GameRun.Click(Chat + "BtnClose");
+		Assert.DoesNotContain("recv 61001", GameRun.Printed());
+	}
+
+	[Fact]
 	public void FriendsLookForAddBlessDeleteRecommendedAndTheInviteCode()
 	{
 		const string S = Ui + "SocialPanel/";
