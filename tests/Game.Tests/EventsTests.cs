@@ -79,7 +79,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void FestivalShopListsTheDiscountsAndBuysOne()
+	public void FestivalShopListsTheDiscountsAndBuysATypedQuantity()
 	{
 		const string shop = Festival + "viewCon/cloneTmplet(Clone)#3/FestivalShop/grid/";
 		GameRun.ToTown(Script);
@@ -88,7 +88,7 @@ public class EventsTests
 
 		// The shop's tab asks for mall page 9; a row per good at its discount.
 		OpenFestivalPage("#8", "3");
-		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]2"));
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]20"));
 		Assert.Contains("recv 46000 MallShoplistReq {\"type\":9}", GameRun.Printed());
 		Assert.Equal("8折", GameRun.Label(shop + "festivalPrefab(Clone)/dicountLabel"));
 		PlayerLoopHost.Frames(5); // the rows' own scripts start (and bind their buttons)
@@ -100,11 +100,13 @@ public class EventsTests
 		Assert.DoesNotContain("recv 46001", GameRun.Printed());
 		GameRun.Click("Map/uiLayer/ShowItemBuy/cancelButtion");
 
-		// The potion is bought; the reply's row has one left.
+		// Three potions typed into the dialog (80 gold each) are bought; the reply's row has 17 left.
 		GameRun.Click(shop + "festivalPrefab(Clone)/btnBuy");
+		GameRun.Type("Map/uiLayer/ShowItemBuy/buyNum", "3");
+		Assert.Equal("[ffff00]总价:240[-]", GameRun.Label("Map/uiLayer/ShowItemBuy/priceSum"));
 		GameRun.Click("Map/uiLayer/ShowItemBuy/buyButton");
-		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]1"));
-		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":901,\"number\":1,\"currency_no\":1}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => GameRun.Label(shop + "festivalPrefab(Clone)/txtRestCount") == "[00ff00]17"));
+		Assert.Contains("recv 46001 MallBuyshopReq {\"shopid\":901,\"number\":3,\"currency_no\":1}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
 	}
 
