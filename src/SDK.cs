@@ -46,6 +46,8 @@ public class SDK : SDKInterface<SDK>
     public virtual void OpenLoginWindow()
     {
         CallAPI("OpenLoginWindow");
+        // No platform signs in here: the account is the one typed on the login page.
+        LoginComplete(null);
     }
 
     public virtual void OpenFloatWindow()

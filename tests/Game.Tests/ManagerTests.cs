@@ -151,8 +151,8 @@ public class ManagerTests : IDisposable
     [Fact]
     public void RechargeOrderLeavesTheHeroUnpaid()
     {
-        // The settings' platform SDK (Sdkjzwl) hands the order to the server as a GM recharge
-        // request; nothing pays it here, so no payment answer comes and the gold stays the same.
+        // The settings' platform SDK (the stand-in SDK) answers the order unpaid, and the gold
+        // stays the same.
         Receive(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, new PlayerResponsePlayerInfoResp { info = Hero() });
         List<object> answers = new List<object>();
         EventListener onPay = a => answers.Add(a[0]);
@@ -163,7 +163,8 @@ public class ManagerTests : IDisposable
         {
             Receive(13005, new ResponseRechargeOrderResp { recharge_order = new RechargeOrderInfo { recharge_type = 1, amount = 600, status = 1 } });
             GameRun.Until(() => answers.Count > 0, 20);
-            Assert.Empty(answers);
+            Assert.NotEmpty(answers);
+            Assert.All(answers, a => Assert.Equal(SDK.PAY_UNPAID, a));
             Assert.Equal(100, PlayerManager.instance.GetPlayerMoney("gold"));
         }
         finally

@@ -58,12 +58,15 @@ public class TradeTests
 		Assert.Equal(new[] { "year card", "month card", "60元宝", "300元宝", "￥1=10元宝" }, System.Array.ConvertAll(tiles, t => t.TitleLab.text));
 
 		// The 6 yuan tile: the order goes to the server, its reply to the SDK stand-in, which answers
-		// unpaid: the panel's failed path (no waiting spinner) and no gold credited.
+		// unpaid (SDK.SdkPayComplete): the panel's failed path (its tip, no waiting spinner), no gold
+		// credited and no GM recharge (61002) sent.
 		Assert.True(NGUIHost.Click(tiles[2].gameObject));
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 13005 ")));
 		Assert.Contains("recv 13005 RequestRechargeOrderReq {\"recharge_type\":1,\"index\":0,\"money\":600}", GameRun.Printed());
-		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "nWaitSpr") == null));
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "跳转页面失败", 100));
+		Assert.Null(GameRun.Shown(panel + "nWaitSpr"));
 		GameRun.Until(() => false, 20);
+		Assert.DoesNotContain("recv 61002", GameRun.Printed());
 		Assert.Equal(1000, PlayerManager.me.gold);
 		Assert.Equal("1000", GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Recharge/RechargePanel");
