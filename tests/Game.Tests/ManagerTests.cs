@@ -1,7 +1,7 @@
 // Tests of the rules that jobs rest on in the game's managers (issue 9): the hero's money and
-// opened functions in PlayerManager, red point counts in RedPointManager, and the recharge
-// payment answered by the SDK stand-in. Messages reach the managers as ProtocolManager hands
-// them on: the body encoded by the game's codec, then Receive(code, bytes).
+// opened functions in PlayerManager, red point counts in RedPointManager, the recharge payment
+// answered by the SDK stand-in, and rows of the text and tips tables. Messages reach the managers
+// as ProtocolManager hands them on: the body encoded by the game's codec, then Receive(code, bytes).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -171,6 +171,26 @@ public class ManagerTests : IDisposable
             EventManager.instance.RemoveEventListener(EventManager.instance, SDKManager.PAY_SDK_COMPLETE, onPay);
             SDKManager.instance.Dispose();
             Facade.Instance.RemoveProxy(RechargeProxy.NAME);
+        }
+    }
+
+    [Fact]
+    public void TextAndTipRowsOfTheArenaAndThePartyShowTheirText()
+    {
+        // The text table as the version step loads it (InitializeModule), the tips table as the
+        // managers' init registers it; a tip's text is read as TipsMediator reads it.
+        OTManager.instance.AddOT((Resources.Load("ot") as TextAsset).text);
+        TipsManager.instance.Init();
+        try
+        {
+            // The arena's reward band (ArenaRewardUnit) and a new party member (PartyManager, tip 206).
+            Assert.Equal("Rank 4 - 10", OTManager.instance.GetOT("ARENA_REWARD_TITLE", "4", "10"));
+            Assert.NotNull(TipsManager.instance.GetData(206));
+            Assert.Equal("Bob joined the party", OTManager.instance.GetOT(TipsManager.GetTipsStrID(206), "Bob"));
+        }
+        finally
+        {
+            TipsManager.instance.Dispose();
         }
     }
 }
