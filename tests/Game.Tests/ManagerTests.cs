@@ -175,7 +175,7 @@ public class ManagerTests : IDisposable
     }
 
     [Fact]
-    public void TextAndTipRowsOfTheArenaAndThePartyShowTheirText()
+    public void TextAndTipRowsOfTheArenaAndTheBagShowTheirText()
     {
         // The text table as the version step loads it (InitializeModule), the tips table as the
         // managers' init registers it; a tip's text is read as TipsMediator reads it.
@@ -183,10 +183,10 @@ public class ManagerTests : IDisposable
         TipsManager.instance.Init();
         try
         {
-            // The arena's reward band (ArenaRewardUnit) and a new party member (PartyManager, tip 206).
+            // The arena's reward band (ArenaRewardUnit) and an item gained (ItemManager, tip 100).
             Assert.Equal("Rank 4 - 10", OTManager.instance.GetOT("ARENA_REWARD_TITLE", "4", "10"));
-            Assert.NotNull(TipsManager.instance.GetData(206));
-            Assert.Equal("Bob joined the party", OTManager.instance.GetOT(TipsManager.GetTipsStrID(206), "Bob"));
+            Assert.NotNull(TipsManager.instance.GetData(100));
+            Assert.Equal("获得Potion x2", OTManager.instance.GetOT(TipsManager.GetTipsStrID(100), "Potion", "2"));
         }
         finally
         {
