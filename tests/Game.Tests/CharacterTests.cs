@@ -277,7 +277,7 @@ public class CharacterTests
 		// The fire spear is at its top level: its button leads to the refresh view, which asks for 15569.
 		GameRun.Click("Map/uiLayer/RareComPanel/weaponView/nRightBt");
 		GameRun.Click("Map/uiLayer/RareComPanel/weaponView/nRareProperty/nGotoRefreshPanelBt");
-		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "sunny_max_attack  15"));
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "Max attack  15"));
 		Assert.Equal("fire spear", GameRun.Label("Map/uiLayer/RareComPanel/refreshView/nRareListView/nItem(Clone)#2/nNametxt"));
 		Assert.Equal("[00ff00]2/1", GameRun.Label(view + "nRareRefreshMode/nCGCostNumtxt"));
 
@@ -289,7 +289,7 @@ public class CharacterTests
 		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nRefreshLabel") == "[00ff00]+3[-]"));
 		Assert.Equal("[ff0000]-5[-]", GameRun.Label(view + "nItem(Clone)/nRefreshLabel"));
 		GameRun.Click(view + "nRareRefreshMode/nKeepBt");
-		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "sunny_max_attack  18"));
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nItem(Clone)#2/nCurrentLabel") == "Max attack  18"));
 		Assert.Null(GameRun.Shown(view + "nRareRefreshMode/nKeepBt"));
 		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
 		string printed = GameRun.Printed();

@@ -43,7 +43,7 @@ public class GuideTests
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42010 TaskTalkReq {\"id\":30001,\"index\":1,\"type\":1}")));
 
 		// Finished, the dialog opens again for the reward; the reply deletes the task.
-		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/btn/label") == "task_btn_status2[-]"));
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/TaskDialogPanel/btn/label") == "领取奖励[-]"));
 		GameRun.Click("Map/uiLayer/TaskDialogPanel/btn");
 		Assert.True(GameRun.Until(() => PrireLin.Managers.ManagerTemplate<TaskManager>.instance.TaskList.Find(e => e.id == 1) == null));
 		Assert.Contains("recv 42002 TaskRewardReq {\"task_id\":1,\"draw_type\":0}", GameRun.Printed());

@@ -296,7 +296,7 @@ public class ItemsTests
 		// The worn blade, then the bag's sword of its kind (DataReplaceTbl: 10 bind coin).
 		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
 		GameRun.Click(Page + "storage/slotgrid/template(Clone)/btnCusSlot");
-		Assert.Equal("[ffffff]p_max_attack8[-]", GameRun.Label(Page + "nFirstPropertyView/nItem(Clone)/nPropertyLabel"));
+		Assert.Equal("[ffffff]Max attack8[-]", GameRun.Label(Page + "nFirstPropertyView/nItem(Clone)/nPropertyLabel"));
 		Assert.Equal("[00ff00]10", GameRun.Label(Page + "nCostView/nItem(Clone)/nValuetxt"));
 
 		// No property chosen: the hint, nothing sent.
@@ -307,8 +307,8 @@ public class ItemsTests
 		// The first property: the reply's new value shows once the wheel stops; cancel asks to undo it.
 		GameRun.Click(Page + "nFirstPropertyView/nItem(Clone)/nClickBt");
 		GameRun.Click(Page + "btnRefreshTransfer");
-		Assert.True(GameRun.Until(() => GameRun.Label(Page + "nCompleteView/nLastPropertyLabel") == "[00ff00]p_max_attack +12"));
-		Assert.Equal("[ffffff]p_max_attack +8", GameRun.Label(Page + "nCompleteView/nBeforePropertyLabel"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Page + "nCompleteView/nLastPropertyLabel") == "[00ff00]Max attack +12"));
+		Assert.Equal("[ffffff]Max attack +8", GameRun.Label(Page + "nCompleteView/nBeforePropertyLabel"));
 		PlayerLoopHost.Frames(5);
 		GameRun.Click(Page + "nCompleteView/nCancelBt");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15574 EquipReplaceRenewReq {\"equip\":6008}")));
