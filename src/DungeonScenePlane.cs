@@ -40,7 +40,8 @@ public class DungeonScenePlane : Panel
     }
 
     /// <summary>
-    /// The scene's info rows in nInfoView: the floor map (scene type 1003) shows FloorScenceView's.
+    /// The scene's info rows in nInfoView: the floor map (scene type 1003) shows FloorScenceView's,
+    /// the encounter map (scene type 1999) EncounterScenceView's.
     /// </summary>
     void ShowSceneView()
     {
@@ -49,9 +50,10 @@ public class DungeonScenePlane : Panel
             Destroy(mSceneView);
             mSceneView = null;
         }
-        if (ManagerTemplate<MapSceneManager>.instance.getCurMapInfo().sceneType == 1003)
+        int sceneType = ManagerTemplate<MapSceneManager>.instance.getCurMapInfo().sceneType;
+        if (sceneType == 1003 || sceneType == 1999)
         {
-            mSceneView = Pool.Get(ResConfig.DUNGEONFLOORSCENCEVIEW, transform);
+            mSceneView = Pool.Get(sceneType == 1003 ? ResConfig.DUNGEONFLOORSCENCEVIEW : ResConfig.ENCOUNTER_SCENCE_VIEW, transform);
             mSceneView.GetComponent<DungeonSceneBase>().SetInfo(nInfoView);
         }
     }

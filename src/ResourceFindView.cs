@@ -5,11 +5,13 @@ using NetProtocol;
 /// <summary>
 /// Resource find-back part of the daily activity panel (Resource/ResourceFind): NewActivityManager
 /// hands it the new find-back record; it counts the entries other than experience that still have
-/// times to find back (the same rule as the tab's red point).
+/// times to find back (the same rule as the tab's red point), and reads the record it has when it shows.
 /// </summary>
 public class ResourceFindView : UIViewBase, IViewDataUpdate
 {
     public UILabel txtCount;
+
+    void OnEnable() { UpdateData(); }
 
     public bool UpdateData(params object[] args)
     {

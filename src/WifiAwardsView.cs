@@ -4,11 +4,14 @@ using PrireLin.Managers;
 /// <summary>
 /// Wi-Fi reward part of the daily activity panel (DailyAwards/WiFiAwards_beat1): ActivityManager
 /// hands it the new state when the Wi-Fi reward record or claim arrives; the button is on while
-/// today's reward is untaken (status 0), as the panel's red point counts it.
+/// today's reward is untaken (status 0), as the panel's red point counts it; it reads the record it
+/// has when it shows.
 /// </summary>
 public class WifiAwardsView : UIViewBase, IViewDataUpdate
 {
     public UIButton btnGetReward;
+
+    void OnEnable() { UpdateData(); }
 
     public bool UpdateData(params object[] args)
     {
