@@ -304,6 +304,14 @@ public class PlayTests
 		PlayerLoopHost.Frames(2);
 		GameRun.Click(list + "nItemz(Clone)/nGo");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 20198001 && GameRun.Shown("Map/uiLayer/DungeonScenePlane/btnQuitOK") != null));
+		// The HUD makes the encounter's info rows (EncounterScenceView: the finder of the 32057 info
+		// kept at the map entry); a row without a link sends nothing, the invite link sends 32058.
+		const string info = "Map/uiLayer/DungeonScenePlane/nInfoView/";
+		Assert.True(GameRun.Until(() => GameRun.Label(info + "txtTimeBoCi1") == "[f9d5a1]发现者 : [-]Borin"));
+		GameRun.Click(info + "txtTimeBoCi1");
+		GameRun.Click(info + "txtTimeBoCi3");
+		Assert.True(GameRun.Until(() => GameRun.Label(info + "txtContent") == "成功邀请好友一同奋战，请稍候"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 32058 "));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
 		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001));
