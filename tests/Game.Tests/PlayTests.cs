@@ -310,7 +310,7 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => GameRun.Label(info + "txtTimeBoCi1") == "[f9d5a1]发现者 : [-]Borin"));
 		GameRun.Click(info + "txtTimeBoCi1");
 		GameRun.Click(info + "txtTimeBoCi3");
-		Assert.True(GameRun.Until(() => GameRun.Label(info + "txtContent") == "成功邀请好友一同奋战，请稍候"));
+		Assert.True(GameRun.Until(() => GameRun.Label(info + "txtContent") == "成功邀请好友一同奋战，请稍候" && GameRun.Printed().Contains("recv 32058 ")));
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 32058 "));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
