@@ -91,8 +91,7 @@ public class SkillUpStageInfo : MonoBehaviour
                 }
                 else
                 {
-                    // This branch never re-enables the button, so a skill with a next stage after
-                    // a maxed one still shows the disabled button.
+                    UpStageButton.isEnabled = true;
                     if (InfoEffect != null)
                     {
                         InfoEffect.text = selectSkill.skillcfg.desc;

@@ -2,6 +2,7 @@
 // tests/data/bag.json: the goods lists that ItemManager asks for when the hero's record arrives fill
 // the bag (names from the Goodscfg rows) and the bag panel shows them; BackPackCommand's use and equip
 // cases reach the server decoded, whose scripted replies update the bag, the panel and the equipment.
+// The bag's first opening from the town: a locked cell offers cells at its price, refused for too little money.
 using System;
 using System.IO;
 using NetProtocol;
@@ -99,5 +100,28 @@ public class BackPackTests
 			Console.SetOut(stdout);
 			SocketManager.instance.Close();
 		}
+	}
+
+	[Fact]
+	public void FirstOpenedBagsLockedCellShowsThePriceAndTooLittleMoneySendsNothing()
+	{
+		const string Bag = "Map/uiLayer/BackPackPanel/nBackPackClone/BackPackClonePanel/";
+		// tests/data/items.json's hero (VIP 1, a bag of 3 cells) with 5 gold and 5 bind gold.
+		string script = File.ReadAllText(Path.Combine(GameRun.Root, "tests/data/items.json"))
+			.Replace("\"gold\": 1000", "\"gold\": 5").Replace("\"bind_gold\": 1000", "\"bind_gold\": 5");
+		GameRun.ToTown(script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		// The first cell to buy: its price from the Cellbuycfg row (10 bind gold), in red.
+		GameRun.Click(Bag + "fakestorage/grid/slot3/nAddCellBt");
+		Assert.Equal("Buy [00ff00]2[-] cells for [ff0000]10 bind gold?", GameRun.Label(Bag + "txtAddCellHint"));
+		GameRun.Click(Bag + "btnBuyCell");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/JumpChargePanel") != null));
+		PlayerLoopHost.Frames(10);
+		Assert.DoesNotContain("recv 15200 ", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 	}
 }
