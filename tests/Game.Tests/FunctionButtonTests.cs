@@ -47,4 +47,21 @@ public class FunctionButtonTests
 		Assert.Null(GameRun.Shown(trade + "#9"));
 		Assert.Equal("wakan", GameRun.Shown("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#6/spICON").GetComponent<UISprite>().spriteName);
 	}
+
+	[Fact]
+	public void AFunctionOpenedLaterShowsItsHintWhoseEndMakesItsButton()
+	{
+		// The push's answer opens Wifi (46) alone: the own list's check waits for the hint's end.
+		string script = File.ReadAllText(Path.Combine(GameRun.Root, Script))
+			.Replace("[{\"code\": 31001, \"body\": {\"panel_ids\": [{\"id\": 1, \"status\": 1, \"effect\": 2}]}}, ", "[");
+		GameRun.ToTown(script);
+		const string con = "Map/birthPos/funcOpenCon/", wifi = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#10";
+		GameRun.Click(Bag + "btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(con + "txtFunctionOpenHint") == "[b]Wifi"));
+		Assert.Null(GameRun.Shown(wifi));
+		GameRun.Click(con + "btnOpenFunction");
+		Assert.True(GameRun.Until(() => GameRun.Shown(wifi) != null));
+		Assert.Equal("wifi", Found(wifi + "/spICON").GetComponent<UISprite>().spriteName);
+		Assert.Null(GameRun.Shown(con + "btnOpenFunction"));
+	}
 }
