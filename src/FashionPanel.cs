@@ -88,8 +88,6 @@ public class FashionPanel : UIViewBase
 	
 	void onChangeShowToggle()
 	{
-		// The toggle's Start raises onChange with its first state (isShow) on the first opening: only a change is sent.
-		if (showToggle.value == FashionManager.instance.isShow) return;
 		NetProtocol.FashionHiddenReq forideOrShowFashionReq = new NetProtocol.FashionHiddenReq();
 		// Sends 1 when the toggle is checked and 0 when it is not.
 		forideOrShowFashionReq.hidden_status = (byte)(showToggle.value ? 1 :0);
