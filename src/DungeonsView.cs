@@ -163,8 +163,6 @@ public class DungeonsView : Panel
     {
         isPlayLast = false;
         nLastDungeonData = funType;
-        // The first opening runs this before _Init (Start), which is where the chapter count was read.
-        chapterNum_max = ManagerTemplate<DungeonManager>.instance.GetMaxChapter();
         // The chapter buttons are cloned only the first time. Later openings only refresh their
         // lock and star state. The template is hidden, and each clone sits 90 units below the
         // previous one.

@@ -156,4 +156,31 @@ public class FrameworkTests
 		Assert.Same(go, UIManager.instance.ShowUIPanel(HistoryTop));
 		UIManager.instance.CloseUIPanel(HistoryTop);
 	}
+
+	[Fact]
+	public void PanelsInitOnEachShowingBeforeTheirFunctionString()
+	{
+		// The gifts' script (the first top-up gift ready to claim) with the mall's day discount list of the trade script.
+		var script = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, "tests/data/gifts.json")));
+		script["replies"]["46000"] = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, "tests/data/trade.json")))["replies"]["46000"];
+		GameRun.ToTownPastGuide(script.ToString());
+		// The mall opened on its day discount tab (h1) lists the goods at once, both times.
+		string item = "Map/uiLayer/ShopPanel/pageScrollView/parent/itemTemplate(Clone)";
+		for (int i = 0; i < 2; i++)
+		{
+			GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnMall1");
+			Assert.True(GameRun.Until(() => GameRun.Label(item + "#2/itemName") == "sword"));
+			UIManager.instance.CloseUIPanel("UI/Prefab/Mall/ShopPanel");
+		}
+		// The first top-up gift claimed, then opened again: the top-up button instead of the claim.
+		string gift = "Map/birthPos/TopRight1/grid/functionTemplate(Clone)#8/btnFunction", panel = "Map/uiLayer/FirstRechargePanel/";
+		GameRun.Click(gift);
+		GameRun.Click(panel + "getAward");
+		Assert.True(GameRun.Until(() => GiftManager.instance.GetGiftState(10001) == GiftManager.GiftState.HAS_GET));
+		GameRun.Click(gift);
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "recharge") != null));
+		Assert.Null(GameRun.Shown(panel + "getAward"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/LastActivity/LastActivityComPanel");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Gift/FirstRechargePanel");
+	}
 }

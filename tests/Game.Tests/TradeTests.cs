@@ -160,8 +160,9 @@ public class TradeTests
 		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnMall1");
 		string panel = UI + "ShopPanel/", item = panel + "pageScrollView/parent/itemTemplate(Clone)";
 		GameRun.Until(() => false, 5);
-		// The level goods' tab shows the list the server sent at the entry (46010).
-		GameRun.Click(panel + "h1");
+		// The level goods' tab shows the list the server sent at the entry (46010), once the day
+		// discount's (h1, the button's tab) has shown and its tabs take presses again.
+		GameRun.Until(() => GameRun.Label(item + "#2/itemName") == "sword");
 		GameRun.Click(panel + "h0");
 		Assert.True(GameRun.Until(() => GameRun.Label(item + "/itemName") == "potion"));
 		Assert.Equal("sword", GameRun.Label(item + "#2/itemName"));

@@ -7,9 +7,10 @@ namespace PrireLin.GUI
     /// <summary>
     /// Base of the game's windows as UIManager opens them: its key (prefab path), the function
     /// string it was opened with, the panel opened with it (SubordinateName) and the panels that may
-    /// stay open beside it (FitUINameList). _FirstInit runs when made, _Init once before its first
-    /// frame (after UIManager has set its fields), _Opened each time it is shown, _Dispose each time
-    /// it is hidden.
+    /// stay open beside it (FitUINameList). _FirstInit runs when made, _Opened each time it is shown,
+    /// _Init once on each showing after UIManager has set its fields (before _FunPanel when opened
+    /// with a function string, else at Start or, when shown again, the next frame), _Dispose each
+    /// time it is hidden.
     /// </summary>
     public class Panel : MonoBehaviour
     {
@@ -47,13 +48,24 @@ namespace PrireLin.GUI
             _FirstInit();
         }
 
+        // Whether this showing still waits for its _Init, and whether Start has run (later showings
+        // have no Start, so a frame's wait stands in for it).
+        private bool mInitDue = true;
+        private bool mStarted;
+
         protected void Start()
         {
-            _Init();
+            mStarted = true;
+            InitIfDue();
         }
 
         protected void OnEnable()
         {
+            mInitDue = true;
+            if (mStarted)
+            {
+                StartCoroutine(InitNextFrame());
+            }
             _Opened();
         }
 
@@ -64,7 +76,23 @@ namespace PrireLin.GUI
 
         public void FunPanel(string funType)
         {
+            InitIfDue();
             _FunPanel(funType);
+        }
+
+        private void InitIfDue()
+        {
+            if (mInitDue)
+            {
+                mInitDue = false;
+                _Init();
+            }
+        }
+
+        private System.Collections.IEnumerator InitNextFrame()
+        {
+            yield return null;
+            InitIfDue();
         }
 
         protected virtual void _FirstInit()
