@@ -224,7 +224,9 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => plane.btnQuitOK.GetComponent<UIEventListener>() != null && plane.btnQuitOK.GetComponent<UIEventListener>().onClick != null));
 		plane.QuitBt();
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
-		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && Panel(scene) == null));
+		// The town's map entry (12001 after the 32002) is waited for: sent later, it would reach the next test's server.
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001 && Panel(scene) == null
+			&& GameRun.Printed().IndexOf("recv 12001 ", GameRun.Printed().IndexOf("recv 32002 ") + 1) > 0));
 		LeaveTown();
 
 		Assert.Contains("recv 32001 DungeonEnterReq {\"dungeon_id\":20101,\"dungeon_layer\":0}", GameRun.Printed());
