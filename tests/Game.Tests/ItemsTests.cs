@@ -12,6 +12,14 @@ public class ItemsTests
 	const string Bag = "Map/uiLayer/BackPackPanel/nBackPackClone/BackPackClonePanel/";
 	const string Tips = "Map/uiLayer/NewNoramlTips/";
 
+	/// Closes a page opened from the bag, then the role panel and the bag.
+	static void CloseFromBag(string page)
+	{
+		ManagerTemplate<UIManager>.instance.CloseUIPanel(page);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
 	[Fact]
 	public void RolePanelShowsTheEquipmentAndUnloadsOnceABoughtCellFreesTheFullBag()
 	{
@@ -67,9 +75,7 @@ public class ItemsTests
 		GameRun.Click(Shop + "btnQuickSold");
 		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]2/3"));
 		Assert.Equal(1, GameRun.Printed().Split("recv 15800 GoodsDecomposeReq {\"id\":[6002]}").Length - 1);
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/QuickShopPanel");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+		CloseFromBag("UI/Prefab/BackPack/QuickShopPanel");
 	}
 
 	[Fact]
@@ -333,9 +339,7 @@ public class ItemsTests
 		GameRun.Click(Page + "btnRefreshTransfer");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 15575 EquipAttrExtendReq {\"equip_id\":6002,\"child_equip_id\":6008}")));
 		PlayerLoopHost.Frames(100);
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+		CloseFromBag("UI/Prefab/Craft/CraftPanel2");
 	}
 
 	[Fact]
@@ -350,9 +354,7 @@ public class ItemsTests
 		GameRun.Click(Tips + "hc");
 		Assert.True(GameRun.Until(() => GameRun.Label(Page + "meterialSlot1/txtItemNum") == "[ff0000]1/3"));
 		Assert.Equal("potion", GameRun.Label(Page + "previewitemslot/txtItemName"));
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+		CloseFromBag("UI/Prefab/Craft/CraftPanel2");
 	}
 
 	[Fact]

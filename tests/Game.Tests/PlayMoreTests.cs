@@ -6,15 +6,20 @@ using Xunit;
 
 public class PlayMoreTests
 {
+	/// The town with the printout captured; the welcome's walk to the smith is not these tests': its guidance is dropped.
+	static void InTown()
+	{
+		GameRun.ToTown("tests/data/play-more.json");
+		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
+		GameRun.Capture();
+	}
+
 	[Fact]
 	public void TheTaskPanelListsTheTasksAndARowTransfersTheHeroToItsTarget()
 	{
 		const string row = "Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)/";
-		GameRun.ToTown("tests/data/play-more.json");
-		// The welcome's walk to the smith is not this test's: its guidance is dropped.
-		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
-		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
-		GameRun.Capture();
+		InTown();
 
 		// The Task function button (function 4, opened by 31001) opens the task list tab: a row per
 		// task of the list (42000) from its Taskcfg row.
@@ -33,10 +38,7 @@ public class PlayMoreTests
 	public void TheDailyTaskRowOpensTheDailyPanelWhichBuysARoundAndFinishesAll()
 	{
 		const string daily = "Map/uiLayer/DailyTaskPanel/";
-		GameRun.ToTown("tests/data/play-more.json");
-		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
-		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
-		GameRun.Capture();
+		InTown();
 
 		// The daily task's row (its Taskcfg row's openFunction) opens the daily task panel.
 		GameRun.Click("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#6/btnFunction");
