@@ -32,6 +32,7 @@ public class MedalView : Panel {
 		var medals = MedalManager.instance.GetMedals();
 		firstPanel.SetActive(true);
 		SecondPanel.SetActive(false);
+		btnGetMedal.gameObject.SetActive(true);
 		if (medals.Count > 0) {
 			// Owning any medal turns the button into an upgrade entry; with none it becomes a
 			// claim request.

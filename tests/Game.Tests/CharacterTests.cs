@@ -51,6 +51,31 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void MedalAtItsTopLevelReopensItsFirstPage()
+	{
+		const string panel = "Map/uiLayer/MedalPanel/";
+		// The group's script with the gold medal (the top one) in the bag.
+		var script = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)));
+		((Newtonsoft.Json.Linq.JArray)script["replies"]["15510"][0]["body"]["goods_list"]).Add(Newtonsoft.Json.Linq.JObject.Parse(
+			"{\"id\":6003,\"location\":2,\"goods_id\":901003,\"total\":1,\"bind\":1}"));
+		GameRun.ToTown(script.ToString());
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#7/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "firstPanel/btnGetMedal/label") == "升级勋章"));
+		GameRun.Click(panel + "firstPanel/btnGetMedal");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "upgradePoint") == "最高级"));
+		Assert.Null(GameRun.Shown(panel + "btnUpgrade"));
+
+		// Opened again, its first page shows the button that leads to the medal (hidden on the top page).
+		GameRun.Click(panel + "closeButton");
+		Press(Buttons + "#7/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "firstPanel/btnGetMedal") != null));
+		GameRun.Click(panel + "firstPanel/btnGetMedal");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "curLevel") == "[b]gold medal[/b]"));
+		GameRun.Click(panel + "closeButton");
+	}
+
+	[Fact]
 	public void MeridiansRiseOnceWithTheServersNewMeridian()
 	{
 		const string panel = "Map/uiLayer/MeridiansPanel/";
