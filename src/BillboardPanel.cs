@@ -257,7 +257,7 @@ public class BillboardPanel : Panel
         var myRanKData = BillboardManager.instance.nRandkPowerData;
         if (myRanKData != null)
         {
-            var tempNum =(short)(( myRanKData.rank/( pianHanNum+1))-this.mCurYeNum+1);
+            var tempNum =(short)(( (myRanKData.rank-1)/pianHanNum)-this.mCurYeNum+1);
 
             SentRanks(tempNum);
         }
