@@ -251,6 +251,22 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void RankingsLookAtMyRankAsksThePageThatHoldsIt()
+	{
+		const string B = Ui + "BillboardPanel/";
+		// The power ranking with my rank 17 of 20: at 8 rows a page, rank 17 is on page 3.
+		string json = System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script))
+			.Replace("\"rank\": 3,", "\"rank\": 17,").Replace("\"total\": 2,", "\"total\": 20,");
+		GameRun.ToTown(json);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(B + "TotalNum") == "1/3"));
+		GameRun.Click(B + "btnLookMySelf");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 45001 RankPowerReq {\"page\":3,\"type\":1}")));
+	}
+
+	[Fact]
 	public void InstantMessagesListThePushesAnswerThePartyInviteTheApplicationTheGuildInviteAndClear()
 	{
 		const string P = Ui + "PartyPanel/";
