@@ -5,7 +5,8 @@ using PrireLin.Managers;
 /// Wi-Fi reward part of the daily activity panel (DailyAwards/WiFiAwards_beat1): ActivityManager
 /// hands it the new state when the Wi-Fi reward record or claim arrives; the button is on while
 /// today's reward is untaken (status 0), as the panel's red point counts it; it reads the record it
-/// has when it shows. Its press claims the reward (13103, whose reply ActivityManager hears).
+/// has when it shows. Its press claims the reward as the
+/// Wifi gift panel does (ActivityCommand's ACTIVITY_GET_WIFI_REWARD, 13103).
 /// </summary>
 public class WifiAwardsView : UIViewBase, IViewDataUpdate
 {
@@ -15,7 +16,7 @@ public class WifiAwardsView : UIViewBase, IViewDataUpdate
     void Start() { Pool.GetComponent<UIEventListener>(btnGetReward).onClick = OnClickGetReward; }
     void OnClickGetReward(GameObject go)
     {
-        ProtocolManager.instance.SendMessage(NetProtocol.CommandCode.WIFI_REWARD_GET_REQ, new NetProtocol.WifiRewardGetReq());
+        PureMVC.Patterns.Facade.Instance.SendNotification(ActivityCommand.NAME, null, "ACTIVITY_GET_WIFI_REWARD");
     }
 
     public bool UpdateData(params object[] args)

@@ -381,6 +381,25 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void DailyActivityWiFiTabClaimsTheUntakenReward()
+	{
+		InTown();
+		const string panel = "Map/uiLayer/DailyActivityPanel/", wifi = panel + "viewCon/cloneTmplet(Clone)#6/WiFiAwards_beat1/btnGetReward";
+
+		// The WiFi tab's button is on while the 13102 record is untaken (status 0); its press claims
+		// the reward (13103) and the new record (status 1) turns it off.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)/btnFunction");
+		GameRun.Click(panel + "btnGrid/btnTmplet(Clone)#6");
+		Assert.True(GameRun.Until(() => GameRun.Shown(wifi) != null && GameRun.Shown(wifi).GetComponent<UIButton>().isEnabled));
+		PlayerLoopHost.Frames(2);
+		GameRun.Click(wifi);
+		Assert.True(GameRun.Until(() => !GameRun.Shown(wifi).GetComponent<UIButton>().isEnabled));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/DailyActivity/DailyActivityPanel");
+		LeaveTown();
+		Assert.Contains("recv 13103 WifiRewardGetReq", GameRun.Printed());
+	}
+
+	[Fact]
 	public void CampWarAppliesJoinsRobsTheFlagAndGoesToTheMonsterAttack()
 	{
 		InTown();
