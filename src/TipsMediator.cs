@@ -317,7 +317,8 @@ public class TipsMediator : PureMVC.Patterns.Mediator
                 tipsObjectDict[key] = go;
                 break;
             case 2:
-                if (!tipsObjectDict.ContainsKey(key) || tipsObjectDict[key] == null) 
+                // A banner that finished its queue went back to the pool (parked inactive): take one anew.
+                if (!tipsObjectDict.ContainsKey(key) || tipsObjectDict[key] == null || !tipsObjectDict[key].activeSelf) 
                 {
                     go = Pool.Get("UI/Prefab/Common/Mareen", Scene.Instance.uiLayer);
                     go.transform.localPosition = new Vector3(20, 210, 0);
