@@ -45,12 +45,23 @@ public class PeopleTests
 	[Fact]
 	public void ATipByIdShowsItsRowsTextAndTheServersNoticeScrolls()
 	{
-		GameRun.ToTown(Script);
+		GameRun.Login(Script);
 		GameRun.Capture();
 
-		// The map entry's notice (tip 3907, a scrolling one) names its player from the reply.
+		// The map entry's notices (tip 3907, scrolling ones) name their players from the reply, one
+		// after the other as the banner's tween ends; the hero's own gets no blessing button.
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Mareen/textLabel") == "Bram reached level 2"));
 		Assert.NotNull(GameRun.Shown(Ui + "Mareen/btnBlessing"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Mareen/textLabel") == "Aldric reached level 20"));
+		Assert.Null(GameRun.Shown(Ui + "Mareen/btnBlessing"));
+		// The banner goes back to the pool; a later notice takes it anew.
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") == null));
+		NetProtocol.TipsResp later = TipsManager.CreateResp();
+		later.tips_id = 3907;
+		later.text_list = new[] { "30" };
+		later.player_list = new[] { new NetProtocol.PlayerSnapshot { id = 2003, name = "Cara" } };
+		TipsManager.ShowTip(later);
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Mareen/textLabel") == "Cara reached level 30"));
 
 		// Using a potion: the server's use reply raises tip 325 with the goods' name.
 		ItemManager.UseItem(5001, 1);
