@@ -77,7 +77,7 @@ public class GuildBossView : UIViewBase, IViewDataUpdate
                 itemObj.name = curData.cfg_id.ToString();
                 curItem = itemObj.GetComponent<GuildBossItem>();
                 curItem.SetData(curData);
-                NGUITools.AddChild(itemTemplate.transform.parent.gameObject, itemObj);
+                NGUITools.AddChild(itemTemplate.transform.parent.gameObject, itemObj, false);
                 itemDict.Add(curData.cfg_id, curItem);
             }
             else

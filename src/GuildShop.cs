@@ -62,7 +62,7 @@ public class GuildShop : MonoBehaviour
         }
         else
         {
-            TipsManager.ShowTip(2321, "帮贡");
+            TipsManager.ShowTip(2321, new string[] { "帮贡" });
         }
     }
 

@@ -379,6 +379,14 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Label(G + "ViewCon/DonatePanel/txtRemainCoinCount") == "剩余捐献次数：[00ff00]2"));
 		GameRun.Click(G + "ViewCon/DonatePanel/BtnKuanShi");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "元宝不足"));
+		// The shop opens on the guild's level (2: the sword at 50), more donation than the hero has:
+		// the hint names it, nothing sent. The boss tab's beaten boss gives its reward (40059).
+		GameRun.Click(G + "BtnShop");
+		GameRun.Click(G + "ViewCon/GuildShopPanel/nTempShopBt(Clone)");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "帮贡不足"));
+		GameRun.Click(G + "BtnBoss");
+		GameRun.Click(G + "ViewCon/GuildBossView/gridList/1/btnGetReward");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 40059 GuildRewardReq {\"cfg_id\":1}")));
 		GameRun.Click(G + "BtnGuildInfo");
 
 		// The logs; the function button leads back to the guild, then the members and leave.
@@ -444,6 +452,7 @@ public class PeopleTests
 		Assert.Contains("recv 40006 GuildManageReq {\"type\":1}", printed);
 		Assert.Contains("recv 40005 DonateCurrencyReq {\"type\":1,\"amount\":0}", printed);
 		Assert.Equal(1, Count("recv 40005"));
+		Assert.DoesNotContain("recv 40050", printed);
 		Assert.Contains("recv 40011 EvenListReq", printed);
 		Assert.Contains("recv 40004 GuildQuitReq", printed);
 		Assert.Contains("recv 40007 MemberManageReq {\"type\":2,\"pids\":[2004]}", printed);
