@@ -267,7 +267,7 @@ public class AuctionShelfPage : MonoBehaviour
             {
                 string key = "gold_origin";
                 string content = OTManager.instance.GetOT(key);
-                TipsManager.ShowTip(2321, content);
+                TipsManager.ShowTip(2321, new string[] { content });
                 return;
             }
             AuctionBuyReq req = new AuctionBuyReq();

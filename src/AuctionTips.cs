@@ -49,7 +49,7 @@ public class AuctionTips : Tips
             {
                 string key = "gold_origin";
                 string content = OTManager.instance.GetOT(key);
-                TipsManager.ShowTip(2321, content);
+                TipsManager.ShowTip(2321, new string[] { content });
 
                 CloseParam _close = new CloseParam();
                 _close.name = ResConfig.SELL_HALL_PANEL;

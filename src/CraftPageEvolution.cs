@@ -146,7 +146,7 @@ public class CraftPageEvolution : UIViewBase
         {
             // The currency name is looked up with the key made of the type plus "_origin".
             string currencyname = OTManager.instance.GetOT(_recipe.costCurrency.type + "_origin");
-            TipsManager.ShowTip(2321, currencyname);
+            TipsManager.ShowTip(2321, new string[] { currencyname });
         }
     }
 

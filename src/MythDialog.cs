@@ -47,7 +47,7 @@ public class MythDialog : Panel {
 		int currency = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney (data.currency_type);
 		// The buy request is not sent while money is short; the tip names the needed currency.
 		if (currency < data.currency_value) {
-			TipsManager.ShowTip(2321, GetText(data.currency_type));
+			TipsManager.ShowTip(2321, new string[] { GetText(data.currency_type) });
 			return ;
 		}
 		Facade.Instance.SendNotification (MythCommand.NAME, data.shopid, MythNotes.BUY_REQ);
