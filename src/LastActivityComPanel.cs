@@ -69,7 +69,7 @@ public class LastActivityComPanel : Panel
     {
         for (int i = 0; i < btnViewPathList.Count; ++i)
         {
-            if (key == btnViewPathList[i])
+            if (key == btnViewPathList[i] || btnViewPathList[i].EndsWith("/" + key))
                 return i;
         }
         // An unknown path falls back to tab 0.

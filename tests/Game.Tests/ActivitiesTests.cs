@@ -118,6 +118,25 @@ public class ActivitiesTests
 	}
 
 	[Fact]
+	public void TopUpTotalTabsRechargeButtonReturnsToItsOwnTab()
+	{
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+
+		// The tab's top-up button opens the recharge panel with the hub's tab of its page (named by the
+		// page object, AccumulativeRechargeAct); the recharge panel's close brings the hub back on it.
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#8/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)#7");
+		PlayerLoopHost.Frames(2); // the page's own script starts (and binds its button)
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#7/AccumulativeRechargeAct/rechargeBtn");
+		Assert.Equal("6", ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/Recharge/RechargePanel").closeParam.funEx);
+		GameRun.Click("Map/uiLayer/RechargePanel/btnClose");
+		PlayerLoopHost.Frames(10);
+		Assert.True(GameRun.Shown("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)#7").GetComponent<UIToggle>().value);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
 	public void FestivalSpendTotalTakesAReachedRewardAndSortsItLast()
 	{
 		const string view = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/viewCon/cloneTmplet(Clone)#4/AccumulativeConsume/nNewActivity/NewAccumulativeActivity/itemList/";

@@ -334,6 +334,8 @@ namespace UnityEngine
 			return null;
 		}
 
+		internal static bool HasMethod(MonoBehaviour mb, string name, int argc) { return FindMethod(mb.GetType(), name, argc) != null; }
+
 		static MethodInfo FindMethod(Type type, string name, int argc)
 		{
 			string key = type.AssemblyQualifiedName + ":" + name + ":" + argc;

@@ -19,7 +19,8 @@ public class EventDelegate
 
 	public bool Execute()
 	{
-		if (mCallback == null && mTarget != null) Loop.Call(mTarget, mMethodName);
+		// NGUI also calls a method with a parameter, passing the value the prefab left unset (None).
+		if (mCallback == null && mTarget != null) Loop.Call(mTarget, mMethodName, Loop.HasMethod(mTarget, mMethodName, 0) ? new object[0] : new object[] { null });
 		if (mCallback == null) return mTarget != null;
 		mCallback();
 		return true;
