@@ -113,7 +113,7 @@ public class MarketTests
 		// The sword's 5000 is more than the 900 left: the code's hint, and no request.
 		GameRun.Click(row + "#2/btnBuy");
 		GameRun.Click(tips + "btnBuy");
-		GameRun.Until(() => false, 20);
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 41022 "));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
 
