@@ -82,37 +82,37 @@ public class PeopleTests
 		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
 		Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "who goes to the mines")));
 
-		// An empty message sends nothing; the horn (three in the bag) is unchecked for plain chat.
-		GameRun.Click(Chat + "BtnSend");
-		GameRun.Click(Chat + "SpeakerIcon");
-		GameRun.Type(Chat + "InputMsg", "hello all");
-		GameRun.Click(Chat + "BtnSend");
-		Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "hello all") && Shows(Ui + "BiliBili", "selling a sword")));
-		Assert.Equal(1, Count("recv 61001 ChatReq [^\\n]*\"chat_type\":1,[^\\n]*\"content\":\"hello all\""));
-
-		// Past the six seconds between two messages, the horn (checked again by the horn that came
-		// in) goes out as a horn on the world channel. (A heartbeat within the six seconds sets the
-		// server time back to the script's fixed one: the code refuses that send; wait again.)
-		for (int i = 0; i < 3 && Count("recv 61001 ChatReq") < 2; i++)
+		// The script's heartbeat answers one fixed server time, so a heartbeat between two sends sets the
+		// clock of the six seconds between them back: none goes out while this test sends.
+		int heartBeat = TimeManager.HeartBeatTime;
+		TimeManager.HeartBeatTime = 30000;
+		try
 		{
+			// An empty message sends nothing; the horn (three in the bag) is unchecked for plain chat.
+			GameRun.Click(Chat + "BtnSend");
+			GameRun.Click(Chat + "SpeakerIcon");
+			GameRun.Type(Chat + "InputMsg", "hello all");
+			GameRun.Click(Chat + "BtnSend");
+			Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "hello all") && Shows(Ui + "BiliBili", "selling a sword")));
+			Assert.Equal(1, Count("recv 61001 ChatReq [^\\n]*\"chat_type\":1,[^\\n]*\"content\":\"hello all\""));
+
+			// Past the six seconds between two messages, the horn (checked again by the horn that came
+			// in) goes out as a horn on the world channel.
 			Thread.Sleep(6100);
 			if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
 			GameRun.Type(Chat + "InputMsg", "selling a sword");
 			GameRun.Click(Chat + "BtnSend");
-			GameRun.Until(() => Count("recv 61001 ChatReq") == 2, 120);
-		}
-		Assert.Equal(2, Count("recv 61001 ChatReq"));
-		Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
-		// A "!" message is a GM command (SENT_GM): it goes as 61002, not to a channel.
-		for (int i = 0; i < 3 && Count("recv 61002 ") == 0; i++)
-		{
+			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2, 120));
+			Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
+			// A "!" message is a GM command (SENT_GM): it goes as 61002, not to a channel.
 			Thread.Sleep(6100);
 			GameRun.Type(Chat + "InputMsg", "!level 30");
 			GameRun.Click(Chat + "BtnSend");
-			GameRun.Until(() => Count("recv 61002 ") == 1, 120);
+			Assert.True(GameRun.Until(() => Count("recv 61002 ") == 1, 120));
+			Assert.Contains("recv 61002 GmCmdReq {\"content\":\"!level 30\"}", GameRun.Printed());
+			Assert.Equal(2, Count("recv 61001 ChatReq"));
 		}
-		Assert.Contains("recv 61002 GmCmdReq {\"content\":\"!level 30\"}", GameRun.Printed());
-		Assert.Equal(2, Count("recv 61001 ChatReq"));
+		finally { TimeManager.HeartBeatTime = heartBeat; }
 		GameRun.Click(Chat + "BtnClose");
 	}
 
