@@ -112,7 +112,7 @@ public class MemberList : MonoBehaviour
         PlayerTeamMemberInfo member = _members[index];
         bool isOther = member.id != PlayerManager.me.id;
         panel.selectMemberInfo = isOther ? member : null;
-        panel.btnAssignLeader.isEnabled = isOther;
-        panel.btnKickMember.isEnabled = isOther;
+        // PartyMediator turns the leader's buttons on for another member only when the hero leads.
+        PureMVC.Patterns.Facade.Instance.SendNotification(isOther ? PartyNotes.PARTY_SELECT_MEMBER : PartyNotes.PARTY_SELECT_SELF, member);
     }
 }
