@@ -221,6 +221,9 @@ public class PeopleTests
 		GameRun.Click(P + "memberlist/member2");
 		GameRun.Click(P + "btnAssignLeader");
 		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
+		// No longer the leader: choosing Bram leaves the leader's buttons off (PartyMediator).
+		GameRun.Click(P + "memberlist/member2");
+		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
 		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(P + "memberlist/member1") == null));
 		GameRun.Click(P + "btnClosePanel");
