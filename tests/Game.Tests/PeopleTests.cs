@@ -222,6 +222,7 @@ public class PeopleTests
 		GameRun.Click(P + "btnAssignLeader");
 		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
 		// No longer the leader: choosing Bram leaves the leader's buttons off (PartyMediator).
+		for (int i = 0; i < 10; i++) PlayerLoopHost.Frame(); // the panel's redraw after the lead's change
 		GameRun.Click(P + "memberlist/member2");
 		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
