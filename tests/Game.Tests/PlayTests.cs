@@ -406,17 +406,26 @@ public class PlayTests
 		const string camp = "UI/Prefab/CampWar/CampWarPanel", flag = "UI/Prefab/CampWar/CampWarFlagPanel", panel = "Map/uiLayer/CampWarPanel/";
 		const string button = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#4/btnFunction";
 
-		// The camp war button opens the prompt; applying (18000) shows the reply's tip and closes it,
-		// a second application is refused by the server (status 4).
+		// The camp war button opens the host's siege page (function 23, as CampActView opens it): the
+		// lords (18009) and, at stage 1 (18013), its BtnState joins the war (18002).
 		GameRun.Click(button);
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarHonorPanel/PageRank/lord1") == "Borin"));
+		GameRun.Click("Map/uiLayer/CampWarHonorPanel/PageRank/BtnState");
+
+		// The camp battle's notice (18004, at level 40) opens the prompt; applying (18000) shows the
+		// reply's tip and closes it, a second application is refused by the server (status 4).
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(camp, true, "1", 0, null, 100);
+		PlayerLoopHost.Frames(2);
 		GameRun.Click(panel + "npcRequestPage/btnApply");
 		Assert.True(GameRun.Until(() => Tipped("Signed up for the camp war") && Panel(camp) == null));
-		GameRun.Click(button);
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(camp, true, "1", 0, null, 100);
+		PlayerLoopHost.Frames(2);
 		GameRun.Click(panel + "npcRequestPage/btnApply");
 		Assert.True(GameRun.Until(() => Tipped("Already signed up")));
 
 		// Its enter button joins the war (18002).
-		GameRun.Click(button);
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(camp, true, "1", 0, null, 100);
+		PlayerLoopHost.Frames(2);
 		GameRun.Click(panel + "enterWarPage/btnEnter");
 		Assert.True(GameRun.Until(() => Panel(camp) == null));
 
@@ -434,7 +443,7 @@ public class PlayTests
 
 		string printed = GameRun.Printed();
 		Assert.Equal(3, printed.Split("recv 18000 CampBattleInvoteFightReq").Length);
-		Assert.Contains("recv 18002 CampBattleJoinReq", printed);
+		Assert.Equal(3, printed.Split("recv 18002 CampBattleJoinReq").Length);
 		Assert.Contains("recv 12510", printed);
 		Assert.Contains("recv 18001", printed);
 	}
