@@ -78,11 +78,13 @@ public class SellHallMediator : Mediator
 
     /// <summary>
     /// After a purchase the previous query is sent again unchanged, so the listing shows the bought
-    /// item gone while keeping the same page, sort and filters.
+    /// item gone while keeping the same page, sort and filters. Before the hall's first query (a buy
+    /// from the auction panel alone) there is none to repeat.
     /// </summary>
     private void OnBuyAuctionRefreshList(AuctionBuyResp resp)
     {
-
+        if (curCfgData == null)
+            return;
         this.OnGetAuctionInfo(curCfgData, lastSubType, curPage, lastSortWay,
                               lastSortType, lastRequestType, lastGoodName, lastColorList);
     }

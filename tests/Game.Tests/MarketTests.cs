@@ -107,6 +107,8 @@ public class MarketTests
 		Assert.Contains("recv 41022 AuctionBuyReq {\"auction_item_id\":9001}", GameRun.Printed());
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/playerInfoMenuGroup/txtMoney") == "900"));
 		Assert.Equal("购买成功", GameRun.Label("Map/uiLayer/Tip/txtTips"));
+		// The sell hall, not opened, has no query of its own to repeat after the buy.
+		Assert.DoesNotContain("listener of 41022", GameRun.Printed());
 		// The panel's money bar hears the player info update (13018) too.
 		Assert.Equal("900", GameRun.Label(panel + "moneyInfo/txtGold"));
 
