@@ -110,6 +110,7 @@ public class BackPackMediator : Mediator
         // it.
         List<string> mList = new List<string>();
         mList.Add("BACKPACK_SHOW_PANEL");
+        mList.Add("ROLE_SHOW_PANEL");
         mList.Add("BACKPACK_REF_PANEL2");
         mList.Add("BACKPACK_REF_STORAGE");
         mList.Add("BACKPACK_REF_FAKE_STORAGE");
@@ -143,6 +144,9 @@ public class BackPackMediator : Mediator
         {
             case "BACKPACK_SHOW_PANEL":
                 OnShowBackpack();
+                break;
+            case "ROLE_SHOW_PANEL":
+                OnShowRole();
                 break;
             case "BACKPACK_REF_PANEL2":
                 OnRefPanel2();
@@ -216,6 +220,21 @@ public class BackPackMediator : Mediator
         {
             ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
         }
+    }
+
+    /// <summary>
+    /// RolePanel's close: the role panel sits alone or inside RoleComPanel; the same notification
+    /// closes whichever holds it, or opens it alone.
+    /// </summary>
+    private void OnShowRole()
+    {
+        UIManager ui = ManagerTemplate<UIManager>.instance;
+        if (ui.isPanelShow("UI/Prefab/BackPack/RoleComPanel"))
+            ui.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+        else if (ui.isPanelShow(ResConfig.PERSIONAL_PANEL))
+            ui.CloseUIPanel(ResConfig.PERSIONAL_PANEL);
+        else
+            ui.ShowUIPanel(ResConfig.PERSIONAL_PANEL);
     }
 
     private void OnRefPanel2() {

@@ -186,8 +186,9 @@ public class CharacterTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName == "5002"));
 		GameRun.Click(panel + "showToggle");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 23004 FashionHiddenReq {\"hidden_status\":0}")));
-		// The role view's close button sends ROLE_SHOW_PANEL, which nothing hears.
-		UIManager.instance.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
+		// The role view's close button (ROLE_SHOW_PANEL) closes the panel that holds it.
+		GameRun.Click("Map/uiLayer/RoleComPanel/nRoleViewClone/RolePanel_new/btnClose");
+		Assert.True(GameRun.Until(() => !UIManager.instance.isPanelShow("UI/Prefab/BackPack/RoleComPanel")));
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":1,\"day\":0,\"cost_way\":2}", printed);
 		Assert.Equal(1, Count(printed, "recv 23003 DressFashionReq {\"id\":5002}"));
