@@ -207,7 +207,7 @@ public class CharacterTests
 		Assert.Equal("tiger armor", GameRun.Label(view + "nRareWearListView/nItem(Clone)#2/nNametxt"));
 		Assert.Equal("150", GameRun.Label(view + "nCurrentSuipitxt"));
 
-		GameRun.Click(view + "nPraticeBt");
+		Press(view + "nPraticeBt");
 		Assert.True(GameRun.Until(() => GameRun.Label(view + "nCurrentSuipitxt") == "50"));
 		Assert.Equal("[e99201]神甲等级: [-][f3eeb4]2级[-][00ff00] → (3级)[-]", GameRun.Label(view + "nRareWearProperty/nLeveltxt"));
 		// Level 3 wants 200 fragments: the code's hint and no request.
