@@ -265,10 +265,12 @@ public class BillboardPanel : Panel
     }
 
     /// <summary>
-    /// Rows are hidden rather than destroyed so the next init can reuse them.
+    /// Rows are hidden rather than destroyed so the next init can reuse them; the category is
+    /// cleared so the next opening asks for its list again.
     /// </summary>
     protected override void _Dispose()
     {
+        mCurSelectType = 0;
         for (int i = 0; i < BTList.Count; i++)
         {
             BTList[i].gameObject.SetActive(false);

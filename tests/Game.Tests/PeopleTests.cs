@@ -266,6 +266,21 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void RankingsOpenedASecondTimeAskAgainAndShowTheRows()
+	{
+		const string B = Ui + "BillboardPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		GameRun.Click(B + "btnClose");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "BillboardPanel") == null));
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram")));
+		Assert.Equal(2, Count("recv 45001 RankPowerReq \\{\"page\":1,\"type\":1\\}"));
+	}
+
+	[Fact]
 	public void RankingsLookAtMyRankAsksThePageThatHoldsIt()
 	{
 		const string B = Ui + "BillboardPanel/";
