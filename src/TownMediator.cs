@@ -156,8 +156,9 @@ public class TownMediator : Mediator
 	private void OnTeamInfoUpdate(params object[] args)
 	{
 		// Reads the party manager's member list directly, so the count shown is whatever that list
-		// holds at the time of the event; an empty party shows "X0".
-		int num = ManagerTemplate<PartyManager>.instance.memberlist.Count;
+		// holds at the time of the event; an empty party, or none (the list is null after leaving),
+		// shows "X0".
+		int num = ManagerTemplate<PartyManager>.instance.memberlist?.Count ?? 0;
 		_UI.txtTeamCount.text = "X" + num;
 	}
 

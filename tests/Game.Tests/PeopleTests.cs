@@ -227,6 +227,8 @@ public class PeopleTests
 		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
 		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(P + "memberlist/member1") == null));
+		// Without a party (its member list is null) the town's party count shows X0.
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/txtTeamCount") == "X0"));
 		GameRun.Click(P + "btnClosePanel");
 		GameRun.Until(() => GameRun.Shown(P + "memberlist") == null, 60);
 
