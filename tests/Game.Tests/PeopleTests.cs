@@ -227,6 +227,8 @@ public class PeopleTests
 		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
 		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(P + "memberlist/member1") == null));
+		// Without a party (its member list is null) the town's party count shows X0.
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/txtTeamCount") == "X0"));
 		GameRun.Click(P + "btnClosePanel");
 		GameRun.Until(() => GameRun.Shown(P + "memberlist") == null, 60);
 
@@ -263,6 +265,21 @@ public class PeopleTests
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":1}", printed);
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":6}", printed);
 		Assert.Equal(2, Count("recv 45001"));
+	}
+
+	[Fact]
+	public void RankingsOpenedASecondTimeAskAgainAndShowTheRows()
+	{
+		const string B = Ui + "BillboardPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		GameRun.Click(B + "btnClose");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "BillboardPanel") == null));
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram")));
+		Assert.Equal(2, Count("recv 45001 RankPowerReq \\{\"page\":1,\"type\":1\\}"));
 	}
 
 	[Fact]
