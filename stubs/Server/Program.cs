@@ -85,7 +85,7 @@ public static class Program
         return t.Name.EndsWith("Resp") ? FindType(t.Name.Substring(0, t.Name.Length - 4) + "Req") ?? t : t;
     }
 
-    static void Send(NetworkStream stream, JToken message)
+    static void Send(Stream stream, JToken message)
     {
         int code = (int)message["code"];
         Type type = FindType((string)message["type"]);
@@ -104,22 +104,27 @@ public static class Program
         Print("send " + code + " " + (type == null ? "-" : type.Name) + " " + JsonConvert.SerializeObject(value));
     }
 
+    // The messages of one list go out in one write, as they are answered together.
     static bool SendAll(NetworkStream stream, JToken list)
     {
         if (list == null)
         {
             return true;
         }
+        MemoryStream batch = new MemoryStream();
+        bool open = true;
         foreach (JToken message in list)
         {
             if (message.Value<bool?>("close") == true)
             {
                 message.Remove();
-                return false;
+                open = false;
+                break;
             }
-            Send(stream, message);
+            Send(batch, message);
         }
-        return true;
+        stream.Write(batch.GetBuffer(), 0, (int)batch.Length);
+        return open;
     }
 
     static void Serve(TcpClient client)
