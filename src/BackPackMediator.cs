@@ -223,18 +223,16 @@ public class BackPackMediator : Mediator
     }
 
     /// <summary>
-    /// RolePanel's close: the role panel sits alone or inside RoleComPanel; the same notification
-    /// closes whichever holds it, or opens it alone.
+    /// RolePanel's close: the role panel sits alone or inside RoleComPanel; the notification closes
+    /// whichever holds it.
     /// </summary>
     private void OnShowRole()
     {
         UIManager ui = ManagerTemplate<UIManager>.instance;
         if (ui.isPanelShow("UI/Prefab/BackPack/RoleComPanel"))
             ui.CloseUIPanel("UI/Prefab/BackPack/RoleComPanel");
-        else if (ui.isPanelShow(ResConfig.PERSIONAL_PANEL))
-            ui.CloseUIPanel(ResConfig.PERSIONAL_PANEL);
         else
-            ui.ShowUIPanel(ResConfig.PERSIONAL_PANEL);
+            ui.CloseUIPanel(ResConfig.PERSIONAL_PANEL);
     }
 
     private void OnRefPanel2() {

@@ -52,8 +52,9 @@ public class OpenServiceComPanel : Panel
     }
 
     /// <summary>
-    /// Returns the first tab whose path, or the page object's name (its last part), is key. Shared paths resolve to the lowest index, so
-    /// TimeActivityPersonal gives 9. A key with no match gives 0, the first tab, and does not fail.
+    /// Returns the first tab whose path, or the page object's name (its last part), is key. Shared
+    /// paths resolve to the lowest index, so TimeActivityPersonal gives 9. A key with no match gives
+    /// 0, the first tab, and does not fail.
     /// </summary>
     public static int getKeyIndex(string key)
     {
