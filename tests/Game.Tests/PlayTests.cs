@@ -112,10 +112,12 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => Label(daily, "buyTimes") == "[b][00ff12]可购买次数:[ff0000]0[-]环[-]"));
 		Press(daily, "btnAward1");
 		Assert.True(GameRun.Until(() => tasks.DailyTaskCounts == 0));
-		int sent = GameRun.Printed().Split("recv ").Length;
+		// Requests but the heartbeat, which goes out on its own every 100 frames.
+		System.Func<int> requests = () => GameRun.Printed().Split("recv ").Length - GameRun.Printed().Split("recv 10006 ").Length;
+		int sent = requests();
 		Press(daily, "btnAward2");
 		Assert.True(GameRun.Until(() => Label("UI/Prefab/VIP/VipPriDialog", "tips1") == "[b][fff600]vip等级不足，无法一键完成"));
-		Assert.Equal(sent, GameRun.Printed().Split("recv ").Length);
+		Assert.Equal(sent, requests());
 		Press("UI/Prefab/VIP/VipPriDialog", "closeButton");
 		Facade.Instance.SendNotification("SHOW_DAILY_TASK_PANEL");
 		LeaveTown();
