@@ -20,6 +20,28 @@ public class LuckyBag : Panel
 
     List<GameObject> itemList = new List<GameObject>();
 
+    protected override void _FirstInit()
+    {
+        Pool.GetComponent<UIEventListener>(closeButton).onClick =
+            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
+        Pool.GetComponent<UIEventListener>(backToLucky).onClick =
+            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
+        Pool.GetComponent<UIEventListener>(getAllButton).onClick = OnGetAll;
+    }
+
+    void OnGetAll(GameObject go)
+    {
+        // Needs at least one free backpack cell before claiming, as one slot's claim.
+        if ((ItemManager.backpackInfo.max_cell - ItemManager.backpackInfo.use_cell) < 1)
+        {
+            TipsManager.ShowTip(201);//  "背包已满"
+            return;
+        }
+
+        var list = (Facade.Instance.RetrieveProxy(LuckyProxy.NAME) as LuckyProxy).bagItems;
+        Facade.Instance.SendNotification(LuckyCommand.NAME, list, LuckyNotes.LUCKY_GET_ITEM);
+    }
+
     protected override void _Opened()
     {
         _RefreshPanel();

@@ -64,4 +64,24 @@ public class GiftsTests
 		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/BagPanel");
 		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/Reward");
 	}
+
+	[Fact]
+	public void LuckyBagTakesAllItsItemsUntilTheBagIsFullAndGoesBack()
+	{
+		ToTown();
+		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#9/btnFunction");
+		GameRun.Click(UI + "MainPanel/btnDraw1");
+		GameRun.Click(UI + "MainPanel/btnBag");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel/itemGrid/itemShow(Clone)#2") != null));
+		GameRun.Click(UI + "BagPanel/getAllButton");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel/itemGrid/itemShow(Clone)#2") == null));
+		Assert.Contains("recv 13073 PlayerLuckyGetReq {\"items\":[{\"type\":201001,\"num\":2},{\"type\":301002,\"num\":1}]}", GameRun.Printed());
+		GameRun.Click(UI + "BagPanel/getAllButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "背包已满"));
+		GameRun.Until(() => false, 5);
+		Assert.Equal(2, GameRun.Printed().Split("recv 13073").Length);
+		GameRun.Click(UI + "BagPanel/backToLucky");
+		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel") == null));
+		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/Reward");
+	}
 }
