@@ -3,6 +3,7 @@
 // the bag (names from the Goodscfg rows) and the bag panel shows them; BackPackCommand's use and equip
 // cases reach the server decoded, whose scripted replies update the bag, the panel and the equipment.
 // The bag's first opening from the town: a locked cell offers cells at its price, refused for too little money.
+// Past the VIP level a locked cell shows the VIP hint and no buy button.
 using System;
 using System.IO;
 using NetProtocol;
@@ -115,12 +116,31 @@ public class BackPackTests
 		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
 		// The first cell to buy: its price from the Cellbuycfg row (10 bind gold), in red.
 		GameRun.Click(Bag + "fakestorage/grid/slot3/nAddCellBt");
-		Assert.Equal("Buy [00ff00]2[-] cells for [ff0000]10 bind gold?", GameRun.Label(Bag + "txtAddCellHint"));
-		GameRun.Click(Bag + "btnBuyCell");
+		Assert.Equal("Buy [00ff00]2[-] cells for [ff0000]10 bind gold?", GameRun.Label(Bag + "AddCellPlace/txtAddCellHint"));
+		GameRun.Click(Bag + "AddCellPlace/btnBuyCell");
 		Assert.True(GameRun.Until(() => GameRun.Shown("Map/uiLayer/JumpChargePanel") != null));
 		PlayerLoopHost.Frames(10);
 		Assert.DoesNotContain("recv 15200 ", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpChargePanel");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
+	public void LockedCellPastTheVipLevelShowsTheVipHintWithTheBuyButtonHidden()
+	{
+		const string Bag = "Map/uiLayer/BackPackPanel/nBackPackClone/BackPackClonePanel/";
+		// tests/data/items.json's hero at VIP 0: the first cell already wants VIP 1.
+		GameRun.ToTown(File.ReadAllText(Path.Combine(GameRun.Root, "tests/data/items.json")).Replace("\"vip\": 1", "\"vip\": 0"));
+		PlayerLoopHost.Frames(300);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		GameRun.Click(Bag + "fakestorage/grid/slot3/nAddCellBt");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/JumpVIPPanel/txtHint") == "Reach VIP [ff0000]1 to buy more cells"));
+		Assert.False(BagPanel().GetComponent<BackPackPanel>().btnBuyCell.gameObject.activeInHierarchy);
+		PlayerLoopHost.Frames(10);
+		Assert.DoesNotContain("recv 15200 ", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Common4/Panel/JumpVIPPanel");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Role/RolePanel_new");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/BackPack/BackPackPanel");
 	}

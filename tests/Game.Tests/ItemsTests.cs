@@ -40,7 +40,7 @@ public class ItemsTests
 
 		// A locked cell's add button offers the cells; buying them reloads the bag with 4 cells.
 		GameRun.Click(Bag + "fakestorage/grid/slot2/nAddCellBt");
-		GameRun.Click(Bag + "btnBuyCell");
+		GameRun.Click(Bag + "AddCellPlace/btnBuyCell");
 		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]3/5"));
 
 		GameRun.Click(Role + "slotHelmet/btnSlot");
