@@ -180,7 +180,13 @@ public class CharacterTests
 		// Not active: wearing it is refused with the code's hint and no request.
 		GameRun.Click(panel + "btnWear");
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "Activate the fashion before wearing it"));
+		// Bought (ShowFashionBuy): forever for 50 gold is more than the hero's 20, 7 days for 10 is sent.
 		GameRun.Click(panel + "btnActive");
+		GameRun.Click("Map/uiLayer/ShowFashionBuy/item2");
+		GameRun.Click("Map/uiLayer/ShowFashionBuy/btnBuy");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/Tip/txtTips") == "元宝不足"));
+		GameRun.Click("Map/uiLayer/ShowFashionBuy/item1");
+		GameRun.Click("Map/uiLayer/ShowFashionBuy/btnBuy");
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "totalPower") == "100"));
 		GameRun.Click(panel + "btnWear");
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "dressedIcon_clothes").GetComponent<UISprite>().spriteName == "5002"));
@@ -190,7 +196,8 @@ public class CharacterTests
 		GameRun.Click("Map/uiLayer/RoleComPanel/nRoleViewClone/RolePanel_new/btnClose");
 		Assert.True(GameRun.Until(() => !UIManager.instance.isPanelShow("UI/Prefab/BackPack/RoleComPanel")));
 		string printed = GameRun.Printed();
-		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":1,\"day\":0,\"cost_way\":2}", printed);
+		Assert.Equal(1, Count(printed, "recv 23001"));
+		Assert.Contains("recv 23001 FashionActiveReq {\"id\":5002,\"way\":2,\"day\":7,\"cost_way\":0}", printed);
 		Assert.Equal(1, Count(printed, "recv 23003 DressFashionReq {\"id\":5002}"));
 	}
 
