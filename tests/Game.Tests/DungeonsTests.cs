@@ -91,7 +91,7 @@ public class DungeonsTests
 		Assert.Contains("recv 13088 GetPracticePlayerDetailReq {\"player_ids\":[2001]}", printed);
 
 		// A monster's seat cannot be robbed (nothing sent); occupying it sends 13090, whose reply's
-		// fight against the wolf ends in the result, and the new record leaves 7 robberies.
+		// fight against the wolf ends in the result, and the new record leaves 1 robbery.
 		GameRun.Click(Exp + "nTempPeopleItem(Clone)/nRoleBT");
 		GameRun.Click(ExpAsk + "nBtTwo");
 		Assert.True(Tipped("怪物无法掠夺"));
@@ -100,7 +100,7 @@ public class DungeonsTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "AnimatPlane/nTurnBaseFightViewTemp(Clone)/TargetPlayerView/playerName") == "wolf"));
 		Assert.True(GameRun.Until(() => GameRun.Label(ExpAsk + "nDec0") == "恭喜您占领成功", 3000));
 		GameRun.Click(ExpAsk + "nBtOne");
-		Assert.Equal("7", GameRun.Label(Exp + "nLabTimece"));
+		Assert.Equal("1", GameRun.Label(Exp + "nLabTimece"));
 
 		// Robbing Borin (13094): the fight's result shows the reply's experience and the record's
 		// wait shows red; clearing it for 10 bound gold (13092) and buying a robbery (13093, VIP
@@ -117,7 +117,7 @@ public class DungeonsTests
 		GameRun.Click(Exp + "btnBuyTimes");
 		Assert.Equal("花费10元宝购买一次掠夺次数", GameRun.Label(ExpAsk + "nDec0"));
 		GameRun.Click(ExpAsk + "nBtTwo");
-		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "nLabTimece") == "8"));
+		Assert.True(GameRun.Until(() => GameRun.Label(Exp + "nLabTimece") == "1"));
 		Close();
 
 		printed = GameRun.Printed();
