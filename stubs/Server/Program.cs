@@ -7,7 +7,8 @@
 //   "requests": { "REQUEST_CODE": "TypeName" } }                      request body types (optional)
 // An entry { "close": true } in a list closes the connection there, once (the server dropping the
 // client; the entry is then dropped from the script, so a reconnected client is not dropped again).
-// A body is the JSON of the code's [Cmd] type (or "type": "TypeName" beside it); it makes up nothing.
+// A body is the JSON of the code's [Cmd] type (or "type": "TypeName" beside it); it makes up nothing,
+// but the heartbeat's (10006) timestamp runs: the script's value plus the milliseconds since it was loaded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,7 @@ public static class Program
     static readonly object printLock = new object();
     static Dictionary<int, Type> types = new Dictionary<int, Type>();
     static JObject script;
+    static DateTime loaded;
     static readonly Dictionary<int, int> asked = new Dictionary<int, int>();
 
     public static int Main(string[] args)
@@ -34,6 +36,7 @@ public static class Program
             return 2;
         }
         script = JObject.Parse(File.ReadAllText(args[0]));
+        loaded = DateTime.UtcNow;
         lock (asked) asked.Clear();
         foreach (Command cmd in ProtocolCodec.ReadCommands(typeof(Command).Assembly))
         {
@@ -95,6 +98,10 @@ public static class Program
         }
         JToken body = message["body"];
         object value = type == null || body == null ? null : body.ToObject(type);
+        if (code == 10006)
+        {
+            ((NetProtocol.HeartBeatResp)value).timestamp += (long)(DateTime.UtcNow - loaded).TotalMilliseconds;
+        }
         if (body != null && type == null)
         {
             throw new InvalidDataException("no body type for code " + code);

@@ -102,4 +102,25 @@ public class SkillsTests
 		Assert.Contains("recv 14005 UpstageSkillReq {\"skill_id\":110201}", printed);
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/SkillNew/SkillPanel_new");
 	}
+
+	[Fact]
+	public void ASkillPressedDuringItsCooldownSendsNothingAndAfterItOnTheServersRunningClockSendsAgain()
+	{
+		const string whirl = "Map/birthPos/actionButtonGroup/btnSkill2";
+		GameRun.ToTown("tests/data/skills.json");
+		PlayerLoopHost.Frames(300);
+		Assert.True(GameRun.Until(() => GameRun.Shown("Map Root/PlayerLayer/30001Monster") != null));
+		GameRun.Capture();
+		GameRun.Click(whirl);
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 14001 UseSkillReq {\"user_id\":0,\"skill_id\":110301")));
+		// Pressed again past the 1 s wait for a reply (the script sends none), within its 8 s: nothing is sent.
+		Assert.True(GameRun.Until(() => ManagerTemplate<FightManager>.instance.IsUsingSkillComp()));
+		GameRun.Click(whirl);
+		GameRun.Until(() => false, 30);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001"));
+		// Its 8 s cooldown ends on the server's time (the heartbeats' running timestamp): pressed again.
+		Assert.True(GameRun.Until(() => !ManagerTemplate<FightManager>.instance.IsSkillInCD(110301), 1500), "the cooldown did not end");
+		GameRun.Click(whirl);
+		Assert.True(GameRun.Until(() => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001").Count == 2));
+	}
 }
