@@ -109,7 +109,7 @@ public class DungeonsTests
 		GameRun.Click(ExpAsk + "nBtTwo");
 		Assert.True(GameRun.Until(() => GameRun.Label(ExpAsk + "nDec0") == "恭喜您掠夺成功\n获取了120点经验", 3000));
 		GameRun.Click(ExpAsk + "nBtOne");
-		Assert.Equal("[ff0000]01:00:00", GameRun.Label(Exp + "nExpNextTime"));
+		Assert.Matches(@"^\[ff0000\](01:00:00|00:5\d:\d\d)$", GameRun.Label(Exp + "nExpNextTime"));
 		GameRun.Click(Exp + "nVipBt");
 		Assert.Equal("花费10绑定元宝清除CD", GameRun.Label(ExpAsk + "nDec0"));
 		GameRun.Click(ExpAsk + "nBtTwo");

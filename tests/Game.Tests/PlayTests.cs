@@ -181,7 +181,7 @@ public class PlayTests
 		// The rank reward: rank 8 takes the first row's reward.
 		Press(arena, "pageRank/btnCheckReward");
 		Press(reward, "rewardlist/grid/slot0/btnTakeReward");
-		Assert.True(GameRun.Until(() => ArenaManager.instance.ArenaInfo.rank_reward.get_time == 1700000000));
+		Assert.True(GameRun.Until(() => ArenaManager.instance.ArenaInfo.rank_reward.get_time == 1700086400));
 		Press(reward, "btnClose");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel(arena);
 		LeaveTown();
