@@ -618,6 +618,9 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
     private void _OnTitleInfoResp(params object[] args)
     {
         nTitleInfoResp = args[1] as TitleInfoResp;
+        DesignNamePanel dnp = ManagerTemplate<UIManager>.instance.getPanel(ResConfig.REWARD_DESIGN_NAME) as DesignNamePanel;
+        if (dnp != null)
+            dnp.UpdateTitle();
     }
 
     private void _OnTitleProcessResp(params object[] args)

@@ -330,4 +330,22 @@ public class CharacterTests
 		Assert.Equal(1, Count(printed, "recv 15567"));
 		Assert.Contains("recv 15568 GodWeaponSaveReq {\"cfg_id\":2}", printed);
 	}
+
+	[Fact]
+	public void ATitleClaimedThenShownRedrawsTheOpenPanel()
+	{
+		const string slayer = "Map/uiLayer/DesignNamePanel/nTempDesignBt(Clone)#2/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#16/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Shown(slayer + "nStateGetBt") != null));
+		// Each reply (13106) redraws the panel while it stays open.
+		GameRun.Click(slayer + "nStateGetBt");
+		Assert.True(GameRun.Until(() => GameRun.Shown(slayer + "nStateShowBt") != null), "not redrawn after the claim");
+		GameRun.Click(slayer + "nStateShowBt");
+		Assert.True(GameRun.Until(() => GameRun.Shown(slayer + "nStateSpr") != null && GameRun.Shown(slayer + "nStateSpr").GetComponent<UISprite>().spriteName == "CH_BJ_04"), "not redrawn after the equip");
+		UIManager.instance.CloseUIPanel("UI/Prefab/Reward/DesignNamePanel");
+		Assert.Contains("recv 13105 EquipTitleReq {\"title_id\":2}", GameRun.Printed());
+	}
 }
