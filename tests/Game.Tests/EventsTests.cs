@@ -36,7 +36,12 @@ public class EventsTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "SysSettingView/SliderMusic") != null));
 		Assert.Equal(0.75f, GameRun.Shown(panel + "SysSettingView/SliderMusic").GetComponent<UISlider>().value);
 		Assert.True(GameRun.Shown(panel + "PicSettingView/MaskGuildTog").GetComponent<UIToggle>().value);
-		GameRun.Click(panel + "BtnClose");
+
+		// The exit button closes the panel and shows the engine's close plane; its cancel hides it.
+		GameRun.Click(panel + "SysSettingView/BtnExitGame");
+		Assert.Null(GameRun.Shown("Map/uiLayer/SettingPanel"));
+		GameRun.Click("Map/uiLayer/nShowClosePlane/BtnCancel");
+		Assert.Null(GameRun.Shown("Map/uiLayer/nShowClosePlane"));
 	}
 
 	const string Festival = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/";
