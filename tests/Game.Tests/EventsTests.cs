@@ -42,6 +42,11 @@ public class EventsTests
 		Assert.Null(GameRun.Shown("Map/uiLayer/SettingPanel"));
 		GameRun.Click("Map/uiLayer/nShowClosePlane/BtnCancel");
 		Assert.Null(GameRun.Shown("Map/uiLayer/nShowClosePlane"));
+
+		// The new-role button asks for a role change; its reply (10007) brings back the role page.
+		GameRun.Click("Map/birthPos/btnSetting");
+		GameRun.Click(panel + "SysSettingView/BtnNewAvatar");
+		Assert.True(GameRun.Until(() => GameRun.Shown("Login/uiLayer/LoginPanel/pageCreateChar") != null));
 	}
 
 	const string Festival = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)#9/FestivalPanel/";
