@@ -37,6 +37,13 @@ public class EventsTests
 		Assert.Equal(0.75f, GameRun.Shown(panel + "SysSettingView/SliderMusic").GetComponent<UISlider>().value);
 		Assert.True(GameRun.Shown(panel + "PicSettingView/MaskGuildTog").GetComponent<UIToggle>().value);
 
+		// The auto-attack page has a toggle per skill of the career's AutoAtkSkillCfg row; a press
+		// keeps the skill for auto attack, a second clears it.
+		GameRun.Click(panel + "AutoATKView/SkillTogsTable/110301");
+		Assert.True(ManagerTemplate<PlayerManager>.instance.IsSetAsAutoATKSkill("110301"));
+		GameRun.Click(panel + "AutoATKView/SkillTogsTable/110301");
+		Assert.False(ManagerTemplate<PlayerManager>.instance.IsSetAsAutoATKSkill("110301"));
+
 		// The exit button closes the panel and shows the engine's close plane; its cancel hides it.
 		GameRun.Click(panel + "SysSettingView/BtnExitGame");
 		Assert.Null(GameRun.Shown("Map/uiLayer/SettingPanel"));
