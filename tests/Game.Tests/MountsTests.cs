@@ -200,6 +200,11 @@ public class MountsTests
 		Assert.Equal("flame wing", GameRun.Label(wing + "winglist/grid/slot1/txtName"));
 		Assert.Equal("20/25", GameRun.Label(wing + "winglist/grid/slot0/txtEXP"));
 
+		// A row's choice shows its wing; the rows' choice marks are one toggle group.
+		GameRun.Click(wing + "winglist/grid/slot1/btnChooseWing");
+		Assert.Equal("[05e9da]flame wing", GameRun.Label(wing + "txtShowName"));
+		Assert.False(GameRun.Shown(wing + "winglist/grid/slot0/togChooseWing").GetComponent<UIToggle>().value);
+
 		// Activate the flame wing with bind gold (28000 type 2): the reply's 28002 turns the panel to upgrading.
 		GameRun.Click(wing + "winglist/grid/slot1/btnActive");
 		GameRun.Click(up + "btnBindGoldActive");
