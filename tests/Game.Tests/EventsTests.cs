@@ -43,6 +43,9 @@ public class EventsTests
 		Assert.True(ManagerTemplate<PlayerManager>.instance.IsSetAsAutoATKSkill("110301"));
 		GameRun.Click(panel + "AutoATKView/SkillTogsTable/110301");
 		Assert.False(ManagerTemplate<PlayerManager>.instance.IsSetAsAutoATKSkill("110301"));
+		// The potion limit is kept as it is slid, while the panel is open.
+		NGUIHost.Slide(GameRun.Shown(panel + "AutoATKView/LimitHPSlider"), 0.5f);
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("LimitHPValue"));
 
 		// The exit button closes the panel and shows the engine's close plane; its cancel hides it.
 		GameRun.Click(panel + "SysSettingView/BtnExitGame");
