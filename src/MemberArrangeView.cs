@@ -68,8 +68,8 @@ public class MemberArrangeView : UIViewBase
 
     private void OnClickClose()
     {
-        // Returned to the pool rather than destroyed, so SetData must run again before each reuse.
-        Pool.Recycle(this.gameObject);
+        // Hidden, not pooled: its ClonePrefab shows it again in place, so SetData runs before each reuse.
+        this.gameObject.SetActive(false);
     }
 
     private void OnClickOK(GameObject go)

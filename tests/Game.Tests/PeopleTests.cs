@@ -467,6 +467,11 @@ public class PeopleTests
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnQuit");
 		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberComfirmPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GameRun.Label(Second + "txtName") == "Dara" && GuildManager.instance.MemberInfoList.Count == 2));
+		// A second appointment's confirm shows in place again (Dara to elder); cancelled, it sends nothing.
+		GameRun.Click(Second + "BtnArrange");
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnTeamLeader");
+		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/Clone/ArrangeComfirmPanel/txtName") == "Dara"));
+		GameRun.Click(Ui + "MemberView/Clone/ArrangeComfirmPanel/BtnCancel");
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
 		// guild id was another; else the one the creation's push makes needless) and the one after
 		// leaving (the 7th, or the 8th when the entry asked).
