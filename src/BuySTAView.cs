@@ -150,7 +150,7 @@ public class BuySTAView : UIViewBase
         }
         else if (this.GetCurBuyTimes() <= 0)
         {
-            JumpVIPPanel.Show(TipsManager.GetTipsStrID(2602), param);
+            JumpVIPPanel.Show(PrireLin.Managers.OTManager.instance.GetOT(TipsManager.GetTipsStrID(2602)), param);
         }
         else
         {

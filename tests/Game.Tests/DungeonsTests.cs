@@ -74,6 +74,15 @@ public class DungeonsTests
 		GameRun.Until(() => false, 10);
 		GameRun.Click(Start + "btnEnter");
 		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nBuyStaPrefab/BuySTAPanel/nTimece") == "剩余购买次数：1"));
+		// The second purchase (13086#2) uses both up: a third shows tips row 2602 and sends nothing.
+		GameRun.Click(Panel + "nBuyStaPrefab/BuySTAPanel/nTb");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Split("recv 13086 ").Length == 3));
+		GameRun.Until(() => false, 10);
+		GameRun.Click(Start + "btnEnter");
+		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nBuyStaPrefab/BuySTAPanel/nTimece") == "剩余购买次数：0"));
+		GameRun.Click(Panel + "nBuyStaPrefab/BuySTAPanel/nTb");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/JumpVIPPanel/txtHint") == "No stamina purchases left today; a higher VIP level gives more"));
+		Assert.Equal(3, GameRun.Printed().Split("recv 13086 ").Length);
 		Close();
 	}
 
