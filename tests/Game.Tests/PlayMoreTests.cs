@@ -64,4 +64,17 @@ public class PlayMoreTests
 		Assert.Single(printed.Split("recv 42005").Skip(1));
 		Assert.Contains("recv 42006 TaskVipFinishAllTaskReq {\"mulriple\":1}", printed);
 	}
+
+	[Fact]
+	public void TheTaskShortcutsArrowSlidesItAwayAndBack()
+	{
+		const string shortcut = "Map/birthPos/playerInfoMenuGroup/taskShortcutInfo/";
+		InTown();
+
+		// The arrow plays the shortcut's own slide (its UIPlayTween) and turns to point back.
+		GameRun.Click(shortcut + "btnHideShow");
+		Assert.Equal(180, (int)System.Math.Round(GameRun.Shown(shortcut + "btnHideShow").transform.localEulerAngles.y));
+		GameRun.Click(shortcut + "btnHideShow");
+		Assert.Equal(0, (int)System.Math.Round(GameRun.Shown(shortcut + "btnHideShow").transform.localEulerAngles.y));
+	}
 }
