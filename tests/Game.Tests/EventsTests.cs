@@ -47,7 +47,9 @@ public class EventsTests
 		NGUIHost.Slide(GameRun.Shown(panel + "AutoATKView/LimitHPSlider"), 0.5f);
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("LimitHPValue"));
 
-		// The exit button closes the panel and shows the engine's close plane; its cancel hides it.
+		// The exit button closes the panel and shows the engine's close plane; its cancel hides it
+		// (with no login day of 1 to 29, which an earlier test's script may have left).
+		DailyLoginGiftManager.instance.currentLoginDay = 0;
 		GameRun.Click(panel + "SysSettingView/BtnExitGame");
 		Assert.Null(GameRun.Shown("Map/uiLayer/SettingPanel"));
 		GameRun.Click("Map/uiLayer/nShowClosePlane/BtnCancel");
