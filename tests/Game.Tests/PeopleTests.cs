@@ -472,6 +472,12 @@ public class PeopleTests
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnTeamLeader");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "MemberView/Clone/ArrangeComfirmPanel/txtName") == "Dara"));
 		GameRun.Click(Ui + "MemberView/Clone/ArrangeComfirmPanel/BtnCancel");
+		// Its close (Dara to leader, with the leader's warning) hides it and sends nothing too.
+		GameRun.Click(Second + "BtnArrange");
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnLeader");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "MemberView/Clone/ArrangeComfirmPanel/txtLeaderTip") != null));
+		GameRun.Click(Ui + "MemberView/Clone/ArrangeComfirmPanel/BtnClose");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "MemberView/Clone/ArrangeComfirmPanel") == null));
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
 		// guild id was another; else the one the creation's push makes needless) and the one after
 		// leaving (the 7th, or the 8th when the entry asked).
