@@ -476,7 +476,7 @@ public class MountManager : ManagerTemplate<MountManager>
             {
                 gridIndex++;
             }
-            if (gridIndex >= gridNum - 3 && gridIndex <= gridNum + 4)
+            if ((selectData.career == PlayerManager.me.career || selectData.career == 0) && gridIndex >= gridNum - 3 && gridIndex <= gridNum + 4)
             {
                 if (gridIndex == gridNum + 1)
                     dms = selectData;

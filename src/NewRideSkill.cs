@@ -382,9 +382,9 @@ public class NewRideSkill : UIViewBase
 				++GLv;
 			}
 
-			// Keeps levels nowLv-3 to nowLv+4, which covers the carousel's range of nowLv-2 to
-			// nowLv+4.
-			if (GLv >= nowLv - 3 && GLv <= nowLv + 4)
+			// Keeps levels nowLv-3 to nowLv+4 of this career's rows, which covers the carousel's range
+			// of nowLv-2 to nowLv+4.
+			if ((d.career == PlayerManager.me.career || d.career == 0) && GLv >= nowLv - 3 && GLv <= nowLv + 4)
 			{
 				mDataMountSkillList[GLv] = d;
 				if (GLv == nowLv + 1)

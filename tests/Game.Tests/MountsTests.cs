@@ -90,6 +90,22 @@ public class MountsTests
 	}
 
 	[Fact]
+	public void MountSkillTabOfAMageShowsOnlyItsCareersRows()
+	{
+		const string skill = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#4/NewRideSkillPanel/";
+		GameRun.ToTown(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)).Replace("\"career\": 100", "\"career\": 200"));
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+
+		// Level 1 of the mage's rows; the slot of level 0 shows no row (the warrior's rows before them are not its).
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#4");
+		Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶1级"));
+		Assert.Equal("ms1", GameRun.Shown(skill + "nTempRideSkillShow(Clone)#3/nSkillSpr").GetComponent<UISprite>().spriteName);
+		Assert.Equal("xxxxxx", GameRun.Shown(skill + "nTempRideSkillShow(Clone)#2/nSkillSpr").GetComponent<UISprite>().spriteName);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+	}
+
+	[Fact]
 	public void VitalityTabShowsTheServersRowsAndTakesAReward()
 	{
 		const string tab = "Map/uiLayer/NewTaskPanel/panelZone/c1/NewVitalityPanel/";
