@@ -164,6 +164,21 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void TheWornGemIsUnloadedFromTheGemInfoView()
+	{
+		const string panel = "Map/uiLayer/GemPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#4/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "equip/slot1/itemname") == "ruby"));
+		// UNLOAD_EQUIPMENT (15531): the reply's 15141 takes the ruby off its gem place.
+		GameRun.Click(panel + "gemInfoView/btnUnload");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "equip/slot1/itemname") == ""));
+		Assert.Equal(1, Count(GameRun.Printed(), "recv 15531 GoodsUnloadEquipReq {\"id\":7001}"));
+	}
+
+	[Fact]
 	public void FashionIsActivatedDressedAndHidden()
 	{
 		const string panel = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#7/FashionPanel/";
