@@ -22,24 +22,11 @@ public class LuckyBag : Panel
 
     protected override void _FirstInit()
     {
-        Pool.GetComponent<UIEventListener>(closeButton).onClick =
-            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
-        Pool.GetComponent<UIEventListener>(backToLucky).onClick =
-            go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
-        Pool.GetComponent<UIEventListener>(getAllButton).onClick = OnGetAll;
-    }
-
-    void OnGetAll(GameObject go)
-    {
-        // Needs at least one free backpack cell before claiming, as one slot's claim.
-        if ((ItemManager.backpackInfo.max_cell - ItemManager.backpackInfo.use_cell) < 1)
-        {
-            TipsManager.ShowTip(201);//  "背包已满"
-            return;
-        }
-
-        var list = (Facade.Instance.RetrieveProxy(LuckyProxy.NAME) as LuckyProxy).bagItems;
-        Facade.Instance.SendNotification(LuckyCommand.NAME, list, LuckyNotes.LUCKY_GET_ITEM);
+        UIEventListener.VoidDelegate close = go => Facade.Instance.SendNotification(LuckyNotes.SHOW_BAG_PANEL);
+        Pool.GetComponent<UIEventListener>(closeButton).onClick = close;
+        Pool.GetComponent<UIEventListener>(backToLucky).onClick = close;
+        Pool.GetComponent<UIEventListener>(getAllButton).onClick =
+            go => LuckyBagItem.GetItems((Facade.Instance.RetrieveProxy(LuckyProxy.NAME) as LuckyProxy).bagItems);
     }
 
     protected override void _Opened()
@@ -94,6 +81,14 @@ public class LuckyBagItem : MonoBehaviour
 
     void OnGetItem(GameObject go)
     {
+        var list = new List<LuckyItemTypeNum>();
+        list.Add(_data);
+        GetItems(list);
+    }
+
+    // One slot's claim and the bag's take-all.
+    public static void GetItems(List<LuckyItemTypeNum> list)
+    {
         // Needs at least one free backpack cell before claiming.
         if ((ItemManager.backpackInfo.max_cell - ItemManager.backpackInfo.use_cell) < 1)
         {
@@ -101,8 +96,6 @@ public class LuckyBagItem : MonoBehaviour
             return;
         }
 
-        var list = new List<LuckyItemTypeNum>();
-        list.Add(_data);
         Facade.Instance.SendNotification(LuckyCommand.NAME, list, LuckyNotes.LUCKY_GET_ITEM);
     }
 }
