@@ -112,8 +112,9 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => Label(daily, "buyTimes") == "[b][00ff12]可购买次数:[ff0000]0[-]环[-]"));
 		Press(daily, "btnAward1");
 		Assert.True(GameRun.Until(() => tasks.DailyTaskCounts == 0));
-		// Requests but the heartbeat, which goes out on its own every 100 frames.
-		System.Func<int> requests = () => GameRun.Printed().Split("recv ").Length - GameRun.Printed().Split("recv 10006 ").Length;
+		// Requests but the heartbeat, which goes out on its own every 100 frames, and the speed-up
+		// report (13110), which TimeManager sends on its own when frames outrun the server's clock.
+		System.Func<int> requests = () => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv (?!10006 |13110 )").Count;
 		int sent = requests();
 		Press(daily, "btnAward2");
 		Assert.True(GameRun.Until(() => Label("UI/Prefab/VIP/VipPriDialog", "tips1") == "[b][fff600]vip等级不足，无法一键完成"));
