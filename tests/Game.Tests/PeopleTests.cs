@@ -278,7 +278,9 @@ public class PeopleTests
 		GameRun.Click(B + "btnClose");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "BillboardPanel") == null));
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
-		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram")));
+		// The script answers the second request with its second list (Finn's); the first list's
+		// rows were hidden on closing.
+		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn")));
 		Assert.Equal(2, Count("recv 45001 RankPowerReq \\{\"page\":1,\"type\":1\\}"));
 	}
 
