@@ -70,14 +70,13 @@ public class DungeonsTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nBuyStaPrefab/BuySTAPanel/nTimece") == "剩余购买次数：2"));
 		Assert.DoesNotContain("recv 32001", GameRun.Printed());
 		GameRun.Click(Panel + "nBuyStaPrefab/BuySTAPanel/nTb");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13086 BuyStaReq")));
-		GameRun.Until(() => false, 10);
+		// The panel's count is read when it shows: the reply's (13086) record is waited for first.
+		Assert.True(GameRun.Until(() => ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times == 1));
 		GameRun.Click(Start + "btnEnter");
 		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nBuyStaPrefab/BuySTAPanel/nTimece") == "剩余购买次数：1"));
 		// The second purchase (13086#2) uses both up: a third shows tips row 2602 and sends nothing.
 		GameRun.Click(Panel + "nBuyStaPrefab/BuySTAPanel/nTb");
-		Assert.True(GameRun.Until(() => GameRun.Printed().Split("recv 13086 ").Length == 3));
-		GameRun.Until(() => false, 10);
+		Assert.True(GameRun.Until(() => ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times == 2));
 		GameRun.Click(Start + "btnEnter");
 		Assert.True(GameRun.Until(() => GameRun.Label(Panel + "nBuyStaPrefab/BuySTAPanel/nTimece") == "剩余购买次数：0"));
 		GameRun.Click(Panel + "nBuyStaPrefab/BuySTAPanel/nTb");
