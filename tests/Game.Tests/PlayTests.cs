@@ -319,7 +319,9 @@ public class PlayTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 32058 "));
 		PlayerLoopHost.Frames(2);
 		GameRun.Click("Map/uiLayer/DungeonScenePlane/btnQuitOK");
-		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001));
+		// The town's map entry (12001 after the second 32002) is waited for: sent later, it would reach the next test's server.
+		Assert.True(GameRun.Until(() => MapSceneManager.curMapID == 10101001
+			&& GameRun.Printed().Split("recv 32002 ").Length == 3 && GameRun.Printed().Split("recv 32002 ")[2].Contains("recv 12001 ")));
 		Assert.Contains("recv 32053 EnterAdventureReq {\"player_id\":2001,\"adven_id\":7}", GameRun.Printed());
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/FloorPanel");
 		GameRun.Until(() => false, 10);
