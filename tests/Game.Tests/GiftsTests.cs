@@ -57,6 +57,8 @@ public class GiftsTests
 		GameRun.Click(slot);
 		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel/itemGrid/itemShow(Clone)#2") == null));
 		Assert.Contains("recv 13073 PlayerLuckyGetReq {\"items\":[{\"type\":201001,\"num\":2}]}", GameRun.Printed());
+		// The reply's last message (15510) fills the bag, after the warehouse's (13072) that the wait saw.
+		Assert.True(GameRun.Until(() => ItemManager.instance.isBackpackFull()));
 		GameRun.Click(slot);
 		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "背包已满"));
 		GameRun.Until(() => false, 5);
@@ -76,6 +78,7 @@ public class GiftsTests
 		GameRun.Click(UI + "BagPanel/getAllButton");
 		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel/itemGrid/itemShow(Clone)#2") == null));
 		Assert.Contains("recv 13073 PlayerLuckyGetReq {\"items\":[{\"type\":201001,\"num\":2},{\"type\":301002,\"num\":1}]}", GameRun.Printed());
+		Assert.True(GameRun.Until(() => ItemManager.instance.isBackpackFull()));
 		GameRun.Click(UI + "BagPanel/getAllButton");
 		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "背包已满"));
 		GameRun.Until(() => false, 5);
