@@ -63,7 +63,7 @@ public class TradeTests
 		Assert.True(NGUIHost.Click(tiles[2].gameObject));
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("send 13005 ")));
 		Assert.Contains("recv 13005 RequestRechargeOrderReq {\"recharge_type\":1,\"index\":0,\"money\":600}", GameRun.Printed());
-		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "跳转页面失败", 100));
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "跳转页面失败"));
 		Assert.Null(GameRun.Shown(panel + "nWaitSpr"));
 		GameRun.Until(() => false, 20);
 		Assert.DoesNotContain("recv 61002", GameRun.Printed());
