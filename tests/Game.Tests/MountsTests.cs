@@ -223,6 +223,8 @@ public class MountsTests
 
 		// Activate the flame wing with bind gold (28000 type 2): the reply's 28002 turns the panel to upgrading.
 		GameRun.Click(wing + "winglist/grid/slot1/btnActive");
+		// The activate mode (togMode off) hides the upgrade's buttons, which would send 28003 for the unactive wing.
+		Assert.True(GameRun.Until(() => GameRun.Shown(up + "btnUpgrade") == null));
 		GameRun.Click(up + "btnBindGoldActive");
 		Assert.True(GameRun.Until(() => GameRun.Label(up + "txtEXP") == "0/25"));
 		GameRun.Click(up + "btnClose");
