@@ -91,6 +91,9 @@ public class EngineTests
 	public void TimedSoundHandsItsAudioObjectBackAfterItsTime()
 	{
 		Engine engine = StartEngine();
+		// A scene entry still loading (the start test's town) ends by playing the scene's music, which
+		// stops every loop; the idle object this sound takes can be a loop whose clip is missing here.
+		Assert.True(GameRun.Until(() => GameRun.Shown("Engine/LoadingPanel") == null));
 		AudioClip clip = new AudioClip();
 		MusicManager.instance.addClip("engine-test", clip);
 		int count = AudioObj.count;
