@@ -13,7 +13,8 @@ public class GuideTests
 		GameRun.ToTown("tests/data/guide.json");
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "DecText") == "Tap the skill to strike"));
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 13080 PlayerNewRecordReq {\"flag\":1,\"indexString\":\"10101002\"}")), GameRun.Printed());
-		Assert.False(UIManager.instance.JoyStick.enable);
+		// Off at the panel's _Init, the frame after it shows (ToTown may end in the frame it showed).
+		Assert.True(GameRun.Until(() => !UIManager.instance.JoyStick.enable, 2));
 
 		// A tap on the mask is not the button: the step stays.
 		GameRun.Click(panel + "Maskone");
