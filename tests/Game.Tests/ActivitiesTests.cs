@@ -65,6 +65,11 @@ public class ActivitiesTests
 		Assert.Equal("Rank 2-10", GameRun.Label(panel + "nPageClone/OpenServicePage/nItem(Clone)#2/txtDesc"));
 		GameRun.Click(panel + "nPageClone/OpenServicePage/nCheckRank");
 		Assert.Equal("Cedric", GameRun.Label(panel + "nPageClone/OpenServicePage/nRankClone/OpenServiceRank/nItem(Clone)#2/txtName"));
+
+		// Its top-up button opens the shop panel on the opening sale, shop 4 of the login's shop list (46024).
+		GameRun.Click(panel + "nPageClone/OpenServicePage/nChargeBt");
+		Assert.Equal("potion", GameRun.Label("Map/uiLayer/ShopComPanel/nShopView/nShopItem(Clone)/itemName"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Npc/ShopComPanel");
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
 	}
 
