@@ -166,6 +166,8 @@ public class EventsTests
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100);
 		GameRun.Capture();
+		// The panel reads the server's time as it opens: a heartbeat of this script (12:30) has been answered.
+		Assert.True(GameRun.Until(() => ManagerTemplate<TimeManager>.instance.CurServerTimeSec() / 3600 == 1699965000 / 3600));
 
 		// The Exciting button: each event's row by the server's time (the heartbeat's 12:30, UTC
 		// here) and rows; the meal is open, the world boss (20:00-21:00) not.
