@@ -56,6 +56,8 @@ public class FunctionButtonTests
 			.Replace("[{\"code\": 31001, \"body\": {\"panel_ids\": [{\"id\": 1, \"status\": 1, \"effect\": 2}]}}, ", "[");
 		GameRun.ToTown(script);
 		const string con = "Map/birthPos/funcOpenCon/", wifi = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#10";
+		// Live once its Start has bound the press, as in the first test.
+		Assert.True(GameRun.Until(() => GameRun.Shown(Bag + "btnFunction") != null && GameRun.Shown(Bag + "btnFunction").GetComponent<UIEventListener>() != null));
 		GameRun.Click(Bag + "btnFunction");
 		Assert.True(GameRun.Until(() => GameRun.Label(con + "txtFunctionOpenHint") == "[b]Wifi"));
 		Assert.Null(GameRun.Shown(wifi));
