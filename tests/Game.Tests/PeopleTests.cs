@@ -102,13 +102,13 @@ public class PeopleTests
 			if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
 			GameRun.Type(Chat + "InputMsg", "selling a sword");
 			GameRun.Click(Chat + "BtnSend");
-			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2, 120));
+			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2));
 			Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
 			// A "!" message is a GM command (SENT_GM): it goes as 61002, not to a channel.
 			Thread.Sleep(6100);
 			GameRun.Type(Chat + "InputMsg", "!level 30");
 			GameRun.Click(Chat + "BtnSend");
-			Assert.True(GameRun.Until(() => Count("recv 61002 ") == 1, 120));
+			Assert.True(GameRun.Until(() => Count("recv 61002 ") == 1));
 			Assert.Contains("recv 61002 GmCmdReq {\"content\":\"!level 30\"}", GameRun.Printed());
 			Assert.Equal(2, Count("recv 61001 ChatReq"));
 		}
@@ -322,7 +322,9 @@ public class PeopleTests
 		GameRun.Click(Ui + "SocialPanel/btnClosePanel");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton/btnOpenMsgPanel") != null));
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
-		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+		// (The four come in one reply, each its own message: the rows are waited for, each.)
+		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")
+			&& Shows(M + "messageContainer/grid", "Finn申请加入您的队伍") && Shows(M + "messageContainer/grid", "邀请您加入帮会【[00ff00]Ash[-]】")));
 
 		// Accept the invite (the invitee's answer) and Finn's application to the hero's party.
 		GameRun.Click(RowOf(Slot, "Gus邀请您组队") + "/btnAccept");
