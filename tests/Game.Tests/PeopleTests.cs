@@ -127,6 +127,9 @@ public class PeopleTests
 		// The guild toggle (Btn3, channel 2): a message there without a guild gets the code's hint, and nothing goes out.
 		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
 		GameRun.Click(Chat + "Btn3");
+		// The channel toggles are one group: the world one goes off.
+		Assert.True(GameRun.Shown(Chat + "Btn3").GetComponent<UIToggle>().value);
+		Assert.False(GameRun.Shown(Chat + "Btn1").GetComponent<UIToggle>().value);
 		GameRun.Type(Chat + "InputMsg", "hi guild");
 		GameRun.Click(Chat + "BtnSend");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "You are in no guild"));
