@@ -217,6 +217,7 @@ public class PeopleTests
 
 		// The members: Cara is kicked, Bram made leader, then the party is left.
 		GameRun.Click(P + "btnTeamMsgToggle");
+		Assert.False(GameRun.Shown(P + "btnNearPlayerToggle").GetComponent<UIToggle>().value); // the tabs are one group
 		Assert.True(GameRun.Until(() => Shows(P + "memberlist/member3", "Cara")));
 		GameRun.Click(P + "memberlist/member3");
 		GameRun.Click(P + "btnKickMember");
