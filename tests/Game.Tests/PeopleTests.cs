@@ -261,6 +261,7 @@ public class PeopleTests
 		// The level ranking (kind 6) from its sort button: the server's second list replaces the first.
 		GameRun.Click(B + "nScrollToggle/nSortSub(Clone)#2/nBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn") && !Shows(Ui + "BillboardPanel", "Bram")));
+		Assert.False(GameRun.Shown(B + "nScrollToggle/nSortSub(Clone)/nBt").GetComponent<UIToggle>().value); // one toggle group
 		// The page before the first is no page: nothing is asked.
 		GameRun.Click(B + "btnUp");
 		GameRun.Click(B + "btnClose");
