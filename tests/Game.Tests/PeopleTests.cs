@@ -227,6 +227,7 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
 		// No longer the leader: choosing Bram leaves the leader's buttons off (PartyMediator).
 		for (int i = 0; i < 10; i++) PlayerLoopHost.Frame(); // the panel's redraw after the lead's change
+		Assert.False(GameRun.Shown(P + "memberlist/member2").GetComponent<UIToggle>().value); // it clears the choice (toggleCancelSelect)
 		GameRun.Click(P + "memberlist/member2");
 		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
