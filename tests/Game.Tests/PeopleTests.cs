@@ -518,6 +518,30 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void APlayersMenuFromTheChatBlocksHimAndUnblocks()
+	{
+		const string Menu = Ui + "PlayerInteractionPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+		Assert.True(GameRun.Until(() => Shows(Ui + "ChatPanel/ListParent", "good morning")));
+		PlayerLoopHost.Frame(); // the rows bind their buttons as they start
+		GameRun.Click(Ui + "ChatPanel/ListParent/000/btnCheckPlayer");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Menu + "btnAddBlack") != null));
+		PlayerLoopHost.Frame(); // the menu binds its buttons as it starts
+		GameRun.Click(Menu + "btnAddBlack");
+		// The server's block list (61013) names Bram: his menu offers to unblock.
+		Assert.True(GameRun.Until(() => SocialManager.instance.isInBlack(2002)));
+		GameRun.Click(Ui + "ChatPanel/ListParent/000/btnCheckPlayer");
+		GameRun.Click(Menu + "btnRemoveBlack");
+		Assert.True(GameRun.Until(() => !SocialManager.instance.isInBlack(2002)));
+		Assert.Contains("recv 61012 ChatBlockReq {\"player_id\":2002}", GameRun.Printed());
+		Assert.Contains("recv 61014 ChatBlockCancelReq {\"player_id\":2002}", GameRun.Printed());
+		GameRun.Click(Ui + "ChatPanel/BtnClose");
+	}
+
+	[Fact]
 	public void VoiceStopsAtTheMicrophoneTheEngineDoesNotHave()
 	{
 		const string Chat = Ui + "ChatPanel/";
