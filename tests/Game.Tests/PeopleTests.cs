@@ -102,13 +102,13 @@ public class PeopleTests
 			if (GameRun.Shown(Chat + "SpeakerIcon/SPSpkCheck") == null) GameRun.Click(Chat + "SpeakerIcon");
 			GameRun.Type(Chat + "InputMsg", "selling a sword");
 			GameRun.Click(Chat + "BtnSend");
-			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2, 120));
+			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 2));
 			Assert.Equal(1, Count("recv 61001 ChatReq \\{\"horn_type\":1,[^\\n]*\"chat_type\":10,[^\\n]*\"selling a sword\""));
 			// A "!" message is a GM command (SENT_GM): it goes as 61002, not to a channel.
 			Thread.Sleep(6100);
 			GameRun.Type(Chat + "InputMsg", "!level 30");
 			GameRun.Click(Chat + "BtnSend");
-			Assert.True(GameRun.Until(() => Count("recv 61002 ") == 1, 120));
+			Assert.True(GameRun.Until(() => Count("recv 61002 ") == 1));
 			Assert.Contains("recv 61002 GmCmdReq {\"content\":\"!level 30\"}", GameRun.Printed());
 			Assert.Equal(2, Count("recv 61001 ChatReq"));
 		}
@@ -127,6 +127,9 @@ public class PeopleTests
 		// The guild toggle (Btn3, channel 2): a message there without a guild gets the code's hint, and nothing goes out.
 		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
 		GameRun.Click(Chat + "Btn3");
+		// The channel toggles are one group: the world one goes off.
+		Assert.True(GameRun.Shown(Chat + "Btn3").GetComponent<UIToggle>().value);
+		Assert.False(GameRun.Shown(Chat + "Btn1").GetComponent<UIToggle>().value);
 		GameRun.Type(Chat + "InputMsg", "hi guild");
 		GameRun.Click(Chat + "BtnSend");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "You are in no guild"));
@@ -214,6 +217,7 @@ public class PeopleTests
 
 		// The members: Cara is kicked, Bram made leader, then the party is left.
 		GameRun.Click(P + "btnTeamMsgToggle");
+		Assert.False(GameRun.Shown(P + "btnNearPlayerToggle").GetComponent<UIToggle>().value); // the tabs are one group
 		Assert.True(GameRun.Until(() => Shows(P + "memberlist/member3", "Cara")));
 		GameRun.Click(P + "memberlist/member3");
 		GameRun.Click(P + "btnKickMember");
@@ -223,6 +227,7 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
 		// No longer the leader: choosing Bram leaves the leader's buttons off (PartyMediator).
 		for (int i = 0; i < 10; i++) PlayerLoopHost.Frame(); // the panel's redraw after the lead's change
+		Assert.False(GameRun.Shown(P + "memberlist/member2").GetComponent<UIToggle>().value); // it clears the choice (toggleCancelSelect)
 		GameRun.Click(P + "memberlist/member2");
 		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
 		GameRun.Click(P + "btnQuitParty");
@@ -257,6 +262,7 @@ public class PeopleTests
 		// The level ranking (kind 6) from its sort button: the server's second list replaces the first.
 		GameRun.Click(B + "nScrollToggle/nSortSub(Clone)#2/nBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn") && !Shows(Ui + "BillboardPanel", "Bram")));
+		Assert.False(GameRun.Shown(B + "nScrollToggle/nSortSub(Clone)/nBt").GetComponent<UIToggle>().value); // one toggle group
 		// The page before the first is no page: nothing is asked.
 		GameRun.Click(B + "btnUp");
 		GameRun.Click(B + "btnClose");
@@ -322,7 +328,9 @@ public class PeopleTests
 		GameRun.Click(Ui + "SocialPanel/btnClosePanel");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton/btnOpenMsgPanel") != null));
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
-		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+		// (The four come in one reply, each its own message: the rows are waited for, each.)
+		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")
+			&& Shows(M + "messageContainer/grid", "Finn申请加入您的队伍") && Shows(M + "messageContainer/grid", "邀请您加入帮会【[00ff00]Ash[-]】")));
 
 		// Accept the invite (the invitee's answer) and Finn's application to the hero's party.
 		GameRun.Click(RowOf(Slot, "Gus邀请您组队") + "/btnAccept");
@@ -507,6 +515,30 @@ public class PeopleTests
 		Assert.Equal(4, Count("recv 40007"));
 		Assert.Contains("recv 40014 PetitionPlayerReq {\"pids\":[2002]}", printed);
 		Assert.Contains("recv 40057 OpenCheckReq {\"status\":1}", printed);
+	}
+
+	[Fact]
+	public void APlayersMenuFromTheChatBlocksHimAndUnblocks()
+	{
+		const string Menu = Ui + "PlayerInteractionPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+		Assert.True(GameRun.Until(() => Shows(Ui + "ChatPanel/ListParent", "good morning")));
+		PlayerLoopHost.Frame(); // the rows bind their buttons as they start
+		GameRun.Click(Ui + "ChatPanel/ListParent/000/btnCheckPlayer");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Menu + "btnAddBlack") != null));
+		PlayerLoopHost.Frame(); // the menu binds its buttons as it starts
+		GameRun.Click(Menu + "btnAddBlack");
+		// The server's block list (61013) names Bram: his menu offers to unblock.
+		Assert.True(GameRun.Until(() => SocialManager.instance.isInBlack(2002)));
+		GameRun.Click(Ui + "ChatPanel/ListParent/000/btnCheckPlayer");
+		GameRun.Click(Menu + "btnRemoveBlack");
+		Assert.True(GameRun.Until(() => !SocialManager.instance.isInBlack(2002)));
+		Assert.Contains("recv 61012 ChatBlockReq {\"player_id\":2002}", GameRun.Printed());
+		Assert.Contains("recv 61014 ChatBlockCancelReq {\"player_id\":2002}", GameRun.Printed());
+		GameRun.Click(Ui + "ChatPanel/BtnClose");
 	}
 
 	[Fact]
