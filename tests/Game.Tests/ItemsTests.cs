@@ -131,6 +131,24 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void CraftStrengthenPagesBagAndWornTabsAreOneToggleGroup()
+	{
+		const string Page = "Map/uiLayer/CraftPanel2/page3/CraftPage3_Strengthen/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
+		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage3");
+		// The bag's tab lists the bag's sword; the worn tab, pressed again, is on (it went off alone).
+		GameRun.Click(Page + "btnBackpack");
+		Assert.Equal("1100101", GameRun.Shown(Page + "invStorage/grid/slot0/icon").GetComponent<UISprite>().spriteName);
+		Assert.False(GameRun.Shown(Page + "btnRole").GetComponent<UIToggle>().value);
+		GameRun.Click(Page + "btnRole");
+		Assert.True(GameRun.Shown(Page + "btnRole").GetComponent<UIToggle>().value);
+		Assert.False(GameRun.Shown(Page + "btnBackpack").GetComponent<UIToggle>().value);
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
+	}
+
+	[Fact]
 	public void CraftDecomposesTheChosenSwordIntoStonesButNothingWhenNoneIsChosen()
 	{
 		const string Page = "Map/uiLayer/CraftPanel2/page1/CraftPage1_Decompose/";
