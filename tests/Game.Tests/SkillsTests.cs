@@ -111,8 +111,10 @@ public class SkillsTests
 		PlayerLoopHost.Frames(300);
 		Assert.True(GameRun.Until(() => GameRun.Shown("Map Root/PlayerLayer/30001Monster") != null));
 		GameRun.Capture();
-		GameRun.Click(whirl);
-		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 14001 UseSkillReq {\"user_id\":0,\"skill_id\":110301")));
+		// Pressed until it goes out: a press that TownCommand.CanUseSkill refuses waits in its cache
+		// for a re-attack instead (on a loaded machine the first press once sent nothing).
+		System.Func<bool> sent = () => GameRun.Printed().Contains("recv 14001 UseSkillReq {\"user_id\":0,\"skill_id\":110301");
+		Assert.True(GameRun.Until(() => { GameRun.Click(whirl); return GameRun.Until(sent, 100); }, 9));
 		// Pressed again past the 1 s wait for a reply (the script sends none), within its 8 s: nothing is sent.
 		Assert.True(GameRun.Until(() => ManagerTemplate<FightManager>.instance.IsUsingSkillComp()));
 		GameRun.Click(whirl);
