@@ -127,17 +127,7 @@ public class ItemsTests
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 15555 GoodsBuyStrengthenNumReq {\"id\":6003,\"type\":0}", printed);
 		Assert.Equal(1, printed.Split("recv 15554 GoodsStrengthenEquipReq {\"id\":6003,\"status\":0,\"type\":0}").Length - 1);
-		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Craft/CraftPanel2");
-	}
 
-	[Fact]
-	public void CraftStrengthenPagesBagAndWornTabsAreOneToggleGroup()
-	{
-		const string Page = "Map/uiLayer/CraftPanel2/page3/CraftPage3_Strengthen/";
-		GameRun.ToTown(Script);
-		PlayerLoopHost.Frames(300);
-		GameRun.Click("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#3/btnFunction");
-		GameRun.Click("Map/uiLayer/CraftPanel2/pages/btnPage3");
 		// The bag's tab lists the bag's sword; the worn tab, pressed again, is on (it went off alone).
 		GameRun.Click(Page + "btnBackpack");
 		Assert.Equal("1100101", GameRun.Shown(Page + "invStorage/grid/slot0/icon").GetComponent<UISprite>().spriteName);
