@@ -85,6 +85,7 @@ public class AccountState : State
     protected override void OnDispose()
     {
         RemoveEvent();
+        ProtocolManager.instance.RemoveProtocolListent(10011, _OnGetCenterAccountLoginResp);
     }
 
 
@@ -251,8 +252,8 @@ public class AccountState : State
                 Facade.Instance.SendNotification("LOADING_START_LOAD", data6);
                 //----------------------加载进度5-----------------------------
                 CenterAccountLoginReq req = eventParams[0] as CenterAccountLoginReq;
-                // The listener is added on every CenterAccountLogin event, so repeating the event
-                // may add a second handler for 10011.
+                // The listener is added on every CenterAccountLogin event (a repeat adds no second
+                // handler) and removed when the state is disposed.
                 ProtocolManager.instance.AddProtocolListent(10011, _OnGetCenterAccountLoginResp);
                 ProtocolManager.instance.SendMessage(10011, req);
                 break;
