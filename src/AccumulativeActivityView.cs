@@ -71,7 +71,7 @@ class AccumulativeActivityView : UIViewBase
     {
         resp = getData();
         
-        // Null only when the manager holds no responses at all.
+        // Null when the manager holds no response for this view's activity type.
         if (resp == null)
         {
             // 无活动数据，关闭面板
@@ -220,8 +220,7 @@ class AccumulativeActivityView : UIViewBase
 
     public NetProtocol.AccumulationActivityResp getData()
     {
-        // An empty dictionary gives null. If other types exist but the requested key is missing,
-        // the indexer throws.
+        // An empty dictionary gives null, as does a dictionary without the requested key.
         if(ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic.Count == 0){
             return null;
         }
@@ -229,11 +228,13 @@ class AccumulativeActivityView : UIViewBase
         // ChargeActivity.
         if (nType == NewActivityManager.ActivityType.AccumulativeConsumeAct)
         {
-            return ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic[(byte)NetProtocol.ActivityType.ConsumeActivity];
+            return ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic.ContainsKey((byte)NetProtocol.ActivityType.ConsumeActivity)
+                ? ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic[(byte)NetProtocol.ActivityType.ConsumeActivity] : null;
         }
         else
         {
-            return ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic[(byte)NetProtocol.ActivityType.ChargeActivity];
+            return ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic.ContainsKey((byte)NetProtocol.ActivityType.ChargeActivity)
+                ? ManagerTemplate<NewActivityManager>.instance.accumulativeActRespDic[(byte)NetProtocol.ActivityType.ChargeActivity] : null;
         }
 
     }
