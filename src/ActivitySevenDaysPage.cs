@@ -70,7 +70,6 @@ public class ActivitySevenDaysPage : ActivityInfoPage
 
 		string day_ot = "ACTIVITY_DAY_" + index.ToString();
         string activityName =  OTManager.instance.GetOT(day_ot);
-        txtActivityTitle.text = activityName;
 		
 		Activitycfg dayactivity = ManagerTemplate<ActivityManager>.instance.GetActivityDataByName(activityName);
 		ActiveOpenServerInfo serverinfo = ManagerTemplate<ActivityManager>.instance.GetActivityServerInfoByDay(index);
@@ -140,6 +139,10 @@ public class ActivitySevenDaysPage : ActivityInfoPage
 			{
 				rewardUnitList[i].gameObject.SetActive(true);
 				rewardUnitList[i].UpdateRewardUnit(dayactivity.rewards[i], TipsPlace);
+			}
+			for (int i = dayactivity.rewards.Count; i < rewardUnitList.Count; i++)
+			{
+				rewardUnitList[i].gameObject.SetActive(false);
 			}
 		}
 		
