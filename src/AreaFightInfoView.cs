@@ -44,10 +44,10 @@ public class AreaFightInfoView : Panel
 
     void OnEnable()
     {
-        if (ManagerTemplate<GuildManager>.instance.CurManorWarHpInfo != null)
+        if (ManagerTemplate<GuildManager>.instance.CurManorWarHpInfo != null && FightInfo != null)
         {
-            // Health may have arrived before the panel showed, so the stored value is applied now;
-            // otherwise both bars start full.
+            // Health may have arrived before the panel showed, so the stored value is applied now
+            // (SetData applies it when the fight info comes later); otherwise both bars start full.
             OnUpdateBloodView(new object[]{ManagerTemplate<GuildManager>.instance.CurManorWarHpInfo});
         }
         else
@@ -80,6 +80,8 @@ public class AreaFightInfoView : Panel
         FightInfo = data;
         MyGuildName.text = data.defend_guild_name;
         OtherGuildName.text = data.attack_guild_name;
+        if (ManagerTemplate<GuildManager>.instance.CurManorWarHpInfo != null)
+            OnUpdateBloodView(new object[]{ManagerTemplate<GuildManager>.instance.CurManorWarHpInfo});
 
         this.CancelInvoke();
         // Refreshes every half second, first call at once; the earlier repeat is cancelled so
