@@ -359,8 +359,9 @@ public class ArenaMediator : Mediator
     {
         if (_UI != null && _UI.pagePVP.gameObject.activeInHierarchy)
         {
-            // Clears tempTargetInfo so the same player can be challenged again.
+            // Clears tempTargetInfo and tempFightInfo so the same target can be challenged again.
             tempTargetInfo = null;
+            tempFightInfo = null;
             if (fightResult == 1)
             {
                 _UI.pagePVP.SubPageWin.gameObject.SetActive(true);

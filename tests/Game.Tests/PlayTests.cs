@@ -195,6 +195,33 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void ArenaChallengesTheSameRivalAgainAfterAFight()
+	{
+		InTown();
+		const string arena = "UI/Prefab/Arena/ArenaPanel", top = "UI/Prefab/Arena/HistoryTopPanel";
+		ManagerTemplate<UIManager>.instance.ShowUIPanel(arena);
+		Assert.True(GameRun.Until(() => Label(arena, "pageRank/rival1/txtPlayerName") == "Borin"));
+
+		// The first fight is won and left through the win page.
+		Press(arena, "pageRank/rival1/btnChallenge");
+		Assert.True(GameRun.Until(() => In(arena, "pagePVP/SubPageWin") != null, 3000));
+		Press(arena, "pagePVP/btnGetWinReward");
+		Press(top, "BtnComfirm");
+		Press(arena, "pageRank/btnAddChance");
+		Press(arena, "pageRank/SubPageBuyChance/btnBuyChance");
+		Assert.True(GameRun.Until(() => Label(arena, "pageRank/txtChance") == "[00ff00]2"));
+
+		// The same rival again: the fight page shows and a second challenge (19000) goes out.
+		Press(arena, "pageRank/rival1/btnChallenge");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Split("recv 19000 ").Length == 3 && In(arena, "pagePVP") != null));
+		Assert.True(GameRun.Until(() => In(arena, "pagePVP/SubPageWin") != null, 3000));
+		Press(arena, "pagePVP/btnGetWinReward");
+		Press(top, "BtnComfirm");
+		ManagerTemplate<UIManager>.instance.CloseUIPanel(arena);
+		LeaveTown();
+	}
+
+	[Fact]
 	public void DungeonsEnterTheCurrentDungeon()
 	{
 		InTown();
