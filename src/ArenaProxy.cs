@@ -89,11 +89,13 @@ public class ArenaProxy: PureMVC.Patterns.Proxy
 			// Player-info responses are shared with other screens, so only the one matching the
 			// pending fight's defender is used.
 			if(tempFightResult != null && resp.player_info.id == tempFightResult.defenseid){
-				if(tempFightResult.result == 1){//赢了
+				var fightResult = tempFightResult.result;
+				tempFightResult = null;
+				if(fightResult == 1){//赢了
 					this.SendNotification(ArenaNotes.ARENA_WIN_CHALLENGE, resp.player_info);
-				}else if(tempFightResult.result == 2){//输了
+				}else if(fightResult == 2){//输了
 					this.SendNotification(ArenaNotes.ARENA_LOSE_CHALLENGE, resp.player_info);
-				}else if(tempFightResult.result == 0){//战斗异常 ERROR
+				}else if(fightResult == 0){//战斗异常 ERROR
 					
 				}
 			}
