@@ -40,11 +40,11 @@ public class ArenaView : Panel
     }
 
     /// <summary>
-    /// The close button stays hidden after this returns to the ranking page; only StartPVP changes
-    /// it here.
+    /// Shows the close button again when this returns to the ranking page.
     /// </summary>
     public void SkipPVP()
     {
+        btnClose.gameObject.SetActive(true);
         pageRank.gameObject.SetActive(true);
         pagePVP.gameObject.SetActive(false);
     }
