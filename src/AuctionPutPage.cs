@@ -89,6 +89,10 @@ public class AuctionPutPage : MonoBehaviour
         mItemList = itemlist;
         int itemcount = mItemList.Count;
         maxpage = SimpleCalculator.CalMaxPage(itemcount, pageLength);
+        if (currentPage > maxpage)
+        {
+            currentPage = Math.Max(maxpage, 1);
+        }
         ShowStoragePage(currentPage);
     }
 

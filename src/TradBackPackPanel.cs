@@ -124,6 +124,10 @@ public class TradBackPackPanel : Panel
 
 		int length = mItemList.Count;
 		maxpage = SimpleCalculator.CalMaxPage(length, pageLength);
+		if (currentPage > maxpage)
+		{
+			currentPage = Math.Max(maxpage, 1);
+		}
 
 		ShowStoragePage(currentPage);
 		InitPageTogList(maxpage);
