@@ -148,6 +148,7 @@ public class BiliBiliView : BaseMsgItem
 
     public void OnTweenFinish()
     {
+        CancelInvoke("UpdateContentColor");
         Pool.Recycle(gameObject, false);
     }
 
