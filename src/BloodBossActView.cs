@@ -123,7 +123,7 @@ public class BloodBossActView : Panel
         }
 
         //boss上线
-        else if (tmpCurTime > ksbir.start_time && tmpCurTime < ksbir.end_time)
+        else if (mSpecialBoss != null && tmpCurTime > ksbir.start_time && tmpCurTime < ksbir.end_time)
         {
             //未击杀
             if (ksbir.is_die == 1)
@@ -154,7 +154,8 @@ public class BloodBossActView : Panel
         //boss下线
         else
         {
-            // Any other time is treated as waiting, and next_start_time is shown as HH:mm.
+            // Any other time, or a boss_id with no boss in the config, is treated as waiting, and
+            // next_start_time is shown as HH:mm.
             nBossName.text = ManagerTemplate<TimeManager>.instance.GetDateByFormat(ksbir.next_start_time, "HH:mm")+"将刷新神秘BOSS";
             nLoadTex.gameObject.SetActive(false);
             nNoneMTex.gameObject.SetActive(true);
