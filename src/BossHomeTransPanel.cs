@@ -39,6 +39,7 @@ public class BossHomeTransPanel : UIViewBase
         cfg.descReward = cfg.descReward.Replace('}',' ');
         cfg.descReward = cfg.descReward.Replace('，', ',');
         string[] awards = cfg.descReward.Split(',');
+        Vector3 startPos = mItemPos.transform.localPosition;
         
         // Exactly five rewards are read; fewer entries in descReward throw, and spaces left from
         // braces must be accepted by int.Parse.
@@ -61,10 +62,11 @@ public class BossHomeTransPanel : UIViewBase
             
             Vector3 pos = mItemPos.transform.localPosition;
             pos.x = pos.x + 100;
-            // mItemPos itself moves 100 to the right per slot and is never reset, so each new slot
-            // is placed further out, and every Show call moves it again.
+            // mItemPos itself moves 100 to the right per slot, so each new slot is placed further
+            // out; it is put back at its start position after the loop.
             mItemPos.transform.localPosition = pos;            
         }
+        mItemPos.transform.localPosition = startPos;
 
         Goodscfg c = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(cfg.cost.type);
         
