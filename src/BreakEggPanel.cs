@@ -157,7 +157,10 @@ public class BreakEggPanel : Panel
 					costIcon.gameObject.SetActive(false);
 					costNum.gameObject.SetActive(false);
 
-					break;
+					if (diff >= 0)
+					{
+						break;
+					}
 				}
 			}
 		}
