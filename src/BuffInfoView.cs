@@ -57,13 +57,14 @@ public class BuffInfoView : MonoBehaviour
             }
         }
         this.buffGrid.Reposition();
-        // Fills a slot for every remaining buff, including slots past the 7 that were turned on.
-        for (int i = 0; i < buffdatalist.Count; i++)
+        // Fills a slot for every remaining buff while slots last, including slots past the 7 that
+        // were turned on.
+        for (int i = 0; i < buffdatalist.Count && i < this.buffUnitList.Count; i++)
         {
             this.buffUnitList[i].SetBuffUnit(buffdatalist[i]);
         }
-        // With 5 or more buffs, the fifth buff moves to slot num and slot 4 is cleared and hidden.
-        if (num >= 5)
+        // With 5 or more buffs and a slot at num, the fifth buff moves to slot num and slot 4 is cleared and hidden.
+        if (num >= 5 && this.buffUnitList.Count > num)
         {
             if (this.buffUnitList.Count > num)
             {
