@@ -36,8 +36,8 @@ public class BuffUnit : MonoBehaviour
     private long leftChance;
 
     /// <summary>
-    /// Looks up the config lazily and caches it. ResetBuffUnit must clear the cache, because
-    /// SetBuffUnit does not clear it when the buff changes.
+    /// Looks up the config lazily and caches it. ResetBuffUnit and SetBuffUnit clear the cache
+    /// when the buff changes.
     /// </summary>
     private Config.Buffcfg mBuffcfg
     {
@@ -135,6 +135,7 @@ public class BuffUnit : MonoBehaviour
         if (this.mBuffData != buff)
         {
             this.mBuffData = buff;
+            this.mBuffCfgData = null;
             if (this.mBuffData != null)
             {
                 if (this.spbuffICON != null)
