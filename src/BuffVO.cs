@@ -90,9 +90,12 @@ public class BuffVO
            
             DaltaVo.LogError("remove buff :" + buffDict[id].infoCfg.dataType,"buff");
 
-            // Removes the whole type entry even if it now belongs to a newer buff of the same type
-            // under another id.
-            buffCfgDict.Remove(buffDict[id].infoCfg.dataType);
+            // Removes the type entry only while it still belongs to this buff id.
+            BuffData current;
+            if (buffCfgDict.TryGetValue(buffDict[id].infoCfg.dataType, out current) && current.id == id)
+            {
+                buffCfgDict.Remove(buffDict[id].infoCfg.dataType);
+            }
 
             buffDict.Remove(id);
         }
