@@ -33,6 +33,7 @@ public class CS_hefuyouli_ComView : UIViewBase {
 		
 		btnTmplet.SetActive(false);
 		cloneTmplet.SetActive(false);
+		HideAct();
 		btnGrid.Reposition();
 	}
 	
