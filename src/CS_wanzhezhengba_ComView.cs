@@ -31,6 +31,7 @@ public class CS_wanzhezhengba_ComView : UIViewBase {
 		
 		btnTmplet.SetActive(false);
 		cloneTmplet.SetActive(false);
+		HideAct();
 		btnGrid.Reposition();
 	}
 	
