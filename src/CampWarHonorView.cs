@@ -41,6 +41,13 @@ public class CampWarHonorView : MonoBehaviour
         Pool.GetComponent<UIEventListener>(BtnState).onClick = OnClickBtnState;
         UpdateInfo();
     }
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(
+            CampWarManager.instance,
+            "UPDATE_CAMP_WAR_STATE",
+            OnUpdateCampWarState);
+    }
     private void OnEnable()
     {
         // The listener is added on every enable and removed after the first reply, so each enable
