@@ -20,15 +20,18 @@ public class CampWarHostPanel : Panel
         Pool.GetComponent<UIEventListener>(BtnCampWar).onClick = OnClickCampWar;
         Pool.GetComponent<UIEventListener>(BtnGuildWar).onClick = OnClickGuildWar;
 
-        // Listeners are added in Start but removed in OnDisable, so a panel that is disabled and
-        // enabled again stops getting these refreshes.
-        EventManager.instance.AddEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreShineC);
-        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreShineG);
-
         // Builds the camp siege page at once so the default tab has content before any click.
         OnClickCampWar(null);
         RefreShineC(null);
         RefreShineG(null);
+    }
+
+    // Listeners are added in OnEnable and removed in OnDisable, so a panel that is disabled and
+    // enabled again keeps getting these refreshes.
+    void OnEnable()
+    {
+        EventManager.instance.AddEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreShineC);
+        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreShineG);
     }
 
     void OnDisable()
