@@ -83,8 +83,11 @@ public class ChangeTog : MonoBehaviour {
             }
         }
         // The marker's recorded pos is zero, so it sits at the clicked tab's origin.
-        mSelectData.go.transform.parent = go.transform;
-        mSelectData.go.transform.localScale = mSelectData.sca;
+        if (mSelectData.go != null)
+        {
+            mSelectData.go.transform.parent = go.transform;
+            mSelectData.go.transform.localScale = mSelectData.sca;
+        }
         mSelectData.setType(0, false);
     }
 
