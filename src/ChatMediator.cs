@@ -454,9 +454,9 @@ public class ChatMediator : Mediator
         if (chatView.showGoodsObj != null)
         {
             // Keeps only the text after the shown item's name, so the name goes in items rather
-            // than in the text. If the name is missing, IndexOf returns -1 and the cut starts at
-            // name length minus 1.
-            int sub_index = msg.IndexOf(chatView.showGoodsObj.goodName) + chatView.showGoodsObj.goodName.Length;
+            // than in the text. If the name is missing, the whole text is kept.
+            int name_index = msg.IndexOf(chatView.showGoodsObj.goodName);
+            int sub_index = (name_index >= 0) ? name_index + chatView.showGoodsObj.goodName.Length : 0;
             string newMsg = msg.Substring(sub_index);
             // Text is capped at 30 characters in both branches.
             newMsg = (newMsg.Length > 30) ? newMsg.Substring(0, 30) : newMsg;
