@@ -198,7 +198,7 @@ public class ChatProxy : Proxy
         // arrives this returns null, so callers must handle null.
         if (ChatHistoryData.ContainsKey(chatType))
             res = ChatHistoryData[chatType];
-        if (res == null && !ReqHistoryDict.ContainsKey(chatType))
+        if (!ReqHistoryDict.ContainsKey(chatType))
         {
             // Channel 6 never requests history.
             if ((byte)chatType == 6)

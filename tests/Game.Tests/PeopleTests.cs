@@ -117,6 +117,35 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void AChannelWithALiveMessageStillAsksForItsHistory()
+	{
+		const string Chat = Ui + "ChatPanel/";
+		GameRun.ToTown(Script);
+		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
+		GameRun.Capture();
+		Open("Map/birthPos/chatpart/btnChat", Ui + "ChatPanel");
+
+		// The second message's reply brings a live team message (61001#2) before the team channel is
+		// opened; its toggle (Btn4, channel 3) still asks for the team's history (61003).
+		int heartBeat = TimeManager.HeartBeatTime;
+		TimeManager.HeartBeatTime = 30000;
+		try
+		{
+			GameRun.Type(Chat + "InputMsg", "hello all");
+			GameRun.Click(Chat + "BtnSend");
+			Assert.True(GameRun.Until(() => Count("recv 61001 ChatReq") == 1));
+			Thread.Sleep(6100);
+			GameRun.Type(Chat + "InputMsg", "anyone");
+			GameRun.Click(Chat + "BtnSend");
+			Assert.True(GameRun.Until(() => Shows(Chat + "ListParent", "hi team")));
+		}
+		finally { TimeManager.HeartBeatTime = heartBeat; }
+		GameRun.Click(Chat + "Btn4");
+		Assert.True(GameRun.Until(() => Count("recv 61003 ChatRequestHistoryReq [^\\n]*\"type\":3") == 1));
+		GameRun.Click(Chat + "BtnClose");
+	}
+
+	[Fact]
 	public void AChannelToggleSelectsItsChannelTheGuildOneWithoutAGuildShowsTheHint()
 	{
 		const string Chat = Ui + "ChatPanel/";
