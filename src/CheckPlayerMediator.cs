@@ -9,7 +9,7 @@ using NetProtocol;
 
 /// <summary>
 /// Views another player's profile: asks the server for the full info and the equipment, then fills
-/// the panel once the equipment list arrives.
+/// the panel once both have arrived.
 /// </summary>
 public class CheckPlayerMediator : Mediator
 {
@@ -27,6 +27,8 @@ public class CheckPlayerMediator : Mediator
 	/// Starts as an empty response so the fields exist before the first full-info reply lands.
 	/// </summary>
 	private PlayerGetOtherPlayerInfoResp tempTargetAllData = new PlayerGetOtherPlayerInfoResp();
+	private bool tempInfoArrived = false;
+	private List<InvGameItem> tempEquipList = null;
 	public CheckPlayerMediator( System.Object data )
         : base( NAME )
     {
@@ -64,18 +66,26 @@ public class CheckPlayerMediator : Mediator
 	}
 
 	/// <summary>
-	/// Only stores the info; drawing waits for the equipment reply, which reads this stored copy.
+	/// Stores the info; draws now if the equipment reply is already waiting, else the equipment reply draws.
 	/// </summary>
 	private void OnGetOtherAllInfo(PlayerGetOtherPlayerInfoResp allinfo)
 	{
 		tempTargetAllData = allinfo;
+		tempInfoArrived = true;
+		if( tempEquipList != null ) {
+			List<InvGameItem> waiting = tempEquipList;
+			tempEquipList = null;
+			OnGetEquipList( waiting );
+		}
 	}	
 	
 	//请求查看的字段信息
 	private void OnReqTargetData(long id)
 	{
-		// Two requests go out together; the panel draws when the equipment reply comes, using
-		// whatever full info has been stored by then.
+		// Two requests go out together; the panel draws once both the equipment reply and the
+		// full info for this player have arrived.
+		tempInfoArrived = false;
+		tempEquipList = null;
 		PlayerGetOtherPlayerInfoReq nReq = new PlayerGetOtherPlayerInfoReq();
 		nReq.id = id;
 		SendNotification( CheckPlayerCommand.NAME, nReq ,CheckPlayerNotes.CHECKPLAYER_REQ_OTHER_ALL_INFO);
@@ -90,6 +100,10 @@ public class CheckPlayerMediator : Mediator
 	/// </summary>
 	private void OnGetEquipList( List<InvGameItem> list )
 	{
+		if( !tempInfoArrived ) {
+			tempEquipList = list;
+			return;
+		}
 		ManagerTemplate<UIManager>.instance.ShowUIPanel( "UI/Prefab/CheckPlayer/CheckPlayerPanel" );
 		if( _UI != null )
 		{
