@@ -70,8 +70,8 @@ public class CombinedServiceActComPanel : Panel {
 			btnList[nIndex].GetComponent<UIToggle>().value = true;
 		}
 		HideAct();
-		// After hiding, selects the first visible tab, so the view never stays on a hidden one.
-		for(int i=0 ; i < btnList.Count;i++)
+		// After hiding, if the asked tab is hidden, selects the first visible tab, so the view never stays on a hidden one.
+		for(int i=0 ; i < btnList.Count && (nIndex >= btnList.Count || !btnList[nIndex].gameObject.activeInHierarchy);i++)
 		{
 			if(btnList[i].gameObject.activeInHierarchy)
 			{
