@@ -229,8 +229,8 @@ public class CommonItemSlot : UIViewBase
 	}
 
 	/// <summary>
-	/// Releasing the slot calls CancelInvoke, which stops every invoke on this component, including
-	/// a running UpdateCDValue.
+	/// Releasing the slot cancels only the PressTimeGrow repeat, so a running UpdateCDValue keeps
+	/// going.
 	/// </summary>
 	private void OnPressbtnSlot(GameObject go, bool state)
 	{
@@ -246,7 +246,7 @@ public class CommonItemSlot : UIViewBase
 		}
 		else
 		{
-			base.CancelInvoke();
+			base.CancelInvoke("PressTimeGrow");
 			this.deltaTime = 0f;
 		}
 	}
@@ -264,7 +264,7 @@ public class CommonItemSlot : UIViewBase
 				newNormalTips.ShowTips(this.mitem);
 			}
 			// Stops counting after one trigger, so holding longer does not open more tips.
-			base.CancelInvoke();
+			base.CancelInvoke("PressTimeGrow");
 		}
 	}
 
