@@ -41,6 +41,7 @@ namespace Config
 		public int next_level;
 	}
 	
+	[Serializable]
 	public class MountUpgradeRequie
 	{
 		public int itemID;
