@@ -161,6 +161,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 	private void _OnGetHeroInfo(params object[] args){
 		// Order matters: the recipe list must be grouped before the menu sizes are measured and
 		// the hints are checked, as both walk recipelist.
+		this.recipelist = new List<Recipe>();
 		ClassifyRecipe ();
 		CalMaxRecipeMenuNum ();
 		CheckCraftFunctionHint ();
@@ -195,8 +196,8 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 
 	void ClassifyRecipe()
 	{
-		// Assumes recipelist is empty or freshly reset; on the hero-info path the existing list is
-		// not cleared, so a second call duplicates entries.
+		// Assumes recipelist is empty or freshly reset; both callers reset it first, since a call on
+		// an existing list duplicates entries.
 		isRecipeUsed=false;
 		foreach (Composecfg cc in _tpl.data) {
 						// A sex or career of 0 in the config means the recipe applies to everyone.
