@@ -745,8 +745,9 @@ public class CraftMediator : Mediator
 
             for (int i = 0; i < nList.Count; i++)
             {
-                // Unlike the decompose and evolution grids, the location is written onto the
-                // manager's own item objects, not onto copies.
+                // As in the decompose and evolution grids, the location is written onto copies,
+                // not onto the manager's own item objects.
+                nList[i] = new InvGameItem(nList[i].miteminfo);
                 nList[i].location = (short)(i + 1);
             }
 
@@ -901,6 +902,7 @@ public class CraftMediator : Mediator
 
             for (int i = 0; i < nList.Count; i++)
             {
+                nList[i] = new InvGameItem(nList[i].miteminfo);
                 nList[i].location = (short)(i + 1);
             }
 
@@ -1222,13 +1224,16 @@ public class CraftMediator : Mediator
                     {
                         return e.miteminfo.id == _UI.pageRefresh.nCostItem.miteminfo.id;
                     });
-                    _UI.pageRefresh.nFirstPropertyView.SetInfo(first, 1);
-                    _UI.pageRefresh.nFirstPropertyView.UpdateSec_cdec(false);
-                    _UI.pageRefresh.nCostPropertyView.SetInfo(cost,2);
-                    // The cost view is priced from whichever item has the higher level. For
-                    // example, levels 40 and 55 use the level 55 item, and equal levels use first.
-                    InvGameItem tmp = first.itemcfg.level< cost.itemcfg.level? cost: first;
-                    _UI.pageRefresh.isCan = _UI.pageRefresh.nCostView.SetInfo(1, tmp);
+                    if (first != null && cost != null)
+                    {
+                        _UI.pageRefresh.nFirstPropertyView.SetInfo(first, 1);
+                        _UI.pageRefresh.nFirstPropertyView.UpdateSec_cdec(false);
+                        _UI.pageRefresh.nCostPropertyView.SetInfo(cost,2);
+                        // The cost view is priced from whichever item has the higher level. For
+                        // example, levels 40 and 55 use the level 55 item, and equal levels use first.
+                        InvGameItem tmp = first.itemcfg.level< cost.itemcfg.level? cost: first;
+                        _UI.pageRefresh.isCan = _UI.pageRefresh.nCostView.SetInfo(1, tmp);
+                    }
 
                 }
 
