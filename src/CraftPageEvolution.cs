@@ -217,6 +217,7 @@ public class CraftPageEvolution : UIViewBase
         _evolutionItem = item;
         var r = ManagerTemplate<CraftManager>.instance.GetGradualeRecipe(_evolutionItem.itemcfg.evolutionRecipe);
         this._recipe = r;
+        isCanEvolution = false;
         if (this._recipe != null)
         {
             var pre = ManagerTemplate<CraftManager>.instance.GetGradualeOutput(this._recipe);
