@@ -113,6 +113,10 @@ public class CraftPageRefreshPropertyView : MonoBehaviour
 
                     propItem.SetInfo(_item, i, mtype);
                 }
+                for (int i = config.maxNum; i < nCraftPropertyList.Count; i++)
+                {
+                    nCraftPropertyList[i].gameObject.SetActive(false);
+                }
                 // Clones are placed at the template position, so the grid must lay them out again.
                 nGrid.Reposition();
             }
@@ -184,6 +188,11 @@ public class CraftPageRefreshPropertyView : MonoBehaviour
                 PureMVC.Patterns.Facade.Instance.SendNotification("CRAFT_REFRESH_COMPLETE");
                 nMaskObj.SetActive(false);
             }
+        }
+        else
+        {
+            PureMVC.Patterns.Facade.Instance.SendNotification("CRAFT_REFRESH_COMPLETE");
+            nMaskObj.SetActive(false);
         }
     }
 
