@@ -243,6 +243,7 @@ public class CraftPageTransfer : UIViewBase
 			// The base is cleared before notifying, so the storage refill sees no base item
 			// selected.
 			this.baseItem = null;
+			this.nextItem = null;
 			Facade.Instance.SendNotification(Craft_Hot_Point_Name.CRAFT_REMOVE_TRANSFER_BASE_ITEM, costslot.slotitem);
 			Facade.Instance.SendNotification(Craft_Hot_Point_Name.CRAFT_FILL_TRANSFER_STORAGE);
 
