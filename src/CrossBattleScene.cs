@@ -104,12 +104,17 @@ public class CrossBattleScene : Panel
     }
 
     /// <summary>
-    /// The win text is set before the null check, so it shows even before any honour data arrives.
+    /// Nothing is set before the scene state arrives. The win text is set before the honour null
+    /// check, so it shows even before any honour data arrives.
     /// Each bar is honour divided by the target. For example, 300 of 1000 gives 0.3.
     /// </summary>
     public void UpdateDatePlane()
     {
 
+        if(ManagerTemplate<CrossServiceBattleManager>.instance.nCrossSceneStateResp == null)
+        {
+            return;
+        }
         var cfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetCfgByID(ManagerTemplate<CrossServiceBattleManager>.
             instance.nCrossSceneStateResp.type);
         nDecWin.text = "首先达到" + cfg.topHonourValue.ToString() + "点荣誉值的队伍获得胜利";
