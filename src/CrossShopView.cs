@@ -114,10 +114,11 @@ public class CrossShopView : Panel
 	void UpdateRefreshInfo()
 	{
         int refreshGold = ManagerTemplate<MallManager>.instance.GetProbabilityRefreshCost(MallType);
-        // A free refresh returns before the count check, so it shows as free even when no
-        // refreshes are left, and isEnabled is left as it was.
+        // A free refresh returns before the count check, so it shows as free and enabled even when
+        // no paid refreshes are left.
         if (refreshGold == 0)
         {
+            btnRefresh.isEnabled = true;
             txtCost.text = "[00ff00]本次刷新免费";
             return;
         }

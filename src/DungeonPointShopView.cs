@@ -82,9 +82,10 @@ public class DungeonPointShopView : Panel
 	void UpdateRefreshInfo()
 	{
         int refreshGold = ManagerTemplate<MallManager>.instance.GetDungeonShopRefreshCost();
-        // A free refresh skips the count check and does not touch the button state.
+        // A free refresh skips the count check and enables the button.
         if (refreshGold == 0)
         {
+            btnRefresh.isEnabled = true;
             txtCost.text = "[00ff00]本次刷新免费";
             return;
         }
