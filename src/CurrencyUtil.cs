@@ -110,7 +110,7 @@ public class CurrencyUtil
 
     public static int P2G(string p)
     {
-        if (isValidP(p))
+        if (isValidP(p) && p2gDict.ContainsKey(p))
         {
             return p2gDict[p];
         }
