@@ -89,6 +89,10 @@ public class DailyTaskView : Panel
             }
 
             DailyTaskFinish finish = ManagerTemplate<TaskManager>.instance.GetDailyTaskFinish(vip, awardTimes);
+            if (finish == null)
+            {
+                finish = ManagerTemplate<TaskManager>.instance.GetDailyTaskFinish(minVip, awardTimes);
+            }
             // With no rounds left there is nothing to complete, so show a tip and stop before any
             // cost check.
             if (ManagerTemplate<TaskManager>.instance.DailyTaskCounts == 0)

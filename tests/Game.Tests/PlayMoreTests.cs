@@ -66,6 +66,24 @@ public class PlayMoreTests
 	}
 
 	[Fact]
+	public void AVip2HeroFinishesAllOnTheFirstTierWhoseRowsStopAtVip1()
+	{
+		const string daily = "Map/uiLayer/DailyTaskPanel/";
+		// DailyTaskFinishTbl has no VIP 2 row for the first tier: its price falls back to the tier's own VIP 0 row.
+		GameRun.ToTown(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, "tests/data/play-more.json")).Replace("\"vip\": 1", "\"vip\": 2"));
+		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#6/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)#3/taskName") == "Daily errands"));
+		GameRun.Click("Map/uiLayer/NewTaskPanel/panelZone/c0/NewTask/nTempTaskItemInfo(Clone)#3/taskButton");
+		Assert.True(GameRun.Until(() => GameRun.Label(daily + "extraTimes") == "[b]今日还可完成日常9环"));
+		GameRun.Click(daily + "btnAward1");
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 42006 TaskVipFinishAllTaskReq {\"mulriple\":1}")), GameRun.Printed());
+		GameRun.Click(daily + "closeButton");
+	}
+
+	[Fact]
 	public void TheTaskShortcutsArrowSlidesItAwayAndBack()
 	{
 		const string shortcut = "Map/birthPos/playerInfoMenuGroup/taskShortcutInfo/";
