@@ -148,9 +148,14 @@ public class DesignNamePanel : Panel
                         }
                         else
                         {
-                            // The config entry itself is stored, so later titles add onto that
-                            // object.
-                            mDecPro[cfg.attrsShow[j].dec] = cfg.attrsShow[j];
+                            // A copy of the config entry is stored, so later titles add onto the
+                            // copy.
+                            TitleShowData copy = new TitleShowData();
+                            copy.dec = cfg.attrsShow[j].dec;
+                            copy.typeCareer = cfg.attrsShow[j].typeCareer;
+                            copy.typeMin = cfg.attrsShow[j].typeMin;
+                            copy.typeMax = cfg.attrsShow[j].typeMax;
+                            mDecPro[cfg.attrsShow[j].dec] = copy;
                         }
                     }
                 }
