@@ -70,26 +70,26 @@ public class EncounterBuy : Panel
         if (PlayerManager.me.bind_gold >= blindcost && blindcost != (-1))
         {
             mCostType = 0;
-            nBlend.startsActive = true;
+            SelectCostToggle(nBlend, nGold);
             oneprice = blindcost;
         }
         else if (PlayerManager.me.gold >= goldcost && goldcost != (-1))
         {
             mCostType = 1;
-            nGold.startsActive = true;
+            SelectCostToggle(nGold, nBlend);
             oneprice = goldcost;
         }
         else if (goldcost != (-1))
         {
             mCostType = 1;
-            nGold.startsActive = true;
+            SelectCostToggle(nGold, nBlend);
             col = "[ff0000]";
             oneprice = goldcost;
         }
         else if (blindcost != (-1))
         {
             mCostType = 0;
-            nBlend.startsActive = true;
+            SelectCostToggle(nBlend, nGold);
             col = "[ff0000]";
             oneprice = blindcost;
         }
@@ -216,6 +216,14 @@ public class EncounterBuy : Panel
         ManagerTemplate<UIManager>.instance.CloseUIPanel(this);
     }
 
+    private void SelectCostToggle(UIToggle on, UIToggle off)
+    {
+        on.startsActive = true;
+        off.startsActive = false;
+        on.value = true;
+        off.value = false;
+    }
+
     /// <summary>
     /// Normalises typed input: empty, "0" or "-" become 1, negatives become 1, and the count is
     /// capped so mCurEng plus it stays within EnenyAll.
@@ -314,6 +322,8 @@ public class EncounterBuy : Panel
     {
         nObjGold.SetActive(false);
         nObjBlind.SetActive(false);
+        goldcost = (-1);
+        blindcost = (-1);
         for (int i = 0; i < cfgbuy.price.Count; i++)
         {
             if (cfgbuy.price[i].valType == "gold")
