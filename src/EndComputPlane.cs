@@ -28,6 +28,7 @@ public class EndComputPlane : MonoBehaviour
     {
         nMainPlane.SetActive(false);
         nEffectLabel.text = string.Empty;
+        resp = null;
         // Listens for the skip response while the panel is shown; if it arrives before
         // DungeonPicked, the rewards are hidden and the floor countdown plays instead.
         ProtocolManager.instance.AddProtocolListent(32070, JumpFloorEffect);
