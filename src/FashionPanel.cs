@@ -464,7 +464,7 @@ public class FashionPanel : UIViewBase
 		{
 			// A time-limited costume offers permanent unlock only when its permanent condition is
 			// met and a goods or currency cost exists.
-			if(choosedItemData._info.is_cond_forever_status == 0 || (choosedItemData._data.foreverCondGoodsCost.Count <= 0 && choosedItemData._data.foreverBuyCurrencyCost.Count <= 0))
+			if(choosedItemData._info.is_cond_forever_status == 0 || (choosedItemData._data.foreverCondGoodsCost.Count <= 0 && choosedItemData._data.foreverCondCurrencyCost.Count <= 0))
 			{
 				btnActive.gameObject.SetActive(false);
 			}
@@ -508,9 +508,9 @@ public class FashionPanel : UIViewBase
 				{
 					expendLabel.text = "[dfd995]激活消耗：[-]"+ItemManager.instance.GetGoodsCfg(choosedItemData._data.timeBuyGoodsCost[0].value[0].goodsId).goodsName+" X "+choosedItemData._data.timeBuyGoodsCost[0].value[0].number;
 				}
-				else if(choosedItemData._data.timeBuyCurrencyCost.Count > 0)
+				else if(choosedItemData._data.timeBuyCurrencyCost.Count > 0 && choosedItemData._data.timeBuyCurrencyCost[0].value.Count > 0)
 				{
-					// This reads value[0] without checking that the list is non-empty, unlike the
+					// This reads value[0] once the list is known to be non-empty, like the
 					// other branches.
 					expendLabel.text = "[dfd995]激活消耗：[-]元宝 X "+choosedItemData._data.timeBuyCurrencyCost[0].value[0].value;
 				}
