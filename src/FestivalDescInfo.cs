@@ -44,7 +44,6 @@ public class FestivalDescInfo : MonoBehaviour
     public void SetInfo(Config.OperateActivityData configData, int index)
     {
         funxid = index;
-        txtTime.text = GetValidTime(configData);
         txtDesc.text = configData.desc;
         btnGoto.SetButtonLabel(configData.specialDesc);
         curPanelPath = configData.buttonAddress.panel;
@@ -58,6 +57,7 @@ public class FestivalDescInfo : MonoBehaviour
         {
             btnGoto.gameObject.SetActive(true);
         }
+        txtTime.text = GetValidTime(configData);
         curFuncId = configData.buttonAddress.func;
 
 
@@ -79,7 +79,7 @@ public class FestivalDescInfo : MonoBehaviour
         }
         // Hides the button while the event is not yet open. This overrides the panel check in
         // SetInfo, which runs first.
-        btnGoto.gameObject.SetActive(!isTram);
+        btnGoto.gameObject.SetActive(btnGoto.gameObject.activeSelf && !isTram);
         txtTram.gameObject.SetActive(isTram);
        if(configData.closeTime < curTime)
        {
