@@ -181,6 +181,7 @@ public class FestivalViewPanel : UIViewBase
                 else
                 {
                     viewCloneGo = CreatePageView(configDataList[i]);
+                    viewCloneGo.gameObject.SetActive(true);
                 }
 
 
