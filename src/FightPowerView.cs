@@ -31,11 +31,12 @@ class FightPowerView : Panel {
             lastPower = powerValue;
             return;
         }
-        // Closes the panel if it is already open instead of reopening it. The panel is still
-        // looked up and filled afterwards.
+        // Closes and reopens the panel if it is already open. The panel is then looked up and
+        // filled afterwards.
         if (ManagerTemplate<UIManager>.instance.isPanelShow(ResConfig.FIGHT_POWER_VIEW))
         {
             ManagerTemplate<UIManager>.instance.CloseUIPanel(ResConfig.FIGHT_POWER_VIEW);
+            ManagerTemplate<UIManager>.instance.ShowUIPanel(ResConfig.FIGHT_POWER_VIEW, false, string.Empty, 0, null, 60);
         }
         else
         {
