@@ -18,7 +18,7 @@ public class FloorPanelRewaedListView : MonoBehaviour
     /// </summary>
     public void SetInfo(List<int> floorList, List<Config.Goodscfg> cfgList)
     {
-        // Rows follow cfgList; surplus pooled rows are never hidden, and a row without a floor
+        // Rows follow cfgList; surplus pooled rows are hidden, and a row without a floor
         // entry is shown but not filled in.
         for (int i = 0; i < cfgList.Count; i++)
         {
@@ -48,6 +48,11 @@ public class FloorPanelRewaedListView : MonoBehaviour
             {
                 _item.SetInfo(floorList[i], cfgList[i]);
             }
+        }
+
+        for (int i = cfgList.Count; i < ItemList.Count; i++)
+        {
+            ItemList[i].gameObject.SetActive(false);
         }
     }
 }
