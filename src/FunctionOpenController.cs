@@ -197,6 +197,8 @@ public class FunctionOpenController : MonoBehaviour
     public void ShowOpenFunction(PanelId pid)
     {
         FunctionOpenCfg openCfg = ManagerTemplate<PlayerManager>.instance.GetFuncOpenCfg(pid.id);
+        // An id with no config has no notice to show.
+        if (openCfg == null) return;
         // If the current scene type is listed in noShow the id is queued, and it is retried on the
         // next SCENE_PREPARED.
         if (openCfg.noShow.Count > 0)
