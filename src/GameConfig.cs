@@ -57,7 +57,7 @@ public class GameConfig
             if (Application.platform == RuntimePlatform.Android)
                 return "jar:file://" + Application.dataPath + "!/assets/";
             else if (Application.platform == RuntimePlatform.IPhonePlayer)
-                return Application.dataPath + "/StreamingAssets/";
+                return Application.dataPath + "/Raw/";
             else
             {
                 return "file://" + Application.dataPath + "/StreamingAssets/";
