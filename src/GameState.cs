@@ -383,6 +383,7 @@ public class GameState : State
 
     private void _OnAccountLogined(params object[] args)
     {
+        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolHead.AccountLoginResp, _OnAccountLogined);
         AccountLoginResp resp = args[1] as AccountLoginResp;
         // Any non-zero result is shown as the full-server panel.
         if (resp.result != 0)
