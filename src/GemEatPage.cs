@@ -52,14 +52,15 @@ public class GemEatPage : MonoBehaviour
 	
     private void ClearPage()
     {
-        // The main icon, id and list are reset inside the loop, so with no icons they keep their
-        // values; eatgemnumlist is never reset here.
+        // The main icon, id and lists are reset inside the loop, so with no icons they keep their
+        // values.
         foreach(UISprite us in eatgemicon)
         {
             us.spriteName = string.Empty;
             maingemicon.spriteName = string.Empty;
             maingemid = 0;
             eatgemlist = new List<long>();
+            eatgemnumlist = new List<int>();
         }
     }
 
