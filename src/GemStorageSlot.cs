@@ -149,6 +149,7 @@ public class GemStorageSlot : UIStorageSlot
             if (spGemColor != null)
             {
                 spGemColor.color = item.color;
+                spGemColor.gameObject.SetActive(true);
             }
         }
     }

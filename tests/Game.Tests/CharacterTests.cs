@@ -179,6 +179,20 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void TheGemStoresGemsShowTheirColour()
+	{
+		const string panel = "Map/uiLayer/GemPanel/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#4/btnFunction");
+		// The gem store's first ruby (location 1), with its colour sprite.
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gStorage/grid/slot0/txtGemName") == "ruby"));
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot0/spGemColor") != null));
+		GameRun.Click(panel + "btnClose");
+	}
+
+	[Fact]
 	public void FashionIsActivatedDressedAndHidden()
 	{
 		const string panel = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#7/FashionPanel/";
