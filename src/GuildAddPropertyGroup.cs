@@ -17,6 +17,11 @@ public class GuildAddPropertyGroup : MonoBehaviour
         UpdateInfo();
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", UpdateInfo);
+    }
+
     void OnClickExit(GameObject go)
     {
         // Position 1 cannot leave the guild and gets a tip instead.
