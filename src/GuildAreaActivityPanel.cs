@@ -15,6 +15,7 @@ public class GuildAreaActivityPanel : MonoBehaviour
     void Start() 
     {
         Pool.GetComponent<UIEventListener>(BtnJoinAreaFight).onClick = OnClickJoinAreaFight;
+        Pool.GetComponent<UIEventListener>(BtnClose).onClick = OnClickClose;
     }
 
     void OnClickClose(GameObject go)
