@@ -82,6 +82,11 @@ public class GuildBossActItem : MonoBehaviour {
             }
         }
 
+        for (int j = indx; j < nRewardsGood.Count; j++)
+        {
+            nRewardsGood[j].gameObject.SetActive(false);
+        }
+
         string nCorTxt = string.Empty;
         // Progress text turns green when the reward is claimable or already claimed.
         if (_respinfo.status == 0 || _respinfo.status == 2)
