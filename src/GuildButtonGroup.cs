@@ -26,6 +26,12 @@ public class GuildButtonGroup : MonoBehaviour
         SetApplyRedHint();
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_APPLIED_PLAYER_LIST_COMP", SetApplyRedHint);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "CONTRIBUTE_TO_GUILD_COMP", SetDonateRedHint);
+    }
+
     void SetApplyRedHint(params object[] args)
     {
         // The hint shows only when the player can handle applications and at least one is pending.
