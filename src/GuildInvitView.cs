@@ -38,6 +38,11 @@ public class GuildInvitView : MonoBehaviour
         OnGetMemberList();
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_APPLIED_PLAYER_LIST_COMP", OnGetMemberList);
+    }
+
     void OnClickPre(GameObject go)
     {
         if (PageIndex == 1) return;
