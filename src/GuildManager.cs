@@ -501,9 +501,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
             memberInfo = null;
             bossDungeonResp = null;
             finishTimeResp = null;
-            // FlagIDs is filled from the area table in OnInit only, so after a quit it stays empty
-            // until it is filled again.
-            FlagIDs.Clear();
+            // FlagIDs comes from the area table rather than the guild, so it is kept.
             DonateLogList.Clear();
             appliedPlayerList.Clear();
             appliedPlayerDict.Clear();
