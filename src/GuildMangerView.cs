@@ -11,6 +11,10 @@ public class GuildMangerView : MonoBehaviour
 	{
 		EventManager.instance.AddEventListener (EventManager.instance, "SELECT_MEMBER", ShowPlayerInfo);
 	}
+	void OnDestroy ()
+	{
+		EventManager.instance.RemoveEventListener (EventManager.instance, "SELECT_MEMBER", ShowPlayerInfo);
+	}
 	public void ShowPlayerInfo (params object[] args)
 	{
 		NoticeMemberInfoItem item = args [0] as NoticeMemberInfoItem;
