@@ -173,9 +173,8 @@ public class GuildPaiHangPanel : Panel
             poolRank.Reposition();
         }
 
-        // An empty rank pool is taken to mean the own-row pool is still empty too, so it is reset
-        // and built once.
-        bool noRank = count == 0;
+        // An empty own-row pool is reset and built once.
+        bool noRank = poolSelf.ItemCount == 0;
 
         if(noRank)
         {
