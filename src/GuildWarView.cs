@@ -29,7 +29,7 @@ public class GuildWarView : MonoBehaviour
         // elsewhere.
         BtnReward.gameObject.SetActive(false);
 
-        // This listener is never removed in this class.
+        // This listener is removed in OnDestroy.
         EventManager.instance.AddEventListener(EventManager.instance,"GET_GUILD_MANOR_STAGE_COMP", OnManorStageChanged);
         
         
@@ -37,6 +37,11 @@ public class GuildWarView : MonoBehaviour
         Pool.GetComponent<UIEventListener>(BtnReward).onClick = OnClickReward;
         Pool.GetComponent<UIEventListener>(BtnState).onClick = OnClickGotoWar;
         SetCfgData();
+    }
+
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance,"GET_GUILD_MANOR_STAGE_COMP", OnManorStageChanged);
     }
 
 
