@@ -67,6 +67,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
         ProtocolManager.instance.RemoveProtocolListent(16013, _OnFriendRecommendReq);
 		ProtocolManager.instance.RemoveProtocolListent(40019, _OnBeinvoteRequest);
         ProtocolManager.instance.RemoveProtocolListent(40014, _OnGuildRequest);
+        ProtocolManager.instance.RemoveProtocolListent(32058, _OnQiyuHelpRequest);
         ProtocolManager.instance.RemoveProtocolListent(13305, _OnPlayerMaxPowerResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "INSTNATMESSAGE_REPLY_MSG", new EventListener(_OnReplyMsg));
     }
