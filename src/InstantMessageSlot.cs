@@ -100,9 +100,8 @@ public class InstantMessageSlot : MonoBehaviour{
 		InstantMessage m = observedMessage;
 		// When the slot still holds the cached message nothing is redrawn, so mMessage must be
 		// updated elsewhere for a new message to show.
-		if(mMessage!=m){
-			// m is dereferenced without a check, so this handler relies on the slot holding a
-			// message whenever it differs from mMessage.
+		if(mMessage!=m && m != null){
+			// An empty slot is skipped, so m is only dereferenced when the slot holds a message.
 			switch (m.InstantMessageProtocol)
             {
                 case 13032:
@@ -188,9 +187,8 @@ public class InstantMessageSlot : MonoBehaviour{
     public void OnClickAccept()
     { 
         InstantMessage m = observedMessage;
-        // Returns early when the slot content equals the cached message, so accepting only acts on
-        // a message that has not been rendered yet.
-        if (mMessage == m) return;
+        // Returns early when the slot holds no message.
+        if (m == null) return;
         switch (m.InstantMessageProtocol)
         {
             case 13032:
