@@ -3139,10 +3139,8 @@ public class ItemManager : ManagerTemplate<ItemManager>
                         }
                     }
                 }
-                // This return sits inside the random-property branch. When the item has random
-                // properties and a gem level, the scoring returns here, and the mount-gear bonus
-                // and server property list below are not added.
-                return answer;
+                // Scoring then continues with the mount-gear bonus and server property list
+                // below.
             }
         }
         if (item.itemcfg.type == 13) //兽魂装备

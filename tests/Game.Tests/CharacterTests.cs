@@ -193,6 +193,22 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void TheWornGemsPowerCountsItsServerProperties()
+	{
+		const string panel = "Map/uiLayer/GemPanel/";
+		// The worn ruby (level 1) with a server property, max_def 20: 10 more power.
+		string script = System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script))
+			.Replace("\"id\": 7001,\n       \"location\": 11,", "\"id\": 7001,\n       \"property_list\": [{\"key\": 34, \"value\": 20}],\n       \"location\": 11,");
+		GameRun.ToTown(script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		Press(Buttons + "#4/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtExp") == "10/100"));
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtPower") == "12"));
+		GameRun.Click(panel + "btnClose");
+	}
+
+	[Fact]
 	public void FashionIsActivatedDressedAndHidden()
 	{
 		const string panel = "Map/uiLayer/RoleComPanel/viewCon/cloneTmplet(Clone)#7/FashionPanel/";
