@@ -23,6 +23,11 @@ public class GuildAreaView : MonoBehaviour
         EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_INFO_COMP", UpdateGuildManorInfoList);
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MANOR_INFO_COMP", UpdateGuildManorInfoList);
+    }
+
     void OnClickHelp(GameObject go)
     {
         // Remembers which view was visible so closing help can restore it.

@@ -53,6 +53,11 @@ public class JoinAreaFightView : MonoBehaviour
         EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", UpdateGuildManorStageInfoComp);
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", UpdateGuildManorStageInfoComp);
+    }
+
     void UpdateGuildManorStageInfoComp(params object[] args)
     {
         CurActivityStageInfo = ManagerTemplate<GuildManager>.instance.manorStageInfo;
