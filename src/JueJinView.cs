@@ -21,9 +21,10 @@ public class JueJinView : DungeonSceneBase
 
     protected override void ClickLab(string name)
     {
-        // Any label click calls the next wave, but only while cur < max. nDungeonWaveInfoResp must
-        // be non-null here.
-        if (ManagerTemplate<DungeonManager>.instance.nDungeonWaveInfoResp.cur < 
+        // Any label click calls the next wave, but only while cur < max. Nothing happens while
+        // nDungeonWaveInfoResp is null.
+        if (ManagerTemplate<DungeonManager>.instance.nDungeonWaveInfoResp != null &&
+            ManagerTemplate<DungeonManager>.instance.nDungeonWaveInfoResp.cur < 
             ManagerTemplate<DungeonManager>.instance.nDungeonWaveInfoResp.max)
         {
             // Protocol 32069 is sent with no body.
