@@ -108,13 +108,19 @@ public class LastActivityComPanel : Panel
         cloneTmplet.gameObject.SetActive(false);
         btnGrid.Reposition();
 
-        // Red points are bound by fixed index, so after the first tab is removed these indices
-        // point at different tabs.
-        ManagerTemplate<RedPointManager>.instance.bindView("ZP_FIRST_RECHARGE", btnList[0].hint);
-        ManagerTemplate<RedPointManager>.instance.bindView("DAILY_RECHARGE_GOLD", btnList[1].hint);
+        // Red points are bound by view path, so they follow their tabs when the first tab is removed.
+        BindHint("ZP_FIRST_RECHARGE", "UI/Prefab/Activity/Page/FirstRechargePanel");
+        BindHint("DAILY_RECHARGE_GOLD", "UI/Prefab/LastActivity/DailyFirstRechargeView");
 
-        ManagerTemplate<RedPointManager>.instance.bindView("YEAR_MONTH_CARD", btnList[4].hint);
+        BindHint("YEAR_MONTH_CARD", "UI/Prefab/Activity/Page/InvestPanel");
         UpdateAllShine();
+    }
+
+    private void BindHint(string key, string path)
+    {
+        int idx = btnViewPathList.IndexOf(path);
+        if (idx >= 0)
+            ManagerTemplate<RedPointManager>.instance.bindView(key, btnList[idx].hint);
     }
 
     private void UpdateAllShine()

@@ -87,4 +87,32 @@ public class GiftsTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(UI + "BagPanel") == null));
 		UIManager.instance.CloseUIPanel("UI/Prefab/Lucky/Reward");
 	}
+
+	[Fact]
+	public void TheCardRedDotStaysOnTheCardTabOnceTheFirstTopUpTabIsGone()
+	{
+		// The first top-up gift taken (46004 state 2) and card 1's reward waiting (20009 reward_state 1).
+		string script = System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script))
+			.Replace("\"gift_id\": 10001,\n              \"state\": 1", "\"gift_id\": 10001,\n              \"state\": 2")
+			.Replace("\"reward_num\": 100,\n              \"reward_state\": 0", "\"reward_num\": 100,\n              \"reward_state\": 1");
+		GameRun.ToTownPastGuide(script);
+		GameRun.Capture();
+		// As a claim's reply opens it (GiftProxy): without the first top-up tab, every tab one up.
+		UIManager.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "0", 0, null, 100);
+		UIButton card = null, rebate = null;
+		Assert.True(GameRun.Until(() =>
+		{
+			GameObject p = GameRun.Shown(UI + "LastActivityComPanel");
+			if (p == null) return false;
+			foreach (UIButton b in p.GetComponentsInChildren<UIButton>())
+			{
+				if (b.mLabel.text == "年卡月卡") card = b;
+				if (b.mLabel.text == "充值返利") rebate = b;
+			}
+			return card != null && rebate != null;
+		}));
+		Assert.True(GameRun.Until(() => (int)card.hint.status == 1));
+		Assert.Equal(0, (int)rebate.hint.status);
+		UIManager.instance.CloseUIPanel("UI/Prefab/LastActivity/LastActivityComPanel");
+	}
 }
