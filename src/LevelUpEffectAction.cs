@@ -36,6 +36,7 @@ public class LevelUpEffectAction : ITickObject
             HasCreatEffect = true;
             string uniqueName = "shenji_animation";
             GameObject go = Pool.Get(uniqueName, ResConfig.MAP_SKILL_EFFECT);
+            LevelPopEffect = go;
             tk2dSpriteAnimator SpriteAnimator = go.GetComponent<tk2dSpriteAnimator>();
             GameObject prefab = Pool.GetPrefab("Animation/UIEffect/sheng_ji_animation") as GameObject;
             if (prefab != null)
@@ -47,21 +48,17 @@ public class LevelUpEffectAction : ITickObject
                 go.transform.localPosition += Vector3.up;
             }
             // Only the local player hears the sound and gets the delayed panel; for anyone else
-            // the action ends right after the animation starts.
+            // the action just lets the animation play until it ends.
             if (playerID == PlayerManager.me.id)
             {
                 MusicManager.instance.PlayMusic("mic_shengji", 5f, -1f);
-            }
-            else
-            {
-                Destory();
             }
         }
         else
         {
             delayCount++;
             // Counted in ticks, not seconds, so the timing follows the tick rate.
-            if (delayCount == 24)
+            if (delayCount == 24 && playerID == PlayerManager.me.id)
             {
                 UIManager.instance.ShowUIPanel(ResConfig.LEVEL_UP_POP_EFFECT, false, string.Empty, 0, null, 40);
             }
