@@ -33,8 +33,7 @@ public class LoginAwardView :UIViewBase,IViewDataUpdate {
     public List<OneDayLoginAward> oneDayLoginAwardList = new List<OneDayLoginAward>(); 
 
     /// <summary>
-    /// Start builds the first time; after that OnEnable rebuilds on the first re-enable only, since
-    /// IsFirst is never cleared again.
+    /// Start builds the first time; after that OnEnable rebuilds on every re-enable.
     /// </summary>
     bool IsFirst = true;
     public bool UpdateData(params object[] args)
@@ -56,7 +55,7 @@ public class LoginAwardView :UIViewBase,IViewDataUpdate {
     {
         if (IsFirst == false)
         {
-            IsFirst = true;
+            IsFirst = false;
             UpdatePanel();
         }
     }
