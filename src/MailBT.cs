@@ -194,6 +194,8 @@ public class MailBT : MonoBehaviour
         }
 		else
 		{
+			itemName 									= string.Empty;
+			attachementItem 							= null;
 			if(nCommonItemPos != null)
 				nCommonItemPos.gameObject.SetActive(false);
 		}
