@@ -224,6 +224,9 @@ public class MallDialog : MonoBehaviour {
 
 			_currentNo = value;
 			icon.spriteName = GetSpriteName (value);
+			if (_currentNum != -99) {
+				Sum = _currentNum * new List<WhichCurrencys> (_data.which_currencys).Find (e => e.no == value).currency_value;
+			}
 			// Checkbox states are applied after a short delay rather than immediately, and this
 			// setter is also called while InitToggle is still enabling the checkboxes.
 			Invoke ("Selected", 0.05f);
