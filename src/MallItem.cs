@@ -69,7 +69,7 @@ public class MallItem : MonoBehaviour {
 		// 弹出购推板
 		Facade.Instance.SendNotification (
 			"mall_show_dialog",  
-			MallDialog.Open(ManagerTemplate<MallManager>.instance.GetData (_currentPage).list[_index]));
+			MallDialog.Open(_data));
 	}
 
 	private bool CompareConds(int value, BuyConds buyCond){
