@@ -497,7 +497,12 @@ public class MallManager : ManagerTemplate<MallManager>
     public MallShopInfo GetMallShopInfo(int goods_id)
     {
         // Searches only the arena mall list and returns the first match, or null.
-        var mallShopArr = GetData((int)MallType.WZ_SHOP_ARENA).list;
+        MallShoplistResp arenaData = GetData((int)MallType.WZ_SHOP_ARENA);
+        if (arenaData == null)
+        {
+            return null;
+        }
+        var mallShopArr = arenaData.list;
         for (int i = 0; i < mallShopArr.Length; i++)
         {
             MallShopInfo info = mallShopArr[i];
