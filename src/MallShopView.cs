@@ -340,8 +340,8 @@ public class MallShopView : Panel {
     }
 
     /// <summary>
-    /// Ignores the page and always reports page 1 or the page passed in. Returns without calling
-    /// onComplete when the list is null, which leaves the toggle group disabled.
+    /// Ignores the page and always reports page 1 or the page passed in. When the list is null,
+    /// nothing is drawn but onComplete is still called.
     /// </summary>
     void MythUpdate(int page, Action<int> onComplete)
     {
@@ -352,7 +352,11 @@ public class MallShopView : Panel {
 
         List<ShopInfo> resultList = ManagerTemplate<MythManager>.instance.ShowInfoList;
         if (resultList == null)
+        {
+            if (onComplete != null)
+                onComplete(page);
             return;
+        }
         resultList.ForEach(e =>
         {
             var mythItem = pageScrollView.Add<MallShopItem>();
@@ -372,7 +376,7 @@ public class MallShopView : Panel {
         if (!mallShopHeaderList[buttonIndexDict[panel]].GetComponent<UIToggle>().value)
             return;
         int nextPage = mallPageNav.CurrentPage;
-        var lastCurrentPanel = CurrentPanel;
+        var lastCurrentPanel = drawnPanel;
         CurrentPanel = panel;
         CurrentPanelIndex = buttonIndexDict[panel];
         // A tab switch starts from the auto-chosen page; a refresh of the same tab keeps the
@@ -383,8 +387,11 @@ public class MallShopView : Panel {
             OnUpdatePanelInfo(nextPage);
     }
 
+    int drawnPanel = -1;
+
     void OnUpdatePanelInfo(int page, bool isFirst = false)
     {
+        drawnPanel = CurrentPanel;
         emptyLabel.gameObject.SetActive(false);
         // Navigation stays off until the page-change callback from mallPageNav.Init re-evaluates
         // it.
