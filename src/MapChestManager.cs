@@ -289,6 +289,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
             //销毁地上宝箱
             foreach (var chestId in res.del_chest_box_ids)
             {
+                itemData.RemoveAll(c => c.id == chestId);
                 RemoveItem(chestId);
             }
         }
