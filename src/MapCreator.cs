@@ -172,6 +172,8 @@ public class MapCreator : MonoBehaviour
         }
         oldViewRectTiledIndexsList.Clear();
         dic_info_mapTiles.Clear();
+        mapFireViewList.Clear();
+        mapDiamondViewList.Clear();
     }
 
     private void CreatMiniMaskMap()
