@@ -1,6 +1,7 @@
 using Config;
 using PrireLin.Loader;
 using PrireLin.Managers;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -48,8 +49,8 @@ public class MapData
         mapID = int.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("id").InnerText);
         mapName = mapXml.SelectSingleNode("body").SelectSingleNode("name").InnerText;
 
-        minCameraY = float.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("minCameraY").InnerText);
-        maxCameraX = float.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("maxCameraX").InnerText);
+        minCameraY = float.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("minCameraY").InnerText, CultureInfo.InvariantCulture);
+        maxCameraX = float.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("maxCameraX").InnerText, CultureInfo.InvariantCulture);
         bgWidth = int.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("width").InnerText);
         bgHeight = int.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("height").InnerText);
         row = int.Parse(mapXml.SelectSingleNode("body").SelectSingleNode("row").InnerText);
