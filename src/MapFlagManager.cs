@@ -92,10 +92,13 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
         {
             MapFlagUpdateResp res = args[1] as MapFlagUpdateResp;
 
-            // Updates only flags that already have a view; data for flags without a view stays as
-            // first synced.
+            // Updates stored data for known flags, and the view for flags that already have one.
             foreach (var info in res.falg_update_infos)
             {
+                if (flagData.ContainsKey(info.flag_id))
+                {
+                    flagData[info.flag_id] = info;
+                }
                 if (flagViewDict.ContainsKey(info.flag_id))
                 {
                     flagViewDict[info.flag_id].UpdateInfo(info);
@@ -113,10 +116,9 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
             foreach (var info in res.flag_enter_infos)
             {
                 var item = GetFlag(info.flag_id);
-                // Duplicate check uses the view dictionary, so a flag seen before the scene loaded
-                // has data but no view, and a second enter for it makes flagData.Add throw on the
-                // duplicate key.
-                if (item == null)
+                // Duplicate check covers the data table too, since a flag seen before the scene
+                // loaded has data but no view.
+                if (item == null && !flagData.ContainsKey(info.flag_id))
                 {
                     flagData.Add(info.flag_id, info);
                     // Views are built only once the scene is loaded; otherwise OnSeneEntered
@@ -129,10 +131,10 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
             foreach (var id in res.del_flag_ids)
             {
                 var item = GetFlag(id);
-                // A flag with data but no view yet is not removed from flagData here.
+                // A flag with data but no view yet is removed from flagData as well.
+                flagData.Remove(id);
                 if (item != null)
                 {
-                    flagData.Remove(id);
                     flagViewDict.Remove(id);
                     Pool.Recycle(item.gameObject);
                 }
