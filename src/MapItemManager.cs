@@ -221,11 +221,11 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
                 // changes nothing.
                 if (item == null)
                 {
-                    itemData.Add(mapitem.id, mapitem);
-                    // itemPosData holds one item per "x,y" key; Dictionary.Add throws if a second
-                    // item arrives on an occupied cell or an id is already in itemData while its
-                    // view is missing.
-                    itemPosData.Add(mapitem.x.ToString() + "," + mapitem.y.ToString(), mapitem);
+                    itemData[mapitem.id] = mapitem;
+                    // itemPosData holds one item per "x,y" key; a second item arriving on an
+                    // occupied cell, or an id already in itemData while its view is missing,
+                    // replaces the stored entry.
+                    itemPosData[mapitem.x.ToString() + "," + mapitem.y.ToString()] = mapitem;
                     // Before the scene loads only the data is kept; OnSeneEntered later builds
                     // views for every stored entry that has none.
                     if (MapSceneManager.IsSceneLoaded)
@@ -271,6 +271,21 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
     private void RemoveItem(long id)
     {
         PickableItem item = getItem(id);
+        if (item == null)
+        {
+            ResourceGood good;
+            if (itemData.TryGetValue(id, out good))
+            {
+                itemData.Remove(id);
+                string posKey = good.x.ToString() + "," + good.y.ToString();
+                ResourceGood atPos;
+                if (itemPosData.TryGetValue(posKey, out atPos) && atPos == good)
+                {
+                    itemPosData.Remove(posKey);
+                }
+            }
+            return;
+        }
         RemoveItem(item);
     }
 
