@@ -704,7 +704,7 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
             if (playerInfo != null)
             {
                 //player_enter里面没有buff信息这里二次添加一下buff信息
-                List<EffectInfo> list = new List<EffectInfo>();
+                List<EffectInfo> list = new List<EffectInfo>(playerInfo.effects);
                 foreach (EffectInfo effectInfo in info.effect_infos)
                 {
                     bool isContain = false;
