@@ -20,6 +20,10 @@ public class MemberAccessView : MonoBehaviour
 		// hidden.
 		EventManager.instance.AddEventListener (EventManager.instance, "GET_MEMBER_LIST_COMP", OnGetMemberList);
 	}
+	void OnDestroy ()
+	{
+		EventManager.instance.RemoveEventListener (EventManager.instance, "GET_MEMBER_LIST_COMP", OnGetMemberList);
+	}
 	void OnEnable ()
 	{
 		showComfirm(false);
