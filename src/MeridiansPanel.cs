@@ -256,9 +256,7 @@ public class MeridiansPanel : Panel {
 
 				int statrIndex = 0;
 				int commaIndex = 0;
-				// Splits showAttrs on commas and drops entries naming another career's attack. For
-				// career 300 the check drops "道攻", the career's own entry, and keeps "物攻"; the
-				// other two careers drop only the other attacks.
+				// Splits showAttrs on commas and drops entries naming another career's attack.
 				while (true)
 				{
 					string attrName = string.Empty;
@@ -292,7 +290,7 @@ public class MeridiansPanel : Panel {
 					}
 					else if (PlayerManager.heroVO.career == 300)
 					{
-						if (indexcd != -1 || indexmg != -1)
+						if (indexwg != -1 || indexmg != -1)
 						{
 							iscun = false;
 						}
