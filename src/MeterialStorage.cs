@@ -98,8 +98,8 @@ public class MeterialStorage : MonoBehaviour {
 			{
 				totalslot = splitList.Count + splitList.Count % 5;
 			}
-			// totalslot above maxMaterialCount would index past meterialSlotlist.
-			for(int j = 0; j < totalslot; j++)
+			// Only as many slots as meterialSlotlist holds are shown.
+			for(int j = 0; j < totalslot && j < meterialSlotlist.Count; j++)
 			{
 				meterialSlotlist[j].gameObject.SetActive(true);
 			}
