@@ -119,6 +119,10 @@ public class MoneyPanel : Panel {
 				{
 					nRespItemList.RemoveAt(lastRedMoneyId);
 					
+					// Keep the merged response in step with the queue so the claimed packet is not merged back.
+					nRespList = new RedEnvelopeInfoResp();
+					nRespList.info = nRespItemList.ToArray();
+					
 					// Once the queue is empty, closing relies on the close already scheduled in
 					// GetMoney.
 					if(nRespItemList.Count > 0)
