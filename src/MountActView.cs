@@ -98,6 +98,10 @@ public class MountActView : UIViewBase
     public void SetInfo()
     {
         List<MountActivityInfo> ListForCal = SortTheResp(Resp);
+        for (int i = 0; i < nItemList.Count; i++)
+        {
+            nItemList[i].gameObject.SetActive(false);
+        }
 
         if (ListForCal.Count <= 0)
         { 
