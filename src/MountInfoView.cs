@@ -649,20 +649,19 @@ public class MountInfoView : MonoBehaviour
         //特殊情况 绑定金元宝
         if (data.Item1 == 299993)      //绑定金元宝
         {
-            // Integer division happens before Ceil if the progress fields are ints, so the round
-            // count truncates.
-            goodsUse = (int)Mathf.Ceil(otherPoint / curCfg.bindGoldProgress);
-            // Inclusive bound sums goodsUse + 1 prices, starting at today's round and reusing the
+            // Float division before Ceil gives the exact number of rounds still needed.
+            goodsUse = (int)Mathf.Ceil((float)otherPoint / curCfg.bindGoldProgress);
+            // Sums goodsUse prices, starting at today's round and reusing the
             // last price beyond the table.
-            for (int index = curSoulData.soul.today_practice_times; index <= curSoulData.soul.today_practice_times +goodsUse; index++)
+            for (int index = curSoulData.soul.today_practice_times; index < curSoulData.soul.today_practice_times +goodsUse; index++)
             {
                 needMate += (curCfg.bindGoldPerTime.Count <= index ? curCfg.bindGoldPerTime[curCfg.bindGoldPerTime.Count - 1] : curCfg.bindGoldPerTime[index]);
             }
         }
         else if (data.Item1 == 299992)     //元宝
         {
-            goodsUse = (int)Mathf.Ceil(otherPoint / curCfg.goldProgress);
-            for (int index = curSoulData.soul.today_practice_times; index <= curSoulData.soul.today_practice_times + goodsUse; index++)
+            goodsUse = (int)Mathf.Ceil((float)otherPoint / curCfg.goldProgress);
+            for (int index = curSoulData.soul.today_practice_times; index < curSoulData.soul.today_practice_times + goodsUse; index++)
             {
                 needMate += (curCfg.goldPerTime.Count <= index ? curCfg.goldPerTime[curCfg.goldPerTime.Count - 1] : curCfg.goldPerTime[index]);
             }

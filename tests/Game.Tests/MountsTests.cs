@@ -155,6 +155,21 @@ public class MountsTests
 	}
 
 	[Fact]
+	public void MountTrainTabsOneKeyCostSumsTheRoundsStillNeeded()
+	{
+		const string train = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#2/MountTrain/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+
+		// Progress 20/100 at 10 a round is 8 rounds of 20 gold (the soul's Mountsoulcfg row).
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+		GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Label(train + "mountInfoView/txtProgress") == "20/100"));
+		Assert.Equal("160", GameRun.Label(train + "mountInfoView/txtOneKeyMateCount"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+	}
+
+	[Fact]
 	public void MountEquipTabEquipsAndTakesOffMountEquipment()
 	{
 		const string equip = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#3/NewMountEquipPanel/";
