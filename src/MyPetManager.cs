@@ -240,9 +240,12 @@ public class MyPetManager : MonoBehaviour
             else
             {
                 selectedTarget = tmpSelectedTarget;
-                // AddComponent is called without a presence check; the branch above already
-                // guarantees the seeker was not running with a valid target.
-                gameObject.AddComponent<PetTargetSeeker>();
+                // The seeker may still be attached from the previous target, so it is only added
+                // when absent.
+                if (GetComponent<PetTargetSeeker>() == null)
+                {
+                    gameObject.AddComponent<PetTargetSeeker>();
+                }
             }
         }
     }
@@ -317,8 +320,8 @@ public class MyPetManager : MonoBehaviour
         // Candidate tiles form a 5x5 square centred on the hero (range 2).
         List<Vector2> allPos = MapSceneManager.PathGrid.GetAllPosByRect(this.GetRect(playerCurTile, 2));
 
-        // Shuffles the tiles so the pet does not always land on the same side; the comparer is not
-        // consistent, so the order is arbitrary.
+        // Shuffles the tiles so the pet does not always land on the same side; the comparer gives
+        // each tile a random key, so the order is arbitrary.
         allPos.Sort(new RandomCompare<Vector2>());
 
         // Picks the first tile that is (0,0) or not blocked; if none qualify, Find returns the
@@ -334,7 +337,7 @@ public class MyPetManager : MonoBehaviour
             {
                 flag = !((IPlanningWorld)MapSceneManager.PathGrid).IsNodeBlocked(MapSceneManager.PathGrid.GetIndex((int)e.x, (int)e.y));
             }
-            return !flag;
+            return flag;
         });
 
         return nearbyPos;
@@ -395,9 +398,9 @@ public class MyPetManager : MonoBehaviour
             // 首次筛选不需要和retDistance进行对比
             if (ret == null)
             {
-                // The first candidate is taken without setting retDistance, so it stays at 100000
-                // and any later candidate replaces it.
+                // The first candidate is taken and its distance recorded for later comparisons.
                 ret = target;
+                retDistance = Mathf.Max(Mathf.Abs(MyPetVO.curGridPos.x - playerData.curGridPos.x), Mathf.Abs(MyPetVO.curGridPos.y - playerData.curGridPos.y));
             }
             else
             {
@@ -434,9 +437,22 @@ public class MyPetManager : MonoBehaviour
 
 public class RandomCompare<T> : IComparer<T>
 {
+    private readonly Dictionary<T, float> _keys = new Dictionary<T, float>();
+
     public int Compare(T x, T y)
     {
-        // Returns -1 or 0 only, since the upper bound of the int Range is exclusive.
-        return UnityEngine.Random.Range(-1, 1);
+        // Each item gets one random key, so the ordering is random but consistent.
+        return GetKey(x).CompareTo(GetKey(y));
+    }
+
+    private float GetKey(T item)
+    {
+        float key;
+        if (!_keys.TryGetValue(item, out key))
+        {
+            key = UnityEngine.Random.value;
+            _keys[item] = key;
+        }
+        return key;
     }
 }
