@@ -72,10 +72,12 @@ public class NewActivityView : Panel
 			}
 		});
 
-		// With no function string the first tab is opened and the return skips UpdateToggle and
-		// CardShine for this pass.
+		// With no function string the toggles and highlight are refreshed and the first tab is
+		// opened.
 		if (nFunString == string.Empty)
 		{
+			UpdateToggle (listState);
+			CardShine ();
 			toggleList [0].Trigger ();
 			return;
 		}
