@@ -58,6 +58,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
             NetProtocol.WheelStartReq req = new NetProtocol.WheelStartReq();
             req.cost_type = mCostType;
             ManagerTemplate<RewardManager>.instance.StartWheelingReq(req);
+            nStartBt.isEnabled = false;
         }
         else
         {
@@ -105,9 +106,14 @@ public class NewBigWheelCricleView : MonoBehaviour {
                 {
                     StartWheel();
                 }
+                else
+                {
+                    nStartBt.isEnabled = true;
+                }
             }
             else
             {
+                nStartBt.isEnabled = true;
                 TipsManager.ShowTip("别点了，不转");
             }
         }
