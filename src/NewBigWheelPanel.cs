@@ -71,6 +71,7 @@ public class NewBigWheelPanel : UIViewBase
     /// </summary>
     private void RefreshWheelGoods(GameObject go)
     {
+        if (_resp == null) return;
 
 
         if (_resp.refresh_current_cost_type == "bind_gold")
