@@ -172,9 +172,9 @@ public class NewBossBT : MonoBehaviour
 
 		string name = "1";
 		// id is 1-based from the panel; ids past the table fall back to texture "1".
-		if(bufName.Length > id)
+		if(id > 0 && bufName.Length >= id)
 		{
-			name = bufName[id];
+			name = bufName[id - 1];
 		}
 
 		string path = "UI/Texture/Login/boss_" + name + noLouckColor;
