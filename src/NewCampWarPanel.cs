@@ -12,9 +12,14 @@ public class NewCampWarPanel : MonoBehaviour
     public UILabel nTimeDec;
     void OnEnable()
     {
-        // The listener is added after the request is sent and is never removed in this class.
+        // The listener is added after the request is sent and removed in OnDisable.
         ProtocolManager.instance.SendMessage(18006, null);
         ProtocolManager.instance.AddProtocolListent(18006, CampWarTime);
+    }
+
+    void OnDisable()
+    {
+        ProtocolManager.instance.RemoveProtocolListent(18006, CampWarTime);
     }
 
     private void CampWarTime(params object[] args)
