@@ -426,9 +426,9 @@ public class NewChaptePlane : UIViewBase
         {
             if (nSelectId != -1)
                 DungeonBTList[nSelectId].setSelect(true);
-            else
+            else if (mHasBTnum > 0)
             {
-                // Relies on mHasBTnum being at least 1; with no stage built this index is -1.
+                // Runs only when at least one stage is shown, so the index is never -1.
                 DungeonBTList[mHasBTnum - 1].setSelect(true);
             }
         }
