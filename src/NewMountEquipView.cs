@@ -136,8 +136,8 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 		{
 			foreach (InvGameItem item2 in v_equipItemList)
 			{
-				// The server location runs over all mount levels, so slot index = location mod
-				// ((lv-1)*5). For example, at lv 3 with location 12, 12 % 10 = 2, which fills slot
+				// The server location runs over all mount levels, so slot index = location -
+				// ((lv-1)*5) - 1. For example, at lv 3 with location 12, 12 - 10 = 2, which fills slot
 				// index 1.
 				if (cfg.lv == 1)
 				{
@@ -146,7 +146,7 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 						nMountSlotList[v_index].refreshSlot(item2);
 					}
 				}
-				else if (item2.miteminfo.location % ((cfg.lv - 1) * 5) == v_index + 1)
+				else if (item2.miteminfo.location - (cfg.lv - 1) * 5 == v_index + 1)
 				{
 					nMountSlotList[v_index].refreshSlot(item2);
 				}
