@@ -546,6 +546,8 @@ public class NewNormalTips : UIViewBase
         // Each "描述" line and each plain property takes the next nBodyList slot. The label lists
         // must therefore hold at least as many entries as these lines, or indexing throws.
         data.SortPro();
+        foreach (UILabel lab in nBodyList) lab.text = string.Empty;
+        foreach (UILabel lab in nBodyExList) lab.text = string.Empty;
         for (int i = 0; i < data.nProEx.Count; ++i )
         {
             TipsExData.TipPro pr = data.nProEx[i];
