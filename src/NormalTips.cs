@@ -15,7 +15,7 @@ public class NormalTips : Tips
     private bool isAddEvent;
 
     /// <summary>
-    /// The listener is added only once. It is removed in OnDisable, but isAddEvent is not reset
+    /// The listener is added once while shown. It is removed in OnDisable, and isAddEvent is reset
     /// there.
     /// </summary>
     public void CloseTipe()
@@ -31,6 +31,7 @@ public class NormalTips : Tips
     void OnDisable()
     {
         EventManager.instance.RemoveEventListener(EventManager.instance, "TOUCH_UI", _RemoveTipsFu);
+        isAddEvent = false;
     }
 
     void _RemoveTipsFu(params object[] args)
