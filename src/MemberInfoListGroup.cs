@@ -20,6 +20,11 @@ public class MemberInfoListGroup : MonoBehaviour
         // Built once right away so the list shows current data before the first event comes in.
         OnGetMemberListUpdate();
     }
+
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_MEMBER_LIST_COMP", OnGetMemberListUpdate);
+    }
         
     private void OnGetMemberListUpdate(params object[] args)
     {

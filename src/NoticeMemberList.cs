@@ -24,6 +24,11 @@ private List<MemberInfo> MemberInfoList;
         OnGetMemberList();
     }
 
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_MEMBER_LIST_COMP", OnGetMemberList);
+    }
+
     /// <summary>
     /// Unity has no OnEnabled message, so this method is never called by the engine.
     /// </summary>
