@@ -83,4 +83,9 @@ public class NoticeView : MonoBehaviour
         // Hiding the panel saves any pending edit.
         OnClickConfirmNotice(null);
     }
+
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener (EventManager.instance, "GET_GUILD_INFO_COMP", OnUpdateGuildInfo);
+    }
 }

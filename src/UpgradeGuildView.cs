@@ -79,10 +79,16 @@ public class UpgradeGuildView : MonoBehaviour
     public List<UILabel> propertyLabel = new List<UILabel>();
     void Awake()
     {
-        // Both listeners are added in Awake and live for the lifetime of the component.
+        // Both listeners are added in Awake and removed in OnDestroy.
         EventManager.instance.AddEventListener(EventManager.instance, "CONTRIBUTE_TO_GUILD_COMP", this.OnDonateComp, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", this.OnGetGuildInfoComp, false, false);
         
+    }
+
+    void OnDestroy()
+    {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "CONTRIBUTE_TO_GUILD_COMP", this.OnDonateComp);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", this.OnGetGuildInfoComp);
     }
 
     private void OnGetGuildInfoComp(params object[] args)
