@@ -69,6 +69,10 @@ public class NpcManager : ManagerTemplate<NpcManager>
         ManagerTemplate<PathGuideManager>.instance.CancelPathGuide();
         curFindNPC = npcCfgID;
         Config.NpcPosition np = ManagerTemplate<MapSceneManager>.instance.getCurMapNpcPos(npcCfgID);
+        if (np == null)
+        {
+            return;
+        }
         Vector2 npcVec = new Vector2(np.pos.x, np.pos.y);
         Vector2 curPos = PlayerManager.heroVO.curGridPos;
         // If the hero is already inside the 3-cell square around the character it moves to its own
@@ -190,6 +194,7 @@ public class NpcManager : ManagerTemplate<NpcManager>
 				ManagerTemplate<MapAvatarManager>.instance.addAvatarData(mpData);
 			}
 		}
+		npcData.Clear();
 	}
 	
 	private void _OnNpcInfoUpdate(params object[] args)
@@ -216,11 +221,11 @@ public class NpcManager : ManagerTemplate<NpcManager>
 		{
 			foreach(NetProtocol.NpcInfo item in npc.npc_enter_infos)
 			{
-				// Before the scene loads, entries are only buffered; a repeated npc_id here makes
-				// Add throw.
+				// Before the scene loads, entries are only buffered; a repeated npc_id here replaces
+				// the earlier entry.
 				if(!MapSceneManager.IsSceneLoaded)
 				{
-					npcData.Add(item.npc_id, item);
+					npcData[item.npc_id] = item;
 				}
 				else
 				{
@@ -243,6 +248,7 @@ public class NpcManager : ManagerTemplate<NpcManager>
 			foreach(long item in npc.del_npc_ids)
 			{
 				MapAvatarData mpData = GetAvatarData(item);
+				npcData.Remove(item);
 				// Removing the character whose dialog is open also closes that dialog and its
 				// child panel.
 				if(item==NpcId)
