@@ -162,7 +162,7 @@ public class NuggetsPanel : UIViewBase
             Config.DungeonGuildDungeon dgd = gddDatas[iii];
             // Picks the boss of the current wave on its first slot while waves remain. When all
             // waves are done, no match occurs and the previous texture stays.
-            if (wave == (i / 2) && i % 2 == 0 && wave < max || i == posList.Count || i == gddDatas.Count)
+            if (wave == (i / 2) && i % 2 == 0 && wave < max)
             {
                 string strPath = "UI/Texture/Login/" + dgd.bossStr;
                 Texture t = Resources.Load(strPath) as Texture;
