@@ -335,7 +335,7 @@ public class OpenServiceComPanel : Panel
                 btnList[index].gameObject.SetActive(true);
             }
             else
-            viewList[index].SetActive(true);
+            viewList[index].SetActive(false);
         }
 
         else
