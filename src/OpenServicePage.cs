@@ -130,6 +130,10 @@ public class OpenServicePage : UIViewBase {
                 // isGuilds is overwritten for every row, so the last reward decides it.
                 item.SetInfo(os.rewards[i],out isGuilds);
             }
+            for (int i = os.rewards.Count; i < nOpenServiceRewardList.Count; i++)
+            {
+                nOpenServiceRewardList[i].gameObject.SetActive(false);
+            }
             
         }
     }

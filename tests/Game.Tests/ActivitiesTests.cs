@@ -74,6 +74,26 @@ public class ActivitiesTests
 	}
 
 	[Fact]
+	public void OpenedActivitiesPageHidesTheRewardRowsTheNextActivityLacks()
+	{
+		const string page = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)/OpenServicePanel/nPageClone/OpenServicePage/";
+		const string toggles = "Map/uiLayer/OpenServiceComPanel/viewCon/cloneTmplet(Clone)/OpenServicePanel/toggles/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100);
+		NewActivityManager.instance.GetOpenInfo(0);
+		Assert.True(GameRun.Until(() => NewActivityManager.instance.openserviceResp != null));
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#8/btnFunction");
+		GameRun.Click("Map/uiLayer/OpenServiceComPanel/btnGrid/btnTmplet(Clone)");
+		// The level race has two reward rows, the power race one: back on it, the second row hides.
+		GameRun.Click(toggles + "nToggleClone(Clone)");
+		Assert.True(GameRun.Until(() => GameRun.Label(page + "nItem(Clone)#2/txtDesc") == "Rank 2-10"));
+		GameRun.Click(toggles + "nToggleClone(Clone)#2");
+		Assert.True(GameRun.Until(() => GameRun.Label(page + "nMyRank") == "[ff0000]未上榜[-]"));
+		Assert.Null(GameRun.Shown(page + "nItem(Clone)#2"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel");
+	}
+
+	[Fact]
 	public void GrowGiftTabTakesTheReadyGiftAndLeavesTheOneNotReached()
 	{
 		const string gifts = "Map/uiLayer/DailyActivityPanel/viewCon/cloneTmplet(Clone)#5/GrowUpPanel/poolItems/parent/";
