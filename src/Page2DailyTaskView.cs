@@ -24,7 +24,10 @@ public class Page2DailyTaskView : UIViewBase {
         nItem.SetActive(false);
         PrireLin.Managers.ProtocolManager.AddListener(13083, RefreshDaily);
 		nView.ResetPosition ();
-        nRefreshBT(ManagerTemplate<TaskManager>.instance.playerLivenessDataResp);
+        if (ManagerTemplate<TaskManager>.instance.playerLivenessDataResp != null)
+        {
+            nRefreshBT(ManagerTemplate<TaskManager>.instance.playerLivenessDataResp);
+        }
     }
 
     private void OnDisable()
