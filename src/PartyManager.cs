@@ -145,8 +145,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
             {
                 memberlist.Remove(removeMember);
                 // When the removed member is this player the whole party is torn down; memberlist
-                // becomes null, so a later member in the same message would throw on the next
-                // Find.
+                // becomes null, so the remaining members in the same message are skipped.
                 if (member.id == PlayerManager.me.id)
                 {
                     // Must run before memberlist is set to null, since it walks the remaining
@@ -159,6 +158,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
                     memberlist = null;
                     teaminfo = null;
                     TipsManager.ShowTip(204, removerName);
+                    break;
                 }
                 else
                 {
