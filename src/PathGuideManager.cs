@@ -311,8 +311,8 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
             else
             {
                 SceneNode node = new SceneNode(curSceneId, nexSceneId, elemId);
-                // Only the queue is checked; scenes already dequeued into findedPathList can be
-                // queued and expanded again.
+                // Scenes already queued or already dequeued into findedPathList are not queued
+                // again.
                 if (!isInPathSceneList(node))
                 {
                     scenePathList.Add(node);
@@ -338,14 +338,13 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
     {
         foreach (SceneNode tempnode in scenePathList)
         {
-            // Equals here is reference equality, not EqualsValue; node is always newly created, so
-            // the check never matches.
-            if (tempnode.Equals(node))
+            // Scenes are matched by id, so a scene reached by another edge counts as queued.
+            if (tempnode.curSceneID == node.curSceneID)
             {
                 return true;
             }
         }
-        return false;
+        return findedPathList.Exists(e => e.curSceneID == node.curSceneID);
     }
 
     public bool IsInTransferArea()
