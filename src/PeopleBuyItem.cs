@@ -245,7 +245,7 @@ public class PeopleBuyView : Panel
     {
         // This repeats the same threshold check that enables the button, so a stale click with too
         // few points sends nothing.
-        if(resp.integral >= cfgExchange.fen)
+        if(resp != null && cfgExchange != null && resp.integral >= cfgExchange.fen)
         {
             ManagerTemplate<NewActivityManager>.instance.peopleExchange();
         }
