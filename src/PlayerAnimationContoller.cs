@@ -139,7 +139,7 @@ public class PlayerAnimationContoller : MonoBehaviour
         // Only the local player broadcasts a direction change, and only when the direction really
         // changed.
         if(playerVo != null && _directionStatus != lastDirection && PlayerManager.instance.isMe (playerVo)) {
-			EventManager.instance.DispatchEvent (EventManager.instance, "HERO_DIRECTION_CHANGE", new System.Object[]{ actionStatus });
+			EventManager.instance.DispatchEvent (EventManager.instance, "HERO_DIRECTION_CHANGE", new System.Object[]{ _directionStatus });
         }
     }
 
