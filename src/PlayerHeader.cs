@@ -332,7 +332,7 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
 
         // Half the scaled name width. Two-digit VIP levels shift the badge further left, 50
         // instead of 33.
-        float x = (TxtPlayerName.localSize.x * TxtPlayerName.width / 2);
+        float x = (TxtPlayerName.transform.localScale.x * TxtPlayerName.width / 2);
 
         if (playerVO.playerInfo.vip < 10)
         {
