@@ -65,7 +65,7 @@ public class BuffEffectAtion : ITickObject
             // does not stack duplicate effects.
             RemoveBuffEffect(Layer, effectID);
 
-            NGUITools.AddChild(Layer, EffectOBJ);
+            NGUITools.AddChild(Layer, EffectOBJ, false);
         }
         else
         {

@@ -78,7 +78,7 @@ public class PlayerHurtAction : DelayTickOBJ
                 }
             }
 
-            if (PlayerManager.instance.isMe(this.effectData.hurted_id, (PlayerData.PlayerType)this.effectData.hurted_type) && this.attackerAvatarData != null && this.attackerAvatarData.AvatarView != null)
+            if (PlayerManager.instance.isMe(this.effectData.hurted_id, (PlayerData.PlayerType)this.effectData.type) && this.attackerAvatarData != null && this.attackerAvatarData.AvatarView != null)
             {
                 // Only attackers of attack_type 1 get the fight mark, and only when they hit the
                 // local player.
@@ -136,7 +136,7 @@ public class PlayerHurtAction : DelayTickOBJ
         hurtEffect.Reset();
 
         GameObject parent = this.targetAvatarData.PlayerView.gameObject;
-        NGUITools.AddChild(parent, effectPrefab);
+        NGUITools.AddChild(parent, effectPrefab, false);
         hurtEffect.gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 
         NumberEffectView.ColorType colorType = NumberEffectView.ColorType.red;

@@ -35,7 +35,7 @@ public class RecoveryHPAction : ITickObject
             EffectAvatar.PlayerVO.curHP = hpData.cur_hp;
             EffectAvatar.PlayerVO.maxHP = hpData.max_hp;
             EffectAvatar.PlayerView.UpdateBlood();
-            NGUITools.AddChild(layer, EffectOBJ);
+            NGUITools.AddChild(layer, EffectOBJ, false);
             ZALMERIOBaseEngine.AddTickObject(new NumberPopupEffectAction(EffectAvatar, hpData.treat_value, NumberEffectView.ColorType.green));
         }
     }
