@@ -16,6 +16,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
     public GameObject nSliderEff;
     private long LastProcess = 0;
     private bool isUping = false;
+    private Coroutine expRoutine;
     public UISlider barSelfHP;
     public UILabel txtSelfHP;
     public UISlider barSelfMP;
@@ -213,6 +214,12 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 		}
     }
 
+    private void RestartExpRoll(long exp, PlayerAllInfo data)
+    {
+        if (expRoutine != null) this.StopCoroutine(expRoutine);
+        expRoutine = this.StartCoroutine(Exp_IEnumerator(exp, data));
+    }
+
     public void updatePlayerInfo(PlayerAllInfo data)
     {
 
@@ -235,8 +242,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 				// Only gains above a tenth of the maximum are animated; smaller ones update
 				// directly unless an animation is already running.
 				if (exp * 10 > data.max_exp) {
-					this.StopAllCoroutines ();
-					this.StartCoroutine (Exp_IEnumerator (exp, data));
+					RestartExpRoll (exp, data);
 				} else {
 					if (!isUping) {
 						barEXP.value = (float)data.exp / (float)data.max_exp;
@@ -248,8 +254,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 				// one. For example, 800/1000 then 100 gives 300.
 				exp = last_maxexp - last_exp + data.exp;
 				if (exp * 10 > last_maxexp) {
-					this.StopAllCoroutines ();
-					this.StartCoroutine (Exp_IEnumerator (exp, data));
+					RestartExpRoll (exp, data);
 				} else {
 					if (!isUping) {
 						barEXP.value = (float)data.exp / (float)data.max_exp;
@@ -260,8 +265,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 				// Gains of more than one level always animate, though only the last old level's
 				// remainder is counted.
 				exp = last_maxexp - last_exp + data.exp;
-				this.StopAllCoroutines ();
-				this.StartCoroutine (Exp_IEnumerator (exp, data));
+				RestartExpRoll (exp, data);
 			}
 		}
         // Stored after the comparison above, because the branches need the previous values.

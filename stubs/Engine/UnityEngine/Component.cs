@@ -67,6 +67,7 @@ namespace UnityEngine
 			return e == null ? null : Loop.StartCoroutine(this, e);
 		}
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
 		public void Invoke(string methodName, float time) { Loop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.AddInvoke(this, methodName, time, repeatRate); }
