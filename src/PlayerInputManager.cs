@@ -580,19 +580,17 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
                 }
                 else if (lastAddDirection == PlayerAniConifg.directionStatus.None)
                 {
-                    if (playerAniContoller.directionStatus == PlayerAniConifg.directionStatus.NORTHWEST)
-                    {
-                        lastSubDirection = PlayerAniConifg.directionStatus.NORTH;
-                    }
-                    else
-                    {
-                        lastSubDirection = (PlayerAniConifg.directionStatus)((int)playerAniContoller.directionStatus + 1);
-                    }
+                    // The direction tried now is lastSubDirection (the blocked one minus 1); this is the
+                    // blocked one plus 1, NORTHWEST wrapping to NORTH.
+                    lastAddDirection = (PlayerAniConifg.directionStatus)(((int)playerAniContoller.directionStatus + 1) % 8 + 1);
                 }
                 else
                 {
                     playerAniContoller.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
                     ManagerTemplate<PlayerManager>.instance.SynPlayerMove(heroData.curGridPos, true);
+                    // Both sides are blocked too: the next frame tries the joystick's own direction again.
+                    lastSubDirection = PlayerAniConifg.directionStatus.None;
+                    lastAddDirection = PlayerAniConifg.directionStatus.None;
                 }
                 return;
             }
