@@ -159,14 +159,14 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 				AvatarPetPart.InitPart(playerVO);
 			}
 			AvatarPetPart.UpdatePart(cfg_id);
-			// Showing a mount removes the weapon part. Otherwise the stored weapon outlook is
-			// applied again through this same method.
+			// Showing a mount removes the weapon part. Taking the mount off (cfg_id 0) applies the
+			// stored weapon outlook again through this same method.
 			if (AvatarWeaponPart!=null&&cfg_id!=0)
 			{
 				AvatarWeaponPart.ResetPart();
 				AvatarWeaponPart = null;
 			}
-			else if(playerVO.weaponOutlook!=null)
+			else if(cfg_id==0 && playerVO.weaponOutlook!=null)
 			{
 				UpdatePlayerOutLook(playerVO.weaponOutlook);
 			}
