@@ -68,7 +68,7 @@ public class PoolViewItem : PoolViewShowItem
 
     /// <summary>
     /// Runs at most asynCount tasks per pass; with the default of 10, 25 queued tasks take three
-    /// passes, yielding a frame only while the queue is empty.
+    /// passes, yielding a frame after each pass and while the queue is empty.
     /// </summary>
     IEnumerator Loop()
     {
@@ -82,8 +82,9 @@ public class PoolViewItem : PoolViewShowItem
             for (int i = 0; i < asynCount && asynTaskQueue.Count != 0; ++i) 
             {
                 AsynTaskData head = asynTaskQueue.Dequeue();
-                AsynRender(head);
+                head.owner.AsynRender(head);
             }
+            yield return null;
         }
     }
 
@@ -132,6 +133,7 @@ public class PoolViewItem : PoolViewShowItem
     public virtual void Init()
     {
 		// Cleared before the rows are removed so only the current rows end up reusable.
+		foreach (GameObject free in freeItemQueue) Destroy(free);
 		freeItemQueue.Clear ();
         itemList.ForEach(e => Remove(e));
         itemList.Clear();
@@ -153,6 +155,7 @@ public class PoolViewItem : PoolViewShowItem
     {
         AsynTaskData asynTaskData = new AsynTaskData();
         asynTaskData.cmd = CMD_RUN;
+        asynTaskData.owner = this;
         asynTaskData.data = runFun;
         this.asynTaskQueue.Enqueue(asynTaskData);
     }
@@ -161,6 +164,7 @@ public class PoolViewItem : PoolViewShowItem
     {
         AsynTaskData asynTaskData = new AsynTaskData();
         asynTaskData.cmd = CMD_ADD;
+        asynTaskData.owner = this;
         AsynAddData asynAddData = new AsynAddData();
         asynAddData.itemTemplate = itemTemplate;
         asynAddData.parent = parent;
@@ -349,6 +353,7 @@ public class PoolViewItem : PoolViewShowItem
     {
         public int cmd;
         public object data;
+        public PoolViewItem owner;
     }
 
     class AsynAddData
