@@ -57,6 +57,10 @@ namespace PrireLin.Loader
         /// </summary>
         private bool _isLoadComplete = false;
         /// <summary>
+        /// 是否正在加载
+        /// </summary>
+        private bool _isLoading = false;
+        /// <summary>
         /// 加载到资源ab对象
         /// </summary>
         private AssetBundle _bundle;
@@ -211,6 +215,12 @@ namespace PrireLin.Loader
                 _als[v.id] = new AssetsLoader(v.id);
             }
 
+            if (_als[v.id]._isLoading)
+            {
+                _als[v.id]._loadComplete += loadComplete;
+                _als[v.id]._loadError += loadError;
+                return _als[v.id];
+            }
             _als[v.id].SetLoadCallBack(loadComplete, loadError);
             if (!_als[v.id].isLoadComplete)
             {
@@ -275,6 +285,10 @@ namespace PrireLin.Loader
             _versionVO = null;
             try
             {
+                if (_bundle != null && (_loader == null || _bundle != _loader.assetBundle))
+                {
+                    _bundle.Unload(unloadAllLoadedObjects);
+                }
                 if (_loader != null && _loader.isDone && _loader.assetBundle != null)
                 {
                     _loader.assetBundle.Unload(unloadAllLoadedObjects);
@@ -295,6 +309,7 @@ namespace PrireLin.Loader
         private void _Load(VersionVO v)
         {
             _versionVO = v;
+            _isLoading = true;
 			var prefix = _versionVO.shouldUpdate ? ZALMERIOBaseEngine.HOST : (_versionVO.existCacheVersion? ZALMERIOBaseEngine.CACHE_ASSETS_PATH: ZALMERIOBaseEngine.DATA_PATH);
             if(_versionVO.isRequiredAssets)
             {
@@ -309,7 +324,7 @@ namespace PrireLin.Loader
             }
             else
             {
-                ZALMERIOBaseEngine.instance.StartCoroutine(_LoadTextFromFile(uri));
+                ZALMERIOBaseEngine.instance.StartCoroutine(_LoadTextFromFile(_versionVO.isRequiredAssets ? ZALMERIOBaseEngine.CACHE_ASSETS_PATH + _versionVO.url : uri));
             }
         }
 
@@ -365,7 +380,9 @@ namespace PrireLin.Loader
 						TextAsset encryped = _loader.assetBundle.Load(ENCRYPTED_DATA, typeof(TextAsset)) as TextAsset;
                         byte[] encryptedData = encryped.bytes;
                         byte[] decryptedData = _Decrypt(encryptedData);
-                        _bundle = AssetBundle.CreateFromMemory(decryptedData).assetBundle;
+                        AssetBundleCreateRequest createRequest = AssetBundle.CreateFromMemory(decryptedData);
+                        yield return createRequest;
+                        _bundle = createRequest.assetBundle;
                     }
                     else
                     {
@@ -373,6 +390,7 @@ namespace PrireLin.Loader
                     }
                 }
 
+                _isLoading = false;
                 _isLoadComplete = true;
                 if (_loadComplete != null)
                 {
@@ -382,6 +400,7 @@ namespace PrireLin.Loader
             }
             else
             {
+                _isLoading = false;
                 Log.Logger.Error("_LoadAssets", "Error: Load asset error with url: " + fullPath + " - " + _loader.error);
                 if (_loadError != null)
                 {
@@ -394,6 +413,7 @@ namespace PrireLin.Loader
         private IEnumerator _LoadTextFromFile(string fullPath)
         {
             yield return new WaitForEndOfFrame();
+            _isLoading = false;
             try
             {
                 _text = File.ReadAllText(fullPath);
