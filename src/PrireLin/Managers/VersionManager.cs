@@ -408,12 +408,13 @@ namespace PrireLin.Managers
         }
 
         /// <summary>
-        /// The result is kept in a field. When the file is missing or the read fails, the text from
-        /// the previous successful Read is returned, or null if there was none.
+        /// The result is kept in a field. When the file is missing or the read fails, null is
+        /// returned.
         /// </summary>
         public string Read(string url)
         {
             string path = ZALMERIOBaseEngine.CACHE_ASSETS_PATH + url;
+            content = null;
             if (File.Exists(path))
             {
                 try
