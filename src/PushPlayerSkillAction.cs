@@ -111,7 +111,7 @@ public class PushPlayerSkillAction : ITickObject
         animation.SetFrame(0);
 
         //-------special rate
-        NGUITools.AddChild(this.releasePlayer.PlayerView.UEffectLayer, effectOBJ);
+        NGUITools.AddChild(this.releasePlayer.PlayerView.UEffectLayer, effectOBJ, false);
         // Scale is set to 0.7 first, and only the sign of x is changed afterwards. This keeps the
         // size fixed on a recycled pooled object.
         effectOBJ.transform.localScale = new Vector3(0.7f, 0.7f, 1f);

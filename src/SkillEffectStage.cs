@@ -414,12 +414,12 @@ public class SkillEffectStage1Acion : BaseEffectAction
         {
             if (this.releaseAvatar.PlayerView != null)
             {
-                NGUITools.AddChild(this.releaseAvatar.PlayerView.UEffectLayer, skillOBJ);
+                NGUITools.AddChild(this.releaseAvatar.PlayerView.UEffectLayer, skillOBJ, false);
             }
         }
         else
         {
-            NGUITools.AddChild(this.effectLayer, skillOBJ);
+            NGUITools.AddChild(this.effectLayer, skillOBJ, false);
             skillOBJ.transform.position = releaseAvatar.AvatarView.transform.position;
             //防止角色特写时候盖住技能,给一个深度偏移
             if (resID == "121001_1")
@@ -610,7 +610,7 @@ public class SkillEffectStage2Acion : BaseEffectAction
         playerAnimation.changeActionStatus(PlayerAniConifg.actionStatus.ATTACK);
 
 
-        NGUITools.AddChild(this.effectLayer, skillView);
+        NGUITools.AddChild(this.effectLayer, skillView, false);
 
         this.skillView.transform.position = this.releasePlayer.transform.position;
 
@@ -697,7 +697,7 @@ public class SkillEffectStage3Acion : BaseEffectAction
         animation.DefaultClipId = animation.GetClipIdByName(GetSkillEffectResID());
         animation.SetFrame(0);
 
-        NGUITools.AddChild(this.effectLayer, skillOBJ);
+        NGUITools.AddChild(this.effectLayer, skillOBJ, false);
         skillOBJ.transform.position = TargetPos;
         string resID = GetSkillEffectResID();
         //special rate
