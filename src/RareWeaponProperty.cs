@@ -127,8 +127,8 @@ public class RareWeaponProperty : MonoBehaviour
         nPowerLabel.text = power_sunny.ToString();
         nActiveConditionLabel.text = ActivConditionString(resp, activecfg, allresp);
 
-        // This keeps the last weapon with state 1. If none has state 1, index 0 is used, so
-        // god_weapons must not be empty.
+        // This finds the last weapon with state 1, or index 0 if none has state 1; the property
+        // text and level label below use the selected weapon instead.
         int id = 0;
         for (int i = 0; i < allresp.god_weapons.Length; i++)
         {
@@ -137,7 +137,7 @@ public class RareWeaponProperty : MonoBehaviour
                 id = i;
             }
         }
-        GodWeaponInfo oldresp = allresp.god_weapons[id];
+        GodWeaponInfo oldresp = resp;
         int lv = oldresp.lv + oldresp.stage * 10;
         // Level 0 has no practice config row, so the lookup falls back to level 1.
         if (lv == 0)

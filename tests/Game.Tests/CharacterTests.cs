@@ -316,6 +316,21 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void RareWeaponLevelLabelShowsTheSelectedWeapon()
+	{
+		const string view = "Map/uiLayer/RareComPanel/weaponView/";
+		GameRun.ToTown(Script);
+		GameRun.Capture();
+		GameRun.Until(() => false, 300);
+		// The frost blade (level 1 of 3) is shown first; the fire spear after it is active too, at its top level.
+		Press(Buttons + "#10/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label(view + "nRareProperty/nMoneyLabel") == "[00ff00]150/100"));
+		Assert.Equal("[b]frost blade", GameRun.Label(view + "nRareInfo/nNameLabel"));
+		Assert.Equal("[e99201]神兵等级: [-][f3eeb4]零阶一级[-][00ff00] → (零阶二级)[-]", GameRun.Label(view + "nRareProperty/nLevelLabel"));
+		UIManager.instance.CloseUIPanel("UI/Prefab/RareEquip/RareComPanel");
+	}
+
+	[Fact]
 	public void RareWeaponIsActivatedOnceTheWeaponBeforeItIsUp()
 	{
 		const string view = "Map/uiLayer/RareComPanel/weaponView/";
