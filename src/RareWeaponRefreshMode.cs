@@ -52,8 +52,8 @@ public class RareWeaponRefreshMode : MonoBehaviour
                 if (page.isActive)
                 {
                     RefreshType = page.nYustype;
-                    // isGoodsHave is set only when the config lists an item cost, so a config
-                    // without one keeps whatever earlier call last set it.
+                    // isGoodsHave is true when the config lists no item cost, otherwise it
+                    // reflects the item count checked by the last SetInfo call.
                     isCanRefresh = page.isCanRefrsh & isGoodsHave;
                     isShow = false;
                     break;
@@ -108,6 +108,7 @@ public class RareWeaponRefreshMode : MonoBehaviour
         nKeepBt.gameObject.SetActive(_isCanKeep);
         // Only the first entry of costGoods is shown and checked. Any further entries are ignored
         // here.
+        isGoodsHave = true;
         if(cfg.costGoods.Count > 0)
         {
             if (!nCommonItem)
