@@ -255,6 +255,7 @@ public class RedPointNode
         hintType = HintType.Once;
 
         updateViewStatus();
+        update();
     }
 }
 
