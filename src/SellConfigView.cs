@@ -144,6 +144,7 @@ public class SellConfigView : UIViewBase, IViewDataUpdate {
         mItemList = itemlist;
         int count = mItemList.Count;
         maxpage = SimpleCalculator.CalMaxPage(count, pageLength);
+        currentPage = Math.Max(1, Math.Min(currentPage, maxpage));
         ShowStoragePage(currentPage);
         InitPageTogList(maxpage);
     }
