@@ -289,6 +289,10 @@ public class ServerInfoConfig : SDKInterface<ServerInfoConfig>
                 //载入所有模型
                 foreach (XmlNode m in serverNode.ChildNodes)
                 {
+                    if (m.Attributes == null)
+                    {
+                        continue;
+                    }
                     DaltaVo.LogError("@LoadXML4111");
                     DataModule module = DataModule.Create(m.Name);
                     DaltaVo.LogError("@LoadXML4112");
