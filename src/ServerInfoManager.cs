@@ -314,10 +314,13 @@ public class ServerInfoManager
         for (int i = serverListResp.server_list.Length - 1; i >= 0; i--)
         {
             ServerInfo info = serverListResp.server_list[i];
-            if (info != null && info.status == 5 && infos.Count == 3)
+            if (info != null && info.status == 5)
             {
                 infos.Add(info);
-                break;
+                if (infos.Count == 3)
+                {
+                    break;
+                }
             }
         }
 
