@@ -58,6 +58,7 @@ public class SettingManager
         set
         {
             PlayerPrefs.SetString("version",value);
+            _version = value;
         }
     }
 
