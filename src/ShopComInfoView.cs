@@ -428,8 +428,8 @@ public class ShopComInfoView : MonoBehaviour
             nCurrencyObj.gameObject.SetActive(true);
             int num = 0;
             // Currency rows are reused by index and created only when this shop lists more
-            // currencies than any shop before. A currency name not matched below adds no value,
-            // which leaves valueList shorter than nameList.
+            // currencies than any shop before. A currency name not matched below takes its balance
+            // from the player's money lookup, so valueList stays as long as nameList.
             for (int i = 0; i < shopcfg.showCurrencys.Count; i++)
             {
                 var option = default(CurrencyOption);
@@ -462,6 +462,8 @@ public class ShopComInfoView : MonoBehaviour
                     valueList.Add(data.cross_fight_point);
                 else if (shopcfg.showCurrencys[i] == "clash_point")
                     valueList.Add(data.clash_point);
+                else
+                    valueList.Add((int)PlayerManager.instance.GetPlayerMoney(shopcfg.showCurrencys[i]));
                 num = i;
             }
             // num is the last index filled, so rows past it are hidden. With no listed currencies
