@@ -80,7 +80,11 @@ public class ShopComPanel : Panel
         if (index != -1)
         { 
             currentObj = go;
-            nShopView.SetInfo(shopRespList[allIndexDic[index]], isDys);
+            int respIndex = shopRespList.FindIndex((e) => e.shop_id == btnshopid[index]);
+            if (respIndex != -1)
+            {
+                nShopView.SetInfo(shopRespList[respIndex], isDys);
+            }
         }
     }
 
