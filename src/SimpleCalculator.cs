@@ -118,6 +118,10 @@ static class SimpleCalculator
             else if (k > Tan60)
             {
                 tDirection = direction + 2;
+                if (tDirection > CommonDirection.NORTHWEST)
+                {
+                    tDirection -= 8;
+                }
             }
         }
         
