@@ -72,6 +72,10 @@ public class DailyFirstRechargeView : UIViewBase {
     public void SetInfo()
     {
         List<ActInfo> tmplist = SortTheResp(Resp);
+        for (int j = tmplist.Count; j < nItemList.Count; j++)
+        {
+            nItemList[j].gameObject.SetActive(false);
+        }
         if (tmplist.Count <= 0)
             return;
         // If any visible entry is claimable (1) or claimed (2), every row gets misHasDone, which

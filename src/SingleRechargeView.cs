@@ -74,8 +74,12 @@ public class SingleRechargeView : UIViewBase
 
     public void SetInfo()
     {
-        // An empty filtered list returns early, leaving rows from an earlier call as they were.
+        // Rows beyond the filtered list are hidden; an empty filtered list then returns early.
         List<ActInfo> tmplist = SortTheResp(Resp);
+        for (int j = tmplist.Count; j < nItemList.Count; j++)
+        {
+            nItemList[j].gameObject.SetActive(false);
+        }
         if (tmplist.Count <= 0)
             return;
     
