@@ -21,6 +21,11 @@ public class SpeakerIconView : MonoBehaviour {
         EventManager.instance.AddEventListener(EventManager.instance, "UPDATE_PLAYER_INFO", OnPlayerInfoChange);
     }
 
+    void OnDestroy() {
+        EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", OnBackPackChange);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "UPDATE_PLAYER_INFO", OnPlayerInfoChange);
+    }
+
     void UpdateTipsView() {
         TxtSpeakerTips.gameObject.SetActive(PlayerManager.me.vip < 4);
     }
