@@ -77,6 +77,10 @@ public class BossActView : Panel
     public void SetInfo()
     {
         List<MountActivityInfo>  ListForCal = SortTheResp(Resp);
+        for (int j = 0; j < nItemList.Count; j++)
+        {
+            nItemList[j].gameObject.SetActive(false);
+        }
 
         if (ListForCal.Count <= 0)
         { 
@@ -87,8 +91,8 @@ public class BossActView : Panel
             KillBossActivityCfg tempCfg = ManagerTemplate<NewActivityManager>.instance.GetCfgByid(ListForCal[i].id);
             if (tempCfg == null)
             {
-                // A row with no config is skipped, but its index is still used, so its slot keeps
-                // whatever it showed before.
+                // A row with no config is skipped, but its index is still used, so its slot stays
+                // hidden.
                 continue;
             }
             UnityEngine.GameObject t_go_desitem = null;

@@ -80,6 +80,10 @@ public class StoneActView : UIViewBase
     public void SetInfo()
     {
         List<MountActivityInfo> ListForCal = SortTheResp(Resp);
+        for (int j = 0; j < nItemList.Count; j++)
+        {
+            nItemList[j].gameObject.SetActive(false);
+        }
 
         if (ListForCal.Count <= 0)
         {

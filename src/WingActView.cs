@@ -85,13 +85,16 @@ public class WingActView : UIViewBase {
 	public void SetInfo()
 	{
 		List<MountActivityInfo> list = SortTheResp (Resp);
+		for (int j = 0; j < nItemList.Count; j++) {
+			nItemList [j].gameObject.SetActive (false);
+		}
 		if (list.Count <= 0) {
 			return;
 		}
 		for (int i=0; i<list.Count;i++) {
 			Config.FbRewardCfg nFbRewardCfg = ManagerTemplate<MountManager>.instance.GetFeedBackActRewardCfgByid (list [i].id);
-			// A missing reward config skips the index, leaving a gap and any old row at that index
-			// unchanged.
+			// A missing reward config skips the index, leaving a gap: the row at that index stays
+			// hidden.
 			if (nFbRewardCfg == null)
 				continue;
 			GameObject _go = null;
