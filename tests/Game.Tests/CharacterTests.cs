@@ -179,21 +179,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void TheGemStoresGemsShowTheirColour()
-	{
-		const string panel = "Map/uiLayer/GemPanel/";
-		GameRun.ToTown(Script);
-		GameRun.Capture();
-		GameRun.Until(() => false, 300);
-		Press(Buttons + "#4/btnFunction");
-		// The gem store's first ruby (location 1), with its colour sprite.
-		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gStorage/grid/slot0/txtGemName") == "ruby"));
-		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot0/spGemColor") != null));
-		GameRun.Click(panel + "btnClose");
-	}
-
-	[Fact]
-	public void TheWornGemsPowerCountsItsServerProperties()
+	public void TheGemPanelShowsTheStoresColoursAndTheWornGemsServerProperties()
 	{
 		const string panel = "Map/uiLayer/GemPanel/";
 		// The worn ruby (level 1) with a server property, max_def 20: 10 more power.
@@ -205,6 +191,9 @@ public class CharacterTests
 		Press(Buttons + "#4/btnFunction");
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtExp") == "10/100"));
 		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gemInfoView/txtPower") == "12"));
+		// The gem store's first ruby (location 1), with its colour sprite.
+		Assert.True(GameRun.Until(() => GameRun.Label(panel + "gStorage/grid/slot0/txtGemName") == "ruby"));
+		Assert.True(GameRun.Until(() => GameRun.Shown(panel + "gStorage/grid/slot0/spGemColor") != null));
 		GameRun.Click(panel + "btnClose");
 	}
 
