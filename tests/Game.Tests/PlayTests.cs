@@ -112,9 +112,10 @@ public class PlayTests
 		Assert.True(GameRun.Until(() => Label(daily, "buyTimes") == "[b][00ff12]可购买次数:[ff0000]0[-]环[-]"));
 		Press(daily, "btnAward1");
 		Assert.True(GameRun.Until(() => tasks.DailyTaskCounts == 0));
-		// Requests but the heartbeat, which goes out on its own every 100 frames, and the speed-up
-		// report (13110), which TimeManager sends on its own when frames outrun the server's clock.
-		System.Func<int> requests = () => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv (?!10006 |13110 )").Count;
+		// Requests but the heartbeat, which goes out on its own every 100 frames, the speed-up
+		// report (13110), which TimeManager sends on its own when frames outrun the server's clock,
+		// and the hero's move sync (12002), which a walk begun earlier in the town sends on its own.
+		System.Func<int> requests = () => System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv (?!10006 |13110 |12002 )").Count;
 		int sent = requests();
 		Press(daily, "btnAward2");
 		Assert.True(GameRun.Until(() => Label("UI/Prefab/VIP/VipPriDialog", "tips1") == "[b][fff600]vip等级不足，无法一键完成"));
