@@ -139,7 +139,8 @@ public class TradeTests
 		GameRun.Click(UI + "ActivityPanel/sevenDaysPage/btnJumpTimeSales");
 		string row = UI + "CheaPanel/tempCheaOb(Clone)";
 		Assert.True(GameRun.Until(() => GameRun.Label(row + "/ItemEndJie") == "100"));
-		Assert.Contains("recv 46000 MallShoplistReq {\"type\":5}", GameRun.Printed());
+		// A list held from before may show its rows before the server's thread prints this request.
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 46000 MallShoplistReq {\"type\":5}")));
 		Assert.Equal("[00ff00]限购99次", GameRun.Label(row + "/ItemChiShu"));
 		Assert.True(GameRun.Until(() => GameRun.Label(row + "#2/ItemEndJie") == "5000"));
 		GameRun.Until(() => false, 5);
