@@ -683,7 +683,7 @@ public class CommonItemSlot : UIViewBase
 	/// </summary>
 	public void ItemisCD(float time)
 	{
-		base.CancelInvoke();
+		base.CancelInvoke("UpdateCDValue");
 		this.mPrecet = time * 1000f / (float)this.mitem.itemcfg.cd;
 		this.spItemCd.fillAmount = this.mPrecet;
 		ManagerTemplate<AniResManager>.instance.SetItemIconWithColor(this.spItemCd, this.mitem.itemcfg.icon, new Color(0.1764706f, 0.007843138f, 0.007843138f));
@@ -698,7 +698,7 @@ public class CommonItemSlot : UIViewBase
 		this.spItemCd.fillAmount -= this.mPrecet / 100f;
 		if (this.spItemCd.fillAmount <= 0f)
 		{
-			base.CancelInvoke();
+			base.CancelInvoke("UpdateCDValue");
 		}
 	}
 
