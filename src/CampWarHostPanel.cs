@@ -22,16 +22,17 @@ public class CampWarHostPanel : Panel
 
         // Builds the camp siege page at once so the default tab has content before any click.
         OnClickCampWar(null);
-        RefreShineC(null);
-        RefreShineG(null);
     }
 
     // Listeners are added in OnEnable and removed in OnDisable, so a panel that is disabled and
-    // enabled again keeps getting these refreshes.
+    // enabled again keeps getting these refreshes; the hints are refreshed on each enable, since a
+    // stage change while the panel was closed went unheard.
     void OnEnable()
     {
         EventManager.instance.AddEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreShineC);
         EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreShineG);
+        RefreShineC(null);
+        RefreShineG(null);
     }
 
     void OnDisable()
