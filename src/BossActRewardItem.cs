@@ -80,6 +80,11 @@ public class BossActRewardItem : MonoBehaviour
             }
         }
 
+        for (int j = ictr; j < nRewardsGood.Count; j++)
+        {
+            nRewardsGood[j].gameObject.SetActive(false);
+        }
+
         string strColor = string.Empty;
         // The claim button is disabled when a_state is 1 or 5, or p_state is 0 or 2. Claimable
         // tiers get green text.
