@@ -83,6 +83,11 @@ public class MountActRewardItem : MonoBehaviour
             }
         }
 
+        for (int k = j; k < nRewardsGood.Count; k++)
+        {
+            nRewardsGood[k].gameObject.SetActive(false);
+        }
+
         string tempstr = string.Empty;
         // Claiming is blocked for a_state 1 or 5 and for p_state 0 or 2. Green progress text means
         // the reward can be claimed, or has been claimed below.
