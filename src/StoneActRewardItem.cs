@@ -78,6 +78,10 @@ public class StoneActRewardItem : MonoBehaviour
 
 
         }
+        for (int k = j; k < nRewardsGood.Count; k++)
+        {
+            nRewardsGood[k].gameObject.SetActive(false);
+        }
         string tempstr = string.Empty;
         // Disabled by default. It is enabled only when the activity is not in a_state 1 or 5 and
         // claims remain. Red text marks an ended activity.
