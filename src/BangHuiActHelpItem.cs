@@ -86,6 +86,10 @@ public class BangHuiActHelpItem : MonoBehaviour
                 }
             }
         }
+        for (int k = reardcount; k < nRewardsGood.Count; k++)
+        {
+            nRewardsGood[k].gameObject.SetActive(false);
+        }
         string color = string.Empty;
         // State 0 is unfinished and state 2 already claimed, so the button is only enabled for
         // state 1.
