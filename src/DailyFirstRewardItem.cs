@@ -98,6 +98,10 @@ public class DailyFirstRewardItem : MonoBehaviour {
                 }
             }    
         }
+        for (int k = count; k < nRewardsGood.Count; k++)
+        {
+            nRewardsGood[k].gameObject.SetActive(false);
+        }
         // The recharge button is disabled when a_state is 1 or 5 or any entry is already claimable
         // or claimed.
         if (_respinfo.a_state == 1 || _respinfo.a_state == 5 || isHasDone)
