@@ -644,6 +644,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40047, OnGetManorWarRank);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40048, OnGetManorWarHpUpdate);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40049, OnGetManorWarInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40056, OnGetManorWarReady);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40045, OnGetManorStage);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40015, OnGetAppliedPlayerComp);
 
