@@ -613,6 +613,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12903, WorldBossRewardResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
         
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineStateResp, GoldenMineState);
