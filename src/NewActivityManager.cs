@@ -379,6 +379,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
 
         //找回
         ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.FIND_BACK_ACT_RESP, OnFindBackResp);
+        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.OPEN_SERVER_EXP_HANG_STATE_RESP, OnFindBackStateResp);
 
         ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_BREAK_EGG_RESP, updateBreakEggTimes);
 
