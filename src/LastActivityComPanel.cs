@@ -135,8 +135,9 @@ public class LastActivityComPanel : Panel
     public override void _FunPanel(string funType)
     {
         // funType is a tab index into the current lists, so it has to account for the first tab
-        // having been removed.
-        int tab = int.Parse(funType);
+        // having been removed; a view path names its tab wherever it now sits.
+        int tab;
+        if (!int.TryParse(funType, out tab)) tab = getKeyIndex(funType);
         for (int i = 0; i < btnList.Count; ++i)
         {
             btnList[i].GetComponent<UIToggle>().value = i == tab;

@@ -71,14 +71,14 @@ public class RechargeItem : MonoBehaviour
         {
             CloseParam closeParam1 = new CloseParam();
             closeParam1.name = "UI/Prefab/Recharge/RechargePanel";
-            ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "4", 37, closeParam1, 100);
+            ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "UI/Prefab/Activity/Page/InvestPanel", 37, closeParam1, 100);
             return;
         }
         if (_type == RechargeItem.YueKa)
         {
             CloseParam closeParam = new CloseParam();
             closeParam.name = "UI/Prefab/Recharge/RechargePanel";
-            ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "4", 37, closeParam, 100);
+            ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "UI/Prefab/Activity/Page/InvestPanel", 37, closeParam, 100);
             return;
         }
         // Uses the index from Init; card and custom tiles were given -1 and never reach this line.

@@ -117,14 +117,14 @@ public class RechargeView : Panel
     {
         CloseParam closeParam = new CloseParam();
         closeParam.name = "UI/Prefab/Recharge/RechargePanel";
-        ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "4", 0, closeParam, 100);
+        ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "UI/Prefab/Activity/Page/InvestPanel", 0, closeParam, 100);
     }
 
     private void OnShowVipYueKaInfo(GameObject go)
     {
         CloseParam closeParam = new CloseParam();
         closeParam.name = "UI/Prefab/Recharge/RechargePanel";
-        ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "4", 0, closeParam, 100);
+        ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "UI/Prefab/Activity/Page/InvestPanel", 0, closeParam, 100);
     }
 
     // <summary>

@@ -73,7 +73,7 @@ public class VipManager : ManagerTemplate<VipManager>
 			if(isNeedComeBack)
 			{
 				close.name = "UI/Prefab/LastActivity/LastActivityComPanel";
-				close.funEx = "4";
+				close.funEx = "UI/Prefab/Activity/Page/InvestPanel";
 			}
 			else
 			{
