@@ -65,11 +65,12 @@ public class ShopComPanel : Panel
         if (index != -1)
         {
             currentObj = go;
-            // Buttons not mapped in the last Refresh, or mapped past the current list, leave the
-            // view unchanged.
-            if (allIndexDic.ContainsKey(index) && shopRespList.Count > allIndexDic[index])
+            // Buttons not mapped in the last Refresh leave the view unchanged; the shop is found by
+            // its id, as UpdateContent may have rebuilt shopRespList since.
+            int respIndex = allIndexDic.ContainsKey(index) ? shopRespList.FindIndex((e) => e.shop_id == btnshopid[index]) : -1;
+            if (respIndex != -1)
             {
-                nShopView.SetInfo(shopRespList[allIndexDic[index]]);
+                nShopView.SetInfo(shopRespList[respIndex]);
             }
         }
     }
