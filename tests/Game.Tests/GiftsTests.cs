@@ -100,7 +100,7 @@ public class GiftsTests
 		// As a claim's reply opens it (GiftProxy): without the first top-up tab, every tab one up.
 		UIManager.instance.ShowUIPanel("UI/Prefab/LastActivity/LastActivityComPanel", true, "0", 0, null, 100);
 		UIButton card = null, rebate = null;
-		Assert.True(GameRun.Until(() =>
+		System.Func<bool> tabs = () =>
 		{
 			GameObject p = GameRun.Shown(UI + "LastActivityComPanel");
 			if (p == null) return false;
@@ -110,9 +110,17 @@ public class GiftsTests
 				if (b.mLabel.text == "充值返利") rebate = b;
 			}
 			return card != null && rebate != null;
-		}));
+		};
+		Assert.True(GameRun.Until(tabs));
 		Assert.True(GameRun.Until(() => (int)card.hint.status == 1));
 		Assert.Equal(0, (int)rebate.hint.status);
+		// The recharge panel's year card tile chooses the card tab, not the one now at its old index.
+		GameRun.Click("Map/birthPos/playerInfoMenuGroup/btnCharge");
+		string tile = UI + "RechargePanel/items/parent/itemTemplate(Clone)";
+		Assert.True(GameRun.Until(() => GameRun.Shown(tile) != null && GameRun.Shown(tile).GetComponent<UIEventListener>() != null));
+		GameRun.Click(tile);
+		Assert.True(GameRun.Until(() => tabs() && card.GetComponent<UIToggle>().value && card.gameObject.activeInHierarchy));
+		Assert.False(rebate.GetComponent<UIToggle>().value);
 		UIManager.instance.CloseUIPanel("UI/Prefab/LastActivity/LastActivityComPanel");
 	}
 }
