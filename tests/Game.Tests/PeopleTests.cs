@@ -210,9 +210,10 @@ public class PeopleTests
 		GameRun.Click(Ui + "InstantMessagePanel/btnClearList");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && GameRun.Shown(Ui + "InstantMessageButton") == null));
 
+		// The accept's request is printed by the server on its own time.
+		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 16001 FriendAddReq {\"ids\":[2004]}")));
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 16013 FriendRecommendReq", printed);
-		Assert.Contains("recv 16001 FriendAddReq {\"ids\":[2004]}", printed);
 		Assert.Contains("recv 16000 FriendFindReq {\"name\":\"Bram\"}", printed);
 		Assert.Contains("recv 16001 FriendAddReq {\"ids\":[2002]}", printed);
 		Assert.Contains("recv 16002 FriendSelectReq", printed);
