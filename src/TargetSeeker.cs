@@ -42,9 +42,8 @@ public class TargetSeeker : MonoBehaviour {
 
 	void FindFightTarget(){
 		selectedTargetVO = FightManager.instance.selectedTargetVO;
-		// Retarget when there is no selection, or when the selection is invalid and does not match
-		// the task monster.
-		if(selectedTargetVO == null || (IsInValidPlayerVO(selectedTargetVO) && !IsValidTaskTarget(selectedTargetVO))) {
+		// Retarget when there is no selection, or when the selection is invalid.
+		if(selectedTargetVO == null || IsInValidPlayerVO(selectedTargetVO)) {
 			GameObject target = findTarget ();
 			if(target != null){
 				FightManager.instance.SetSelectedAvatar (target.GetComponent<PlayerVO>());
