@@ -113,7 +113,8 @@ public class TaskAwardItem : UIViewBase
 
         if (TxtName != null)
         {
-            TxtName.text = showInfo.name;
+            if (showInfo.name != null)
+                TxtName.text = showInfo.name;
             TxtName.gameObject.SetActive(IsShowName);
         }
 
