@@ -210,12 +210,16 @@ public class TaskManager : ManagerTemplate<TaskManager>
 	private void OnPlayerEnteredScene(params object[] args)
 	{
 		DaltaVo.LogError("OnPlayerEnteredScene", string.Empty);
-		// Assumes the active id still resolves to a task with a config and at least one target.
+		// Assumes a task the active id resolves to has a config and at least one target.
 		if (ActiveTaskID == 0)
 		{
 			return;
 		}
 		NetProtocol.TaskInfo taskInfo = getTaskInfo(ManagerTemplate<TaskManager>.instance.ActiveTaskID);
+		if (taskInfo == null)
+		{
+			return;
+		}
 		Config.Taskcfg taskDetail = GetTaskDetail((int)taskInfo.tid);
 		int taskTargettype = taskDetail.target[0].type;
 
@@ -351,6 +355,10 @@ public class TaskManager : ManagerTemplate<TaskManager>
 			return;
 		}
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(ManagerTemplate<TaskManager>.instance.ActiveTaskID);
+		if (taskInfo == null)
+		{
+			return;
+		}
 		// Status 0 and 2 open the dialog. In status 1, type 2 opens the dialog and types 1, 3 and
 		// 4 start using a skill.
 		if (taskInfo.status == 0 || taskInfo.status == 2)
@@ -1021,6 +1029,10 @@ public class TaskManager : ManagerTemplate<TaskManager>
 			return null;
 		}
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(ActiveTaskID);
+		if (taskInfo == null)
+		{
+			return null;
+		}
 		return ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 	}
 	//获取某个任务的信息
