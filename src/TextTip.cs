@@ -9,8 +9,17 @@ internal class TextTip : MonoBehaviour
     public UISprite BG;
     public UILabel contentLab;
 
+    private bool _listening;
+
     private void Start()
     {
+        _Listen();
+    }
+
+    private void _Listen()
+    {
+        if (_listening) return;
+        _listening = true;
         EventManager.instance.AddEventListener(EventManager.instance, "TOUCH_UI", _RemoveTips);
     }
 
@@ -18,6 +27,7 @@ internal class TextTip : MonoBehaviour
     {
         // Unregisters before recycling so a reused instance does not stay subscribed twice.
         EventManager.instance.RemoveEventListener(EventManager.instance, "TOUCH_UI", _RemoveTips);
+        _listening = false;
         Pool.Recycle(gameObject);
     }
 
@@ -25,6 +35,7 @@ internal class TextTip : MonoBehaviour
     {
         var t = Pool.Get("UI/Prefab/Common/TextTip", parent);
         TextTip tip = t.GetComponent<TextTip>();
+        tip._Listen();
         tip.contentLab.text = text;
         tip.BG.width = tip.contentLab.width + 40;
         tip.BG.height = tip.contentLab.height + 50;
