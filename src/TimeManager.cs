@@ -434,9 +434,10 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         H = (int)(time / 3600);
         M = (int)((time - H * 3600) / 60);
         S = (int)((time - H * 3600) % 60);
-        // Days are whole 24 h blocks. H is not reduced here, so 90000 s gives 1 day and 25 hours
+        // Days are whole 24 h blocks. H is then reduced to 0–23, so 90000 s gives 1 day and 1 hour
         // in the same string.
         int heji = H / 24;
+        H = H % 24;
         if(heji > 0)
         {
             addStr = OTManager.instance.GetOT("COMMON_DAY", new string[] { heji.ToString() });
@@ -509,6 +510,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         // This subtraction gives the same result as % 60 for non-negative input.
         S = (int)((time - H * 3600 - M * 60));
         int heji = H / 24;
+        H = H % 24;
         
 
         // Days are padded to two digits and placed before hours.
@@ -638,7 +640,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         DateTime dateTimeStart = DateTime.Parse("1970-1-1 8:00:00");
         DateTime dateTime = dateTimeStart.AddMilliseconds(time);
         DateTime dateTimeStart2 = DateTime.Parse("1970-1-1 8:00:00");
-        DateTime sdasd = dateTimeStart2.AddTicks(DateTime.Now.Ticks);
+        DateTime sdasd = dateTimeStart2.AddTicks(DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1).Ticks);
         if(ymdFormat == null)
         {
             ymdFormat = "MM月dd日";   
@@ -716,7 +718,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
             hourStr = "0";
         hourStr += hour.ToString();
 
-        string str = minuteStr + "分" + secondStr + "秒";
+        string str = (hour > 0 ? hourStr + "时" : string.Empty) + minuteStr + "分" + secondStr + "秒";
         return str;
     }
 
@@ -753,9 +755,15 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         // January and February are treated as months 13 and 14 for the formula. The result is in
         // the range 1–7.
         if (month == 1)
+        {
             month = 13;
-        if (month == 2)
+            year--;
+        }
+        else if (month == 2)
+        {
             month = 14;
+            year--;
+        }
         int week = (day + 2 * month + 3 * (month + 1) / 5 + year + year / 4 - year / 100 + year / 400) % 7 + 1;
         return week;
     }
