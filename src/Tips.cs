@@ -475,9 +475,9 @@ public class Tips : MonoBehaviour
 			{
 				if( txtTipsStrengthenProperty.text != string.Empty)
 				{
-                    // This branch reads nStoneSp.localSize, so it needs nStoneSp assigned whenever
-                    // other info and strengthen text are both shown.
-                    nLine_2.transform.localPosition = nLine_2.transform.localPosition - new Vector3(0, txtTipsProperty.printedSize.y + txtTipsRandomProperty.printedSize.y + txtTipsStrengthenProperty.printedSize.y + nStoneSp.localSize.y + 48, 0);
+                    // This branch reads nStoneSp.localSize when nStoneSp is assigned; without it no
+                    // gem strip height is added.
+                    nLine_2.transform.localPosition = nLine_2.transform.localPosition - new Vector3(0, txtTipsProperty.printedSize.y + txtTipsRandomProperty.printedSize.y + txtTipsStrengthenProperty.printedSize.y + (nStoneSp != null ? nStoneSp.localSize.y : 0) + 48, 0);
 				}
 				else
 				{
