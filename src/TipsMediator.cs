@@ -94,7 +94,7 @@ public class TipsMediator : PureMVC.Patterns.Mediator
 
     /// <summary>
     /// Rate limit per chatType. The first message of a type shows at once and stamps the time.
-    /// Later ones show only when more than 3 seconds have passed since that stamp; otherwise they
+    /// Later ones show only when more than 3 seconds have passed since the latest stamp; otherwise they
     /// wait in the shared queue.
     /// </summary>
     private void AddBBMsg(RespChatInfo respChatInfo)
@@ -112,10 +112,13 @@ public class TipsMediator : PureMVC.Patterns.Mediator
             }
             else
             {
-                // The stamp is never refreshed after the first message, so the gap is measured
-                // from that first show.
+                // The stamp is refreshed on each show, so the gap is measured
+                // from the latest show.
                 if (ManagerTemplate<TimeManager>.instance.CurLocalTimeSec() - bilibiliTimeStamp[posData.chatType] > 3)
+                {
+                    bilibiliTimeStamp[posData.chatType] = ManagerTemplate<TimeManager>.instance.CurLocalTimeSec();
                     showBBMsg(respChatInfo, posData);
+                }
                 else
                     BBMsgQueue.Enqueue(respChatInfo);
             }
