@@ -194,6 +194,8 @@ public class ToggleBase : UIViewBase
 		// Seeds the opposite value so the assignment below always runs the setter, rendering and,
 		// when startCheck is set, notifying the group.
 		isChecked = !startCheck;
+		if (startCheck && checkedDict.ContainsKey (group) && checkedDict [group] != this)
+			checkedDict [group].IsChecked = false;
 		IsChecked = startCheck;
 
 		isInit = true;
