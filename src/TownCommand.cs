@@ -104,7 +104,7 @@ public class TownCommand : SimpleCommand
         }
     }
 
-    private long lastActiveSkillID;
+    private static long lastActiveSkillID;
 
     private void OnUseSkillByIndex(int skillIndex)
     {
@@ -193,6 +193,7 @@ public class TownCommand : SimpleCommand
             if (lastActiveSkillID != useskill.mskillinfo.skill_id)
             {
                 GameObject.Destroy(myWatcher);
+                lastActiveSkillID = useskill.mskillinfo.skill_id;
                 TargetSeeker seeker = controlObject.AddComponent<TargetSeeker>();
                 seeker.SkillID = useskill.mskillinfo.skill_id;
             }
