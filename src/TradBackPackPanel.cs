@@ -70,12 +70,14 @@ public class TradBackPackPanel : Panel
 	}
 	/// <summary>
 	/// Looks the item up among filled slots only; if the id is not there, FindIndex returns -1 and
-	/// the indexer throws.
+	/// nothing is changed.
 	/// </summary>
 	public void PutTradeItemPack(long id)
 	{
 		List<UIStorageSlot> dd=storage.slotlist.FindAll(e=>e.slotItem!=null);
 		int index= dd.FindIndex(e=>e.slotItem.miteminfo.id==id);
+		if (index < 0)
+			return;
 		dd[index].iconMask.SetActive(false);
 	}
 	///整理按钮
