@@ -223,8 +223,11 @@ public class TurnBasedFightControl : MonoBehaviour
 
     public void Reset()
     {
-        // curIdelTime, curWaitTime, CurFightAction and NeededMove are not reset here.
+        // NeededMove is not reset here.
         IsStarted = false;
+        CurFightAction = null;
+        curIdelTime = 0;
+        curWaitTime = 0;
         IsArrivePosition = false;
         CurStepCount = 0;
         if (FightActionList != null)
