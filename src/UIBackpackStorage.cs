@@ -64,6 +64,10 @@ public class BackpackStorage : CommonStorage
     {
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "STORAGE_ONEKEY_SELL", OnkeySell);
     }
+    private void OnDestroy()
+    {
+        OnDestory();
+    }
     /// <summary>
     /// args[0] is a OneKeySellType button ID, and args[1] is a StorageState. Only weapons are
     /// considered. WHITE and GREEN match by quality, and ALTERNATE matches bound items for another
@@ -219,6 +223,7 @@ public class BackpackStorage : CommonStorage
         int storePagelenth = _itemlist.Count;
         pagecontroller.pageLength = slotlist.Count;
         pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelenth,pagecontroller.pageLength);
+        pagecontroller.currentPage = Mathf.Max(1, pagecontroller.maxpage);
 
         pagecontroller.UpdatePageTXT();
         ShowStoragePage(pagecontroller.maxpage);
