@@ -95,7 +95,7 @@ public class FakeStorage : CommonStorage
                     isFirst = false;
                     _slotlist[i].ResetSlot();
                 }
-                else if (i - loc < levellist.Count + 1)
+                else if (level < levellist.Count)
                 {
                     _slotlist[i].UpdateSlot(levellist[level]);
                     level++;
