@@ -128,6 +128,8 @@ public class UIItemStorage : MonoBehaviour
             }
         }
 
+        maxItemCount = Mathf.Max(maxItemCount, _curNumCell);
+
         if (template != null && _isNeedBuild)
         {
             for (int i = 1; i <= _curNumCell_2; ++i)
