@@ -565,13 +565,13 @@ public class UIManager : ManagerTemplate<UIManager>
                     return false;
                 }
                 // Only one queued panel is on screen at a time. isShowLevelPanelFinish is cleared
-                // here and set again only by WhenCloseShowLevelPanel or IsHasLevelPanelToShow.
+                // here and set again by WhenCloseShowLevelPanel, IsHasLevelPanelToShow, or ShowUIPanel
+                // when it refuses the panel.
                 if (isShowLevelPanelFinish) {
                     mIsShowLevelPanel = LPClass;
-                    // This removes the head of the sorted list, which may be a panel of lower
-                    // level value than LPClass. mIsShowLevelPanel still records LPClass as the one
-                    // being shown.
-                    mLevelPanelList.RemoveAt(0);
+                    // This removes LPClass from the sorted list, since mIsShowLevelPanel records
+                    // it as the one being shown.
+                    mLevelPanelList.Remove(LPClass);
                     isShowLevelPanelFinish = false;
                     return true;
                 }
@@ -614,14 +614,16 @@ public class UIManager : ManagerTemplate<UIManager>
                 else if (openEx == 21) {
                     TipsManager.ShowTip(3523);//江湖历练功能开放提示
                 }
+                ReleaseLevelPanel(panellevel);
                 return null;
             }
             // The name is checked only after the queue and unlock checks have run. An empty name
             // can therefore still be added to the priority queue.
-            if (name == string.Empty || name == null) return null;
+            if (name == string.Empty || name == null) { ReleaseLevelPanel(panellevel); return null; }
 
             if (!IsEntable)
 			{
+				ReleaseLevelPanel(panellevel);
 				return null;
 			}
 
@@ -632,6 +634,7 @@ public class UIManager : ManagerTemplate<UIManager>
 
             if (!isCanOpenPanel(name))
             {
+                ReleaseLevelPanel(panellevel);
                 return null;
             }
 
@@ -654,6 +657,14 @@ public class UIManager : ManagerTemplate<UIManager>
             }
         }
         return null;
+    }
+
+    private void ReleaseLevelPanel(int panellevel)
+    {
+        if (panellevel != 100)
+        {
+            isShowLevelPanelFinish = true;
+        }
     }
 
     private bool isCanOpenPanel(string name)
