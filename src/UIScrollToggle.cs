@@ -28,9 +28,10 @@ public class UIScrollToggle : MonoBehaviour {
 		{
 			if((int)nSortSubList[i].mEventObject == id)
 			{
-				// Selecting through the UIToggle fires the toggle's own handlers, just as a tap
-				// would.
+				// Selecting through the UIToggle fires only the toggle's own handlers, not the click
+				// listener, so HideTween is called here as a tap would call it.
 				nSortSubList[i].nBt.gameObject.GetComponent<UIToggle>().value = true;
+				HideTween (i);
 				break;
 			}
 		}
