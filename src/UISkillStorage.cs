@@ -36,7 +36,7 @@ public class UISkillStorage : MonoBehaviour {
     }
 
     public GameSkill Replace(int slot, GameSkill skill) {
-        if (slot < maxSkillCount)
+        if (slot >= 0 && slot < maxSkillCount)
         {
             GameSkill old = skills[slot];
             mSkills[slot] = skill;
