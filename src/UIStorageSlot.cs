@@ -205,7 +205,7 @@ public class UIStorageSlot : UIItemSlot
 						if(ShowSlot.spItemCd!=null)
 						{
 							ShowSlot.spItemCd.spriteName=string.Empty;
-							ManagerTemplate<ItemManager>.instance.ItemIsCD=new List<CommonItemSlot>();
+							ManagerTemplate<ItemManager>.instance.ItemIsCD.RemoveAll(s => s == null || s.Item == null);
 						}
 						int n=0;
 						foreach(CommonItemSlot slot in ManagerTemplate<ItemManager>.instance.ItemIsCD)
@@ -319,6 +319,10 @@ public class UIStorageSlot : UIItemSlot
 				{
 					iconCantUse.SetActive(true);
 				}
+			}
+			else
+			{
+				iconCantUse.SetActive(true);
 			}
 		}
 	}
