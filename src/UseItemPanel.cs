@@ -57,6 +57,10 @@ public class UseItemPanel : Panel
         {
            ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Backpack/UseItemPanel");
         }
+        else
+        {
+            UpdateUseItemInfo(mlastItem);
+        }
     }
     /// <summary>
     /// A duplicate is not queued twice; the display always shows the last item.
