@@ -79,6 +79,9 @@ public class WingActRewardItem : MonoBehaviour {
 			nRewardsGood [_rewardscount].gameObject.SetActive (true);
 			_rewardscount++;
 		}
+		for (int j = _rewardscount; j < nRewardsGood.Count; j++) {
+			nRewardsGood [j].gameObject.SetActive (false);
+		}
 		string stext = string.Empty;
 		// Button is disabled for a_state 1 or 5 and for p_state 0 or 2; green text is used only
 		// when claimable, and again when already claimed.
