@@ -102,12 +102,13 @@ public class WingData
             }
             if (Cfg.uplvCond.Count > 0)
             {
-                // Only the last required item decides isItemEnoug, since each pass overwrites it.
+                // Any required item that is short makes isItemEnoug false and ends the scan.
                 foreach (GoodsList gl in Cfg.uplvCond)
                 {
                     if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(gl.goodsId) < gl.num)
                     {
                         isItemEnoug = false;
+                        break;
                     }
                     else
                     {
