@@ -126,7 +126,7 @@ public class WingUpgradePanel : Panel
     private WingData tempWingdata;
 
     /// <summary>
-    /// Id of the wing whose texture was last loaded in PlayFun, so the texture is reloaded only
+    /// Id of the wing whose texture was last loaded by this panel, so the texture is reloaded only
     /// when the wing changes.
     /// </summary>
     private int mIdinfo;
@@ -365,6 +365,7 @@ public class WingUpgradePanel : Panel
         string str = "UI/Texture/WingImage/" + data.Cfg.panelImgId;
         Texture tex = Pool.GetPrefab(str) as Texture;
         texWing.mainTexture = tex;
+        mIdinfo = data.Cfg.id;
         MarkEquip.SetActive(WingManager.instance.CurWingID == data.Cfg.id);
 
         txtBindGold.text = data.Cfg.activeBindGold.ToString();
