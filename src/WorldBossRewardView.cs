@@ -35,6 +35,7 @@ public class WorldBossRewardView : Panel
         {
             itemViewList.ForEach((e) => e.UpdateView());
         }
+        btnGetAll.isEnabled = itemViewList.Exists((e) => e.CanGetReward());
     }
 
     //初始化伤害奖励列表接口
