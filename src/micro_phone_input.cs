@@ -58,12 +58,13 @@ public class MicroPhoneInput : SDKInterface<MicroPhoneInput>
         }
         // Stored before starting because the plugin answers asynchronously and RecordInitComp only
         // begins recording if the button is still held.
+        bool wasHeld = isRecordingState;
         isRecordingState = state;
         if (state)
         {
             StartRecord();
         }
-        else
+        else if (wasHeld)
         {
             StopRecord();
         }
@@ -84,7 +85,10 @@ public class MicroPhoneInput : SDKInterface<MicroPhoneInput>
             // Recording is cut off after RECORD_TIME (60) seconds even if the button is still
             // held.
             if (time > RECORD_TIME)
+            {
                 StopRecord();
+                isRecordingState = false;
+            }
         }
     }
 
