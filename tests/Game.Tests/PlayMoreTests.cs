@@ -95,4 +95,17 @@ public class PlayMoreTests
 		GameRun.Click(shortcut + "btnHideShow");
 		Assert.Equal(0, (int)System.Math.Round(GameRun.Shown(shortcut + "btnHideShow").transform.localEulerAngles.y));
 	}
+
+	[Fact]
+	public void TheSmithsTaskDialogNamesItsRewardItem()
+	{
+		const string item = "Map/uiLayer/TaskDialogPanel/poolViewItem/parent/itemTemplate(Clone)/";
+		// The welcome's walk to the smith opens the main task's dialog: its reward, an item with its name.
+		GameRun.ToTown("tests/data/play-more.json");
+		Assert.True(GameRun.Until(() => GameRun.Label(item + "TxtNumber") == "50"));
+		Assert.Equal("feather", GameRun.Label(item + "TxtName"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Task/TaskDialogPanel");
+		ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
+		ManagerTemplate<TaskManager>.instance.RemoveTaskDelay();
+	}
 }
