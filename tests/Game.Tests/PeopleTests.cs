@@ -69,6 +69,34 @@ public class PeopleTests
 		Assert.Contains("recv 15550 GoodsUseGoodsReq {\"id\":5001,\"num\":1}", GameRun.Printed());
 	}
 
+	/// A horn message (chat 10, horn 1) from Bram, as the chat proxy hands it to the banners.
+	static void Horn(string text)
+	{
+		PureMVC.Patterns.Facade.Instance.SendNotification(TipsNotes.ADD_BBMSG, new NetProtocol.RespChatInfo { chat_type = 10, horn_type = 1, content_type = 2, talk_player_id = 2002, talk_player_name = "Bram", to_player_name = "", sound_url = "", content = text, scene_list = new int[0], item_infos = new NetProtocol.ItemSnapshot[0], player_list = new NetProtocol.PlayerSnapshot[0] });
+	}
+
+	static bool Banner(string text)
+	{
+		return Enumerable.Range(1, 5).Any(n => Shows(Ui + (n == 1 ? "BiliBili" : "BiliBili#" + n), text));
+	}
+
+	[Fact]
+	public void AHornRightAfterAShownHornOfItsTypeWaitsForABannerToNearItsEnd()
+	{
+		GameRun.ToTown(Script);
+		// Each horn shown stamps its type; the next within 3 s of the last stamp waits in the queue
+		// until a banner nears its end (each banner tells it once, a second after it shows).
+		Horn("first horn");
+		Assert.True(GameRun.Until(() => Banner("first horn")));
+		GameRun.Until(() => false, 40);
+		Thread.Sleep(4100);
+		Horn("second horn");
+		Horn("third horn");
+		Assert.True(GameRun.Until(() => Banner("second horn")));
+		Assert.False(GameRun.Until(() => Banner("third horn"), 20));
+		Assert.True(GameRun.Until(() => Banner("third horn")));
+	}
+
 	[Fact]
 	public void TheChatPanelShowsTheHistorySendsOnTheWorldChannelAndByHorn()
 	{
