@@ -79,6 +79,25 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void BagOfANewLoginHearsTheQuickShopGreenToggleAlone()
+	{
+		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]3/3"));
+		// Logged in again: the first town's bag is gone and no longer hears the one-key toggles.
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		GameRun.Click(Bag + "btnQuickShop");
+		// The green toggle puts the green sword (ResolvecfgTbl: 2 stones) into the quick shop, once.
+		GameRun.Click(Shop + "toggle2");
+		Assert.Equal("[00ff00]2", GameRun.Label(Shop + "storage/slotgrid/template(Clone)/numberLabel"));
+		CloseFromBag("UI/Prefab/BackPack/QuickShopPanel");
+	}
+
+	[Fact]
 	public void WarehouseFromItsButtonTakesAGoodFromTheBagButNotIntoAFullBag()
 	{
 		const string Ware = "Map/uiLayer/WareHousePanel/nClone/WareHouseClonePanel/";
