@@ -98,6 +98,23 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void BagWithAllTenVipCellsOpensWholeAndItsQuickShopToggleChoosesTheSword()
+	{
+		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(300);
+		// All ten VIP cells bought: the locked cells past the level row's two (level 20) are filled
+		// without running past that row's list, so the bag's start goes on to hear the one-key toggles.
+		ItemManager.backpackInfo.vip_cell = 10;
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]3/3"));
+		GameRun.Click(Bag + "btnQuickShop");
+		GameRun.Click(Shop + "toggle2");
+		Assert.Equal("[00ff00]2", GameRun.Label(Shop + "storage/slotgrid/template(Clone)/numberLabel"));
+		CloseFromBag("UI/Prefab/BackPack/QuickShopPanel");
+	}
+
+	[Fact]
 	public void WarehouseFromItsButtonTakesAGoodFromTheBagButNotIntoAFullBag()
 	{
 		const string Ware = "Map/uiLayer/WareHousePanel/nClone/WareHouseClonePanel/";
