@@ -79,7 +79,7 @@ public class ItemsTests
 	}
 
 	[Fact]
-	public void BagOfANewLoginHearsTheQuickShopGreenToggleAlone()
+	public void BagOfANewLoginWithAllTenVipCellsAloneHearsTheQuickShopGreenToggle()
 	{
 		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
 		GameRun.ToTown(Script);
@@ -89,26 +89,13 @@ public class ItemsTests
 		// Logged in again: the first town's bag is gone and no longer hears the one-key toggles.
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(300);
-		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
-		GameRun.Click(Bag + "btnQuickShop");
-		// The green toggle puts the green sword (ResolvecfgTbl: 2 stones) into the quick shop, once.
-		GameRun.Click(Shop + "toggle2");
-		Assert.Equal("[00ff00]2", GameRun.Label(Shop + "storage/slotgrid/template(Clone)/numberLabel"));
-		CloseFromBag("UI/Prefab/BackPack/QuickShopPanel");
-	}
-
-	[Fact]
-	public void BagWithAllTenVipCellsOpensWholeAndItsQuickShopToggleChoosesTheSword()
-	{
-		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
-		GameRun.ToTown(Script);
-		PlayerLoopHost.Frames(300);
 		// All ten VIP cells bought: the locked cells past the level row's two (level 20) are filled
 		// without running past that row's list, so the bag's start goes on to hear the one-key toggles.
 		ItemManager.backpackInfo.vip_cell = 10;
 		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
 		Assert.True(GameRun.Until(() => GameRun.Label(Bag + "txtStorageUsage") == "[808080]3/3"));
 		GameRun.Click(Bag + "btnQuickShop");
+		// The green toggle puts the green sword (ResolvecfgTbl: 2 stones) into the quick shop, once.
 		GameRun.Click(Shop + "toggle2");
 		Assert.Equal("[00ff00]2", GameRun.Label(Shop + "storage/slotgrid/template(Clone)/numberLabel"));
 		CloseFromBag("UI/Prefab/BackPack/QuickShopPanel");
