@@ -4,6 +4,9 @@ namespace NetProtocol
 	{
 		public long id;
 		public short rank;
+		/// <summary>
+		/// A long, so guild damage is not capped at the int range.
+		/// </summary>
 		public long damage;
 		public string name;
 

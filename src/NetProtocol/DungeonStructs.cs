@@ -264,10 +264,10 @@ namespace NetProtocol
 
 	public class WordBossRankInfo
 	{
+		public short order;
 		/// <summary>
 		/// hurt is a long, so it can hold values beyond the int range.
 		/// </summary>
-		public short order;
 		public long hurt;
 		public string nick_name;
 
