@@ -510,7 +510,7 @@ public class MountManager : ManagerTemplate<MountManager>
             int cost = dms.bindGold[dms.bindGold.Count - 1];
             if (dms.bindGold.Count > nQMSR.times)
             {
-                cost = dms.bindGold[(int)nQMSR.times];
+                cost = dms.bindGold[nQMSR.times];
             }
 
             // The badge lights only if tries remain and the player has enough bind coin.
@@ -575,7 +575,7 @@ public class MountManager : ManagerTemplate<MountManager>
         {
             mountSoulDict[respone.souls.mount_id] = respone.souls;
         }
-        PureMVC.Patterns.Facade.Instance.SendNotification("TRAIN_MOUNT_VIEW_UPDATE", (object)respone.souls.mount_id);
+        PureMVC.Patterns.Facade.Instance.SendNotification("TRAIN_MOUNT_VIEW_UPDATE", respone.souls.mount_id);
     }
     PlayerChangeInt64[] mountSoulPublicAttribute = null;
 
@@ -859,8 +859,8 @@ public class MountManager : ManagerTemplate<MountManager>
             int costBindGold = 0;
             if (request.today_practice_times < cfg.bindGoldPerTime.Count)
             {
-                costGold = cfg.bindGoldPerTime[(int)request.today_practice_times];
-                costBindGold = cfg.goldPerTime[(int)request.today_practice_times];
+                costGold = cfg.bindGoldPerTime[request.today_practice_times];
+                costBindGold = cfg.goldPerTime[request.today_practice_times];
             }
             else
             {

@@ -327,7 +327,7 @@ namespace PrireLin.Managers
                             break;
                         case "crc":
                             // An empty crc becomes 0.
-                            version.crc = (uint)(string.IsNullOrEmpty(att.InnerText) ? 0 : uint.Parse(att.InnerText));
+                            version.crc = string.IsNullOrEmpty(att.InnerText) ? 0 : uint.Parse(att.InnerText);
                             break;
                         case "version":
                             version.version = int.Parse(att.InnerText.Replace(".", string.Empty));

@@ -189,7 +189,7 @@ namespace PrireLin.Net.Protocol
             if (item != null)
             {
                 int count = (ushort)ReadNumber(data, ref pos, 2);
-                IList list = type.IsArray ? (IList)Array.CreateInstance(item, count) : (IList)Activator.CreateInstance(type);
+                IList list = type.IsArray ? Array.CreateInstance(item, count) : (IList)Activator.CreateInstance(type);
                 for (int i = 0; i < count; i++)
                 {
                     object v = ReadValue(item, data, ref pos);

@@ -41,7 +41,7 @@ namespace PrireLin.Net.Sockets
                     // aligned.
                     if ((j + i) < n)
                     {                       
-                        long value = (int)dump[j + i];
+                        long value = dump[j + i];
                         // Pads to two digits; 0x0a prints "0a", not "a".
                         if (value < 16)
                         {
