@@ -308,12 +308,12 @@ public class MountTrainProxy : Proxy
     public override void OnRegister()
     {
         // Protocol 26010 is used both to send the practice request and to receive its reply.
-        ProtocolManager.instance.AddProtocolListent(26010, OnMountSoulPracticeBack);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(26010, OnMountSoulPracticeBack);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
     }
 
     void OnMountSoulPracticeBack(params object[] args)
@@ -339,7 +339,7 @@ public class MountTrainProxy : Proxy
         // Item3 is narrowed to a byte: 0 for single train, 1 for one-key train, as sent by
         // MountInfoView.
         req.type = (byte)triple.Item3;
-        ProtocolManager.instance.SendMessage(26010, req);
+        ProtocolManager.instance.SendMessage(CommandCode.MOUNT_SOUL_PRACTICE_REQ, req);
     }
 
 }
