@@ -109,7 +109,7 @@ public class MountManager : ManagerTemplate<MountManager>
     /// <summary>
     /// 更新神兵红点
     /// </summary>
-    public void UpdateRed(bool isTure = false)
+    public void UpdateRed(bool muteUnfinished = false)
     {
         int nNum = 0;
         MountShine_Feekback = false;
@@ -142,9 +142,9 @@ public class MountManager : ManagerTemplate<MountManager>
         else if (nNum < nMountActResp.activity_infos.Length)
         {
             // Unfinished entries light the badge only on the first response; on later updates
-            // isTure is true and the badge stays off.
+            // muteUnfinished is true and the badge stays off.
             int nnum = 1;
-            if (isTure)
+            if (muteUnfinished)
                 nnum = 0;
             else
                 nnum = 1;
@@ -177,7 +177,7 @@ public class MountManager : ManagerTemplate<MountManager>
     /// <summary>
     /// 更新仙翼阶位活动红点
     /// </summary>
-    public void UpdateRed_WingAct(bool isTure = false)
+    public void UpdateRed_WingAct(bool muteUnfinished = false)
     {
         int nNum = 0;
         WingShine_Feedback = false;
@@ -207,7 +207,7 @@ public class MountManager : ManagerTemplate<MountManager>
         else if (nNum < nWingActResp.activity_infos.Length)
         {
             int nnum = 1;
-            if (isTure)
+            if (muteUnfinished)
                 nnum = 0;
             else
                 nnum = 1;
@@ -220,9 +220,9 @@ public class MountManager : ManagerTemplate<MountManager>
     {
         // Whether a response was held before this one; the first response lights the badge for
         // unfinished entries, later ones do not.
-        bool nIsTure = !(null == nMountActResp);
+        bool hadResponse = !(null == nMountActResp);
         nMountActResp = args[1] as MountActivityInfoResp;
-        UpdateRed(nIsTure);
+        UpdateRed(hadResponse);
         UpdateShine_FeedBack();
     }
     /// <summary>
@@ -328,9 +328,9 @@ public class MountManager : ManagerTemplate<MountManager>
     //翅膀活动信息返回
     void OnGetWingActResp(params object[] args)
     {
-        bool nIsTure = !(null == nWingActResp);
+        bool hadResponse = !(null == nWingActResp);
         nWingActResp = args[1] as WingActInfoResp;
-        UpdateRed_WingAct(nIsTure);
+        UpdateRed_WingAct(hadResponse);
         UpdateShine_FeedBack();
     }
     //根据id获取坐骑印记的配置
