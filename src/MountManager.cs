@@ -14,7 +14,7 @@ public class MountManager : ManagerTemplate<MountManager>
 
     public MountGetResp MountInfo = null;
     public MountPracticeResp MountUpinfo = null;
-    int flag = 0;
+    int lastPropertyIndex = 0;
     public bool isUping = false;
     public int MountUpTimes = 0;
     public int ShowMountSoulId = 0;
@@ -1219,8 +1219,8 @@ public class MountManager : ManagerTemplate<MountManager>
         for (int i = 0; i < propertylist.Count; i++)
         {
             // Remembers the last index walked so the level row goes in the unit after the last
-            // property; an empty list leaves flag at its old value.
-            flag = i;
+            // property; an empty list leaves lastPropertyIndex at its old value.
+            lastPropertyIndex = i;
             p = propertylist[i];
             if (p == null)
             {
@@ -1258,8 +1258,8 @@ public class MountManager : ManagerTemplate<MountManager>
         // With no level requirements the level row always shows as met.
         if (cfg.reqPlayerLv.Count == 0)
         {
-            UnitList[flag + 1].gameObject.SetActive(true);
-            UnitList[flag + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]满足条件[-]");
+            UnitList[lastPropertyIndex + 1].gameObject.SetActive(true);
+            UnitList[lastPropertyIndex + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]满足条件[-]");
         }
         else
         {
@@ -1272,20 +1272,20 @@ public class MountManager : ManagerTemplate<MountManager>
                 {
                     if (cfg.reqPlayerLv[i].lv <= PlayerManager.me.lv)
                     {
-                        UnitList[flag + 1].gameObject.SetActive(true);
-                        UnitList[flag + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]" + cfg.reqPlayerLv[i].lv.ToString());
+                        UnitList[lastPropertyIndex + 1].gameObject.SetActive(true);
+                        UnitList[lastPropertyIndex + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]" + cfg.reqPlayerLv[i].lv.ToString());
                     }
                     else
                     {
-                        UnitList[flag + 1].gameObject.SetActive(true);
-                        UnitList[flag + 1].SetPropertyDirectly("等 级:  ", "[ff0000]" + cfg.reqPlayerLv[i].lv.ToString());
+                        UnitList[lastPropertyIndex + 1].gameObject.SetActive(true);
+                        UnitList[lastPropertyIndex + 1].SetPropertyDirectly("等 级:  ", "[ff0000]" + cfg.reqPlayerLv[i].lv.ToString());
                     }
                     break;
                 }
                 else
                 {
-                    UnitList[flag + 1].gameObject.SetActive(true);
-                    UnitList[flag + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]满足条件[-]");
+                    UnitList[lastPropertyIndex + 1].gameObject.SetActive(true);
+                    UnitList[lastPropertyIndex + 1].SetPropertyDirectly("等 级:  ", "[00ff2a]满足条件[-]");
                 }
             }
         }
