@@ -35,7 +35,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 				if (p.Key is Component) CopyComponent((Component)p.Key, (Component)p.Value, map);
 			if (src.activeSelf) root.SetActive(true);
-			return g != null ? (Object)root : (Object)map[c];
+			return g != null ? root : (Object)map[c];
 		}
 
 		static GameObject CreateTree(GameObject src, Transform parent, Dictionary<object, object> map)

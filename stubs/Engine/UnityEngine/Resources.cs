@@ -181,7 +181,7 @@ namespace UnityEngine
 						if (next == null) (next = new GameObject(part).transform).parent = at;
 						at = next;
 					}
-					object o = et == typeof(GameObject) ? at.gameObject : (object)(at.gameObject.GetComponent(et) ?? at.gameObject.AddComponent(et));
+					object o = et == typeof(GameObject) ? at.gameObject : at.gameObject.GetComponent(et) ?? at.gameObject.AddComponent(et);
 					if (list == null) { f.SetValue(c, o); return; }
 					list.Add(o);
 				}

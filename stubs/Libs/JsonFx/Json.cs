@@ -62,7 +62,7 @@ namespace JsonFx.Json
 						return items.ToArray();
 					case JTokenType.Integer:
 						object number = ((JValue)token).Value;
-						return number is long l && l >= int.MinValue && l <= int.MaxValue ? (object)(int)l : number;
+						return number is long l && l >= int.MinValue && l <= int.MaxValue ? (int)l : number;
 					default:
 						return ((JValue)token).Value;
 				}
