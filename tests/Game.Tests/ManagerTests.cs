@@ -1,4 +1,4 @@
-// Tests of the rules that jobs rest on in the game's managers (issue 9): the hero's money and
+// Tests of the rules that jobs rest on in the game's managers: the hero's money and
 // opened functions in PlayerManager, red point counts in RedPointManager, the recharge payment
 // answered by the SDK stand-in, and rows of the text and tips tables. Messages reach the managers
 // as ProtocolManager hands them on: the body encoded by the game's codec, then Receive(code, bytes).
