@@ -98,7 +98,7 @@ public static class Program
         }
         JToken body = message["body"];
         object value = type == null || body == null ? null : body.ToObject(type);
-        if (code == 10006)
+        if (code == NetProtocol.CommandCode.HEART_BEAT_RESP)
         {
             ((NetProtocol.HeartBeatResp)value).timestamp += (long)(DateTime.UtcNow - loaded).TotalMilliseconds;
         }

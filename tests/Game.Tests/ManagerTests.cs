@@ -69,14 +69,14 @@ public class ManagerTests : IDisposable
         PlayerManager pm = PlayerManager.instance;
         Assert.Equal(new[] { 100, 200, 300, 400, 50, 60, 70, 0 },
             new[] { "gold", "bind_gold", "coin", "bind_coin", "donate", "dnf", "honor", "no_such_money" }.Select(k => pm.GetPlayerMoney(k)));
-        Receive(13018, new PlayerChangeAttributeForInt64Resp { obj_id = 7, change_list = new[] {
+        Receive(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, new PlayerChangeAttributeForInt64Resp { obj_id = 7, change_list = new[] {
             new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 30 },
             new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.bind_coin, data = 5 } } });
         Assert.Equal(30, pm.GetPlayerMoney("gold"));
         Assert.Equal(5, pm.GetPlayerMoney("bind_coin"));
         Assert.Equal(200, pm.GetPlayerMoney("bind_gold"));
         // Another record's change is not the hero's.
-        Receive(13018, new PlayerChangeAttributeForInt64Resp { obj_id = 8, change_list = new[] { new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 999 } } });
+        Receive(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, new PlayerChangeAttributeForInt64Resp { obj_id = 8, change_list = new[] { new PlayerChangeInt64 { index = (byte)PlayerProperty.IntPropertyUpdateType.gold, data = 999 } } });
         Assert.Equal(30, pm.GetPlayerMoney("gold"));
     }
 
@@ -132,7 +132,7 @@ public class ManagerTests : IDisposable
         rp.regiestFuncNode(new FuncCfg { openIndex = myth }, func);
         Assert.False(func.gameObject.activeSelf);
         // The mystic shop's info raises its function button (MythManager), and so the root.
-        Receive(22000, new MysteriousShopInfoResp { refresh_cost_type = "gold", refresh_cost_value = 10, next_cd = 60 });
+        Receive(CommandCode.MYSTERIOUS_SHOP_INFO_RESP, new MysteriousShopInfoResp { refresh_cost_type = "gold", refresh_cost_value = 10, next_cd = 60 });
         Assert.True(func.gameObject.activeSelf);
         Assert.True(root.gameObject.activeSelf);
         rp.updateFuncUnitNode(myth, 0);
