@@ -197,37 +197,37 @@ public class PeopleTests
 	[Fact]
 	public void FriendsLookForAddBlessDeleteRecommendedAndTheInviteCode()
 	{
-		const string S = Ui + "SocialPanel/";
+		const string Friends = Ui + "SocialPanel/";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
 
 		// The Social function button opens the panel; looking for a name lists the server's finds.
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#2/btnFunction", Ui + "SocialPanel");
-		GameRun.Type(S + "SearchKeyWords", "Bram");
-		GameRun.Click(S + "addFriendPlane/btnLookFor");
-		Assert.True(GameRun.Until(() => Shows(S + "recommedDrogPanelObj", "Bram[-]") && Shows(S + "recommedDrogPanelObj", "Cara[-]")));
-		GameRun.Click(S + "recommedDrogPanelObj/recommedDrogBTTemplet(Clone)/btAddFriend");
-		Assert.True(GameRun.Until(() => !Shows(S + "recommedDrogPanelObj", "Bram[-]")));
+		GameRun.Type(Friends + "SearchKeyWords", "Bram");
+		GameRun.Click(Friends + "addFriendPlane/btnLookFor");
+		Assert.True(GameRun.Until(() => Shows(Friends + "recommedDrogPanelObj", "Bram[-]") && Shows(Friends + "recommedDrogPanelObj", "Cara[-]")));
+		GameRun.Click(Friends + "recommedDrogPanelObj/recommedDrogBTTemplet(Clone)/btAddFriend");
+		Assert.True(GameRun.Until(() => !Shows(Friends + "recommedDrogPanelObj", "Bram[-]")));
 
 		// The friend list (friends and enemies from one reply): bless the friend, delete the enemy.
-		GameRun.Click(S + "btnFriendList");
-		Assert.True(GameRun.Until(() => Shows(S + "drogPanelObj", "Bram")));
-		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/nBlessingBtn");
-		GameRun.Click(S + "btnEnermyList");
-		Assert.True(GameRun.Until(() => Shows(S + "drogPanelObj", "Eve")));
+		GameRun.Click(Friends + "btnFriendList");
+		Assert.True(GameRun.Until(() => Shows(Friends + "drogPanelObj", "Bram")));
+		GameRun.Click(Friends + "drogPanelObj/drogBTTemplet(Clone)/nBlessingBtn");
+		GameRun.Click(Friends + "btnEnermyList");
+		Assert.True(GameRun.Until(() => Shows(Friends + "drogPanelObj", "Eve")));
 		PlayerLoopHost.Frame(); // the new rows bind their buttons as they start
-		GameRun.Click(S + "drogPanelObj/drogBTTemplet(Clone)/btnCheckPlayer");
-		GameRun.Click(S + "clickEnemyPanel/btnDelete");
-		Assert.True(GameRun.Until(() => !Shows(S + "drogPanelObj", "Eve")));
+		GameRun.Click(Friends + "drogPanelObj/drogBTTemplet(Clone)/btnCheckPlayer");
+		GameRun.Click(Friends + "clickEnemyPanel/btnDelete");
+		Assert.True(GameRun.Until(() => !Shows(Friends + "drogPanelObj", "Eve")));
 
 		// The invite code from the server; a code that is no number is refused with a hint.
-		GameRun.Click(S + "btnInviteCode");
-		Assert.True(GameRun.Until(() => GameRun.Shown(S + "inviteCodePanelObj/myInviteCode").GetComponent<UIInput>().value == "1001"));
-		GameRun.Type(S + "inviteCodePanelObj/friendInviteCode", "abc");
-		GameRun.Click(S + "inviteCodePanelObj/btnSubmitInviteCode");
+		GameRun.Click(Friends + "btnInviteCode");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Friends + "inviteCodePanelObj/myInviteCode").GetComponent<UIInput>().value == "1001"));
+		GameRun.Type(Friends + "inviteCodePanelObj/friendInviteCode", "abc");
+		GameRun.Click(Friends + "inviteCodePanelObj/btnSubmitInviteCode");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "输入有误！"));
-		GameRun.Click(S + "btnClosePanel");
+		GameRun.Click(Friends + "btnClosePanel");
 
 		// The recommended friend (16013, asked as the panel opened) waits in the instant messages.
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
@@ -254,15 +254,15 @@ public class PeopleTests
 	[Fact]
 	public void PartyFromNearbyPlayersInviteApplyAssignKickAndQuit()
 	{
-		const string P = Ui + "PartyPanel/";
-		const string Near = P + "drogPanelObj/nearPlayerDrogBTTemplet(Clone)";
+		const string Party = Ui + "PartyPanel/";
+		const string Near = Party + "drogPanelObj/nearPlayerDrogBTTemplet(Clone)";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
 
 		// The Party function button; the nearby players from the server.
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
-		GameRun.Click(P + "btnNearPlayerToggle");
+		GameRun.Click(Party + "btnNearPlayerToggle");
 		Assert.True(GameRun.Until(() => Shows(Near + "#3", "Finn")));
 		PlayerLoopHost.Frame(); // the new rows bind their buttons as they start
 		// Inviting one without a team makes the party first (three members); Eve's team is applied to.
@@ -274,26 +274,26 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "The party is full"));
 
 		// The members: Cara is kicked, Bram made leader, then the party is left.
-		GameRun.Click(P + "btnTeamMsgToggle");
-		Assert.False(GameRun.Shown(P + "btnNearPlayerToggle").GetComponent<UIToggle>().value); // the tabs are one group
-		Assert.True(GameRun.Until(() => Shows(P + "memberlist/member3", "Cara")));
-		GameRun.Click(P + "memberlist/member3");
-		GameRun.Click(P + "btnKickMember");
-		Assert.True(GameRun.Until(() => GameRun.Shown(P + "memberlist/member3") == null && Shows(P + "memberlist/member2", "Bram")));
-		GameRun.Click(P + "memberlist/member2");
-		GameRun.Click(P + "btnAssignLeader");
+		GameRun.Click(Party + "btnTeamMsgToggle");
+		Assert.False(GameRun.Shown(Party + "btnNearPlayerToggle").GetComponent<UIToggle>().value); // the tabs are one group
+		Assert.True(GameRun.Until(() => Shows(Party + "memberlist/member3", "Cara")));
+		GameRun.Click(Party + "memberlist/member3");
+		GameRun.Click(Party + "btnKickMember");
+		Assert.True(GameRun.Until(() => GameRun.Shown(Party + "memberlist/member3") == null && Shows(Party + "memberlist/member2", "Bram")));
+		GameRun.Click(Party + "memberlist/member2");
+		GameRun.Click(Party + "btnAssignLeader");
 		Assert.True(GameRun.Until(() => PartyManager.instance.memberlist.Find(m => m.id == 2002).position == 1));
 		// No longer the leader: choosing Bram leaves the leader's buttons off (PartyMediator).
 		for (int i = 0; i < 10; i++) PlayerLoopHost.Frame(); // the panel's redraw after the lead's change
-		Assert.False(GameRun.Shown(P + "memberlist/member2").GetComponent<UIToggle>().value); // it clears the choice (toggleCancelSelect)
-		GameRun.Click(P + "memberlist/member2");
-		Assert.False(GameRun.Shown(P + "btnKickMember").GetComponent<UIButton>().isEnabled);
-		GameRun.Click(P + "btnQuitParty");
-		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(P + "memberlist/member1") == null));
+		Assert.False(GameRun.Shown(Party + "memberlist/member2").GetComponent<UIToggle>().value); // it clears the choice (toggleCancelSelect)
+		GameRun.Click(Party + "memberlist/member2");
+		Assert.False(GameRun.Shown(Party + "btnKickMember").GetComponent<UIButton>().isEnabled);
+		GameRun.Click(Party + "btnQuitParty");
+		Assert.True(GameRun.Until(() => !PartyManager.instance.isInParty && GameRun.Shown(Party + "memberlist/member1") == null));
 		// Without a party (its member list is null) the town's party count shows X0.
 		Assert.True(GameRun.Until(() => GameRun.Label("Map/birthPos/txtTeamCount") == "X0"));
-		GameRun.Click(P + "btnClosePanel");
-		GameRun.Until(() => GameRun.Shown(P + "memberlist") == null, 60);
+		GameRun.Click(Party + "btnClosePanel");
+		GameRun.Until(() => GameRun.Shown(Party + "memberlist") == null, 60);
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 13024 PlayerCreateTeamReq", printed);
@@ -308,22 +308,22 @@ public class PeopleTests
 	[Fact]
 	public void RankingsShowTheServersListForTwoKinds()
 	{
-		const string B = Ui + "BillboardPanel/";
+		const string Billboard = Ui + "BillboardPanel/";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
 
 		// The Billboard function button opens the power ranking (kind 1): the server's rows and my rank.
-		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", Billboard + "tempBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Bram") && Shows(Ui + "BillboardPanel", "Cara")));
-		Assert.Equal("[00ff00]3[-]", GameRun.Label(B + "MyPaiHan"));
+		Assert.Equal("[00ff00]3[-]", GameRun.Label(Billboard + "MyPaiHan"));
 		// The level ranking (kind 6) from its sort button: the server's second list replaces the first.
-		GameRun.Click(B + "nScrollToggle/nSortSub(Clone)#2/nBt");
+		GameRun.Click(Billboard + "nScrollToggle/nSortSub(Clone)#2/nBt");
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn") && !Shows(Ui + "BillboardPanel", "Bram")));
-		Assert.False(GameRun.Shown(B + "nScrollToggle/nSortSub(Clone)/nBt").GetComponent<UIToggle>().value); // one toggle group
+		Assert.False(GameRun.Shown(Billboard + "nScrollToggle/nSortSub(Clone)/nBt").GetComponent<UIToggle>().value); // one toggle group
 		// The page before the first is no page: nothing is asked.
-		GameRun.Click(B + "btnUp");
-		GameRun.Click(B + "btnClose");
+		GameRun.Click(Billboard + "btnUp");
+		GameRun.Click(Billboard + "btnClose");
 
 		string printed = GameRun.Printed();
 		Assert.Contains("recv 45001 RankPowerReq {\"page\":1,\"type\":1}", printed);
@@ -334,14 +334,14 @@ public class PeopleTests
 	[Fact]
 	public void RankingsOpenedASecondTimeAskAgainAndShowTheRows()
 	{
-		const string B = Ui + "BillboardPanel/";
+		const string Billboard = Ui + "BillboardPanel/";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
-		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
-		GameRun.Click(B + "btnClose");
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", Billboard + "tempBt");
+		GameRun.Click(Billboard + "btnClose");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "BillboardPanel") == null));
-		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", Billboard + "tempBt");
 		// The script answers the second request with its second list (Finn's); the first list's
 		// rows were hidden on closing.
 		Assert.True(GameRun.Until(() => Shows(Ui + "BillboardPanel", "Finn")));
@@ -351,33 +351,33 @@ public class PeopleTests
 	[Fact]
 	public void RankingsLookAtMyRankAsksThePageThatHoldsIt()
 	{
-		const string B = Ui + "BillboardPanel/";
+		const string Billboard = Ui + "BillboardPanel/";
 		// The power ranking with my rank 17 of 20: at 8 rows a page, rank 17 is on page 3.
 		string json = System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script))
 			.Replace("\"rank\": 3,", "\"rank\": 17,").Replace("\"total\": 2,", "\"total\": 20,");
 		GameRun.ToTown(json);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
-		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", B + "tempBt");
-		Assert.True(GameRun.Until(() => GameRun.Label(B + "TotalNum") == "1/3"));
-		GameRun.Click(B + "btnLookMySelf");
+		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#5/btnFunction", Billboard + "tempBt");
+		Assert.True(GameRun.Until(() => GameRun.Label(Billboard + "TotalNum") == "1/3"));
+		GameRun.Click(Billboard + "btnLookMySelf");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 45001 RankPowerReq {\"page\":3,\"type\":1}")));
 	}
 
 	[Fact]
 	public void InstantMessagesListThePushesAnswerThePartyInviteTheApplicationTheGuildInviteAndClear()
 	{
-		const string P = Ui + "PartyPanel/";
-		const string M = Ui + "InstantMessagePanel/";
-		const string Slot = M + "messageContainer/grid/template(Clone)";
+		const string Party = Ui + "PartyPanel/";
+		const string Messages = Ui + "InstantMessagePanel/";
+		const string Slot = Messages + "messageContainer/grid/template(Clone)";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
 		GameRun.Capture();
 
 		// The party panel's setting off: invites then wait in the instant messages.
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
-		if (GameRun.Shown(P + "btnSetting").GetComponent<UIToggle>().value) GameRun.Click(P + "btnSetting");
-		GameRun.Click(P + "btnClosePanel");
+		if (GameRun.Shown(Party + "btnSetting").GetComponent<UIToggle>().value) GameRun.Click(Party + "btnSetting");
+		GameRun.Click(Party + "btnClosePanel");
 		GameRun.Until(() => GameRun.Shown(Ui + "PartyPanel") == null, 60);
 
 		// The Social panel asks for recommended friends; the server's reply brings Dara and Gus's party
@@ -387,14 +387,14 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton/btnOpenMsgPanel") != null));
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
 		// (The four come in one reply, each its own message: the rows are waited for, each.)
-		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")
-			&& Shows(M + "messageContainer/grid", "Finn申请加入您的队伍") && Shows(M + "messageContainer/grid", "邀请您加入帮会【[00ff00]Ash[-]】")));
+		Assert.True(GameRun.Until(() => Shows(Messages + "messageContainer/grid", "Gus邀请您组队") && Shows(Messages + "messageContainer/grid", "Dara请求加您为好友")
+			&& Shows(Messages + "messageContainer/grid", "Finn申请加入您的队伍") && Shows(Messages + "messageContainer/grid", "邀请您加入帮会【[00ff00]Ash[-]】")));
 
 		// Accept the invite (the invitee's answer) and Finn's application to the hero's party.
 		GameRun.Click(RowOf(Slot, "Gus邀请您组队") + "/btnAccept");
-		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Gus邀请您组队") && Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
+		Assert.True(GameRun.Until(() => !Shows(Messages + "messageContainer/grid", "Gus邀请您组队") && Shows(Messages + "messageContainer/grid", "Dara请求加您为好友")));
 		GameRun.Click(RowOf(Slot, "Finn申请加入您的队伍") + "/btnAccept");
-		Assert.True(GameRun.Until(() => !Shows(M + "messageContainer/grid", "Finn申请加入您的队伍")));
+		Assert.True(GameRun.Until(() => !Shows(Messages + "messageContainer/grid", "Finn申请加入您的队伍")));
 		// Eve's guild invite accepted: the server's answer tells of the manor war (40045, 40056), whose
 		// tip's OK goes into the area (40046); the area's fight info (40049) names the two guilds.
 		// (The script sends no guild id with the answer: the later tests start without a guild.)
@@ -409,15 +409,15 @@ public class PeopleTests
 		UIManager.instance.CloseUIPanel("UI/Prefab/Guild/AreaFightInfoView");
 		// Clearing the list removes the rest.
 		Open(Ui + "InstantMessageButton/btnOpenMsgPanel", Ui + "InstantMessagePanel");
-		Assert.True(GameRun.Until(() => Shows(M + "messageContainer/grid", "Dara请求加您为好友")));
-		GameRun.Click(M + "btnClearList");
+		Assert.True(GameRun.Until(() => Shows(Messages + "messageContainer/grid", "Dara请求加您为好友")));
+		GameRun.Click(Messages + "btnClearList");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessagePanel") == null && InstantMessageManager.instance.messageList.Count == 0));
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "InstantMessageButton") == null)); // the button goes with an empty list
 
 		// The setting back on.
 		Open("Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#4/btnFunction", Ui + "PartyPanel");
-		GameRun.Click(P + "btnSetting");
-		GameRun.Click(P + "btnClosePanel");
+		GameRun.Click(Party + "btnSetting");
+		GameRun.Click(Party + "btnClosePanel");
 		GameRun.Until(() => GameRun.Shown(Ui + "PartyPanel") == null, 60);
 		Assert.Equal(1, PlayerPrefs.GetInt("SET_PARTY_AUTOACCEPTINVITE"));
 
@@ -433,8 +433,8 @@ public class PeopleTests
 	[Fact]
 	public void GuildApplyCreateNoticeUpgradeDonateLogsMembersApplicantsAndLeave()
 	{
-		const string G = Ui + "GuildPanel/";
-		const string Info = G + "ViewCon/GuildInfo/";
+		const string Guild = Ui + "GuildPanel/";
+		const string Info = Guild + "ViewCon/GuildInfo/";
 		const string Button = "Map/birthPos/TopLeft1/grid/functionTemplate(Clone)#3/btnFunction";
 		GameRun.ToTown(Script);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "Mareen") != null));
@@ -474,20 +474,20 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Label(Info + "TxtLvUpDonate") == "3000"));
 
 		// Donate coins (two left); stone wants gold the hero lacks: the hint, nothing sent.
-		GameRun.Click(G + "BtnDonate");
-		GameRun.Click(G + "ViewCon/DonatePanel/BtnJinbi");
-		Assert.True(GameRun.Until(() => GameRun.Label(G + "ViewCon/DonatePanel/txtRemainCoinCount") == "剩余捐献次数：[00ff00]2"));
-		GameRun.Click(G + "ViewCon/DonatePanel/BtnKuanShi");
+		GameRun.Click(Guild + "BtnDonate");
+		GameRun.Click(Guild + "ViewCon/DonatePanel/BtnJinbi");
+		Assert.True(GameRun.Until(() => GameRun.Label(Guild + "ViewCon/DonatePanel/txtRemainCoinCount") == "剩余捐献次数：[00ff00]2"));
+		GameRun.Click(Guild + "ViewCon/DonatePanel/BtnKuanShi");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "元宝不足"));
 		// The shop opens on the guild's level (2: the sword at 50), more donation than the hero has:
 		// the hint names it, nothing sent. The boss tab's beaten boss gives its reward (40059).
-		GameRun.Click(G + "BtnShop");
-		GameRun.Click(G + "ViewCon/GuildShopPanel/nTempShopBt(Clone)");
+		GameRun.Click(Guild + "BtnShop");
+		GameRun.Click(Guild + "ViewCon/GuildShopPanel/nTempShopBt(Clone)");
 		Assert.True(GameRun.Until(() => GameRun.Label(Ui + "Tip/txtTips") == "帮贡不足"));
-		GameRun.Click(G + "BtnBoss");
-		GameRun.Click(G + "ViewCon/GuildBossView/gridList/1/btnGetReward");
+		GameRun.Click(Guild + "BtnBoss");
+		GameRun.Click(Guild + "ViewCon/GuildBossView/gridList/1/btnGetReward");
 		Assert.True(GameRun.Until(() => GameRun.Printed().Contains("recv 40059 GuildRewardReq {\"cfg_id\":1}")));
-		GameRun.Click(G + "BtnGuildInfo");
+		GameRun.Click(Guild + "BtnGuildInfo");
 
 		// The logs; the function button leads back to the guild, then the members and leave.
 		GameRun.Click(Info + "btnShowLog");
