@@ -51,35 +51,35 @@ static class Player
 					PlayerLoopHost.Frame();
 					break;
 				case "type":
-					string[] pt = arg.Split(new[] { ' ' }, 2);
-					string text = pt.Length > 1 ? pt[1].Replace("\\n", "\n") : "";
-					if (Wait(pt[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + pt[0] : "no input: " + pt[0]);
+					string[] typeArgs = arg.Split(new[] { ' ' }, 2);
+					string text = typeArgs.Length > 1 ? typeArgs[1].Replace("\\n", "\n") : "";
+					if (Wait(typeArgs[0]) is GameObject input) Console.WriteLine(NGUIHost.Type(input, text) ? "typed into " + typeArgs[0] : "no input: " + typeArgs[0]);
 					PlayerLoopHost.Frame();
 					break;
 				case "drag":
-					string[] d = arg.Split(' ');
-					if (d.Length == 4 && Wait(d[0]) is GameObject stick && stick.GetComponent<EasyJoystick>() is EasyJoystick joy)
+					string[] dragArgs = arg.Split(' ');
+					if (dragArgs.Length == 4 && Wait(dragArgs[0]) is GameObject stick && stick.GetComponent<EasyJoystick>() is EasyJoystick joy)
 					{
-						Vector2 axis = new Vector2(float.Parse(d[1], CultureInfo.InvariantCulture), float.Parse(d[2], CultureInfo.InvariantCulture));
-						for (int i = int.Parse(d[3]); i > 0; i--) { EasyTouchHost.Joystick(joy, axis); PlayerLoopHost.Frame(); Thread.Sleep(5); }
+						Vector2 axis = new Vector2(float.Parse(dragArgs[1], CultureInfo.InvariantCulture), float.Parse(dragArgs[2], CultureInfo.InvariantCulture));
+						for (int i = int.Parse(dragArgs[3]); i > 0; i--) { EasyTouchHost.Joystick(joy, axis); PlayerLoopHost.Frame(); Thread.Sleep(5); }
 						EasyTouchHost.Release(joy);
 						PlayerLoopHost.Frame();
-						Console.WriteLine("dragged " + d[0]);
+						Console.WriteLine("dragged " + dragArgs[0]);
 					}
 					else Console.WriteLine("no joystick: " + arg);
 					break;
 				case "slide":
-					string[] ps = arg.Split(new[] { ' ' }, 2);
-					if (Wait(ps[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(ps[1], CultureInfo.InvariantCulture)) ? "slid " + ps[0] : "no slider: " + ps[0]);
+					string[] slideArgs = arg.Split(new[] { ' ' }, 2);
+					if (Wait(slideArgs[0]) is GameObject bar) Console.WriteLine(NGUIHost.Slide(bar, float.Parse(slideArgs[1], CultureInfo.InvariantCulture)) ? "slid " + slideArgs[0] : "no slider: " + slideArgs[0]);
 					PlayerLoopHost.Frame();
 					break;
 				case "tap":
 					// tap path: on the object (picked); tap path dx dy: (dx, dy) pixels from it on the screen, nothing picked (the ground)
-					string[] t = arg.Split(' ');
+					string[] tapArgs = arg.Split(' ');
 					float dx = 0f, dy = 0f;
-					bool beside = t.Length >= 3 && float.TryParse(t[t.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) && float.TryParse(t[t.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy);
-					string tp = beside ? string.Join(" ", t, 0, t.Length - 2) : arg;
-					if (Wait(tp) is GameObject picked)
+					bool beside = tapArgs.Length >= 3 && float.TryParse(tapArgs[tapArgs.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) && float.TryParse(tapArgs[tapArgs.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy);
+					string tapPath = beside ? string.Join(" ", tapArgs, 0, tapArgs.Length - 2) : arg;
+					if (Wait(tapPath) is GameObject picked)
 					{
 						Vector2 at = Camera.main.WorldToScreenPoint(picked.transform.position);
 						if (beside) at += new Vector2(dx, dy);
