@@ -13,7 +13,7 @@
 //   quit              end the program
 // A path is object names joined by '/' ("name#N": the N-th of the children sharing that name).
 // click, type, drag, slide and tap wait for their object: while it is not there (or not shown), frames
-// run, up to WaitFrames, as on a slow machine a page comes later; then "not found" as before.
+// run, up to WaitFrames, as on a slow machine a page comes later; then "not found".
 using System;
 using System.Globalization;
 using System.Reflection;
