@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's value types and math: Vector2/3/4, Quaternion, Color, Color32, Rect,
+// Stand-in for UnityEngine's value types and math: Vector2/3/4, Quaternion, Color, Rect,
 // Bounds, Matrix4x4, Mathf and Random (plain arithmetic).
 using System;
 
