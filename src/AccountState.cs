@@ -123,7 +123,7 @@ public class AccountState : State
             //跳转到SDKState
             StateMachine.Instance.Init<SdkState>();
         };
-        EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "帐号服连接失败", (System.Action<ClosePanel>)action);
+        EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "帐号服连接失败", action);
     }
 
     #region 连接帐号服成功
@@ -297,7 +297,7 @@ public class AccountState : State
                 //跳转到SDKState
                 StateMachine.Instance.Init<SdkState>();
             };
-            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "获取资源失败", (System.Action<ClosePanel>)action);
+            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "获取资源失败", action);
         }
     }
 
@@ -321,7 +321,7 @@ public class AccountState : State
                 //跳转到SDKState
                 StateMachine.Instance.Init<SdkState>();
             };
-            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "解析DNS失败", (System.Action<ClosePanel>)action);
+            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "解析DNS失败", action);
             return;
         }
         data2.loadingValue = 0.2f;
@@ -378,7 +378,7 @@ public class AccountState : State
                 //跳转到SDKState
                 StateMachine.Instance.Init<SdkState>();
             };
-            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "登录帐号服失败", (System.Action<ClosePanel>)action);
+            EventManager.instance.DispatchEvent(SocketManager.instance, SocketManager.DISCONNECT_SHOW_PANEL, ClosePanel.CloseType.RestartTips, "登录帐号服失败", action);
         }
         //这样做是因为下次可以直接用该账号登陆，但是这样会出现本地账号问题，首次登陆在TextInput那边没有监听到此情况
         SettingManager.instance.tempAccountName = resp.account;

@@ -239,7 +239,7 @@ public class ActionButtonGroup : MonoBehaviour
                 this.txtPotionNum.text = num.ToString();
 
                 // Only used to look up the icon for the configured item id.
-                InvGameItem ig = new InvGameItem(mCurrentPotionCfgID, (short)0, (short)0);
+                InvGameItem ig = new InvGameItem(mCurrentPotionCfgID, 0, 0);
                 ManagerTemplate<AniResManager>.instance.SetItemIcon(spPotion, ig.itemcfg.icon);
                 potionOperationHint.SetActive(false);
             }

@@ -82,7 +82,7 @@ public class ActivityLevelItem : MonoBehaviour
         {
             // Currency is turned into an item id through CurrencyUtil.P2G; the amount is cast to
             // short.
-            CommonItem item = new CommonItem((long)CurrencyUtil.P2G(currency.currency), (short)currency.value);
+            CommonItem item = new CommonItem(CurrencyUtil.P2G(currency.currency), (short)currency.value);
 
             item.isShowItemName = true;
             item.hasBorder = true;

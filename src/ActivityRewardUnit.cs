@@ -29,9 +29,9 @@ public class ActivityRewardUnit : MonoBehaviour
             foreach (var item in myrewarddata.rewardData)
             {
 
-                InvGameItem giTemp = new InvGameItem((long)item.goodsid, 0, (short)item.num);
+                InvGameItem giTemp = new InvGameItem(item.goodsid, 0, (short)item.num);
                 // A career or sex of 0 means the item fits any player.
-                if (((int)giTemp.itemcfg.career) == 0 || giTemp.itemcfg.career==PlayerManager.me.career)
+                if (giTemp.itemcfg.career == 0 || giTemp.itemcfg.career==PlayerManager.me.career)
                 {
                     if (giTemp.itemcfg.sex == PlayerManager.me.sex || giTemp.itemcfg.sex == 0)
                     {

@@ -104,7 +104,7 @@ public class AnimationFollow : MonoBehaviour
             {
                 this.partAnimator = base.GetComponent<tk2dSpriteAnimator>();
             }
-            this.partAnimator.Library = ((Pool.GetPrefab(path2) as GameObject).GetComponent<tk2dSpriteAnimation>() as tk2dSpriteAnimation);
+            this.partAnimator.Library = (Pool.GetPrefab(path2) as GameObject).GetComponent<tk2dSpriteAnimation>();
             return true;
         }
         tk2dSpriteAnimation assetAnimation = ManagerTemplate<AniResManager>.instance.GetAssetAnimation(assetName, aniType, new Action(this.OnResLoadComp), string.Empty);

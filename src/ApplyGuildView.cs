@@ -39,7 +39,7 @@ public class ApplyEnterGuildItem : MonoBehaviour
         // The success tip appears as soon as the button is clicked, before the server replies. The
         // row is only marked as applied later, when the view refreshes.
         TipsManager.ShowOTTip("guild_apply_suc");
-        ((INotifier)Facade.Instance).SendNotification(GuildCommand.NAME, info.id, GuildNotes.APPLY_ENTER_GUILD);
+        Facade.Instance.SendNotification(GuildCommand.NAME, info.id, GuildNotes.APPLY_ENTER_GUILD);
     }
 
     public void SetApplied()
@@ -123,7 +123,7 @@ public class ApplyGuildView : PrireLin.GUI.Panel
 
     protected override void _Init()
     {
-        ((INotifier)Facade.Instance).SendNotification(GuildCommand.NAME, PageView.CurPage <= 0?1: PageView.CurPage, GuildNotes.GET_APPLYABLE_GUILD_LIST);
+        Facade.Instance.SendNotification(GuildCommand.NAME, PageView.CurPage <= 0?1: PageView.CurPage, GuildNotes.GET_APPLYABLE_GUILD_LIST);
     }
 
     void OnPageChange()
@@ -131,7 +131,7 @@ public class ApplyGuildView : PrireLin.GUI.Panel
         if(PageView.CurPage != lastUpdatePage)
         {
             lastUpdatePage = PageView.CurPage;
-            ((INotifier)Facade.Instance).SendNotification(GuildCommand.NAME, PageView.CurPage, GuildNotes.GET_APPLYABLE_GUILD_LIST);
+            Facade.Instance.SendNotification(GuildCommand.NAME, PageView.CurPage, GuildNotes.GET_APPLYABLE_GUILD_LIST);
         }
     }
 

@@ -131,8 +131,8 @@ public class AreaFightInfoView : Panel
         GuildBossHpResp data = args[0] as GuildBossHpResp;
         // Health is current over max, e.g. 300/1200 gives a bar at 0.25; FightInfo must be set
         // before any health update.
-        float otherGuild = (float)data.attack_hp / (float)FightInfo.attack_hp_max;
-        float myGuild = (float)data.defend_hp / (float)FightInfo.defend_hp_max;
+        float otherGuild = data.attack_hp / (float)FightInfo.attack_hp_max;
+        float myGuild = data.defend_hp / (float)FightInfo.defend_hp_max;
         // The defender's statue is shown as "my" side and the attacker's as the other.
         MyBloodBar.value = myGuild;
         OtherBloodBar.value = otherGuild;

@@ -376,7 +376,7 @@ public class ArenaMediator : Mediator
                         foreach (Config.ClashChallengeTypeNumIsBind b in resplist)
                         {
                             // Counts are cast to short.
-                            InvGameItem GI = new InvGameItem((long)b.type, 0, (short)b.num);
+                            InvGameItem GI = new InvGameItem(b.type, 0, (short)b.num);
                             rewardlist.Add(GI);
                         }
                         _UI.pagePVP.gridWin.FillRewardList(rewardlist);                   
@@ -392,7 +392,7 @@ public class ArenaMediator : Mediator
                     List<Config.ClashChallengeTypeNumIsBind> resplist = new List<Config.ClashChallengeTypeNumIsBind>(ccr.lose);
                     foreach (Config.ClashChallengeTypeNumIsBind b in resplist)
                     {
-                        InvGameItem GI = new InvGameItem((long)b.type, 0, (short)b.num);
+                        InvGameItem GI = new InvGameItem(b.type, 0, (short)b.num);
                         rewardlist.Add(GI);
                     }
                     _UI.pagePVP.gridLose.FillRewardList(rewardlist);  

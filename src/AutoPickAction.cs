@@ -92,7 +92,7 @@ public class AutoPickDropAction : DelayTickOBJ {
 						return ;
 					}
 					//否则jump过去
-					ManagerTemplate<PlayerManager>.instance.MoveToPosition((int)curPickItem.x,(int)curPickItem.y);
+					ManagerTemplate<PlayerManager>.instance.MoveToPosition(curPickItem.x,curPickItem.y);
 				}else{
 					Destroy();
 					if(ManagerTemplate<MapSceneManager>.instance.getCurMapInfo().isSingle == 1 && ManagerTemplate<DungeonManager>.instance.IsDungeonOver){

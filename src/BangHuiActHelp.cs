@@ -51,7 +51,7 @@ public class BangHuiActHelp : UIViewBase
             string strOver = string.Empty;
             // Subtracting as long keeps a negative result once the activity has ended, and that
             // shows the ended text.
-            long RealTime = (long)Resp.time_act_info.end_time - (long)ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            long RealTime = Resp.time_act_info.end_time - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
 
             nActTimetxt.text = "活动时间：" + strStartDate + " ~ " + strEndDate + "截止";
             if (RealTime > 0)

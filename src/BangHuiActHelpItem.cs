@@ -124,7 +124,7 @@ public class BangHuiActHelpItem : MonoBehaviour
             sliderValue = sliderMaxValue;
         }
 
-        nSlider.value = (float)sliderValue / (float)sliderMaxValue;
+        nSlider.value = sliderValue / (float)sliderMaxValue;
         nProcesstxt.text = color + "( " + sliderValue + "/" + sliderMaxValue + " )[-]";
     }
 }

@@ -63,7 +63,7 @@ public class BangHuiActPK : UIViewBase
             string strStartDate = TimeManager.GetDate(this.Resp.guild_pk_activity_info.start_time * 1000);
             string strEndDate = TimeManager.GetDate(this.Resp.guild_pk_activity_info.end_time * 1000);
             string strOver = string.Empty;
-            long RealTime = (long)this.Resp.guild_pk_activity_info.end_time - (long)ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            long RealTime = this.Resp.guild_pk_activity_info.end_time - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
 
             nActTimetxt.text = "活动时间：" + strStartDate + " ~ " + strEndDate + "截止";
             if (RealTime > 0)

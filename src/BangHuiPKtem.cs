@@ -85,10 +85,10 @@ public class BangHuiPKtem : MonoBehaviour
         {
             // The first place fills 1/1.2, about 83% of the bar. With a first place of 1000, a
             // guild with 600 gets 0.5.
-            maxValue = (float)resp.value * 1.2f;
+            maxValue = resp.value * 1.2f;
         }
 
-        nSlider.value = (float)resp.value / maxValue;
+        nSlider.value = resp.value / maxValue;
         nProcesstxt.text = string.Empty;
     }
 }

@@ -139,7 +139,7 @@ public class BangHuiTask : TaskViewChild
         m_dtir = dtir;
         // The 0.001 keeps max_times 0 from dividing by zero. Example: 5/(10+0.001) is just under
         // 0.5.
-        nSliderPro.value = (float)dtir.finish_times / ((float)dtir.max_times + 0.001f);
+        nSliderPro.value = dtir.finish_times / (dtir.max_times + 0.001f);
         nSlideLab.text = dtir.finish_times.ToString() + "/" + dtir.max_times.ToString();
         // Claimable reward batches: one per 20 finishes minus those already claimed. Example: 45
         // finishes and 1 claimed gives 1. The badge shows only when this is positive.

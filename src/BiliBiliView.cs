@@ -141,7 +141,7 @@ public class BiliBiliView : BaseMsgItem
         // Fires once, when the banner is within 500 units of its end, then stops checking.
         if (Mathf.Abs(tweenPosition.value.x - tweenPosition.to.x) < 500)
         {
-            PureMVC.Patterns.Facade.Instance.SendNotification(TipsNotes.BILIBILI_RUN_SECOND, (object)cType);
+            PureMVC.Patterns.Facade.Instance.SendNotification(TipsNotes.BILIBILI_RUN_SECOND, cType);
             CancelInvoke("SecondNotice");
         }
     }

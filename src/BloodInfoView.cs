@@ -26,6 +26,6 @@ public class BloodInfoView : MonoBehaviour
     /// </summary>
     public void updateBloodBar(int curHP, int maxHP)
     {
-        this.bloodbar.value = (float)curHP / (float)this.playerData.maxHP;
+        this.bloodbar.value = curHP / (float)this.playerData.maxHP;
     }
 }

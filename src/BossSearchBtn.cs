@@ -48,7 +48,7 @@ public class BossSearchBtn : MonoBehaviour {
         if (index++ > 30)
         {
             index = 0;
-            long leftTime = (long)(timeStamp - ManagerTemplate<TimeManager>.instance.CurServerTimeSec());
+            long leftTime = timeStamp - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             if (leftTime > 0)
             {
                 nTime.text = TimeManager.RemainTimeToFormat(leftTime);

@@ -153,7 +153,7 @@ public class BuffUnit : MonoBehaviour
                 }
             }
         }
-        else if (this.spbuffCD != null && (int)this.mBuffData.info.key_value[0].key == 1 && this.mBuffData.info.key_value[0].value == 2L)
+        else if (this.spbuffCD != null && this.mBuffData.info.key_value[0].key == 1 && this.mBuffData.info.key_value[0].value == 2L)
         {
             this.CheckBuffType();
         }
@@ -236,7 +236,7 @@ public class BuffUnit : MonoBehaviour
             base.CancelInvoke();
             this.leftChance = this.mBuffData.info.key_value[1].value;
             // Fraction of uses spent, e.g. 3 left of 5 covers 0.4.
-            this.spbuffCD.fillAmount = 1f - (float)this.leftChance / (float)this.mBuffcfg.validValue;
+            this.spbuffCD.fillAmount = 1f - this.leftChance / (float)this.mBuffcfg.validValue;
         }
     }
 
@@ -246,6 +246,6 @@ public class BuffUnit : MonoBehaviour
         this.leftTime = this.expireTime - num;
         // validValue is in milliseconds. E.g. 60000 with 15 s left covers 1 - 15/60 = 0.75.
         int num2 = this.mBuffcfg.validValue / 1000;
-        this.spbuffCD.fillAmount = 1f - (float)this.leftTime / (float)num2;
+        this.spbuffCD.fillAmount = 1f - this.leftTime / (float)num2;
     }
 }
