@@ -117,10 +117,10 @@ public class ChatShotcutView : MonoBehaviour
                 float curMaxRight = newPos.x + label.width;
                 // Labels past the limit are clamped to the remaining width, or to 0 if they start
                 // beyond it.
-                if (curMaxRight > (float)limitWidth)
+                if (curMaxRight > limitWidth)
                 {
                     label.overflowMethod = UILabel.Overflow.ClampContent;
-                    float delt = (float)limitWidth - label.transform.localPosition.x;
+                    float delt = limitWidth - label.transform.localPosition.x;
                     if (delt > 0)
                     {
                         label.width = (int)delt;

@@ -684,7 +684,7 @@ public class CommonItemSlot : UIViewBase
 	public void ItemisCD(float time)
 	{
 		base.CancelInvoke("UpdateCDValue");
-		this.mPrecet = time * 1000f / (float)this.mitem.itemcfg.cd;
+		this.mPrecet = time * 1000f / this.mitem.itemcfg.cd;
 		this.spItemCd.fillAmount = this.mPrecet;
 		ManagerTemplate<AniResManager>.instance.SetItemIconWithColor(this.spItemCd, this.mitem.itemcfg.icon, new Color(0.1764706f, 0.007843138f, 0.007843138f));
 		// The overlay drains over 100 steps spaced time/100 seconds apart. That empties it in

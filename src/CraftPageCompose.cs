@@ -160,7 +160,7 @@ public class CraftPageCompose : UIViewBase {
 		if(mRecipe != null)
 		{
 		    //设置配方物品显示
-		    InvGameItem previewitem = new InvGameItem((long)mRecipe.preview,0,0);
+		    InvGameItem previewitem = new InvGameItem(mRecipe.preview,0,0);
 			previewitemslot.UpdateSlotWithLocalNameLabel(mRecipe.preview, -1, previewTipsPlace, true);
 		    
 			//设置配方消耗的货币种类
@@ -240,7 +240,7 @@ public class CraftPageCompose : UIViewBase {
             if(i<meteriallist.Count){
                 if(meteriallist[i].MeterialItem != null)
                 {
-                    InvGameItem meterialItem = new InvGameItem((long)meteriallist[i].MeterialItem.cfgId, 0, 0);
+                    InvGameItem meterialItem = new InvGameItem(meteriallist[i].MeterialItem.cfgId, 0, 0);
                     int self_num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(meterialItem.itemcfg.id);
                     string num_cost = string.Empty;
                     int need_num = meteriallist[i].MeterialItem.num * composeNum;

@@ -247,7 +247,7 @@ public class CraftPageDecompose : UIViewBase
             for (int i = 0; i < previewlist.Count; i++)
             {
                 // Locations are numbered from 1 in result order. The count is cast to short.
-                InvGameItem item = new InvGameItem(previewlist[i].cfg_id, (short)(i + 1), (short)previewlist[i].num);
+                InvGameItem item = new InvGameItem(previewlist[i].cfg_id, (short)(i + 1), previewlist[i].num);
                 itemlist.Add(item);
             }
             int containerslotnum = itemlist.Count;

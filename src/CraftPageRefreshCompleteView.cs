@@ -50,7 +50,7 @@ public class CraftPageRefreshCompleteView : MonoBehaviour {
 			string tmpstr = string.Empty;
 
 			// Key 0 means the old slot was empty, shown as "空".
-			if((int)resp.old_attr.key != 0)
+			if(resp.old_attr.key != 0)
 			{
 				PlayerProperty.IntPropertyUpdateType tmpenum = (PlayerProperty.IntPropertyUpdateType)resp.old_attr.key;
 				// Property names are looked up by "p_" plus the enum name.

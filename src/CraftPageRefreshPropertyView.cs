@@ -254,7 +254,7 @@ public class CraftPageRefreshPropertyView : MonoBehaviour
                         // twice as long as it would at the current speed. For example, 18 steps at
                         // 6 steps per second gives c_time = 6 s and b_speed = 1 step per second
                         // squared, so the spin reaches zero speed as it arrives.
-                        c_time = 2 * ((float)need_index / (1f / need_time));
+                        c_time = 2 * (need_index / (1f / need_time));
                         b_speed = (1f / need_time) / c_time;
                     }
                     // The rate falls by b_speed per second. If it drops to zero or below, the step

@@ -119,7 +119,7 @@ public class CreatGuildView : PrireLin.GUI.Panel
             TipsManager.ShowOTTip("creat_guild_less_item");
             return;
         }
-        ((INotifier)Facade.Instance).SendNotification(GuildCommand.NAME, txtGuildName.text, GuildNotes.CREATE_GUILD);
+        Facade.Instance.SendNotification(GuildCommand.NAME, txtGuildName.text, GuildNotes.CREATE_GUILD);
         // The panel is recycled right after sending, so the create result only appears as a tip
         // from the proxy.
         OnClickClose(null);

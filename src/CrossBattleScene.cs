@@ -125,8 +125,8 @@ public class CrossBattleScene : Panel
         }
         nName[0].text = "龙卫";
         nName[1].text = "虎卫";
-        nSlider[0].value = (float)respEx.red_honor/(float)cfg.topHonourValue;
-        nSlider[1].value = (float)respEx.blue_honor/(float)cfg.topHonourValue;
+        nSlider[0].value = respEx.red_honor/(float)cfg.topHonourValue;
+        nSlider[1].value = respEx.blue_honor/(float)cfg.topHonourValue;
         nPro[0].text = respEx.red_honor.ToString() + "/" + cfg.topHonourValue.ToString();
         nPro[1].text = respEx.blue_honor.ToString() + "/" + cfg.topHonourValue.ToString();
 

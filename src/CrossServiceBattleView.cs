@@ -102,7 +102,7 @@ public class CrossServiceBattleView : Panel
             // Entering is requested only while the register state is 2 (can enter).
             if (register_resp.state == 2)
             {
-            ((INotifier)Facade.Instance).SendNotification(CrossServiceBatlleCommand.NAME, null, "ENTER_BATTLE_REQ");
+            Facade.Instance.SendNotification(CrossServiceBatlleCommand.NAME, null, "ENTER_BATTLE_REQ");
             }
         }
     }

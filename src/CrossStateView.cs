@@ -25,7 +25,7 @@ public class CrossStateView : Panel {
             {
                 // The remaining time is capped at the duration. For example, with a duration of 5
                 // and 2 seconds left, the text is "3:00/5:00" and the bar is 0.6.
-                var lastTime = Mathf.Min((float)(FinishTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec()), nTimeNum);
+                var lastTime = Mathf.Min(FinishTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec(), nTimeNum);
                 TxtTime.text = (nTimeNum - lastTime).ToString() + ":00/" +nTimeNum.ToString() +":00";
                 SliderTime.value = 1 - lastTime * 1.0f/ nTimeNum * 1.0f;
             }

@@ -94,7 +94,7 @@ public class CurrencyOption : UIViewBase
         currencyType = currecnyParam.currencyType;
         // The icon index comes from CurrencyUtil.P2V applied to the currency string.
         currencyIndex = CurrencyUtil.P2V(currecnyParam.currencyType);
-        currencyValue = (int)currecnyParam.value;
+        currencyValue = currecnyParam.value;
         Refresh(currecnyParam);
     }
 
@@ -164,7 +164,7 @@ public class CurrencyOption : UIViewBase
             return;
         }
 
-        string content = GetNum((int)currencyValue);
+        string content = GetNum(currencyValue);
         if (!isInvalid)
         {
             content = "[ff0000]" + content;
