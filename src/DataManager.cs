@@ -169,7 +169,7 @@ public class DataManager : ManagerTemplate<DataManager>, ITickObject
             // Removed after invoking, so the progress below counts the entry just run.
             ManagerList.RemoveAt(0);
             LoadingData data = new LoadingData();
-            data.loadingValue = 0.4f + 0.1f * ((listCount - ManagerList.Count) * 1f / (float)listCount);
+            data.loadingValue = 0.4f + 0.1f * ((listCount - ManagerList.Count) * 1f / listCount);
             Facade.Instance.SendNotification("LOADING_UPDATE_LOAD_STATIC", data);
         }
         else

@@ -135,7 +135,7 @@ public class DesignBt : MonoBehaviour
             else
             {
                 nStateSlider.gameObject.SetActive(true);
-                nStateSlider.value = (float)num / (float)nTitlecfg.condition.num;
+                nStateSlider.value = num / (float)nTitlecfg.condition.num;
                 nProcess.text = num.ToString() + "/" + nTitlecfg.condition.num.ToString();
                 mRange = num;
             }

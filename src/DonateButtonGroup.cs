@@ -43,7 +43,7 @@ public class DonateButtonGroup : MonoBehaviour
     void OnEnable()
     {
         Config.GuildDonate coinDonate = ManagerTemplate<GuildManager>.instance.GetGuildDonateConfig((int)GuildDonateType.COIN);
-        int coin_cost = (int)coinDonate.donateCurrency[0].value;
+        int coin_cost = coinDonate.donateCurrency[0].value;
 
         // Red when bind coin is below the configured coin cost.
         txtCoinCost.text = PlayerManager.me.bind_coin < coin_cost ? "[ff0000]" + coin_cost : coin_cost.ToString();
@@ -67,7 +67,7 @@ public class DonateButtonGroup : MonoBehaviour
         {
             return;
         }
-        lastGuildContribution = (int)ManagerTemplate<GuildManager>.instance.memberInfo.donate;        
+        lastGuildContribution = ManagerTemplate<GuildManager>.instance.memberInfo.donate;        
         txtMyDonate.text = PlayerManager.me.donate.ToString();
         txtRemainBindCoin.text = SimpleCalculator.FormatNum_Tenthousand(PlayerManager.me.bind_coin);
         txtRemainGold.text = SimpleCalculator.FormatNum_Tenthousand(PlayerManager.me.gold);

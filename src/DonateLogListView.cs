@@ -23,7 +23,7 @@ public class DonateLogListView : MonoBehaviour
 
             if (donateList.Count > i)
             {
-                int index = (int)donateList.Count - 1 - i;
+                int index = donateList.Count - 1 - i;
                 label.gameObject.SetActive(true);
                 label.text = GetContent(donateList[index]);
             }

@@ -111,7 +111,7 @@ public class DungeonTeamInfo : MonoBehaviour {
             nName.text = info.name;
             nZhanLi.text = "战力：" + info.combat.ToString();
             // state indexes mDecState, so it must be 0, 1 or 2.
-            nDec.text = mDecState[(int)info.state];
+            nDec.text = mDecState[info.state];
             if (info.position == 1)
             {
                 // The slot of position 1 shows the team's power limit instead of the ready state.

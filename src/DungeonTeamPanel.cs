@@ -274,7 +274,7 @@ public class DungeonTeamPanel : MonoBehaviour {
             NetProtocol.PlayerTeam2MemberInfo tTMemberInfo = null;
             if (i < tInfoKey.Count)
             {
-                tTMemberInfo = (tTeamslist[tInfoKey[i]]) as NetProtocol.PlayerTeam2MemberInfo;
+                tTMemberInfo = tTeamslist[tInfoKey[i]];
             }
             mTeamInfoList[i].gameObject.SetActive(true);
             mTeamInfoList[i].SetInfo(tTMemberInfo);

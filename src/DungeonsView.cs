@@ -407,7 +407,7 @@ public class DungeonsView : Panel
         while (true)
         {
             tiLiLabel.text = PlayerManager.me.sta.ToString() + "/100";
-            tiLiSlider.value = (float)((float)PlayerManager.me.sta / 100f);
+            tiLiSlider.value = PlayerManager.me.sta / 100f;
             waitTime = 1.0f;
             if (nTiLiShowPlane.activeSelf)
             {
@@ -899,7 +899,7 @@ public class DungeonsView : Panel
             }
             else
             {
-                nInData = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[(int)ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
+                nInData = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
             }
             if (PlayerManager.me.gold < nInData.price.val)
             {

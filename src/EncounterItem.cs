@@ -85,11 +85,11 @@ public class EncounterItem : MonoBehaviour
             nHeroVIP.text = ad.player_info.vip.ToString();
         }
         nBossBlood.text = ad.boss_info.cur_hp.ToString();
-        mTimeinfo = (double)ad.time;
-        nTime.text = TimeManager.TimeFormat_Full((double)ad.time);
+        mTimeinfo = ad.time;
+        nTime.text = TimeManager.TimeFormat_Full(ad.time);
 
         // Float division; a max_hp of 0 would give a non-finite slider value.
-        nBossSlider.value = ((float)ad.boss_info.cur_hp / (float)ad.boss_info.max_hp);
+        nBossSlider.value = (ad.boss_info.cur_hp / (float)ad.boss_info.max_hp);
         string bossbgpath = "UI/Texture/Login/" + advcfg.bossResource;
         Texture t1 = Resources.Load(bossbgpath) as Texture;
         nBossBg.mainTexture = t1;
