@@ -98,9 +98,8 @@ public class AuctionPutPage : MonoBehaviour
 
     private void ShowStoragePage(int page)
     {
-        int num = SimpleCalculator.WorkOutPageDataNum(page, pageLength, mItemList.Count);
         // Page is 1-based: page 3 with 30 per page starts at index 60.
-        List<InvGameItem> showlist = mItemList.GetRange((page - 1) * pageLength, num);
+        List<InvGameItem> showlist = mItemList.GetRange((page - 1) * pageLength, SimpleCalculator.WorkOutPageDataNum(page, pageLength, mItemList.Count));
         List<InvGameItem> storageList = new List<InvGameItem>();
         int slot = 1;
         foreach (var itemInfo in showlist)

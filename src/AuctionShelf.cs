@@ -121,8 +121,7 @@ public class AuctionShelf : MonoBehaviour
 
     private void ShowShelfPageSold(int page)
     {
-        int num = SimpleCalculator.WorkOutPageDataNum(page, pageLength, mauctionitemlist.Count);
-        List<NetProtocol.AuctionItemInfo> showlist = mauctionitemlist.GetRange((page - 1) * pageLength, num);
+        List<NetProtocol.AuctionItemInfo> showlist = mauctionitemlist.GetRange((page - 1) * pageLength, SimpleCalculator.WorkOutPageDataNum(page, pageLength, mauctionitemlist.Count));
         if (showlist != null)
         {
             FillAuctionShelf(showlist);

@@ -485,8 +485,7 @@ public class BackPackMediator : Mediator
             {
                 // The amount comes from the count selector on the tip. Unlike single use, this
                 // path does not check isOpenUI before opening the subtype panel.
-                int num = go.GetCurSelectNum();
-                ItemManager.UseItem(item.miteminfo.id, num);
+                ItemManager.UseItem(item.miteminfo.id, go.GetCurSelectNum());
                 // open windows here
                 Config.SubTypeuiCfg subtypecfg = ManagerTemplate<ItemManager>.instance.GetSubtypeUICfg(item.itemcfg.subtype);
                 if (subtypecfg != null)

@@ -197,8 +197,7 @@ public class BuffUnit : MonoBehaviour
 
     public void SetBuffCD(long bufftype)
     {
-        long num = bufftype;
-        switch (num)
+        switch (bufftype)
         {
             case 1L:
                 this.SetTimeCD();
@@ -221,8 +220,7 @@ public class BuffUnit : MonoBehaviour
         if (this.mBuffData != null)
         {
             this.expireTime = this.mBuffData.info.key_value[1].value / 1000L;
-            long num = ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
-            this.validTime = this.expireTime - num;
+            this.validTime = this.expireTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             // Ticks once per second starting now. Calling this again adds another repeat without
             // cancelling the first.
             base.InvokeRepeating("CountDownBuffCD", 0f, 1f);
@@ -242,8 +240,7 @@ public class BuffUnit : MonoBehaviour
 
     private void CountDownBuffCD()
     {
-        long num = ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
-        this.leftTime = this.expireTime - num;
+        this.leftTime = this.expireTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
         // validValue is in milliseconds. E.g. 60000 with 15 s left covers 1 - 15/60 = 0.75.
         int num2 = this.mBuffcfg.validValue / 1000;
         this.spbuffCD.fillAmount = 1f - this.leftTime / (float)num2;

@@ -689,8 +689,7 @@ public class CommonItemSlot : UIViewBase
 		ManagerTemplate<AniResManager>.instance.SetItemIconWithColor(this.spItemCd, this.mitem.itemcfg.icon, new Color(0.1764706f, 0.007843138f, 0.007843138f));
 		// The overlay drains over 100 steps spaced time/100 seconds apart. That empties it in
 		// about time seconds, here 100 ticks of 0.05 s.
-		float time2 = time / 100f;
-		base.InvokeRepeating("UpdateCDValue", 0f, time2);
+		base.InvokeRepeating("UpdateCDValue", 0f, time / 100f);
 	}
 
 	private void UpdateCDValue()
@@ -1024,12 +1023,11 @@ public class CommonItemSlot : UIViewBase
 		{
 			this.togScoreMark.gameObject.SetActive(true);
 			int num = ManagerTemplate<ItemManager>.instance.GreaterThanEquip(this.mycitem.item);
-			int num2 = num;
-			if (num2 != 0)
+			if (num != 0)
 			{
-				if (num2 != 1)
+				if (num != 1)
 				{
-					if (num2 == -1)
+					if (num == -1)
 					{
 						this.togScoreMark.value = false;
 					}
