@@ -583,7 +583,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13088, ReceiveMyPracticePlayerDetailoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13087, ReceivePracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13090, ReceivePracticeFightOver);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(32019, ReceiveFirstPassAward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
 
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12602, ReceiveBossExCount);
@@ -591,8 +591,8 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12605, ReceiveBossStateEx);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(32020, ReceiveOutdoorLineInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12607, ReceiveOutdoorMapBoss);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
         //邂逅
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
