@@ -390,15 +390,15 @@ public class AccountState : State
     IEnumerator NolifyMS(CenterAccountLoginResp resp)
     {
         string url = ConfigManager.instance.GetValue("NolifyInfo", "Url");
-        string urlParma = string.Empty;
+        string urlParam = string.Empty;
         // Every query value is URL-escaped as UTF-8 except the fixed game code.
-        urlParma += "?user=" + WWW.EscapeURL(resp.account, Encoding.UTF8);        
-        urlParma += "&plat=" + WWW.EscapeURL(ConfigManager.instance.GetValue("SDK", "Platform"), Encoding.UTF8);
+        urlParam += "?user=" + WWW.EscapeURL(resp.account, Encoding.UTF8);        
+        urlParam += "&plat=" + WWW.EscapeURL(ConfigManager.instance.GetValue("SDK", "Platform"), Encoding.UTF8);
         //添加游戏类型
-        urlParma += "&game=" + "bz";
-        urlParma += "&phoneType=" + WWW.EscapeURL(SDKManager.instance.SDKAppState.GetDeviceModule(), Encoding.UTF8);
-        urlParma += "&phoneSign=" + WWW.EscapeURL(SDKManager.instance.SDKAppState.GetDeviceID(), Encoding.UTF8);
-        url += urlParma;
+        urlParam += "&game=" + "bz";
+        urlParam += "&phoneType=" + WWW.EscapeURL(SDKManager.instance.SDKAppState.GetDeviceModule(), Encoding.UTF8);
+        urlParam += "&phoneSign=" + WWW.EscapeURL(SDKManager.instance.SDKAppState.GetDeviceID(), Encoding.UTF8);
+        url += urlParam;
         DaltaVo.LogError("NolifyMS:" + url,string.Empty);
         WWW msReq = new WWW(url);
         yield return msReq;
