@@ -105,7 +105,7 @@ public class ActivitySevenDaysPage : ActivityInfoPage
                 activityStatusList[info.type-1].SetDefault();
 				break;
 			case 2:
-                activityStatusList[info.type-1].SetAcitve();
+                activityStatusList[info.type-1].SetActive();
 				break;
 			case 3:
 			case 4:

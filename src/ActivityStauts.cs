@@ -14,7 +14,7 @@ public class ActivityStauts : MonoBehaviour
         MarkActive.SetActive(false);
     }
 
-    public void SetAcitve()
+    public void SetActive()
     {
         MarkDisable.SetActive(false);
         MarkActive.SetActive(true);
