@@ -284,7 +284,7 @@ public class ArenaMediator : Mediator
     //注册自己还感兴趣的事件
     public override void OnRegister()
     {
-        EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO",_OnGetFigthTargetInfo);
+        EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO",_OnGetFightTargetInfo);
         // This event is sourced from EventManager itself, unlike the others.
         EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER",OnTrunBaseFightOver);
         EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_CHALLENGE_CHANCE_UPDATE", _OnArenaChallengeChanceUpdate);
@@ -295,7 +295,7 @@ public class ArenaMediator : Mediator
     //清理自己注册的事件
     public override void OnRemove()
     {
-        EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO", _OnGetFigthTargetInfo);
+        EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO", _OnGetFightTargetInfo);
         EventManager.instance.RemoveEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTrunBaseFightOver);
         EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_CHALLENGE_CHANCE_UPDATE", _OnArenaChallengeChanceUpdate);
         EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_GET_FULL_CLASH_INFO", _OnGetFullClashInfo);
@@ -328,7 +328,7 @@ public class ArenaMediator : Mediator
         }
     }
 
-    void _OnGetFigthTargetInfo(params object[] args)
+    void _OnGetFightTargetInfo(params object[] args)
     {
         if (_UI != null)
         {
