@@ -286,7 +286,7 @@ public class ArenaMediator : Mediator
     {
         EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO",_OnGetFightTargetInfo);
         // This event is sourced from EventManager itself, unlike the others.
-        EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER",OnTrunBaseFightOver);
+        EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER",OnTurnBaseFightOver);
         EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_CHALLENGE_CHANCE_UPDATE", _OnArenaChallengeChanceUpdate);
         EventManager.instance.AddEventListener(ArenaManager.instance, "ARENA_GET_FULL_CLASH_INFO", _OnGetFullClashInfo);
         EventManager.instance.AddEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", _OnPlayerInfoUpdate);
@@ -296,7 +296,7 @@ public class ArenaMediator : Mediator
     public override void OnRemove()
     {
         EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_GET_FIGHT_TARGET_INFO", _OnGetFightTargetInfo);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTrunBaseFightOver);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTurnBaseFightOver);
         EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_CHALLENGE_CHANCE_UPDATE", _OnArenaChallengeChanceUpdate);
         EventManager.instance.RemoveEventListener(ArenaManager.instance, "ARENA_GET_FULL_CLASH_INFO", _OnGetFullClashInfo);
         EventManager.instance.RemoveEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", _OnPlayerInfoUpdate);
@@ -355,7 +355,7 @@ public class ArenaMediator : Mediator
         }
     }
 
-    private void OnTrunBaseFightOver(params object[] args)
+    private void OnTurnBaseFightOver(params object[] args)
     {
         if (_UI != null && _UI.pagePVP.gameObject.activeInHierarchy)
         {
