@@ -63,7 +63,7 @@ public class AudioObj : MonoBehaviour
         }
         else
         {
-            StartCoroutine(PlayMusci(ac, name, timeDp));
+            StartCoroutine(PlayMusic(ac, name, timeDp));
         }
 
     }
@@ -72,7 +72,7 @@ public class AudioObj : MonoBehaviour
     /// The shared bundle is read only while the static clip table is empty. Later calls just look
     /// up the table.
     /// </summary>
-    IEnumerator PlayMusci(AudioClip ac, string name, float timeDp)
+    IEnumerator PlayMusic(AudioClip ac, string name, float timeDp)
     {
         AssetBundle aas = null;
         if (mAudioList.Count == 0)
