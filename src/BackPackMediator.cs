@@ -188,7 +188,7 @@ public class BackPackMediator : Mediator
                 OnChooseCantSoldItem();
                 break;
             case "BACKPACK_DISABLE_FUNCTION":
-                OnDisableFunctino((bool)notification.Body);
+                OnDisableFunction((bool)notification.Body);
                 break;
             case  "BACKPACK_PREPARE_TRADE_ITEM":
                 OnPrepareTradeItem((InvGameItem)notification.Body);
@@ -913,7 +913,7 @@ public class BackPackMediator : Mediator
     /// <summary>
     /// Despite the name, a body of true turns the extended bag functions on.
     /// </summary>
-    private void OnDisableFunctino(bool disable){
+    private void OnDisableFunction(bool disable){
         if (_UI != null) { _UI.SetBackpackExtendFunc(disable); }
     }
 
