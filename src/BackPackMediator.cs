@@ -523,7 +523,7 @@ public class BackPackMediator : Mediator
         ManagerTemplate<UIManager>.instance.CloseTips();
     }
 
-    private void OnClickbtnShowAcution(NewNormalTips go)
+    private void OnClickbtnShowAuction(NewNormalTips go)
     {
         //打开拍卖行
         CloseParam closeparam = new CloseParam();
@@ -564,7 +564,7 @@ public class BackPackMediator : Mediator
                 OnClickbtnShow(tips);
                 break;
             case "js":
-                OnClickbtnShowAcution(tips);
+                OnClickbtnShowAuction(tips);
                 break;
             case "xl":
                 OnClickbtnShowCraftPageRefresh(tips);
