@@ -93,7 +93,7 @@ public class BangHuiTask : TaskViewChild
     /// 0.15 as the start, and 10 more finishes make eight 0.05 steps. It needs m_dtir set by
     /// UpdateBangHuiData first.
     /// </summary>
-    IEnumerator PlayVaule(float endValue)
+    IEnumerator PlayValue(float endValue)
     {
         int exFinishTime = mLastValue - mLastValue / 20 * 20;
         // A full chain would otherwise read as 0 after the modulo, so it starts as a full bar.
