@@ -42,7 +42,7 @@ public class CampWarMediator : Mediator
         switch (notification.Name)
         {
             case CampWarNotes.CAMPWAR_SHOW_PANEL:
-                OnShwoPanel();
+                OnShowPanel();
                 break;
             case CampWarNotes.CAMPWAR_RESET_PANEL:
                 OnResetPanel();
@@ -60,7 +60,7 @@ public class CampWarMediator : Mediator
     /// <summary>
     /// Toggles the panel: opens it when hidden and closes it when shown.
     /// </summary>
-    void OnShwoPanel()
+    void OnShowPanel()
     {
         if (!UIManager.instance.isPanelShow("UI/Prefab/CampWar/CampWarPanel"))
         {
@@ -87,7 +87,7 @@ public class CampWarMediator : Mediator
     }
     void OnJoinNoticeCome()
     {
-        // Unlike OnShwoPanel, this always shows the panel and never toggles it.
+        // Unlike OnShowPanel, this always shows the panel and never toggles it.
         UIManager.instance.ShowUIPanel("UI/Prefab/CampWar/CampWarPanel", true, "1", 0, null, 100);
         if (_UI != null)
         {
