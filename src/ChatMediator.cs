@@ -78,7 +78,7 @@ public class ChatMediator : Mediator
                 break;
 
             case "ADD_BBMSG":
-                UpdaetSpeakerCount();
+                UpdateSpeakerCount();
                 break;
 
             case ChatNotes.SEND_MICRO_MSG:
@@ -283,7 +283,7 @@ public class ChatMediator : Mediator
         }
     }
 
-    private void UpdaetSpeakerCount()
+    private void UpdateSpeakerCount()
     {
         if (chatView != null)
         {
