@@ -55,7 +55,7 @@ public class ChatProxy : Proxy
     /// </summary>
     /// <param name="chatType">聊天类型</param>
     /// <param name="playerId">玩家ID</param>
-    private bool isChatHornOnwer(int chatType, long playerId)
+    private bool isChatHornOwner(int chatType, long playerId)
     {
         if (chatType == (int)ChatType.PRIVATE && PlayerManager.me.id == playerId)
         {
@@ -75,7 +75,7 @@ public class ChatProxy : Proxy
         // SPEAKER never becomes a history key.
         if (respChatInfo.chat_type == (int)ChatType.SPEAKER)
         {
-            if (!ManagerTemplate<SocialManager>.instance.isInBlack(respChatInfo.talk_player_id) && !isChatHornOnwer(respChatInfo.horn_type, respChatInfo.talk_player_id))
+            if (!ManagerTemplate<SocialManager>.instance.isInBlack(respChatInfo.talk_player_id) && !isChatHornOwner(respChatInfo.horn_type, respChatInfo.talk_player_id))
             {
                 SendNotification("ADD_BBMSG", respChatInfo);
             }
