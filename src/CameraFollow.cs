@@ -33,10 +33,10 @@ public class CameraFollow : MonoBehaviour {
     /// <summary>
     /// 当设置 target 时，自动重置  位置 为 target，并锁定边界
     /// </summary>
-    /// <param name="heroTransfrom"></param>
-    public void ResetPosition(Transform heroTransfrom)
+    /// <param name="heroTransform"></param>
+    public void ResetPosition(Transform heroTransform)
     {
-        player = heroTransfrom;
+        player = heroTransform;
         float x = player.position.x;
         float y = player.position.y;
         // With the default zero bounds every position clamps to 0, so both vectors must be set per
