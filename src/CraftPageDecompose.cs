@@ -27,7 +27,7 @@ public class CraftPageDecompose : UIViewBase
     public GameObject nStart;
     public GameObject nEnd;
 
-    int costmoeny;                          // 分解金钱消耗
+    int costmoney;                          // 分解金钱消耗
     /// <summary>
     /// True while the preview area shows results returned by the server. In that state selection
     /// changes are refused and the start button stays disabled until the results are collected.
@@ -212,15 +212,15 @@ public class CraftPageDecompose : UIViewBase
         spPreviewStorageTitle.spriteName = "YL_BT_04";
 
         // CalDecomposeResult runs twice. The preview and outputitemlist end up as separate lists
-        // with the same contents, and costmoeny is rebuilt the same way both times.
+        // with the same contents, and costmoney is rebuilt the same way both times.
         var result = CalDecomposeResult();
         outputitemlist = CalDecomposeResult();
         UpdatePreviewStorage(result);
 
         // 更新分解所需金额
-        string result1 = SimpleCalculator.FormatNum_Tenthousand(costmoeny);
+        string result1 = SimpleCalculator.FormatNum_Tenthousand(costmoney);
         // The cost turns red when it is more than the player's bind_coin, and green otherwise.
-        if (costmoeny > PlayerManager.me.bind_coin)
+        if (costmoney > PlayerManager.me.bind_coin)
         {
             result1 = "[ff0000]" + result1;
         }
@@ -288,7 +288,7 @@ public class CraftPageDecompose : UIViewBase
         previewStorage.Fill(itemlist);
 
         decomposeitemlist = new List<InvGameItem>();
-        costmoeny = 0;
+        costmoney = 0;
         txtDecomposeCost.text = string.Empty;
     }
 
@@ -314,13 +314,13 @@ public class CraftPageDecompose : UIViewBase
     List<InvGameItem> CalDecomposeResult()
     {
         List<InvGameItem> result = new List<InvGameItem>();
-        costmoeny = 0;
+        costmoney = 0;
         // 逐单个物品分解后整合数据
         foreach (var item in decomposeitemlist)
         {
             var recipe = ManagerTemplate<CraftManager>.instance.GetDecomposeRecipe(item.itemcfg.id);
             // For example, costMoney 500 on a stack of 3 adds 1500.
-            costmoeny += recipe.costMoney.value * item.total;
+            costmoney += recipe.costMoney.value * item.total;
             foreach (var goods in recipe.restoreGoods)
             {
                 int index = result.FindIndex(e => e.itemcfg.id == goods.goodsId);
