@@ -84,32 +84,32 @@ public class CurrencyOption : UIViewBase
 
     private int lastCurrenyIndex = -1;
 
-    public void Init(CurrencyParam currecnyParam)
+    public void Init(CurrencyParam currencyParam)
     {
-        if (currecnyParam == null)
+        if (currencyParam == null)
         {
             return;
         }
 
-        currencyType = currecnyParam.currencyType;
+        currencyType = currencyParam.currencyType;
         // The icon index comes from CurrencyUtil.P2V applied to the currency string.
-        currencyIndex = CurrencyUtil.P2V(currecnyParam.currencyType);
-        currencyValue = currecnyParam.value;
-        Refresh(currecnyParam);
+        currencyIndex = CurrencyUtil.P2V(currencyParam.currencyType);
+        currencyValue = currencyParam.value;
+        Refresh(currencyParam);
     }
 
-	private void Refresh(CurrencyParam currecnyParam)
+	private void Refresh(CurrencyParam currencyParam)
     {
-        bool isInvalid = currecnyParam.isInvalid;
-        bool isNumShort = currecnyParam.isNumShort;
-        Color maskColor = currecnyParam.maskColor;
+        bool isInvalid = currencyParam.isInvalid;
+        bool isNumShort = currencyParam.isNumShort;
+        Color maskColor = currencyParam.maskColor;
 
         //该参数视情况而定
         UILabel lbl;
 
-        if (currecnyParam.valueLabel != null)
+        if (currencyParam.valueLabel != null)
         {
-            lbl = currecnyParam.valueLabel;
+            lbl = currencyParam.valueLabel;
             // Clears the built-in label so that only the caller's label shows the amount.
             value.text = string.Empty; // 当设置valueLabel时，将清空该label，保证特殊情景下不显示
         }
@@ -151,7 +151,7 @@ public class CurrencyOption : UIViewBase
             yuanbao.gameObject.SetActive(true);
             
             //在这里调用设置货币图标
-            ManagerTemplate<AniResManager>.instance.SetItemIcon(yuanbao,currecnyParam.currencyType); 
+            ManagerTemplate<AniResManager>.instance.SetItemIcon(yuanbao,currencyParam.currencyType); 
         }
         
 
@@ -170,7 +170,7 @@ public class CurrencyOption : UIViewBase
             content = "[ff0000]" + content;
         }
         lbl.text = content;
-        if (currecnyParam.useMaskColor)
+        if (currencyParam.useMaskColor)
         {
             lbl.color = maskColor;
         }
