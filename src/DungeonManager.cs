@@ -75,7 +75,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     private bool isSaoDanging = false;
 
-    public short EncounterEngery;
+    public short EncounterEnergy;
 
     //对战boss
     public WorldBossOpenStateResp nWBOSR;
@@ -2315,7 +2315,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     void DungeonExtraInfo(params object[] args)
     {
         nDungeonExtraResp = args[1] as DungeonExtraDataResp;
-        EncounterEngery = nDungeonExtraResp.extra_1;
+        EncounterEnergy = nDungeonExtraResp.extra_1;
     }
 
     /// <summary>
