@@ -126,7 +126,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// reset. In any other state the cached value is returned, and the live finish_time is used
     /// only once the counter runs past 200.
     /// </summary>
-    public long GetFinshiTime() {
+    public long GetFinishTime() {
         if (nStateTimeResp.state == 1) {
             IndexTime = nStateTimeResp.finish_time;
             IndexDp = 0;

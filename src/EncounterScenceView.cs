@@ -47,7 +47,7 @@ public class EncounterScenceView : DungeonSceneBase
         {
             // Remaining seconds are the finish time minus the current server time; nothing is
             // drawn once this reaches zero.
-            long timeTemp = ManagerTemplate<DungeonManager>.instance.GetFinshiTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            long timeTemp = ManagerTemplate<DungeonManager>.instance.GetFinishTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             UpdateTime(timeTemp);
         }
 

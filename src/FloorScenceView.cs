@@ -165,7 +165,7 @@ public class FloorScenceView : DungeonSceneBase
         {
             // Seconds left until finish on server time. UpdateTime draws nothing once this is 0 or
             // less, so the row keeps its last text.
-            long Temp = ManagerTemplate<DungeonManager>.instance.GetFinshiTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            long Temp = ManagerTemplate<DungeonManager>.instance.GetFinishTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             UpdateTime(Temp);
         }
 

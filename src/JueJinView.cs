@@ -43,7 +43,7 @@ public class JueJinView : DungeonSceneBase
     {
         if (ManagerTemplate<DungeonManager>.instance.nStateTimeResp != null)
         {
-            long Temp = ManagerTemplate<DungeonManager>.instance.GetFinshiTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            long Temp = ManagerTemplate<DungeonManager>.instance.GetFinishTime() - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             UpdateTime(Temp);
         }
 
