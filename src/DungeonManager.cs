@@ -870,7 +870,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 		DungeonTeamBossOverResp DTBOR=args [1]as DungeonTeamBossOverResp;
 		DungeonScenePlane dsp = (DungeonScenePlane)ManagerTemplate<UIManager>.instance.getPanel ("UI/Prefab/Dungeons/DungeonScenePlane");
 		if (dsp!=null) {
-			dsp.PlayReslut (DTBOR.result);
+			dsp.PlayResult (DTBOR.result);
 		}
 	}
 	

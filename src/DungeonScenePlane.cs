@@ -85,7 +85,7 @@ public class DungeonScenePlane : Panel
     /// <summary>
     /// Team boss over: result 1 shows the win plane, any other the loss plane.
     /// </summary>
-    public void PlayReslut(byte result)
+    public void PlayResult(byte result)
     {
         nWinPlane.SetActive(result == 1);
         nLosePlane.SetActive(result != 1);
