@@ -174,13 +174,13 @@ public class DungeonsView : Panel
             {
                 Vector3 tempPos = nTempChapterBt.transform.localPosition;
                 tempPos.y = tempPos.y - i * 90;
-                GameObject tsetObj = (GameObject)GameObject.Instantiate(nTempChapterBt);
-                tsetObj.transform.parent = nTempChapterBt.transform.parent;
-                tsetObj.transform.localScale = new Vector3(1, 1, 1);
-                tsetObj.transform.localPosition = tempPos;
-                tsetObj.SetActive(true);
-                Pool.GetComponent<UIEventListener>(tsetObj).onClick = OnClick_ChapterBtn;
-                chapterBtnList.Add(tsetObj.GetComponent<UIButton>());
+                GameObject chapterBtObj = (GameObject)GameObject.Instantiate(nTempChapterBt);
+                chapterBtObj.transform.parent = nTempChapterBt.transform.parent;
+                chapterBtObj.transform.localScale = new Vector3(1, 1, 1);
+                chapterBtObj.transform.localPosition = tempPos;
+                chapterBtObj.SetActive(true);
+                Pool.GetComponent<UIEventListener>(chapterBtObj).onClick = OnClick_ChapterBtn;
+                chapterBtnList.Add(chapterBtObj.GetComponent<UIButton>());
                 int isChapperFir = ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(i + 1);
                 int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(isChapperFir);
                 bool isSuo = true;
