@@ -823,7 +823,7 @@ public class DungeonsView : Panel
 
     IEnumerator PlayBuySta()
     {
-        int noramlSta = PlayerManager.me.sta;
+        int normalSta = PlayerManager.me.sta;
         while (true)
         {
             yield return new WaitForSeconds(0.3f);
@@ -831,7 +831,7 @@ public class DungeonsView : Panel
             {
                 // The start panel reopens after a purchase raises stamina by more than 4. The poll
                 // stops once the start panel is no longer active.
-                if (PlayerManager.me.sta > noramlSta + 4)
+                if (PlayerManager.me.sta > normalSta + 4)
                 {
                     OnOpenStartPanel();
                     break;
