@@ -29,7 +29,7 @@ public class BossHomeView : UIViewBase
     {
         // 999 is passed in and compared again below, so a returned 999 means no usable chapter was
         // found.
-        int lv = ManagerTemplate<DungeonManager>.instance.GetMaxChpaterFunEx(3, 999);
+        int lv = ManagerTemplate<DungeonManager>.instance.GetMaxChapterFunEx(3, 999);
         if (!ManagerTemplate<DungeonManager>.instance.IsOpenBossHome(7))
         {
             TipsManager.ShowTip(2342);
@@ -48,7 +48,7 @@ public class BossHomeView : UIViewBase
     public void SetInfo()
     {
         int maxchapter = ManagerTemplate<DungeonManager>.instance.GetMaxChapter();
-        DungeonMainLineAward chpaterAward = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(maxchapter);
+        DungeonMainLineAward chapterAward = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(maxchapter);
         int hour, min, second;
         ManagerTemplate<TimeManager>.instance.GetTimeFormat(out hour, out min, out second);
         // Current time as minutes since midnight, to compare with the HHMM config values converted

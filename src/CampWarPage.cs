@@ -79,7 +79,7 @@ public class CampEnterWarPage : MonoBehaviour
         {
 
             // Passed to the dungeons panel as "<chapter>#13".
-            int _maxFin = DungeonManager.instance.GetMaxChpaterFunEx(3, 999);
+            int _maxFin = DungeonManager.instance.GetMaxChapterFunEx(3, 999);
               
             UIManager.instance.ShowUIPanel("UI/Prefab/Dungeons/DungeonsPanel", true,
              _maxFin + "#13",

@@ -30,9 +30,9 @@ public class DungeonBossPanel : UIViewBase {
         PureMVC.Patterns.Facade.Instance.SendNotification(DungeonsCommand.NAME, req, "DUNGEONS_BOSSHOME_ENTER");
     }
 
-    public void Init(string timeDec,int chpeat,bool isCanGo,int curChapterNum)
+    public void Init(string timeDec,int chapter,bool isCanGo,int curChapterNum)
     {
-        mBossChapte = chpeat;
+        mBossChapte = chapter;
         // Reads the award config of the chapter after curChapterNum.
         Config.DungeonMainLineAward ageCfg = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(curChapterNum+1);
 

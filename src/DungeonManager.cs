@@ -1173,7 +1173,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
             {
                 // 999 works as a not-found value. The panel opens only when some reached chapter
                 // passes its non-empty bossConds.
-                int ms = GetMaxChpaterFunEx(3, 999);
+                int ms = GetMaxChapterFunEx(3, 999);
                 if (ms != 999)
                 {
                     ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/CampWar/CampWarPanel", true, "bosshome", 0, null, 100);
@@ -1900,7 +1900,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// Walks from the reached chapter down to chapter 1 and returns the sceneId of the first
     /// chapter whose mapConds pass. Returns 0 if none does.
     /// </summary>
-    public int GetMaxChpaterSceneId()
+    public int GetMaxChapterSceneId()
     {
         int chapet=GetMaxChapter();
         for (int i = 0; i < chapet; i++)
@@ -1925,7 +1925,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// with an empty list are skipped rather than counted as open. minChapte is returned when no
     /// chapter passes.
     /// </summary>
-    public int GetMaxChpaterFunEx(int indexId, int minChapte = 1)
+    public int GetMaxChapterFunEx(int indexId, int minChapte = 1)
     {
         int chapet = GetMaxChapter();
         for (int i = 0; i < chapet; i++)

@@ -271,7 +271,7 @@ public class DungeonsView : Panel
             nJingYan = nJie - 10 - 1;
             if (nIsRecommend)
             {
-                tempZhangNum = ManagerTemplate<DungeonManager>.instance.GetMaxChpaterFunEx(nJingYan + 1,1);
+                tempZhangNum = ManagerTemplate<DungeonManager>.instance.GetMaxChapterFunEx(nJingYan + 1,1);
             }
         }
 
@@ -328,11 +328,11 @@ public class DungeonsView : Panel
         }
     }
 
-    public void showBossHome(string timeDec, int chpeat,bool isCanGo)
+    public void showBossHome(string timeDec, int chapter,bool isCanGo)
     {
         nBossHomePlane.SetActive(true);
         setTypeEffectPos(2);
-        (nBossHomePlane.instance as DungeonBossPanel).Init(timeDec,chpeat, isCanGo,curChapterNum);
+        (nBossHomePlane.instance as DungeonBossPanel).Init(timeDec,chapter, isCanGo,curChapterNum);
     }
 
     public void CloseBossHome()
@@ -530,13 +530,13 @@ public class DungeonsView : Panel
         go.GetComponent<ChaptersBT>().setMask(false);
         go.GetComponent<UIToggle>().value = true;
 
-        int nLastChpater = curChapterNum;
+        int nLastChapter = curChapterNum;
         // The chapter index comes from the button's position in the list. A click on an object
         // that is not in the list gives -1.
         curChapterNum = chapterBtnList.FindIndex((btn) => btn.gameObject == go);
         // The start panel is closed only when the chapter changes, so reselecting the same chapter
         // keeps it open.
-        if (nLastChpater != curChapterNum)
+        if (nLastChapter != curChapterNum)
         {
             OnCloseStartPanel();
         }

@@ -57,7 +57,7 @@ public class SkyBoxView:UIViewBase
     public void EnterSecne()
     {
         // Opens the dungeon panel with the highest chapter and the suffix "#11" as its argument.
-        int maxChap = ManagerTemplate<DungeonManager>.instance.GetMaxChpaterFunEx(1, 999);
+        int maxChap = ManagerTemplate<DungeonManager>.instance.GetMaxChapterFunEx(1, 999);
         ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Dungeons/DungeonsPanel", true, maxChap.ToString() + "#11");
     }
 

@@ -625,11 +625,11 @@ public class TaskShortcutInfo : MonoBehaviour
                 {
                     txtDetailTaskInfo.text += "推荐挂机:";
 
-                    var tmpMaxSceneId = ManagerTemplate<DungeonManager>.instance.GetMaxChpaterSceneId();
+                    var tmpMaxSceneId = ManagerTemplate<DungeonManager>.instance.GetMaxChapterSceneId();
 
                     if (tmpMaxSceneId == 0)
                     {
-                        // If no chapter is cleared, GetMaxChpaterSceneId returns 0, so a fixed
+                        // If no chapter is cleared, GetMaxChapterSceneId returns 0, so a fixed
                         // default scene is used instead.
                         tmpMaxSceneId = 1010001;
                     }
