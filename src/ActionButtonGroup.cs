@@ -199,14 +199,14 @@ public class ActionButtonGroup : MonoBehaviour
             potionOperationHint.SetActive(false);
 
             List<InvGameItem> li = ManagerTemplate<ItemManager>.instance.SpecifyItem(mCurrentPotionCfgID);
-            int num = 0;
+            int count = 0;
             // The count adds up every stack of this item type, for example stacks of 5 and 3 show
             // 8.
             foreach (var item in li)
             {
-                num += item.total;
+                count += item.total;
             }
-            this.txtPotionNum.text = num.ToString();
+            this.txtPotionNum.text = count.ToString();
 
             // Saved so Start can restore the same potion type next time.
             SettingManager.instance.uisettingData.PotionID = (int)mCurrentPotionCfgID;
@@ -231,12 +231,12 @@ public class ActionButtonGroup : MonoBehaviour
             }
             else
             {
-                int num = 0;
+                int count = 0;
                 foreach (var item in li)
                 {
-                    num += item.total;
+                    count += item.total;
                 }
-                this.txtPotionNum.text = num.ToString();
+                this.txtPotionNum.text = count.ToString();
 
                 // Only used to look up the icon for the configured item id.
                 InvGameItem ig = new InvGameItem(mCurrentPotionCfgID, 0, 0);

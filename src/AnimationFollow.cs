@@ -193,8 +193,8 @@ public class AnimationFollow : MonoBehaviour
 
     private void MotionChange(PlayerAniConifg.directionStatus direction, PlayerAniConifg.actionStatus action)
     {
-        string text = action.ToString();
-        string text2 = string.Empty;
+        string actionName = action.ToString();
+        string clipName = string.Empty;
         PlayerAniConifg.directionStatus directionStatus = direction;
         // West-facing directions reuse the east clips; the sprite is mirrored below by a 180
         // degree Y rotation.
@@ -220,13 +220,13 @@ public class AnimationFollow : MonoBehaviour
                 {
                     if (action == PlayerAniConifg.actionStatus.IDEL)
                     {
-                        text = PlayerAniConifg.actionStatus.RIDEIDEL.ToString();
+                        actionName = PlayerAniConifg.actionStatus.RIDEIDEL.ToString();
                     }
                     else
                     {
                         if (action == PlayerAniConifg.actionStatus.WALK)
                         {
-                            text = PlayerAniConifg.actionStatus.RIDEWALK.ToString();
+                            actionName = PlayerAniConifg.actionStatus.RIDEWALK.ToString();
                         }
                     }
                 }
@@ -236,20 +236,20 @@ public class AnimationFollow : MonoBehaviour
                 // Ride states are turned back into ground states when the mount is not shown.
                 if (action == PlayerAniConifg.actionStatus.RIDEIDEL)
                 {
-                    text = PlayerAniConifg.actionStatus.IDEL.ToString();
+                    actionName = PlayerAniConifg.actionStatus.IDEL.ToString();
                 }
                 else
                 {
                     if (action == PlayerAniConifg.actionStatus.RIDEWALK)
                     {
-                        text = PlayerAniConifg.actionStatus.WALK.ToString();
+                        actionName = PlayerAniConifg.actionStatus.WALK.ToString();
                     }
                 }
             }
         }
         // Clip names have the form "<DIRECTION>_<ACTION>", e.g. "EAST_WALK".
-        text2 = direction.ToString() + "_" + text;
-        tk2dSpriteAnimationClip clipByName = this.partAnimator.GetClipByName(text2);
+        clipName = direction.ToString() + "_" + actionName;
+        tk2dSpriteAnimationClip clipByName = this.partAnimator.GetClipByName(clipName);
         if (clipByName != null)
         {
             // The "_RES" variant is added after the base clip was found, so the variant clip
@@ -260,11 +260,11 @@ public class AnimationFollow : MonoBehaviour
                 {
                     if (!this.bPlayerIsWarrior)
                     {
-                        text2 += "_RES";
+                        clipName += "_RES";
                     }
                 }
             }
-            this.partAnimator.Play(text2);
+            this.partAnimator.Play(clipName);
             this.partAnimator.PlayFromFrame(0);
             // Die, attack and hurt play once; the BODY check above needs Once to reach the last
             // frame.

@@ -175,15 +175,15 @@ public class AuctionItem : MonoBehaviour
     private void UpdateAuctionMode(AuctionMode auctionmode)
     {
         mode = auctionmode;
-        bool flag = mode == AuctionMode.Buy;
+        bool isBuy = mode == AuctionMode.Buy;
 
-        btnBuy.gameObject.SetActive(flag);
-        txtPlayerName.gameObject.SetActive(flag);
-        nVipGrid.gameObject.SetActive(flag);
+        btnBuy.gameObject.SetActive(isBuy);
+        txtPlayerName.gameObject.SetActive(isBuy);
+        nVipGrid.gameObject.SetActive(isBuy);
 
 
-        btnSold.gameObject.SetActive(!flag);
-        txtOfftime.gameObject.SetActive(!flag);
+        btnSold.gameObject.SetActive(!isBuy);
+        txtOfftime.gameObject.SetActive(!isBuy);
 
     }
 

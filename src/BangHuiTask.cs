@@ -358,8 +358,8 @@ public class BangHuiTask : TaskViewChild
 
                 if (cond.condKey == "lv")
                 {
-                    int num = int.Parse(cond.condVal1);
-                    taskButtonLabel.text = "（" + (num + 1) + "级可接）";
+                    int level = int.Parse(cond.condVal1);
+                    taskButtonLabel.text = "（" + (level + 1) + "级可接）";
                 }
                 else
                 {

@@ -44,12 +44,12 @@ public class BuffInfoView : MonoBehaviour
         // shorter list too.
         buffdatalist.RemoveAll((BuffData e) => e.infoCfg.isShow == 0);
         this.Buffdescribe.SetActive(false);
-        int num = buffdatalist.Count;
-        if (num > 7)
+        int shownCount = buffdatalist.Count;
+        if (shownCount > 7)
         {
-            num = 7;
+            shownCount = 7;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < shownCount; i++)
         {
             if (this.buffUnitList.Count > i)
             {
@@ -63,15 +63,15 @@ public class BuffInfoView : MonoBehaviour
         {
             this.buffUnitList[i].SetBuffUnit(buffdatalist[i]);
         }
-        // With 5 or more buffs and a slot at num, the fifth buff moves to slot num and slot 4 is cleared and hidden.
-        if (num >= 5 && this.buffUnitList.Count > num)
+        // With 5 or more buffs and a slot at shownCount, the fifth buff moves to slot shownCount and slot 4 is cleared and hidden.
+        if (shownCount >= 5 && this.buffUnitList.Count > shownCount)
         {
-            if (this.buffUnitList.Count > num)
+            if (this.buffUnitList.Count > shownCount)
             {
-                this.buffUnitList[num].gameObject.SetActive(true);
+                this.buffUnitList[shownCount].gameObject.SetActive(true);
             }
             this.buffGrid.Reposition();
-            this.buffUnitList[num].SetBuffUnit(buffdatalist[4]);
+            this.buffUnitList[shownCount].SetBuffUnit(buffdatalist[4]);
             this.buffUnitList[4].ResetBuffUnit();
             this.buffUnitList[4].gameObject.SetActive(false);
         }

@@ -242,7 +242,7 @@ public class BuffUnit : MonoBehaviour
     {
         this.leftTime = this.expireTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
         // validValue is in milliseconds. E.g. 60000 with 15 s left covers 1 - 15/60 = 0.75.
-        int num2 = this.mBuffcfg.validValue / 1000;
-        this.spbuffCD.fillAmount = 1f - this.leftTime / (float)num2;
+        int validSeconds = this.mBuffcfg.validValue / 1000;
+        this.spbuffCD.fillAmount = 1f - this.leftTime / (float)validSeconds;
     }
 }

@@ -182,8 +182,8 @@ public class ChatShotcutView : MonoBehaviour
         ShotcutMsgItem txtLabel = null;
         // The slot cycles Txt3, Txt1, Txt2; the chosen one moves to pos3 and the others shift up
         // one position.
-        int num = index % 3;
-        if (num == 1)
+        int slot = index % 3;
+        if (slot == 1)
         {
             txtLabel = Txt3;
             Txt1.transform.localPosition = pos1;
@@ -191,14 +191,14 @@ public class ChatShotcutView : MonoBehaviour
             Txt3.transform.localPosition = pos3;
 
         }
-        else if (num == 2)
+        else if (slot == 2)
         {
             txtLabel = Txt1;
             Txt2.transform.localPosition = pos1;
             Txt3.transform.localPosition = pos2;
             Txt1.transform.localPosition = pos3;
         }
-        else if (num == 0)
+        else if (slot == 0)
         {
             txtLabel = Txt2;
             Txt3.transform.localPosition = pos1;

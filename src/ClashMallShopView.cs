@@ -80,8 +80,8 @@ public class ClashMallShopView : Panel
 
         // GetData(8) must have returned data; a null result throws here.
         itemCount = info.list.Length;
-        List<MallShopInfo> list3 = MallManager.instance.GetPageData<MallShopInfo>(page, info.list);
-        list3.ForEach(e =>
+        List<MallShopInfo> pageList = MallManager.instance.GetPageData<MallShopInfo>(page, info.list);
+        pageList.ForEach(e =>
         {
             var item = pageScrollView.Add<MallShopItem>();
             item.SetClashMallInfo(e, 1);

@@ -274,10 +274,10 @@ public class CommonItemSlot : UIViewBase
 		{
 			// When any of these three panels is open, the item with config id 291001 falls through
 			// to the normal tips and click handling.
-			bool flag = ManagerTemplate<UIManager>.instance.isPanelShow("UI/Prefab/BackPack/QuickShopPanel") || ManagerTemplate<UIManager>.instance.isPanelShow("UI/Prefab/Trade/TradBackPanel") || ManagerTemplate<UIManager>.instance.isPanelShow(ResConfig.SELL_HALL_PANEL);
+			bool shopPanelOpen = ManagerTemplate<UIManager>.instance.isPanelShow("UI/Prefab/BackPack/QuickShopPanel") || ManagerTemplate<UIManager>.instance.isPanelShow("UI/Prefab/Trade/TradBackPanel") || ManagerTemplate<UIManager>.instance.isPanelShow(ResConfig.SELL_HALL_PANEL);
 			// Outside those panels this item opens the change-name panel and returns, so no tips
 			// open, OnClickCommonItemSlot is not raised and the new mark stays on.
-			if (this.mitem.itemcfg.id == 291001 && !flag)
+			if (this.mitem.itemcfg.id == 291001 && !shopPanelOpen)
 			{
 				ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Role/ChangeNamePanel", false, string.Empty, 0, null, UIDepth.Max);
 				return;
@@ -312,8 +312,8 @@ public class CommonItemSlot : UIViewBase
 	{
 		if (item != null && item.miteminfo != null)
 		{
-			int num = ManagerTemplate<ItemManager>.instance.NewGetGoodsList.FindIndex((InvGameItem e) => e.miteminfo.id == item.miteminfo.id);
-			if (num != -1)
+			int newIndex = ManagerTemplate<ItemManager>.instance.NewGetGoodsList.FindIndex((InvGameItem e) => e.miteminfo.id == item.miteminfo.id);
+			if (newIndex != -1)
 			{
 				if (this.icoNewAdd != null)
 				{
@@ -1022,12 +1022,12 @@ public class CommonItemSlot : UIViewBase
 		if (ManagerTemplate<ItemManager>.instance.CanEquip(this.mycitem.item.itemcfg))
 		{
 			this.togScoreMark.gameObject.SetActive(true);
-			int num = ManagerTemplate<ItemManager>.instance.GreaterThanEquip(this.mycitem.item);
-			if (num != 0)
+			int compare = ManagerTemplate<ItemManager>.instance.GreaterThanEquip(this.mycitem.item);
+			if (compare != 0)
 			{
-				if (num != 1)
+				if (compare != 1)
 				{
-					if (num == -1)
+					if (compare == -1)
 					{
 						this.togScoreMark.value = false;
 					}

@@ -40,14 +40,14 @@ public class CraftPageRefreshCostItem : MonoBehaviour {
 					nCostCurrencySp.gameObject.SetActive(true);
 					nCostGoodsSp.gameObject.SetActive(false);
 
-					int num = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(cfg.replaceCurrencyCost[selectindex].type);
+					int owned = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(cfg.replaceCurrencyCost[selectindex].type);
 
 					string tmpcolor = "[ff0000]";
-					if(num >= cfg.replaceCurrencyCost[selectindex].value)
+					if(owned >= cfg.replaceCurrencyCost[selectindex].value)
 					{
 						tmpcolor = "[00ff00]";
 					}
-					result = num >= cfg.replaceCurrencyCost[selectindex].value ? true : false;
+					result = owned >= cfg.replaceCurrencyCost[selectindex].value ? true : false;
 					nValuetxt.text = tmpcolor + cfg.replaceCurrencyCost[selectindex].value;
 
 				}
@@ -79,16 +79,16 @@ public class CraftPageRefreshCostItem : MonoBehaviour {
 						nCostCurrencySp.gameObject.SetActive(false);
 					}
 
-					int num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.replaceGoodsCost[selectindex].goodsId);
+					int owned = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.replaceGoodsCost[selectindex].goodsId);
 
 					string tmpcolor = "[ff0000]";
-					if(num >= cfg.replaceGoodsCost[selectindex].value)
+					if(owned >= cfg.replaceGoodsCost[selectindex].value)
 					{
 						tmpcolor = "[00ff00]";
 					}
 
-					result = num >= cfg.replaceGoodsCost[selectindex].value ? true : false;
-					nValuetxt.text = tmpcolor + num + "/" + cfg.replaceGoodsCost[selectindex].value;
+					result = owned >= cfg.replaceGoodsCost[selectindex].value ? true : false;
+					nValuetxt.text = tmpcolor + owned + "/" + cfg.replaceGoodsCost[selectindex].value;
 				}
 			}
 			//转移
@@ -111,14 +111,14 @@ public class CraftPageRefreshCostItem : MonoBehaviour {
 					nCostCurrencySp.gameObject.SetActive(true);
 					nCostGoodsSp.gameObject.SetActive(false);
 					
-					int num = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(cfg.extendCurrencyCost[selectindex].type);
+					int owned = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(cfg.extendCurrencyCost[selectindex].type);
 					
 					string tmpcolor = "[ff0000]";
-					if(num >= cfg.extendCurrencyCost[selectindex].value)
+					if(owned >= cfg.extendCurrencyCost[selectindex].value)
 					{
 						tmpcolor = "[00ff00]";
 					}
-					result = num >= cfg.extendCurrencyCost[selectindex].value ? true : false;
+					result = owned >= cfg.extendCurrencyCost[selectindex].value ? true : false;
 					nValuetxt.text = tmpcolor + cfg.extendCurrencyCost[selectindex].value;
 					
 				}
@@ -147,16 +147,16 @@ public class CraftPageRefreshCostItem : MonoBehaviour {
 						nCostCurrencySp.gameObject.SetActive(false);
 					}
 					
-					int num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.extendGoodsCost[selectindex].goodsId);
+					int owned = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.extendGoodsCost[selectindex].goodsId);
 					
 					string tmpcolor = "[ff0000]";
-					if(num >= cfg.extendGoodsCost[selectindex].value)
+					if(owned >= cfg.extendGoodsCost[selectindex].value)
 					{
 						tmpcolor = "[00ff00]";
 					}
 					
-					result = num >= cfg.extendGoodsCost[selectindex].value ? true : false;
-					nValuetxt.text = tmpcolor + num + "/" + cfg.extendGoodsCost[selectindex].value;
+					result = owned >= cfg.extendGoodsCost[selectindex].value ? true : false;
+					nValuetxt.text = tmpcolor + owned + "/" + cfg.extendGoodsCost[selectindex].value;
 				}
 			}
 		}

@@ -301,18 +301,18 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         string wait = string.Empty;
         CrossServiceBattleConfig csb = GetCfgByID(resp.id);
         // Integer seconds, so the division by 60 below truncates.
-        long num = ManagerTemplate<TimeManager>.instance.CurServerTimeSec() - resp.time;
+        long elapsed = ManagerTemplate<TimeManager>.instance.CurServerTimeSec() - resp.time;
         string s = string.Empty; 
-        if (num >= 0)
+        if (elapsed >= 0)
         {
-            if (num / 60 < 1)
+            if (elapsed / 60 < 1)
             {
                 s = "<1分钟";
             }
 
-            else if (num / 60 < 10)
+            else if (elapsed / 60 < 10)
             {
-                s = "<" + (num / 60).ToString() + "分钟";
+                s = "<" + (elapsed / 60).ToString() + "分钟";
             }
             else
             {
