@@ -52,8 +52,8 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     public PostContentIdConfigTbl           _postcontenttpl;
 
     //击杀BOSS活动配置信息
-    public KillSpecialBossActivityCfgTbl    nKillSepcialBossActivity;
-    public KillSpecialBossRewardCfgTbl      nKillSepcialBoossReward;
+    public KillSpecialBossActivityCfgTbl    nKillSpecialBossActivity;
+    public KillSpecialBossRewardCfgTbl      nKillSpecialBossReward;
 
     public KillSpecialBossActivityInfoResp  nKillSpecialBossInfoResp;
 
@@ -98,7 +98,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
 
     public KillSepcialBossActivityCfg getKillBossActivityCfg(int id)
     {
-        return nKillSepcialBossActivity.data.Find(e => e.id == id);
+        return nKillSpecialBossActivity.data.Find(e => e.id == id);
        
     }
 
@@ -108,9 +108,9 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     public List<KillSepcialBossRewardCfg> getKillBossRewardActivityCfg(int id)
     {
         List<KillSepcialBossRewardCfg> listData=new List<KillSepcialBossRewardCfg>();
-        for (int i = 0; i < nKillSepcialBoossReward.data.Count; i++)
+        for (int i = 0; i < nKillSpecialBossReward.data.Count; i++)
         {
-            listData.Add(nKillSepcialBoossReward.data[i]);
+            listData.Add(nKillSpecialBossReward.data[i]);
         }
         return listData;
     }
@@ -201,8 +201,8 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     #endregion
     protected override void OnInit()
     {
-        nKillSepcialBossActivity = DataManager.instance.GetData<KillSpecialBossActivityCfgTbl>(ResConfig.TPL_KILLACTIVITY);
-        nKillSepcialBoossReward = DataManager.instance.GetData<KillSpecialBossRewardCfgTbl>(ResConfig.TPL_KILLREWARDACTIVITY);
+        nKillSpecialBossActivity = DataManager.instance.GetData<KillSpecialBossActivityCfgTbl>(ResConfig.TPL_KILLACTIVITY);
+        nKillSpecialBossReward = DataManager.instance.GetData<KillSpecialBossRewardCfgTbl>(ResConfig.TPL_KILLREWARDACTIVITY);
         _acttpl = DataManager.instance.GetData<ActivitycfgTbl>(ResConfig.TPL_ACTIVITY);
 
         if (_acttpl == null)
