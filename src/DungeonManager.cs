@@ -22,7 +22,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public bool IsAtDungeon;
     public int completedDungeonID;
     public bool IsDungeonOver;
-    public DungeonMainLineInfoResp mianChapterInfo;
+    public DungeonMainLineInfoResp mainChapterInfo;
     public int mCurFloor;
 
     public DungeonChonglouStateResp chongLouStateResp;
@@ -234,8 +234,8 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         if (st > 10 && st < 20 && GetMaxChapter() >= ct) {
             return true;
         }
-        for (int i = 0; i < mianChapterInfo.chapters.Length; i++) {
-            MainLineChapterInfo cpetInfo = mianChapterInfo.chapters[i];
+        for (int i = 0; i < mainChapterInfo.chapters.Length; i++) {
+            MainLineChapterInfo cpetInfo = mainChapterInfo.chapters[i];
             // st is 1-based, hence st-1. With level 0, any stored layer of 1 or more passes.
             if (cpetInfo.chapter==ct && cpetInfo.dungeon_layers.Length>=st && cpetInfo.dungeon_layers[st-1].layer-1>=level) {
                 return true;
@@ -1649,9 +1649,9 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     public MainLineChapterInfo getChapterInfo(int Chapternum)
     {
-        for (int i = 0; i < mianChapterInfo.chapters.Length; i++)
+        for (int i = 0; i < mainChapterInfo.chapters.Length; i++)
         {
-            MainLineChapterInfo cpetInfo = mianChapterInfo.chapters[i];
+            MainLineChapterInfo cpetInfo = mainChapterInfo.chapters[i];
             if (cpetInfo.chapter == Chapternum)
             {
                 return cpetInfo;
@@ -1684,13 +1684,13 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     }
 
     public int getResetCishu() {
-        return mianChapterInfo.vip_reset_times;
+        return mainChapterInfo.vip_reset_times;
     }
 
     public int getDungeonCiShu(int dungeon_id) {
-        for (int i = 0; i < mianChapterInfo.daily_times.Length; i++) {
-            if (dungeon_id == mianChapterInfo.daily_times[i].dungeon_id) {
-                return mianChapterInfo.daily_times[i].times;
+        for (int i = 0; i < mainChapterInfo.daily_times.Length; i++) {
+            if (dungeon_id == mainChapterInfo.daily_times[i].dungeon_id) {
+                return mainChapterInfo.daily_times[i].times;
             }
         }
             return 0;
@@ -1708,7 +1708,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         }
         RedPointEventData data = new RedPointEventData(RedPointEventData.FuncType.FET_BOSSHOME, visible);
         ManagerTemplate<RedPointManager>.instance.updateFuncUnitNode((int)(data._FunctionType), data.nData, true);
-        mianChapterInfo = args[1] as DungeonMainLineInfoResp;
+        mainChapterInfo = args[1] as DungeonMainLineInfoResp;
     }
 
     void ReceivedGetChapterAwareSuc(params object[] args) {
@@ -2057,13 +2057,13 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     }
     public DungeonLayer getDungeonLayer(int dungeonId) {
         
-        for (int i = 0; i < mianChapterInfo.chapters.Length; i++){
+        for (int i = 0; i < mainChapterInfo.chapters.Length; i++){
 
-            for (int j = 0; j < mianChapterInfo.chapters[i].dungeon_layers.Length; j++)
+            for (int j = 0; j < mainChapterInfo.chapters[i].dungeon_layers.Length; j++)
             {
-                if (mianChapterInfo.chapters[i].dungeon_layers[j].dungeon_id == dungeonId)
+                if (mainChapterInfo.chapters[i].dungeon_layers[j].dungeon_id == dungeonId)
                 {
-                    return mianChapterInfo.chapters[i].dungeon_layers[j];
+                    return mainChapterInfo.chapters[i].dungeon_layers[j];
                 }
             }
         }
@@ -2127,7 +2127,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// </summary>
     public int GetMaxChapter()
     {
-        int maxChapter = mianChapterInfo.current_chapter;
+        int maxChapter = mainChapterInfo.current_chapter;
 
         if (AllMaxChapter() < maxChapter)
         {

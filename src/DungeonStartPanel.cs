@@ -85,7 +85,7 @@ public class DungeonStartPanel : UIViewBase
         while (true)
         {
 
-            timeTemp = DungeonManager.instance.mianChapterInfo.next_onekey_time - TimeManager.instance.CurServerTimeSec();
+            timeTemp = DungeonManager.instance.mainChapterInfo.next_onekey_time - TimeManager.instance.CurServerTimeSec();
             string tempStr = string.Empty;
             if (timeTemp > 0)
             {
