@@ -316,7 +316,7 @@ public class ExpPanel : MonoBehaviour {
         pfr.my_powers.skill += 1;
         pfr.my_powers.mount += 1;
         pfr.my_powers.wing += 1;
-        nExperLostPlane.SetFu((float)pfr.my_powers.equip / (float)pfr.his_powers.equip, (float)pfr.my_powers.skill / (float)pfr.his_powers.skill, (float)pfr.my_powers.mount / (float)pfr.his_powers.mount, (float)pfr.my_powers.wing / (float)pfr.his_powers.wing);
+        nExperLostPlane.SetFu(pfr.my_powers.equip / (float)pfr.his_powers.equip, pfr.my_powers.skill / (float)pfr.his_powers.skill, pfr.my_powers.mount / (float)pfr.his_powers.mount, pfr.my_powers.wing / (float)pfr.his_powers.wing);
         
         bool isWin = true;
         if (pfr.res == 1)
@@ -370,7 +370,7 @@ public class ExpPanel : MonoBehaviour {
         pfr.his_powers.skill += 1;
         pfr.his_powers.mount += 1;
         pfr.his_powers.wing += 1;
-        nExperLostPlane.SetFu((float)pfr.my_powers.equip / (float)pfr.his_powers.equip, (float)pfr.my_powers.skill / (float)pfr.his_powers.skill, (float)pfr.my_powers.mount / (float)pfr.his_powers.mount, (float)pfr.my_powers.wing / (float)pfr.his_powers.wing);
+        nExperLostPlane.SetFu(pfr.my_powers.equip / (float)pfr.his_powers.equip, pfr.my_powers.skill / (float)pfr.his_powers.skill, pfr.my_powers.mount / (float)pfr.his_powers.mount, pfr.my_powers.wing / (float)pfr.his_powers.wing);
         bool isWin = true;
         if (pfr.res == 1)
         {
@@ -541,7 +541,7 @@ public class ExpPanel : MonoBehaviour {
             nottice += "[b1967a]产出经验值：" + lefttime + pi.nExpTemplate.values[0].num.ToString() + "点/分[-]\n";
             // Same formula as ClickLookMyDec, with MaxTimeReward (60) as seconds per minute. For
             // example, 120 s at 5 per minute plus 30 banked gives 40.
-            nottice += "[b1967a]累计经验值：" + lefttime + ((int)((double)(TimeManager.instance.CurServerTimeSec() - pi.mPP.exp_time) / (double)MaxTimeReward * pi.nExpTemplate.values[0].num) + pi.mPP.exp).ToString() + "[-]\n";
+            nottice += "[b1967a]累计经验值：" + lefttime + ((int)((TimeManager.instance.CurServerTimeSec() - pi.mPP.exp_time) / (double)MaxTimeReward * pi.nExpTemplate.values[0].num) + pi.mPP.exp).ToString() + "[-]\n";
             nottice += "[b1967a]被掠夺次数：" + curName + pi.mPP.rob_times.ToString() + lefttime + "/5[-]\n";
             nottice += "[b1967a]保护倒计时：" + curName + _getTimeStr(daoji);
         }

@@ -43,9 +43,9 @@ public class FPS : MonoBehaviour
         if (timeNow > this.lastInterval + this.updateInterval)
         {
             // Frames over real elapsed seconds: 58 frames in 1.02 s gives about 56.86.
-            this.fps = (double)this.frames / (timeNow - this.lastInterval);
+            this.fps = this.frames / (timeNow - this.lastInterval);
             this.frames = 0;
-            this.lastInterval = (double)timeNow;
+            this.lastInterval = timeNow;
         }
     }
 }

@@ -85,7 +85,7 @@ public class FestivalShopItem : MonoBehaviour
             // dialog.
             mallBuyReq.currency_no = curShopInfo.which_currencys[0].no;
 
-            Facade.Instance.SendNotification(MallCommand.NAME, mallBuyReq as object, "mall_buy_req");
+            Facade.Instance.SendNotification(MallCommand.NAME, mallBuyReq, "mall_buy_req");
 
         }));
     }
@@ -152,7 +152,7 @@ public class FestivalShopItem : MonoBehaviour
 
         // The label divides the percentage by ten. For example, 80 becomes "8折" and 75 becomes
         // "7折".
-        dicountLabel.text = ((int)off / 10) + "折";
+        dicountLabel.text = (off / 10) + "折";
         dicountIcon.gameObject.SetActive(true);
     }
     /// <summary>

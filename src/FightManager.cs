@@ -248,7 +248,7 @@ public class FightManager : ManagerTemplate<FightManager>
 		//初始化默认攻击cd
 		Config.Skillcfg skillCfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(160001, 0, 0);
 		// Seeds the default attack 160001 with its configured cdTime.
-		skillCDDict[160001] = (long)skillCfg.cdTime;
+		skillCDDict[160001] = skillCfg.cdTime;
 
 		autoATKAction = new AutoATKStateAction();
 		ZALMERIOBaseEngine.AddTickObject(autoATKAction);

@@ -92,7 +92,7 @@ public class FunctionContainer : MonoBehaviour
                     // Background rows: ceil(count / maxPerLine), height 100 per row plus one. A
                     // single row is 20 shorter, e.g. 7 items at 4 per line give 2 rows and height
                     // 300.
-                    int num2 = Mathf.CeilToInt((float)this.myfunctiongroup.functionlist.Count / (float)this.grid.maxPerLine);
+                    int num2 = Mathf.CeilToInt(this.myfunctiongroup.functionlist.Count / (float)this.grid.maxPerLine);
                     this.background.height = 100 * (num2 + 1);
                     if (num2 == 1)
                     {
@@ -154,7 +154,7 @@ public class FunctionContainer : MonoBehaviour
             }
             if (this.background != null)
             {
-                int num3 = Mathf.CeilToInt((float)num2 / (float)this.grid.maxPerLine);
+                int num3 = Mathf.CeilToInt(num2 / (float)this.grid.maxPerLine);
                 this.background.height = 100 * (num3 + 1);
                 if (num3 == 1)
                 {

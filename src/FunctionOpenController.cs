@@ -314,7 +314,7 @@ public class FunctionOpenController : MonoBehaviour
 
         Vector3 destination = new Vector3(0, 0, 0);
         // The skill slot value indexes SkillPosList, so there must be one position per slot.
-        destination = SkillPosList[(int)skill.slot].transform.localPosition;
+        destination = SkillPosList[skill.slot].transform.localPosition;
 
         twEquipSkillPos.to = destination;
     }

@@ -138,7 +138,7 @@ public class GameSkill  {
                 {
                     if (stage < 3)
                     {
-                        mnextskillcfg = SkillManager.instance.GetSkillCfg(id, (short)(stage + 1), (short)1);
+                        mnextskillcfg = SkillManager.instance.GetSkillCfg(id, (short)(stage + 1), 1);
                     }
                     else if (stage == 3)
                     {
@@ -312,9 +312,9 @@ public class GameSkill  {
             for (int i = 0; i < base_list.Count; i++)
             {
                 // Config values are stored in hundredths. Example: 150 is shown as 1.5.
-                double curpercent = Math.Round((double)((float)base_list[i] * 0.01f), 2);
-                double nextpercent = Math.Round((double)((float)next_list[i] * 0.01f), 2);
-                double add = Math.Round((double)((float)(next_list[i] - base_list[i]) * 0.01f), 2);
+                double curpercent = Math.Round((double)(base_list[i] * 0.01f), 2);
+                double nextpercent = Math.Round((double)(next_list[i] * 0.01f), 2);
+                double add = Math.Round((double)((next_list[i] - base_list[i]) * 0.01f), 2);
 
                 // Placeholders #1, #2, … in the description are replaced in index order. #1 also
                 // matches the start of #10, so with ten or more values, #10 gets filled as if it
@@ -360,7 +360,7 @@ public class GameSkill  {
             // With no config found, the base values are printed without any bonus.
             for (int i = 0; i < base_list.Count;i++ )
             {
-                double value = Math.Round((double)((float)base_list[i] * 0.01f),2);
+                double value = Math.Round((double)(base_list[i] * 0.01f),2);
                 string find = "#" + (i + 1).ToString();
                 result = result.Replace(find, value.ToString());
             }
@@ -387,9 +387,9 @@ public class GameSkill  {
             List<int> next_list = cfg.descValue;
             for (int i = 0; i < base_list.Count; i++)
             {
-                double curpercent = Math.Round((double)((float)base_list[i] * 0.01f), 2);
-                double nextpercent = Math.Round((double)((float)next_list[i] * 0.01f), 2);
-                double add = Math.Round((double)((float)(next_list[i] - base_list[i]) * 0.01f), 2);
+                double curpercent = Math.Round((double)(base_list[i] * 0.01f), 2);
+                double nextpercent = Math.Round((double)(next_list[i] * 0.01f), 2);
+                double add = Math.Round((double)((next_list[i] - base_list[i]) * 0.01f), 2);
 
                 string find = "#" + (i + 1).ToString();
                 string replace = string.Empty;
@@ -412,7 +412,7 @@ public class GameSkill  {
         {
             for (int i = 0; i < base_list.Count; i++)
             {
-                double value = Math.Round((double)((float)base_list[i] * 0.01f), 2);
+                double value = Math.Round((double)(base_list[i] * 0.01f), 2);
                 string find = "#" + (i + 1).ToString();
                 result = result.Replace(find, value.ToString());
             }

@@ -204,7 +204,7 @@ public class GemMediator : Mediator
                     // taken.
                     if (!isFinish)
                     {
-                        numlist.Add((int)ig.miteminfo.total);
+                        numlist.Add(ig.miteminfo.total);
                     }
                 }
 

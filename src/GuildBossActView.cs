@@ -117,7 +117,7 @@ public class GuildBossActItem : MonoBehaviour {
         int MaxPro = int.Parse(cfg.conditions[0].value);
         if (CurPro > MaxPro) CurPro = MaxPro;
 
-        nSlider.value = (float)CurPro / (float)MaxPro;
+        nSlider.value = CurPro / (float)MaxPro;
         nProcesstxt.text = nCorTxt + "( " + CurPro.ToString() + "/" + MaxPro.ToString() + " )[-]";
     }
 }
@@ -258,8 +258,8 @@ public class GuildBossActView : UIViewBase
         int rewardcount = nSort.Count;
         nSort.Sort((NetProtocol.TimeActivityReward sp1, NetProtocol.TimeActivityReward sp2) =>
         {
-            int status1 = (int)rewardcount - (int)sp1.reward_id;
-            int status2 = (int)rewardcount - (int)sp2.reward_id;
+            int status1 = rewardcount - sp1.reward_id;
+            int status2 = rewardcount - sp2.reward_id;
 
             int a2 = 0;
             if (sp1.status == 0)

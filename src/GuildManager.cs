@@ -488,7 +488,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
 
     private void OnQuitResp(params object[] args)
     {
-        ((INotifier)Facade.Instance).SendNotification("GUILD_QUIT_HINT");
+        Facade.Instance.SendNotification("GUILD_QUIT_HINT");
 
 
         GuildQuitResp res = args[1] as GuildQuitResp;
@@ -510,7 +510,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
             ManagerTemplate<RedPointManager>.instance.updateRedPoint("GUILD_NUGGEST", 0);
             ManagerTemplate<RedPointManager>.instance.updateRedPoint("GUILD_INFO", 0);
 
-            ((INotifier)Facade.Instance).SendNotification("GUILD_QUIT");
+            Facade.Instance.SendNotification("GUILD_QUIT");
         }
     }
 
@@ -853,7 +853,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
         {
             if (LastGuildID != -1)
             {//修改领主UI图标
-                ((INotifier)Facade.Instance).SendNotification("GUILD_REF_HOST_PANEL");
+                Facade.Instance.SendNotification("GUILD_REF_HOST_PANEL");
 
                 if (PlayerManager.me.guild_id > 0)
                 {
@@ -964,7 +964,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
                 if (PlayerManager.me.id == resp.info.master_id)
                 {
                     TipsManager.ShowOTTip("create_guild_suc");
-                    ((INotifier)Facade.Instance).SendNotification("GUILD_SHOW_PANEL");
+                    Facade.Instance.SendNotification("GUILD_SHOW_PANEL");
                 }
                 else
                 {

@@ -280,8 +280,8 @@ public class GuildProxy : Proxy
         NetProtocol.MemberManageReq req = new NetProtocol.MemberManageReq();
         MemberEditObj memberManage = p as MemberEditObj;
 
-        req.type = (byte)memberManage.type;
-        // MemberEditObj supplies its own type value, which is narrowed to a byte.
+        req.type = memberManage.type;
+        // MemberEditObj supplies its own type value, a byte like the request's.
         req.pids = memberManage.ids.ToArray();
         ProtocolManager.instance.SendMessage(40007, req);
     }

@@ -26,7 +26,7 @@ public class GuildRankView : MonoBehaviour
         GuildRankList = ManagerTemplate<GuildManager>.instance.getGuildRankList();
         // Example: 23 guilds and 10 rows gives ceil(2.3) = 3 pages. An empty list gives 0 pages
         // and shows "1/0".
-        MaxPage = Mathf.Ceil((float)GuildRankList.Count * 1.0f / (float)ItemViewList.Count * 1.0f);
+        MaxPage = Mathf.Ceil(GuildRankList.Count * 1.0f / ItemViewList.Count * 1.0f);
         txtPage.text = PageIndex + "/" + MaxPage;
         this.SetMyRankInfo();
         this.UpdateRankList();
