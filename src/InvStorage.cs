@@ -29,7 +29,7 @@ public class InvStorage : CommonStorage
     public void Fill(List<InvGameItem> itemlist)
     {
         // For example, 16 items give 16/3 + 1 = 6 rows. Any count below 12 stays at 5 rows.
-        rowNum = (int)((itemlist.Count / 3 + 1) >= 5 ? (itemlist.Count / 3 + 1) : 5);
+        rowNum = (itemlist.Count / 3 + 1) >= 5 ? (itemlist.Count / 3 + 1) : 5;
 
         foreach (UIStorageSlot item in _slotlist)
         {

@@ -1004,7 +1004,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         {
             if ((int)goodsId == SettingManager.instance.autoAtkData.MPItemID)
             {
-                List<InvGameItem> items = ManagerTemplate<ItemManager>.instance.SpecifyItem((long)SettingManager.instance.autoAtkData.MPItemID);
+                List<InvGameItem> items = ManagerTemplate<ItemManager>.instance.SpecifyItem(SettingManager.instance.autoAtkData.MPItemID);
                 if(items.Count == 0)
                 {
                     EventManager.instance.DispatchEvent(ManagerTemplate<ItemManager>.instance, "BACKPACK_REQUIRE_ITEM", goodsId);
@@ -1012,7 +1012,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
             }
             else if ((int)goodsId == SettingManager.instance.autoAtkData.HPItemID)
             {
-                List<InvGameItem> items = ManagerTemplate<ItemManager>.instance.SpecifyItem((long)SettingManager.instance.autoAtkData.HPItemID);
+                List<InvGameItem> items = ManagerTemplate<ItemManager>.instance.SpecifyItem(SettingManager.instance.autoAtkData.HPItemID);
                 if(items.Count == 0)
                 {
                     EventManager.instance.DispatchEvent(ManagerTemplate<ItemManager>.instance, "BACKPACK_REQUIRE_ITEM", goodsId);
@@ -1305,7 +1305,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
             {
                 if (gf.costGoods[i] != null)
                 {
-                    InvGameItem mInvitem = new InvGameItem((long)gf.costGoods[i].cfgId, 0, 0);
+                    InvGameItem mInvitem = new InvGameItem(gf.costGoods[i].cfgId, 0, 0);
                     // Evolution is possible only if every listed material is held in at least the
                     // required amount, counting backpack stacks only.
                     int lownum = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mInvitem.itemcfg.id);
@@ -1871,11 +1871,11 @@ public class ItemManager : ManagerTemplate<ItemManager>
             // The ratio is a percentage, so the table exp is scaled by ratio/100 and 0.1 is added
             // before truncating to int to absorb float error. Example: exp 1000 with ratio 150
             // gives 1000 * 1.5 + 0.1 = 1500.1, stored as 1500.
-            gURE.nextExp = (int)((susrupcfg.exp) * ((float)susrcfg.ratio * 0.01f) + 0.1f);
+            gURE.nextExp = (int)((susrupcfg.exp) * (susrcfg.ratio * 0.01f) + 0.1f);
             if (gem.miteminfo.stone_lv > 0)
             {
                 StoneUpdateCfg susrbeforecfg = _suptpl.data.Find((StoneUpdateCfg e) => { return e.lv == gem.miteminfo.stone_lv; });
-                gURE.beforeExp = (int)((susrbeforecfg.exp) * ((float)susrcfg.ratio * 0.01f) + 0.1f);
+                gURE.beforeExp = (int)((susrbeforecfg.exp) * (susrcfg.ratio * 0.01f) + 0.1f);
             }
             else
             {
@@ -1908,7 +1908,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         for (int i = 1; i <= MaxGemLV; i++)
         {
             StoneUpdateCfg susrupcfg = _suptpl.data.Find((StoneUpdateCfg e) => { return e.lv == i; });
-            float r = (float)susrcfg.ratio * 0.01f;
+            float r = susrcfg.ratio * 0.01f;
             // Unlike GetGemUpgradeExp, this truncation adds no 0.1, so a product such as 1499.9999
             // becomes 1499. A given exp can therefore reach a level here that the upgrade display
             // would still show as short by one.
@@ -2570,9 +2570,9 @@ public class ItemManager : ManagerTemplate<ItemManager>
         {
             tempname = tempname.Replace("min", "max");
             itemData.key = OTManager.instance.GetOT(ot_key.Replace("min", "p"), new string[] { });
-            long min = (long)p.propertyValue;
+            long min = p.propertyValue;
             // Local config pairs match by the property name string, not by enum value.
-            long max = (long)plist.Find((Config.PropertyList e) => { return e.propertyType == tempname; }).propertyValue;
+            long max = plist.Find((Config.PropertyList e) => { return e.propertyType == tempname; }).propertyValue;
             itemData.value = OTManager.instance.GetOT("property_format1", new string[] { min.ToString(), max.ToString() });
             itemData.valuearray = new long[] { min, max };
         }
@@ -2584,7 +2584,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         {
             ot_key = ot_key.Insert(0, "p_");
             itemData.key = OTManager.instance.GetOT(ot_key, new string[] { });
-            long num = (long)p.propertyValue;
+            long num = p.propertyValue;
             itemData.value = num.ToString();
             itemData.valuearray = new long[] { num };
         }

@@ -91,7 +91,7 @@ public class JoinAreaFightView : MonoBehaviour
         CurManorInfo = GetCurManorInfo();
         // CurManorInfo is null when the guild's manor_id is not in the list, and every step below
         // reads it.
-        CurManorAreaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo((int)CurManorInfo.manor_id);
+        CurManorAreaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(CurManorInfo.manor_id);
         CurActivityStageInfo = ManagerTemplate<GuildManager>.instance.manorStageInfo;
 
         SetMapBgInfo();
@@ -217,7 +217,7 @@ public class JoinAreaFightView : MonoBehaviour
 
     void SetMapCommonInfo()
     {
-        GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo((int)this.CurManorInfo.manor_id);
+        GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(this.CurManorInfo.manor_id);
         SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
         txtManorName.text = sence.sceneName + "(" + gaInfo.reqGuildLv + "级)";
         txtMapLV.text = CurManorAreaInfo.reqGuildLv.ToString() + "级";
@@ -230,7 +230,7 @@ public class JoinAreaFightView : MonoBehaviour
         {
             // Times here are in 100-nanosecond ticks; integer division floors to whole days before
             // Ceil, so 1.5 days shows as 1.
-            txtOwnerDays.text = (Mathf.Ceil((float)((ManagerTemplate<TimeManager>.instance.CurServerTime() - CurManorInfo.capture_time) / 10000000 / 3600 / 24)).ToString()) + "天";
+            txtOwnerDays.text = (Mathf.Ceil((ManagerTemplate<TimeManager>.instance.CurServerTime() - CurManorInfo.capture_time) / 10000000 / 3600 / 24).ToString()) + "天";
         }
     }
 
@@ -248,7 +248,7 @@ public class JoinAreaFightView : MonoBehaviour
 
     void SetMapBgInfo()
     {
-        GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo((int)CurManorInfo.manor_id);
+        GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(CurManorInfo.manor_id);
         SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
         txtMapName.text = "[b]" + sence.sceneName + "(" + gaInfo.reqGuildLv + "级)";
         txtOwnerName.text = CurManorInfo.master.guildname == string.Empty ? "未占领" : CurManorInfo.master.guildname + "帮会已占领";

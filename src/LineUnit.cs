@@ -44,7 +44,7 @@ public class LineUnit : MonoBehaviour
         get
         {
             // Compared one-based, so GetMapLineName is matched as the displayed line number.
-            return (int)this.curInfo.line + 1 == TownModule.GetMapLineName();
+            return this.curInfo.line + 1 == TownModule.GetMapLineName();
         }
     }
 }

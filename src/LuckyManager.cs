@@ -40,7 +40,7 @@ public class LuckyManager : ManagerTemplate<LuckyManager>
         // The result code in args[0] is not checked. The body is forwarded as is, and it is null
         // when args[1] is not a PlayerLuckyResp.
         NetProtocol.PlayerLuckyResp luckyResp = args[1] as NetProtocol.PlayerLuckyResp;
-        (Facade.Instance as IFacade).SendNotification("lucky_show_reward_panel", luckyResp);
+        Facade.Instance.SendNotification("lucky_show_reward_panel", luckyResp);
 
 }
 }

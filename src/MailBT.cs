@@ -136,7 +136,7 @@ public class MailBT : MonoBehaviour
 			Vector3 cSlotPos			= itemUI.gameObject.transform.localPosition;
 			// Slots are laid out left to right 110 units apart, for example the third attachment
 			// sits 220 right of itemUI.
-			cSlotPos.x += (float)i * 110f;
+			cSlotPos.x += i * 110f;
 			
 			if(mItemSlotList.Count <= i)
 			{

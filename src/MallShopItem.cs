@@ -147,7 +147,7 @@ public class MallShopItem : PoolViewShowItem
         // price the whole bundle of max_count.
         if (pageIndex == 2)
         {
-            c = new CommonItem(mallShopInfo.goods_id, (short)-1);
+            c = new CommonItem(mallShopInfo.goods_id, -1);
         }
         else
         {
@@ -222,7 +222,7 @@ public class MallShopItem : PoolViewShowItem
                 .SetNum(minCout)
                 .SetShowCurrencyList(new string[] { which_currencys.currency_type})
                 .SetEnableCurrencyList(new ShopItemCurrency[] { ShopItemCurrency.Create(which_currencys.currency_type, discount, null, 100) })
-                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.id, (byte)which_currencys.no))
+                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.id, which_currencys.no))
                 .SetCloseParam(closeParam)
                 .SetOnBuy((shopItemEvent) =>
                 {
@@ -321,7 +321,7 @@ public class MallShopItem : PoolViewShowItem
         dicountIcon.gameObject.SetActive(false);
         levelLimit.gameObject.SetActive(false);
         hasBuy.gameObject.SetActive(false);
-        var c = new CommonItem(mallShopInfo.goods_id, (short)-1);
+        var c = new CommonItem(mallShopInfo.goods_id, -1);
         c.itemNameLabel = itemName;
         item.isLocalItemNameShow = true;
         c.isGradientItemName = true;
@@ -379,7 +379,7 @@ public class MallShopItem : PoolViewShowItem
                 .SetNum(minCout)
                 .SetShowCurrencyList(new string[] { which_currencys.currency_type})
                 .SetEnableCurrencyList(new ShopItemCurrency[] { ShopItemCurrency.Create(which_currencys.currency_type, discount, null, 100) })
-                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.id, (byte)1))
+                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.id, 1))
                 .SetCloseParam(closeParam)
                 .SetOnBuy((shopItemEvent) =>
                 {
@@ -436,7 +436,7 @@ public class MallShopItem : PoolViewShowItem
                 .SetItemNum(mallShopInfo.number)
                 .SetShowCurrencyList(new string[] { o.currencyType })
                 .SetEnableCurrencyList(new ShopItemCurrency[] { ShopItemCurrency.Create(o.currencyType, mallShopInfo.currency_value, null, 1) })
-                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.shopid, (byte)0))
+                .SetExParams(Tuple<long, byte>.Create(mallShopInfo.shopid, 0))
                 .SetCloseParam(closeParam)
                 .SetOnBuy((shopItemEvent) =>
                 {

@@ -121,7 +121,7 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
         }
         if (!BuffViewDict.ContainsKey(key))
         {
-            int index = MapSceneManager.PathGrid.GetIndex((int)rs.pos_x, (int)rs.pos_y);
+            int index = MapSceneManager.PathGrid.GetIndex(rs.pos_x, rs.pos_y);
             Vector3 vec = MapSceneManager.PathGrid.GetCellCenter(index);
             String prefabName = "Animation/Effect/" + resName+"_animation";
             

@@ -35,8 +35,8 @@ public class MapChestItem : UnityEngine.MonoBehaviour, IMapDepth
         // Before the path grid exists, alpha keeps whatever value it had.
         if ( MapSceneManager.PathGrid != null  )
         {
-            // Chest coordinates are truncated to ints to index the grid.
-            var index = MapSceneManager.PathGrid.GetIndex((int)mapChestInfo.x,(int)mapChestInfo.y);
+            // The chest's coordinates index the grid.
+            var index = MapSceneManager.PathGrid.GetIndex(mapChestInfo.x,mapChestInfo.y);
             if (MapSceneManager.PathGrid.IsNodeCovered(index))
             {
                 this.gameObject.GetComponent<UISprite>().alpha = 0.5f;

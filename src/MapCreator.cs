@@ -110,7 +110,7 @@ public class MapCreator : MonoBehaviour
         ManagerTemplate<MapAvatarManager>.instance.addAvatarData(ManagerTemplate<PlayerManager>.instance.avatarData);
         // Uses the server grid cell, so the view and curGridPos/toGridPos agree before
         // PlayerView.Init runs.
-        playerView.transform.position = MapSceneManager.PathGrid.GetCellCenter((int)(enterData.pos_x), (int)(enterData.pos_y));
+        playerView.transform.position = MapSceneManager.PathGrid.GetCellCenter(enterData.pos_x, enterData.pos_y);
         PlayerVO hvo = ManagerTemplate<PlayerManager>.instance.avatarData.PlayerVO;
         Vector2 cur = new Vector2(enterData.pos_x, enterData.pos_y);
         ManagerTemplate<PlayerManager>.instance.avatarData.PlayerVO.toGridPos = cur;
@@ -233,8 +233,8 @@ public class MapCreator : MonoBehaviour
 
         // Integer division: a map 1000 wide split into 3 columns gives tiles 333 wide, and the
         // 1-unit remainder lies outside every tile.
-        tiledWidth = (int)MapSceneManager.MapData.width / MapSceneManager.MapData.imgColumnNum;
-        tiledHeight = (int)MapSceneManager.MapData.height / MapSceneManager.MapData.imgRowNum;
+        tiledWidth = MapSceneManager.MapData.width / MapSceneManager.MapData.imgColumnNum;
+        tiledHeight = MapSceneManager.MapData.height / MapSceneManager.MapData.imgRowNum;
 
         // Camera centre range is the map inset by half a screen on each side; y grows downwards as
         // negative numbers, with the top edge at 0.

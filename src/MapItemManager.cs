@@ -102,7 +102,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
         // The server reports the honor drop in grid cells; the position goes from cell center to
         // screen space, then into the 2D UI camera's world space so the effect starts over the
         // drop.
-        Vector3 pos = Camera.main.WorldToScreenPoint(MapSceneManager.PathGrid.GetCellCenter((int)resp.x,(int)resp.y));
+        Vector3 pos = Camera.main.WorldToScreenPoint(MapSceneManager.PathGrid.GetCellCenter(resp.x,resp.y));
         pos.z = 0;
         eff.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(pos);
         // The tween runs from where the effect was placed to the honor button, both in local space
@@ -118,7 +118,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
         Vector2 playerPos;
         foreach (ResourceGood mapitem in itemData.Values)
         {
-            playerPos = new Vector2((float)mapitem.x, (float)mapitem.y);
+            playerPos = new Vector2(mapitem.x, mapitem.y);
             PickableItem item = getItem(mapitem.id);
 
             if (item == null)
@@ -214,7 +214,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
             MapGoodSynResp syncMapItemsResponse = args[1] as MapGoodSynResp;
             foreach (ResourceGood mapitem in syncMapItemsResponse.add_goods)
             {
-                Vector2 playerPos = new Vector2((float)mapitem.x, (float)mapitem.y);
+                Vector2 playerPos = new Vector2(mapitem.x, mapitem.y);
                 PickableItem item = getItem(mapitem.id);
 
                 // Items that already have a view are ignored, so a repeated add for a known id

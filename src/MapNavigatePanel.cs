@@ -213,7 +213,7 @@ public class MapNavigatePanel : Panel
 
             // Portal targets use the same center-of-range rule as monster zones, taken from
             // currentRange.
-            Rect range = new Rect((float)scene_transfer_list[i].currentRange.lt.x, (float)scene_transfer_list[i].currentRange.rd.y, width, height);
+            Rect range = new Rect(scene_transfer_list[i].currentRange.lt.x, scene_transfer_list[i].currentRange.rd.y, width, height);
             menu_unit.targetNode.x = range.center.x;
             menu_unit.targetNode.y = range.yMax - 0.5f * height;
             menu_unit.UpdateMenuTitle(scene_transfer_list[i].sceneName);

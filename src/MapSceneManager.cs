@@ -957,7 +957,7 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
                         // On revival the avatar is placed directly at the new cell. The target
                         // cell is set to the same cell so no walk is triggered from the old
                         // position.
-                        data.AvatarView.transform.position = MapSceneManager.PathGrid.GetPathNodePos((int)resp.pos_x, (int)resp.pos_y);
+                        data.AvatarView.transform.position = MapSceneManager.PathGrid.GetPathNodePos(resp.pos_x, resp.pos_y);
                         data.PlayerVO.curGridPos = new Vector2(resp.pos_x, resp.pos_y);
                         data.PlayerVO.toGridPos = data.PlayerVO.curGridPos;
                         data.PlayerView.Realive();
