@@ -282,7 +282,7 @@ public class ExpPanel : MonoBehaviour {
     {
         ProtocolManager.instance.AddProtocolListent((ushort)ProtoTCP13.PRACTICE_FIGHT_LOC, ReceivePracticeFightOver);
         ProtocolManager.instance.AddProtocolListent((ushort)ProtoTCP13.PRACTICE_ROB_LOC, ReceivePracticeRobLocOver);
-        EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTrunBaseFightOver);
+        EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTurnBaseFightOver);
 
     }
     bool mIsMon;
@@ -290,7 +290,7 @@ public class ExpPanel : MonoBehaviour {
     /// After playback, a lost fight against a real player (mIsMon false) opens the loss breakdown
     /// panel. Every other case shows the result dialog for mDecType.
     /// </summary>
-    void OnTrunBaseFightOver(params object[] args)
+    void OnTurnBaseFightOver(params object[] args)
     {
         if (mDecType == 101 && !mIsMon)
         {

@@ -105,8 +105,8 @@ public class FashionPanel : UIViewBase
 		
 		bool castAvailable = false;
 		
-		NetProtocol.FashionActiveReq activeFashinoReq = new NetProtocol.FashionActiveReq();
-		activeFashinoReq.id = choosedItemData._data.id;
+		NetProtocol.FashionActiveReq activeFashionReq = new NetProtocol.FashionActiveReq();
+		activeFashionReq.id = choosedItemData._data.id;
 
 		// The permanent condition is checked first, so a costume that meets both conditions is
 		// always unlocked permanently. The order goods, then gold, then free decides which cost is
@@ -115,27 +115,27 @@ public class FashionPanel : UIViewBase
 		{
 			if(choosedItemData._data.foreverCondGoodsCost.Count > 0 && ItemManager.instance.SpecifyItemCount(choosedItemData._data.foreverCondGoodsCost[0].goodsId) >= choosedItemData._data.foreverCondGoodsCost[0].number)
 			{
-				activeFashinoReq.cost_way = (int)CostWay.CW_GOODS;
+				activeFashionReq.cost_way = (int)CostWay.CW_GOODS;
 				castAvailable = true;
 			}
 			else if(choosedItemData._data.foreverCondCurrencyCost.Count > 0 && PlayerManager.instance.player.gold >= choosedItemData._data.foreverCondCurrencyCost[0].value)
 			{
-				activeFashinoReq.cost_way = (int)CostWay.CW_GOLD;
+				activeFashionReq.cost_way = (int)CostWay.CW_GOLD;
 				castAvailable = true;
 			}
 			else if(ForeverCondsActiveNoCast(choosedItemData))
 			{
-				activeFashinoReq.cost_way = (int)CostWay.CW_NONE;
+				activeFashionReq.cost_way = (int)CostWay.CW_NONE;
 				castAvailable = true;
 			}
 			// way and day are set even when no cost can be paid. In that case castAvailable stays
 			// false and the buy panel opens.
-			activeFashinoReq.way = (int)NetProtocol.FashionActiveWay.FA_COND;
-			activeFashinoReq.day = 0;
+			activeFashionReq.way = (int)NetProtocol.FashionActiveWay.FA_COND;
+			activeFashionReq.day = 0;
 		}
 		else if(choosedItemData._info.is_cond_time_status == 1 && choosedItemData._info.status == (int)CommonState.CS_NO_ACTIVE)
 		{
-			activeFashinoReq.way = (int)NetProtocol.FashionActiveWay.FA_BUY;
+			activeFashionReq.way = (int)NetProtocol.FashionActiveWay.FA_BUY;
 			// The default of 1 day is used only when neither goods nor currency cost is
 			// configured.
 			int day = 1;
@@ -148,7 +148,7 @@ public class FashionPanel : UIViewBase
 				// The day count and cost way follow the goods cost whenever it is configured, even
 				// if the player lacks the goods. Gold is not tried as a fallback.
 				day = choosedItemData._data.timeCondGoodsCost[0].day;
-				activeFashinoReq.cost_way = (int)CostWay.CW_GOODS;
+				activeFashionReq.cost_way = (int)CostWay.CW_GOODS;
 			}
 			else if(choosedItemData._data.timeCondCurrencyCost.Count > 0)
 			{
@@ -157,21 +157,21 @@ public class FashionPanel : UIViewBase
 					castAvailable = true;
 				}
 				day = choosedItemData._data.timeCondCurrencyCost[0].day;
-				activeFashinoReq.cost_way = (int)CostWay.CW_GOLD;
+				activeFashionReq.cost_way = (int)CostWay.CW_GOLD;
 			}
 			else if(TimeCondsActiveNoCast(choosedItemData))
 			{
 				castAvailable = true;
-				activeFashinoReq.cost_way = (int)CostWay.CW_NONE;
+				activeFashionReq.cost_way = (int)CostWay.CW_NONE;
 			}
-			activeFashinoReq.day = day;
+			activeFashionReq.day = day;
 		}
 		
 		// The request is sent only when a cost can be paid. Otherwise the buy panel opens for the
 		// same item.
 		if(castAvailable)
 		{
-			Facade.Instance.SendNotification(FashionCommand.NAME, activeFashinoReq, "FASHION_ACTIVE_REQ");
+			Facade.Instance.SendNotification(FashionCommand.NAME, activeFashionReq, "FASHION_ACTIVE_REQ");
 		}
 		else
 		{

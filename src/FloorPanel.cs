@@ -50,7 +50,7 @@ public class FloorPanel : Panel
 
     private int mCurLv = 0;
     private bool mIsStar = true;
-    private Vector3 mBigenPos = Vector3.zero;
+    private Vector3 mBeginPos = Vector3.zero;
     private float mSpeed = 5;
     public GameObject ExObj;
     public UILabel nZhanLi;
@@ -701,10 +701,10 @@ public class FloorPanel : Panel
     /// </summary>
     IEnumerator PlayPos()
     {
-        Vector3 pos = mBigenPos;
+        Vector3 pos = mBeginPos;
         mCurLv = mStateResp.current;
         pos.x -= (mCurLv * nJuLiFloat);
-        float tempPos = mBigenPos.x - mStateResp.current * nJuLiFloat;
+        float tempPos = mBeginPos.x - mStateResp.current * nJuLiFloat;
         while (true)
         {
             nLvPlane.transform.localPosition = pos;
@@ -721,14 +721,14 @@ public class FloorPanel : Panel
                     {
                         break;
                     }
-                    tempPos = mBigenPos.x - mStateResp.current * nJuLiFloat;
+                    tempPos = mBeginPos.x - mStateResp.current * nJuLiFloat;
                     yield return new WaitForSeconds(1.0f);
                 }
             }
 
             if (mCurLv > mStateResp.current)
             {
-                tempPos = mBigenPos.x - mStateResp.current * nJuLiFloat;
+                tempPos = mBeginPos.x - mStateResp.current * nJuLiFloat;
                 while (true)
                 {
                     nLvPlane.transform.localPosition = pos;
@@ -1083,7 +1083,7 @@ public class FloorPanel : Panel
         {
             mIsStar = false;
             mCurLv = tempDungeonResp.current;
-            mBigenPos = nLvPlane.transform.localPosition;
+            mBeginPos = nLvPlane.transform.localPosition;
         }
 
         CreateFloorBoxBT();

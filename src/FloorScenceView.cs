@@ -32,9 +32,9 @@ public class FloorScenceView : DungeonSceneBase
     /// Opening reads nDungeonChonglouBuffResp without a null check, so the buff response must have
     /// arrived before the boost link is clicked.
     /// </summary>
-    public void ShowGuWuPlane(bool isShwo)
+    public void ShowGuWuPlane(bool isShow)
     {
-        if (isShwo)
+        if (isShow)
         {
             long shijian = ManagerTemplate<DungeonManager>.instance.nDungeonChonglouBuffResp.time - ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             // Once the buff's expiry time has passed, the level is zeroed locally so the panel
@@ -60,7 +60,7 @@ public class FloorScenceView : DungeonSceneBase
                     
                     ((MoneyTool)nMoneyList[1].instance).SetData("gold", "[feff8a]" + cfg.price[1].num);
                 }
-                nGuPlane.SetActive(isShwo);
+                nGuPlane.SetActive(isShow);
                 // Shows the boost count out of 5. For example, level 2 displays "2/5".
                 nDec.text ="[d7bc9f]每次鼓舞增加攻击[feff8a]10%[-][d7bc9f],已鼓舞[feff8a]" + ManagerTemplate<DungeonManager>.instance.nDungeonChonglouBuffResp.level + "/5[-]次";
             }
@@ -72,7 +72,7 @@ public class FloorScenceView : DungeonSceneBase
         }
         else
         {
-            nGuPlane.SetActive(isShwo);
+            nGuPlane.SetActive(isShow);
         }
 
     }

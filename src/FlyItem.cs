@@ -5,19 +5,19 @@ public class FlyItem : UIViewBase {
 	public TweenPosition nTp;
 	public UISprite nSpr;
 
-	public void SetInfo(GameObject FromObj, GameObject toObj,string name,GameObject parnet = null,bool isPlay = true)
+	public void SetInfo(GameObject FromObj, GameObject toObj,string name,GameObject parent = null,bool isPlay = true)
 	{
 
 
 		// Setting parent keeps world scale, which changes localScale, so the old local scale is
 		// put back afterwards.
 		Vector3 locScale = this.gameObject.transform.localScale;
-		if(parnet == null)
+		if(parent == null)
 		{
 			gameObject.transform.parent = FromObj.transform.parent;
 		}
 		else{
-			gameObject.transform.parent = parnet.transform;
+			gameObject.transform.parent = parent.transform;
 		}
 		gameObject.transform.localScale = locScale;
 		gameObject.transform.position = FromObj.gameObject.transform.position;

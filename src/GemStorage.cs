@@ -91,9 +91,9 @@ public class GemStorage : CommonStorage
         _slotlist = new List<GemStorageSlot>();
     }
 
-    public void UpdateStoragePage(List<InvGameItem> itemlsit)
+    public void UpdateStoragePage(List<InvGameItem> itemlist)
     {
-        _itemlist = itemlsit;
+        _itemlist = itemlist;
         int lsize = ManagerTemplate<ItemManager>.instance.gemStorageSize;
         // The page length is the number of slot objects created. The page count comes from the bag
         // size held by ItemManager.

@@ -104,10 +104,10 @@ public class GirdPanel : Panel {
                             string str = tempPanel.gameObject.name;
                             // The title keeps the text after the last slash, and the full name is
                             // shown below it.
-                            int last_slpic = str.LastIndexOf("/");
-                            if (last_slpic != -1)
+                            int last_slash = str.LastIndexOf("/");
+                            if (last_slash != -1)
                             {
-                                str = str.Substring(last_slpic + 1);
+                                str = str.Substring(last_slash + 1);
                             }
                             // Ignores this editing panel itself.
                             if (str != "GirdPanel")

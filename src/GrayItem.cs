@@ -29,16 +29,16 @@ public class GrayItem : MonoBehaviour {
 
 			// Without includeInactive these find only active objects, this one included; hidden
 			// children are left unchanged.
-			UILabel[] alst = gameObject.GetComponentsInChildren<UILabel>();
+			UILabel[] labels = gameObject.GetComponentsInChildren<UILabel>();
 			UISprite[] spr = gameObject.GetComponentsInChildren<UISprite>();
 			UIButton[] but = gameObject.GetComponentsInChildren<UIButton>();
-			UITexture[] Tetx = gameObject.GetComponentsInChildren<UITexture>();
+			UITexture[] textures = gameObject.GetComponentsInChildren<UITexture>();
 
 
-			for(int i = 0 ;i<Tetx.Length ;i++)
+			for(int i = 0 ;i<textures.Length ;i++)
 			{
 				ColorData ct = new ColorData();
-				ct.setInfo(Tetx[i],ColorData.CHANGETYPE_TEXTURE);
+				ct.setInfo(textures[i],ColorData.CHANGETYPE_TEXTURE);
 				ct.ChangeColor();
 				mColorData.Add(ct);
 			}
@@ -52,10 +52,10 @@ public class GrayItem : MonoBehaviour {
 				ct.ChangeColor();
 				mColorData.Add(ct);
 			}
-			for(int i = 0 ;i<alst.Length ;i++)
+			for(int i = 0 ;i<labels.Length ;i++)
 			{
 				ColorData ct = new ColorData();
-				ct.setInfo(alst[i],ColorData.CHANGETYPE_LABEL);
+				ct.setInfo(labels[i],ColorData.CHANGETYPE_LABEL);
 				ct.ChangeColor();
 				mColorData.Add(ct);
 			}

@@ -27,7 +27,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
     /// <summary>
     /// 军团捐献配置
     /// </summary>
-    Config.GuildDonateTbl _guildDoantetpl = null;
+    Config.GuildDonateTbl _guildDonatetpl = null;
 
     /// <summary>
     /// 领地配置
@@ -296,8 +296,8 @@ public class GuildManager : ManagerTemplate<GuildManager>
         #endregion
 
         #region 初始化军团捐献配置
-        _guildDoantetpl = ManagerTemplate<DataManager>.instance.GetData<Config.GuildDonateTbl>(ResConfig.TPL_GUILD_DONATE);
-        if (_guildDoantetpl == null)
+        _guildDonatetpl = ManagerTemplate<DataManager>.instance.GetData<Config.GuildDonateTbl>(ResConfig.TPL_GUILD_DONATE);
+        if (_guildDonatetpl == null)
         {
             DaltaVo.LogError("Error: Lost GuildUpgradeInfoTbl", string.Empty);
         }
@@ -1107,7 +1107,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
 
     public Config.GuildDonate GetGuildDonateConfig(int id)
     {
-        return _guildDoantetpl.data.Find((e) => e.id == id);
+        return _guildDonatetpl.data.Find((e) => e.id == id);
     }
 
 

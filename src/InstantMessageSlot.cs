@@ -206,16 +206,16 @@ public class InstantMessageSlot : MonoBehaviour{
                 AcceptFriend(m);
                 break;
             case 40019:
-                AccpetRelation(m);
+                AcceptRelation(m);
                break;
             case 40014:
-                AccpetGuild(m);
+                AcceptGuild(m);
                 break;
             default: break;
         }
     }
 
-    private void AccpetRelation(InstantMessage message)
+    private void AcceptRelation(InstantMessage message)
     {
         NetProtocol.GuildIdName _data = message.InstantMessageBody as NetProtocol.GuildIdName;
         // Only the guild id is sent; no accept or reject flag goes into this request.
@@ -277,7 +277,7 @@ public class InstantMessageSlot : MonoBehaviour{
         messageContainer.RefreshMsgList();
     }
 
-    private void AccpetGuild(InstantMessage message)
+    private void AcceptGuild(InstantMessage message)
     {
         NetProtocol.PetitionPlayerResp _data = message.InstantMessageBody as NetProtocol.PetitionPlayerResp;
         NetProtocol.ResponsePetitionReq req = new NetProtocol.ResponsePetitionReq();

@@ -42,7 +42,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
     public int storageSize { get { return backpackInfo.max_cell; } } //背包格子个数
     public int backpackStorageSize { get { return backpackInfo.max_cell; } }
     public int gemStorageSize { get { return gemstorageInfo.max_cell; } }
-    public int warehouseStorageSzie { get { return warehouseInfo.max_cell; } }
+    public int warehouseStorageSize { get { return warehouseInfo.max_cell; } }
 
     public static GoodsPlayerGoodsResp backpackInfo  //背包数据信息
     {

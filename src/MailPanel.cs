@@ -266,7 +266,7 @@ public class MailPanel : Panel
         {
             ShowObj.SetActive(true);
             nSelectObje.SetActive(true);
-            bool isFrist 							= true;
+            bool isFirst 							= true;
             // Reopens the previously opened mail if it is still on this page, else opens the first
             // row.
             for (int i = 0; i < mailRespInfo.list.Length; i++)
@@ -275,11 +275,11 @@ public class MailPanel : Panel
                 {
                 	nSelectObje.transform.localPosition 	= mailBTlist[i].gameObject.transform.localPosition;
                     mailBTlist[i].OnClick();
-                    isFrist 								= false;
+                    isFirst 								= false;
                     break;
                 }
             }
-            if (isFrist)
+            if (isFirst)
             {              
             	nSelectObje.transform.localPosition 	= mailBTlist[0].gameObject.transform.localPosition;
                 mailBTlist[0].OnClick();

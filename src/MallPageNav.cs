@@ -27,12 +27,12 @@ public class MallPageNav : PageNav {
 		}
 		backPool.Reposition (false);
 
-		GameObject actvieObj = null;
+		GameObject activeObj = null;
 
 		if (backPool.GetList ().Count > (currentPage - 1)) {
-			actvieObj = backPool.GetList()[currentPage - 1];
-			foreGround.transform.localPosition = actvieObj.transform.localPosition;
-			foreGround.transform.localScale = actvieObj.transform.localScale;
+			activeObj = backPool.GetList()[currentPage - 1];
+			foreGround.transform.localPosition = activeObj.transform.localPosition;
+			foreGround.transform.localScale = activeObj.transform.localScale;
 		}
 
 		//平均整个页签

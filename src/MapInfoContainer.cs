@@ -167,10 +167,10 @@ public class MapInfoContainer : MonoBehaviour
     /// </summary>
     private void ResetNaviUnit()
     {
-        foreach (NaviUnit uint_ in naviUnitList)
+        foreach (NaviUnit unit in naviUnitList)
         {
-            uint_.unitType = NaviUnit.UnitType.None;
-            uint_.gameObject.SetActive(false);
+            unit.unitType = NaviUnit.UnitType.None;
+            unit.gameObject.SetActive(false);
         }
     }
     void ResetScrollView()

@@ -553,7 +553,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
 
 
     }
-    public List<PickableItem> PickItems(bool isFroce = false)
+    public List<PickableItem> PickItems(bool isForce = false)
     {
         // A zero timestamp or a gap over 10 seconds restarts the window at now, so the check below
         // then sees a gap of 0 and returns null unless forced; only a call 5 to 10 seconds after
@@ -562,7 +562,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
         {
             lastDungeonPickTime = ManagerTemplate<TimeManager>.instance.CurLocalTimeSec();
         }
-        if (!isFroce && ManagerTemplate<TimeManager>.instance.CurLocalTimeSec() - lastDungeonPickTime < 5)
+        if (!isForce && ManagerTemplate<TimeManager>.instance.CurLocalTimeSec() - lastDungeonPickTime < 5)
         {
             return null;
         }

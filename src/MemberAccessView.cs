@@ -91,11 +91,11 @@ public class MemberAccessView : MonoBehaviour
 	{
 		List<long> selectedIDList = GetCheckedItemList();
 		if (selectedIDList.Count > 0) {
-			MemberEditObj sumbitData = new MemberEditObj();
-			sumbitData.ids = selectedIDList;
+			MemberEditObj submitData = new MemberEditObj();
+			submitData.ids = selectedIDList;
 			// The enum value is narrowed to a byte; every defined action (0 to 7) fits.
-			sumbitData.type = (byte)sumbitType;
-			PureMVC.Patterns.Facade.Instance.SendNotification (GuildCommand.NAME, sumbitData, "APPOINT_PLAYER");
+			submitData.type = (byte)sumbitType;
+			PureMVC.Patterns.Facade.Instance.SendNotification (GuildCommand.NAME, submitData, "APPOINT_PLAYER");
 			// The panel only returns to its action buttons when something was ticked; with nothing
 			// ticked the confirm state stays open.
 			showComfirm(false);

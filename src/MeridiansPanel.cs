@@ -254,20 +254,20 @@ public class MeridiansPanel : Panel {
 				string showAttr = cfg.showAttrs;
 				List<string> showAttrList = new List<string>();
 
-				int statrIndex = 0;
+				int startIndex = 0;
 				int commaIndex = 0;
 				// Splits showAttrs on commas and drops entries naming another career's attack.
 				while (true)
 				{
 					string attrName = string.Empty;
-					commaIndex = showAttr.IndexOf(",", statrIndex);
+					commaIndex = showAttr.IndexOf(",", startIndex);
 					if (commaIndex == -1)
 					{
-						attrName = showAttr.Substring(statrIndex);
+						attrName = showAttr.Substring(startIndex);
 					}
 					else
 					{
-						attrName = showAttr.Substring(statrIndex, commaIndex - statrIndex);
+						attrName = showAttr.Substring(startIndex, commaIndex - startIndex);
 					}
 					int indexcd = attrName.IndexOf("道攻");
 					int indexmg = attrName.IndexOf("魔攻");
@@ -303,7 +303,7 @@ public class MeridiansPanel : Panel {
 					{
 						break;
 					}
-					statrIndex = commaIndex + 1;
+					startIndex = commaIndex + 1;
 				}
 				showAttr = cfg.name;
 				for (int i = 0; i < showAttrList.Count; i++)

@@ -104,7 +104,7 @@ public class WarehouseMediator : Mediator
         // is open.
         if (_UI != null)
         {
-            int newSize = ManagerTemplate<ItemManager>.instance.warehouseStorageSzie;
+            int newSize = ManagerTemplate<ItemManager>.instance.warehouseStorageSize;
             _UI.storage.Build(newSize);
             _UI.storage.isNeedPress3 = true;
             _UI.storage.Fill(ManagerTemplate<ItemManager>.instance.WarehouseList);

@@ -43,7 +43,7 @@ public class WarehousePanel : UIViewBase
     void OnEnable()
     {
         //Panel在加载后无法知道仓库的尺寸，故置于OnEnable里面
-        var storageSzie= ManagerTemplate<ItemManager>.instance.warehouseStorageSzie;
+        var storageSzie= ManagerTemplate<ItemManager>.instance.warehouseStorageSize;
         storage.Build(storageSzie);
         // Press mode 3 is turned on after each rebuild so it applies to the freshly built slots.
         storage.isNeedPress3 = true;
