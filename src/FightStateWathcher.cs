@@ -28,10 +28,10 @@ public class FightStateWathcher : MonoBehaviour
 
         long dtime = ManagerTemplate<TimeManager>.instance.CurServerTime() - LastATKTime;
         // Fighting while under 10000 server-time units have passed since the last attack.
-        bool flag = dtime < 10000;
-        if (flag != ManagerTemplate<FightManager>.instance.IsFightingState)
+        bool isFighting = dtime < 10000;
+        if (isFighting != ManagerTemplate<FightManager>.instance.IsFightingState)
         {
-            ManagerTemplate<FightManager>.instance.IsFightingState = flag;
+            ManagerTemplate<FightManager>.instance.IsFightingState = isFighting;
         }
 
     }

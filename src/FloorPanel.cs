@@ -428,26 +428,26 @@ public class FloorPanel : Panel
 
                 nBuffTime.text = "[ff0000]  (" + shiStr + ":" + fenStr + ":" + miaoStr + ")";
                 int tempPower = 0;
-                float tike = 0;
+                float ratio = 0;
                 if (PlayerManager.me.career == 100)
                 {
                     Config.Powercfg pc = PlayerManager.instance.GetPowerCfg("max_attack");
                     tempPower = PlayerManager.me.min_attack + PlayerManager.me.max_attack;
-                    tike = pc.propertyvalue / 200.0f;
+                    ratio = pc.propertyvalue / 200.0f;
                 }
                 else if (PlayerManager.me.career == 200)
                 {
                     Config.Powercfg pc = PlayerManager.instance.GetPowerCfg("max_magic_attack");
                     tempPower = PlayerManager.me.min_magic_attack + PlayerManager.me.max_magic_attack;
-                    tike = pc.propertyvalue / 200.0f;
+                    ratio = pc.propertyvalue / 200.0f;
                 }
                 else if (PlayerManager.me.career == 300)
                 {
                     Config.Powercfg pc = PlayerManager.instance.GetPowerCfg("max_taoist_attack");
                     tempPower = PlayerManager.me.min_taoist_attack + PlayerManager.me.max_taoist_attack;
-                    tike = pc.propertyvalue / 200.0f;
+                    ratio = pc.propertyvalue / 200.0f;
                 }
-				tempPower = (int)(tempPower * tike);
+				tempPower = (int)(tempPower * ratio);
                 nZhanLi.text = PlayerManager.me.power.ToString();
                 nZhanLiAdd.text = "[00ff00]  +" + DungeonManager.instance.nDungeonChonglouBuffResp.power.ToString();
             }

@@ -68,13 +68,13 @@ public class FunctionContainer : MonoBehaviour
                     this.myfunctiongroup.functionlist.Sort(new FunctionContainer.SortFunction());
                     for (int i = 0; i < this.myfunctiongroup.functionlist.Count; i++)
                     {
-                        GameObject gameObject = NGUITools.AddChild(this.grid.gameObject, this.functionTemplate);
-                        FunctionUnit component = gameObject.GetComponent<FunctionUnit>();
-                        this.functionlist.Add(component);
-                        ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(component.FUData);
-                        ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(component);
-                        component.UpdateUnit(this.myfunctiongroup.functionlist[i], this._closeParam);
-                        list.Add(this.regiestRedPoint(component));
+                        GameObject unitObject = NGUITools.AddChild(this.grid.gameObject, this.functionTemplate);
+                        FunctionUnit unit = unitObject.GetComponent<FunctionUnit>();
+                        this.functionlist.Add(unit);
+                        ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(unit.FUData);
+                        ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(unit);
+                        unit.UpdateUnit(this.myfunctiongroup.functionlist[i], this._closeParam);
+                        list.Add(this.regiestRedPoint(unit));
                     }
                     this.grid.Reposition();
                 }
@@ -92,9 +92,9 @@ public class FunctionContainer : MonoBehaviour
                     // Background rows: ceil(count / maxPerLine), height 100 per row plus one. A
                     // single row is 20 shorter, e.g. 7 items at 4 per line give 2 rows and height
                     // 300.
-                    int num2 = Mathf.CeilToInt(this.myfunctiongroup.functionlist.Count / (float)this.grid.maxPerLine);
-                    this.background.height = 100 * (num2 + 1);
-                    if (num2 == 1)
+                    int rows = Mathf.CeilToInt(this.myfunctiongroup.functionlist.Count / (float)this.grid.maxPerLine);
+                    this.background.height = 100 * (rows + 1);
+                    if (rows == 1)
                     {
                         this.background.height -= 20;
                     }
@@ -114,7 +114,7 @@ public class FunctionContainer : MonoBehaviour
         this.myfunctiongroup = fg;
         fg.functionlist.Sort(new FunctionContainer.SortFunction());
 
-        int num2 = 0;
+        int openCount = 0;
 
         for (int i = 0; i < fg.functionlist.Count; i++)
         {
@@ -122,19 +122,19 @@ public class FunctionContainer : MonoBehaviour
             // Its red point is registered but the returned node is not kept.
             if (!this.mFunctionMap.ContainsKey(fid.id))
             {
-                GameObject gameObject = NGUITools.AddChild(this.grid.gameObject, this.functionTemplate);
-                FunctionUnit component = gameObject.GetComponent<FunctionUnit>();
-                this.functionlist.Add(component);
-                ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(component.FUData);
-                ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(component);
-                component.UpdateUnit(fid, closeParam);
-                this.regiestRedPoint(component);
-                this.mFunctionMap[fid.id] = component;
+                GameObject unitObject = NGUITools.AddChild(this.grid.gameObject, this.functionTemplate);
+                FunctionUnit unit = unitObject.GetComponent<FunctionUnit>();
+                this.functionlist.Add(unit);
+                ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(unit.FUData);
+                ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(unit);
+                unit.UpdateUnit(fid, closeParam);
+                this.regiestRedPoint(unit);
+                this.mFunctionMap[fid.id] = unit;
             }
             if (ManagerTemplate<PlayerManager>.instance.isOpenUI(this.mFunctionMap[fid.id].fcfg.openIndex))
             {
                 this.mFunctionMap[fid.id].gameObject.SetActive(true);
-                num2++;
+                openCount++;
             }
             else
             {
@@ -154,9 +154,9 @@ public class FunctionContainer : MonoBehaviour
             }
             if (this.background != null)
             {
-                int num3 = Mathf.CeilToInt(num2 / (float)this.grid.maxPerLine);
-                this.background.height = 100 * (num3 + 1);
-                if (num3 == 1)
+                int rows = Mathf.CeilToInt(openCount / (float)this.grid.maxPerLine);
+                this.background.height = 100 * (rows + 1);
+                if (rows == 1)
                 {
                     this.background.height -= 20;
                 }
@@ -219,17 +219,17 @@ public class FunctionContainer : MonoBehaviour
             List<NetProtocol.PanelId> ownPanelList = ManagerTemplate<PlayerManager>.instance.OwnPanelList;
             if (current.fcfg.openIndex != 0)
             {
-                int num = ownPanelList.FindIndex((NetProtocol.PanelId e) => { return e.id == current.fcfg.openIndex; });
-                if (-1 != num)
+                int panelIndex = ownPanelList.FindIndex((NetProtocol.PanelId e) => { return e.id == current.fcfg.openIndex; });
+                if (-1 != panelIndex)
                 {
-                    NetProtocol.PanelId panelId = ownPanelList[num];
+                    NetProtocol.PanelId panelId = ownPanelList[panelIndex];
                     if (panelId.status == 1)
                     {
                         this.setNodeActive(current, true);
                     }
                     else
                     {
-                        NetProtocol.PanelId panelId2 = ownPanelList[num];
+                        NetProtocol.PanelId panelId2 = ownPanelList[panelIndex];
                         if (panelId2.status == 2)
                         {
                             this.setNodeActive(current, false);

@@ -227,12 +227,12 @@ public class GemTips : Tips
             {
                 if (mitem.itemcfg.subtype != 1110)
                 {
-                    Vector3 croof = txtSuitTitle.printedSize + txtSuitGems.printedSize
+                    Vector3 labelsSize = txtSuitTitle.printedSize + txtSuitGems.printedSize
                         + txtSuitPropertyTitle.printedSize + txtSuitProperty.printedSize + txtTipsStrengthenProperty.printedSize;
 
                     // Also relative: the background grows by the summed label heights minus 30 on
                     // every call.
-                    background.height += Mathf.RoundToInt( croof.y)-30;
+                    background.height += Mathf.RoundToInt( labelsSize.y)-30;
                 }
 
 

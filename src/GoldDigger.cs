@@ -60,9 +60,9 @@ public class GoldDigger : MonoBehaviour
 	{
 		// Level 40 is the threshold; below it only the grey button shows, so the click handler on
 		// goButton can't fire.
-		bool flag = PlayerManager.me.lv >= 40;
-		goButton.gameObject.SetActive(flag);
-		GoButtonGrey.gameObject.SetActive(!flag);	//是否等级足够  这两个按钮互换显示
+		bool levelEnough = PlayerManager.me.lv >= 40;
+		goButton.gameObject.SetActive(levelEnough);
+		GoButtonGrey.gameObject.SetActive(!levelEnough);	//是否等级足够  这两个按钮互换显示
 	}
 
 }

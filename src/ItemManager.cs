@@ -3186,9 +3186,9 @@ public class ItemManager : ManagerTemplate<ItemManager>
         {
             // Iterating a copy keeps the loop independent of changes made to property_list while
             // scoring.
-            List<GoodsPropertyList> fageip = new List<GoodsPropertyList>(item.miteminfo.property_list);
+            List<GoodsPropertyList> propertyList = new List<GoodsPropertyList>(item.miteminfo.property_list);
 
-            foreach (GoodsPropertyList ip in fageip)
+            foreach (GoodsPropertyList ip in propertyList)
             {
                 PlayerProperty.IntPropertyUpdateType _pkey = (PlayerProperty.IntPropertyUpdateType)ip.key;
                 string _propertyname = _pkey.ToString();

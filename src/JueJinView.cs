@@ -79,7 +79,7 @@ public class JueJinView : DungeonSceneBase
     /// </summary>
     private bool isCanGetNextMonster()
     {
-        bool flag = false;
+        bool canGet = false;
         if (ManagerTemplate<GuildManager>.instance.mDGSSR != null)
         {
             var tempCG = ManagerTemplate<DungeonManager>.instance.GetDungeonData(ManagerTemplate<GuildManager>.instance.mDGSSR.dungeon_id);
@@ -87,11 +87,11 @@ public class JueJinView : DungeonSceneBase
             {
                 if (mAllGuaiNum - mCurGuaiNum < tempCG.monLimit)
                 {
-                    flag = true;
+                    canGet = true;
                 }
             }
         }
-        return flag;
+        return canGet;
     }
     /// <summary>
     /// 刷新开启时间
