@@ -64,8 +64,7 @@ public class GemMediator : Mediator
 
     public override void HandleNotification(INotification notification)
     {
-        string str = notification.Name;
-        switch (str)
+        switch (notification.Name)
         {
             case GemNotes.GEM_SHOW_PANEL:
                 OnShowPanel();

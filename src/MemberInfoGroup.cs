@@ -75,8 +75,7 @@ public class MemberInfoGroup : MonoBehaviour
     }
         else if ((this.lastInfo != null) && (this.lastInfo.id != PlayerManager.me.id))
     {
-        GameObject obj2 = Pool.Get("UI/Prefab/Guild/Page/Member/QuitMemberComfirmPanel", Scene.Instance.uiLayer);
-        obj2.GetComponent<QuitMemberConfirmPanel>().SetData(this.lastInfo);
+        Pool.Get("UI/Prefab/Guild/Page/Member/QuitMemberComfirmPanel", Scene.Instance.uiLayer).GetComponent<QuitMemberConfirmPanel>().SetData(this.lastInfo);
     }
     else
     {
