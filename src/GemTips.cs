@@ -167,7 +167,7 @@ public class GemTips : Tips
         }
         else
         {
-            if (mitem.itemcfg.subtype != 1110)
+            if (mitem.itemcfg.subtype != (int)ItemManager.EquipType.mat)
             {
                 AddBtLis("装 备", "zb", true);
             }
@@ -190,7 +190,7 @@ public class GemTips : Tips
         if (mitem != null)
         {
             // Subtype 1110 gets no set section, and its four labels are blanked.
-            if (mitem.itemcfg.subtype != 1110)
+            if (mitem.itemcfg.subtype != (int)ItemManager.EquipType.mat)
             {
                 Config.CfgStoneSuit stonesuitcfg = ManagerTemplate<ItemManager>.instance.GetStoneSuitCfg(mitem.itemcfg.suitId);
                 UpdateSuitInfo(stonesuitcfg);
@@ -225,7 +225,7 @@ public class GemTips : Tips
 
             if (background != null)
             {
-                if (mitem.itemcfg.subtype != 1110)
+                if (mitem.itemcfg.subtype != (int)ItemManager.EquipType.mat)
                 {
                     Vector3 labelsSize = txtSuitTitle.printedSize + txtSuitGems.printedSize
                         + txtSuitPropertyTitle.printedSize + txtSuitProperty.printedSize + txtTipsStrengthenProperty.printedSize;

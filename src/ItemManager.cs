@@ -403,7 +403,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
     {
         // Type 13 items are mount gear. They go through the mount panel and protocol 26007. Other
         // items use 15530.
-        if(mitem.itemcfg.type == 13) //如果是兽魂装备的话
+        if(mitem.itemcfg.type == (int)ITEM_TYPE.ITEM_MOUNTEQUIP) //如果是兽魂装备的话
         {
             MountViewPanel mountpanel = (MountViewPanel)ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/Mount/MountPanel");
 
@@ -1392,7 +1392,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         List<InvGameItem> mountitem = new List<InvGameItem>();
         foreach (InvGameItem item in BackpackList)
         {
-            if (item.itemcfg.type == 13) //是兽魂装备
+            if (item.itemcfg.type == (int)ITEM_TYPE.ITEM_MOUNTEQUIP) //是兽魂装备
             {
                 mountitem.Add(item);
             }
@@ -1670,7 +1670,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
         List<InvGameItem> mountequipslots = new List<InvGameItem>();
 
-        if (item.itemcfg.type == 13) //是兽魂装备才需要比较
+        if (item.itemcfg.type == (int)ITEM_TYPE.ITEM_MOUNTEQUIP) //是兽魂装备才需要比较
         {
             mountequipslots = ManagerTemplate<MountManager>.instance.SetCurretMountEquip(ManagerTemplate<MountManager>.instance.ChoiceMount);
            
@@ -2193,7 +2193,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
             r = false;
         }
 
-        if (cfg.subtype == 1110)
+        if (cfg.subtype == (int)EquipType.mat)
         {
             r = false;
         }
@@ -3143,7 +3143,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
                 // below.
             }
         }
-        if (item.itemcfg.type == 13) //兽魂装备
+        if (item.itemcfg.type == (int)ITEM_TYPE.ITEM_MOUNTEQUIP) //兽魂装备
         {
             if (isActive)
             {
