@@ -71,7 +71,7 @@ public class MicroSpeaker : CacheLoader
     {
  
         SoundUrl = url;
-        SoundTime = (float)time;
+        SoundTime = time;
         txtTime.text = SoundTime.ToString() + "\"";
     }
 

@@ -144,7 +144,7 @@ public class MonsterHeader : MonoBehaviour, IAvatarHeader
 
     private void CreatePlayerHPBar()
     {
-        BarHP = PlayerViewFactory.CreatePlayerHPBar(((PlayerView)playerVO.playerView).transform);
+        BarHP = PlayerViewFactory.CreatePlayerHPBar(playerVO.playerView.transform);
         BarHP.transform.localPosition = new Vector3(-20, 10, 0) + Vector3.up * monsterData.bodyHeight / 2.0f;
     }
 

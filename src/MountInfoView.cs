@@ -200,7 +200,7 @@ public class MountInfoView : MonoBehaviour
     {
         // Only after the base config count is used up are VIP extras consulted; below it the check
         // always passes.
-        if (curSoulData.soul.today_practice_times >= (int)curCfg.practiceTimes)  //调理次数达到上限了
+        if (curSoulData.soul.today_practice_times >= curCfg.practiceTimes)  //调理次数达到上限了
         {
             int restCount = getRestTrainTimes();
             if (restCount <= 0)
@@ -229,7 +229,7 @@ public class MountInfoView : MonoBehaviour
     /// </summary>
     private int getRestTrainTimes()
     {
-        int restCount = (int)curCfg.practiceTimes;
+        int restCount = curCfg.practiceTimes;
         //获取VIP特权
         string addCount = ManagerTemplate<VipManager>.instance.GetVipPrivilege(PlayerManager.me.vip, (int)PrivilegyKey.MOUNT_PRACTICE_TIMES);
         if (addCount != null)
@@ -363,7 +363,7 @@ public class MountInfoView : MonoBehaviour
                  // seconds and always by at least 1.
                  curValue += (int)(Math.Ceiling(betweenValue * Time.deltaTime / nTime));
                  LastProcess += (int)(Math.Ceiling(betweenValue * Time.deltaTime / nTime));
-                 sliderProgress.value = (float)LastProcess / (float)curCfg.progress;
+                 sliderProgress.value = LastProcess / (float)curCfg.progress;
                  // -305 + 350 * value maps bar fraction 0..1 to local x -305..45; e.g. 0.5 gives
                  // -130.
                  sliderEffect.transform.localPosition = new Vector3(-305f + 350f * sliderProgress.value, -208, 0);
@@ -372,7 +372,7 @@ public class MountInfoView : MonoBehaviour
                  if (LastProcess >= curCfg.progress)
                  {
                      LastProcess -= curCfg.progress;
-                     sliderProgress.value = (float)LastProcess / (float)curCfg.progress;
+                     sliderProgress.value = LastProcess / (float)curCfg.progress;
                      txtProgress.text = LastProcess.ToString() + "/" + curCfg.progress.ToString();
                  }
                  if (curValue >= allvalue)
@@ -382,7 +382,7 @@ public class MountInfoView : MonoBehaviour
                      // At the end the bar snaps to the server progress so rounding drift never
                      // persists.
                      LastProcess = curSoulPracticeResp.cur_progress;
-                     sliderProgress.value = (float)LastProcess / (float)curCfg.progress;
+                     sliderProgress.value = LastProcess / (float)curCfg.progress;
                      sliderEffect.transform.localPosition = new Vector3(-305f + 350f * sliderProgress.value, -208, 0);
                      sliderEffect.SetActive(false);
                      txtProgress.text = LastProcess.ToString() + "/" + curCfg.progress.ToString();
@@ -516,7 +516,7 @@ public class MountInfoView : MonoBehaviour
          }
          sliderEffect.SetActive(false);
      
-         sliderProgress.value = (float)GetCurSoulProgress() / (float)curCfg.progress;
+         sliderProgress.value = GetCurSoulProgress() / (float)curCfg.progress;
          sliderEffect.transform.localPosition = new Vector3(-305f + 350f * sliderProgress.value, -208, 0);
          txtProgress.text = GetCurSoulProgress().ToString() + "/" + curCfg.progress.ToString();
      

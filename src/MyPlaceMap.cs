@@ -95,8 +95,8 @@ public class MyPlaceMap : MonoBehaviour
         ChangeMiniMap();
         UITexture self = this.gameObject.GetComponent<UITexture>();
         // Example: a 640-pixel-wide texture over 128 columns gives 5 pixels per column.
-        LOCALCOLUMNSIZE = (float)(self.width) / (float)(TOTALCOLUMN);
-        LOCALROWSIZE = (float)(self.height) / (float)(TOTALROW);
+        LOCALCOLUMNSIZE = self.width / (float)(TOTALCOLUMN);
+        LOCALROWSIZE = self.height / (float)(TOTALROW);
         InitStaticPoint();
         // The player marker refreshes every half second rather than every frame.
         InvokeRepeating("UpdatePlayerPos", 0, 0.5f);
@@ -153,8 +153,8 @@ public class MyPlaceMap : MonoBehaviour
         playerAni = Player.GetComponent<PlayerAnimationContoller>();
         ChangeMiniMap();
         UITexture self = this.gameObject.GetComponent<UITexture>();
-        LOCALCOLUMNSIZE = (float)(self.width) / (float)(TOTALCOLUMN);
-        LOCALROWSIZE = (float)(self.height) / (float)(TOTALROW);
+        LOCALCOLUMNSIZE = self.width / (float)(TOTALCOLUMN);
+        LOCALROWSIZE = self.height / (float)(TOTALROW);
         InitStaticPoint();
         Invoke("CalculateScreenSize", 1f);
     }  
@@ -214,7 +214,7 @@ public class MyPlaceMap : MonoBehaviour
         this.gameObject.GetComponent<UITexture>().height = height;
         this.gameObject.GetComponent<UITexture>().width = width;
 
-        mapCollider.size = new Vector3((float)width, (float)height, 3f);
+        mapCollider.size = new Vector3(width, height, 3f);
         // Integer division; an odd size puts the centre half a pixel off.
         mapCollider.center = new Vector3(width / 2, height/ 2, 0);
         mapContainer.clipRange = new Vector4(0, 0, width, height);
@@ -244,14 +244,14 @@ public class MyPlaceMap : MonoBehaviour
                 point_count++;
                 if (guide_count == points.Length)
                 {
-                    GameObject guidepointEnd = Pool.Get("UI/Prefab/MapNavi/NaviEND", (Transform)this.gameObject.transform);
+                    GameObject guidepointEnd = Pool.Get("UI/Prefab/MapNavi/NaviEND", this.gameObject.transform);
                     SetPosition(guidepointEnd, point);
                      break;
                      
                 }
                 else if (point_count == 5)
                 {
-                    GameObject guidepoint = Pool.Get("UI/Prefab/MapNavi/NaviPoint", (Transform)this.gameObject.transform);
+                    GameObject guidepoint = Pool.Get("UI/Prefab/MapNavi/NaviPoint", this.gameObject.transform);
                     SetPosition(guidepoint, point);
                     
                     point_count = 0;
@@ -330,7 +330,7 @@ public class MyPlaceMap : MonoBehaviour
             npcNode.y =r.yMax-0.5f*height;
             int node_index = pathGrid.PathGrid.GetIndex((int)npcNode.x, (int)npcNode.y);
             Vector3 point = pathGrid.PathGrid.GetCellPosition(node_index);
-            GameObject address_spot = Pool.Get("UI/Prefab/MapNavi/MapNaviSpot", (Transform)this.gameObject.transform);
+            GameObject address_spot = Pool.Get("UI/Prefab/MapNavi/MapNaviSpot", this.gameObject.transform);
             SetPosition(address_spot, point);
             tppoints.Add(address_spot);
             UILabel UINPCInfo = address_spot.GetComponentInChildren<UILabel>();
@@ -352,7 +352,7 @@ public class MyPlaceMap : MonoBehaviour
                 monNode.y = r.yMax-0.5f*height;
                 int node_index1 = pathGrid.PathGrid.GetIndex((int)monNode.x, (int)monNode.y);
                 Vector3 point1 = pathGrid.PathGrid.GetCellPosition(node_index1);
-                GameObject address_mon = Pool.Get("UI/Prefab/MapNavi/MapNaviMonster", (Transform)this.gameObject.transform);
+                GameObject address_mon = Pool.Get("UI/Prefab/MapNavi/MapNaviMonster", this.gameObject.transform);
                 SetPosition(address_mon, point1);
                 monpoints.Add(address_mon);
                 UILabel monmoninfo = address_mon.GetComponentInChildren<UILabel>();
@@ -372,7 +372,7 @@ public class MyPlaceMap : MonoBehaviour
               npcNode.y = npc.position.pos.y;
               int node_index = pathGrid.PathGrid.GetIndex((int)npcNode.x, (int)npcNode.y);
               Vector3 point = pathGrid.PathGrid.GetCellPosition(node_index);
-              GameObject address_mon = Pool.Get("UI/Prefab/MapNavi/MapNaviNPC", (Transform)this.gameObject.transform);
+              GameObject address_mon = Pool.Get("UI/Prefab/MapNavi/MapNaviNPC", this.gameObject.transform);
               SetPosition(address_mon, point);
               // NPC markers go into monpoints so they are recycled along with the monster markers.
               monpoints.Add(address_mon);

@@ -89,7 +89,7 @@ public class MythMediator : Mediator {
 			// The dialog is filled right after it is created, so UpdateDialog sees a live
 			// component.
 			GameObject go = ManagerTemplate<UIManager>.instance.ShowUIPanel ("UI/Prefab/Myth/MythDialog" , false ,string.Empty ,0,null , 100);
-			go.GetComponent<MythDialog>().UpdateDialog(shopInfo as NetProtocol.ShopInfo);
+			go.GetComponent<MythDialog>().UpdateDialog(shopInfo);
 		}
 		else
 		{

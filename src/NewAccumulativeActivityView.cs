@@ -238,9 +238,9 @@ internal class NewAccumulativeActivityView : NewActivityChild
     public CumulativeRechargeConsumeInfo getData(int type = 0)
     {
         // Returns null for a type with no stored response, which makes UpdateView do nothing.
-        if (NewActivityManager.instance.nCumulativeRechargeConsumeInfoResp.ContainsKey((int)type))
+        if (NewActivityManager.instance.nCumulativeRechargeConsumeInfoResp.ContainsKey(type))
         {
-            return NewActivityManager.instance.nCumulativeRechargeConsumeInfoResp[(int)type];
+            return NewActivityManager.instance.nCumulativeRechargeConsumeInfoResp[type];
         }
 
         return null;

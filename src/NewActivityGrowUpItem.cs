@@ -29,7 +29,7 @@ class NewActivityGrowUpItem : MonoBehaviour
         // Disabled before sending so it cannot be pressed twice; updateState re-enables it only at
         // state 1.
         this.getRewardBtn.isEnabled = false;
-        ((PureMVC.Interfaces.INotifier)PureMVC.Patterns.Facade.Instance).SendNotification(ActivityCommand.NAME, _giftState.type, "GROW_GIFT_GET_REWARD");
+        PureMVC.Patterns.Facade.Instance.SendNotification(ActivityCommand.NAME, _giftState.type, "GROW_GIFT_GET_REWARD");
     }
 
     /// <summary>

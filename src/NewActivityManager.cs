@@ -877,7 +877,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
         AccumulationActivityResp temp = args[1] as AccumulationActivityResp;
         // Responses are stored by their type; type 3 refreshes the consume tab and every other
         // type the recharge tab.
-        accumulativeActRespDic[(int)temp.type] = temp;
+        accumulativeActRespDic[temp.type] = temp;
         List<ActivityType> recharge = new List<ActivityType>();
         if (temp.type == 3)
         {

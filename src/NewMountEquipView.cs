@@ -87,12 +87,12 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 		if (!ManagerTemplate<MountManager>.instance.IsMountSoulOpen(cfg.id))
 		{
 			nLockSp.gameObject.SetActive(true);
-			((Component)nMountTex).GetComponent<UITexture>().color = Color.black;
+			nMountTex.GetComponent<UITexture>().color = Color.black;
 		}
 		else
 		{
 			nLockSp.gameObject.SetActive(false);
-			((Component)nMountTex).GetComponent<UITexture>().color = Color.white;
+			nMountTex.GetComponent<UITexture>().color = Color.white;
 		}
 		List<InvGameItem> v_equipItemList = ManagerTemplate<MountManager>.instance.SetCurretMountEquip(cfg);
 		if (v_equipItemList == null)

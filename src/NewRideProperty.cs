@@ -66,7 +66,7 @@ public class NewRideProperty : MonoBehaviour
 
     private void Start()
     {
-        Pool.GetComponent<UIEventListener>((Component)this.nGotoMountSoulBT).onClick =
+        Pool.GetComponent<UIEventListener>(this.nGotoMountSoulBT).onClick =
             new UIEventListener.VoidDelegate(this.GotoMountSoul);
     }
 
@@ -102,7 +102,7 @@ public class NewRideProperty : MonoBehaviour
             // isUping inside the loop below stops the same practice reply from being added again
             // on later frames.
             int allvalue = this.Valueall();
-            float betweenValue = (float)(allvalue - this.curValue);
+            float betweenValue = allvalue - this.curValue;
             while (this.curValue < allvalue)
             {
                 ManagerTemplate<MountManager>.instance.isUping = false;
@@ -110,7 +110,7 @@ public class NewRideProperty : MonoBehaviour
                 // gap is covered in about nTime seconds and each step is at least 1. Example: gap
                 // 300, deltaTime 0.02, nTime 1 gives a step of 6.
                 this.LastProcess += (int)Math.Ceiling((double)(betweenValue * Time.deltaTime / this.nTime));
-                this.nSlider.value = (float)this.LastProcess / (float)this.mcfg.progress;
+                this.nSlider.value = this.LastProcess / (float)this.mcfg.progress;
                 this.nSliderEff.transform.localPosition = new Vector3(190f + 340f * this.nSlider.value, -193f, 0f);
                 this.curValue += (int)Math.Ceiling((double)(betweenValue * Time.deltaTime / this.nTime));
                 this.nSliderProcess.text = this.LastProcess.ToString() + "/" + this.mcfg.progress.ToString();
@@ -120,7 +120,7 @@ public class NewRideProperty : MonoBehaviour
                 if (this.LastProcess >= this.mcfg.progress)
                 {
                     this.LastProcess -= this.mcfg.progress;
-                    this.nSlider.value = (float)this.LastProcess / (float)this.mcfg.progress;
+                    this.nSlider.value = this.LastProcess / (float)this.mcfg.progress;
                     this.nSliderProcess.text = this.LastProcess.ToString() + "/" + this.mcfg.progress.ToString();
                 }
                 // When the animation reaches the target, it snaps to the server's cur_progress and
@@ -131,7 +131,7 @@ public class NewRideProperty : MonoBehaviour
                     this.curValue = allvalue;
                     this.LastProcess = this.info.cur_progress;
                     this.mcfg = ManagerTemplate<MountManager>.instance.GetMountCfg(this.info.cfg_id);
-                    this.nSlider.value = (float)this.LastProcess / (float)this.mcfg.progress;
+                    this.nSlider.value = this.LastProcess / (float)this.mcfg.progress;
                     this.nSliderEff.transform.localPosition = new Vector3(190f + 340f * this.nSlider.value, -193f, 0f);
                     this.nSliderEff.SetActive(false);
                     this.nSliderProcess.text = this.LastProcess.ToString() + "/" + this.mcfg.progress.ToString();
@@ -220,7 +220,7 @@ public class NewRideProperty : MonoBehaviour
     {
         this.info = rep;
         Config.Mountcfg mcfg = ManagerTemplate<MountManager>.instance.GetMountCfg(rep.cfg_id);
-        this.TodayUpNum = (int)rep.today_practice_times;
+        this.TodayUpNum = rep.today_practice_times;
         int maxpracticeTimes = mcfg.practiceTimes;
         string vipnum = ManagerTemplate<VipManager>.instance.GetVipPrivilege(PlayerManager.me.vip, 27);
         if (vipnum != null)
@@ -228,7 +228,7 @@ public class NewRideProperty : MonoBehaviour
             // The VIP privilege adds extra practice times to the config's daily base.
             maxpracticeTimes += int.Parse(vipnum);
         }
-        int todayNumber = maxpracticeTimes - (int)rep.today_practice_times;
+        int todayNumber = maxpracticeTimes - rep.today_practice_times;
         ManagerTemplate<MountManager>.instance.MountUpTimes = todayNumber;
         string color = "[ff0000]";
         if (todayNumber > 0)
@@ -263,7 +263,7 @@ public class NewRideProperty : MonoBehaviour
         if (this.mIsFirst)
         {
             this.nSliderProcess.text = rep.cur_progress.ToString() + "/" + mcfg.progress.ToString();
-            this.nSlider.value = (float)rep.cur_progress / (float)mcfg.progress;
+            this.nSlider.value = rep.cur_progress / (float)mcfg.progress;
             this.mcfg = ManagerTemplate<MountManager>.instance.GetMountCfg(rep.cfg_id);
             this.LastProcess = rep.cur_progress;
         }
@@ -279,18 +279,18 @@ public class NewRideProperty : MonoBehaviour
             this.nDownBT.gameObject.SetActive(true);
         }
         // The name and image reload only when cfg_id changes.
-        if (this.mIdinfo != (long)rep.cfg_id)
+        if (this.mIdinfo != rep.cfg_id)
         {
             this.nRideName.text = mcfg.name;
             this.rideImageLoader.SetAsset(mcfg.panelResourceId);
         }
-        this.mIdinfo = (long)rep.cfg_id;
+        this.mIdinfo = rep.cfg_id;
         this.MountSoulShow(mcfg, rep);
         // At full stars with zero points and no next config, the mount is at its top level, so the
         // train buttons and progress area are turned off.
         if (rep.star == mcfg.starsPerId && rep.point == 0)
         {
-            if ((int)mcfg.nextId == 0)
+            if (mcfg.nextId == 0)
             {
                 this.propertyUnitList.Clear();
                 this.nTopRide.text = "恭喜你，已将坐骑升到至尊顶级！";
@@ -339,11 +339,11 @@ public class NewRideProperty : MonoBehaviour
             for (int i = 0; i < cfg.upCond.Count; i++)
             {
                 freeInfo = cfg.upCond[i].num;
-                if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount((int)cfg.upCond[i].goodsId) >= freeInfo)
+                if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.upCond[i].goodsId) >= freeInfo)
                 {
-                    this.nUpRight.text = ManagerTemplate<ItemManager>.instance.SpecifyItemCount((int)cfg.upCond[i].goodsId).ToString();
-                    this.nMaterial.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName((long)cfg.upCond[i].goodsId);
-                    this.nSpiteMateialnew.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName((long)cfg.upCond[i].goodsId);
+                    this.nUpRight.text = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.upCond[i].goodsId).ToString();
+                    this.nMaterial.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName(cfg.upCond[i].goodsId);
+                    this.nSpiteMateialnew.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName(cfg.upCond[i].goodsId);
                     this.nSpiteMateial.gameObject.SetActive(true);
                     this.nSpiteMateialnew.gameObject.SetActive(true);
                     this.nSpiteBcoin.gameObject.SetActive(false);
@@ -359,12 +359,12 @@ public class NewRideProperty : MonoBehaviour
             for (int i = 0; i < cfg.upCond.Count; i++)
             {
                 mtInfo = cfg.upCond[i].num;
-                if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount((int)cfg.upCond[i].goodsId) >= mtInfo)
+                if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.upCond[i].goodsId) >= mtInfo)
                 {
                     this.nUpLeft.text = mtInfo.ToString();
-                    this.nUpRight.text = ManagerTemplate<ItemManager>.instance.SpecifyItemCount((int)cfg.upCond[i].goodsId).ToString();
-                    this.nMaterial.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName((long)cfg.upCond[i].goodsId);
-                    this.nSpiteMateialnew.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName((long)cfg.upCond[i].goodsId);
+                    this.nUpRight.text = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(cfg.upCond[i].goodsId).ToString();
+                    this.nMaterial.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName(cfg.upCond[i].goodsId);
+                    this.nSpiteMateialnew.spriteName = ManagerTemplate<ItemManager>.instance.GetGoodsSpriteName(cfg.upCond[i].goodsId);
                     this.nSpiteMateial.gameObject.SetActive(true);
                     this.nSpiteMateialnew.gameObject.SetActive(true);
                     this.nSpiteBcoin.gameObject.SetActive(false);
@@ -413,7 +413,7 @@ public class NewRideProperty : MonoBehaviour
         this.nUpRight.text = "0";
         // This is the number of practices needed to fill the current bar, rounded up. Example:
         // progress 1000, cur_progress 250, goldProgress 100 gives 8.
-        int upNum = (int)Math.Ceiling((float)(cfg.progress - rep.cur_progress) / (float)cfg.goldProgress);
+        int upNum = (int)Math.Ceiling((cfg.progress - rep.cur_progress) / (float)cfg.goldProgress);
         int allcoin = 0;
         int number = this.TodayUpNum;
         // Adds up the gold price of each of those practices, starting from today's index. The

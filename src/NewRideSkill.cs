@@ -493,7 +493,7 @@ public class NewRideSkill : UIViewBase
 					int payNum = mNextDMS.bindGold[mNextDMS.bindGold.Count - 1];
 					if (mNextDMS.bindGold.Count > qmsr.times)
 					{
-						payNum = mNextDMS.bindGold[(int)qmsr.times];
+						payNum = mNextDMS.bindGold[qmsr.times];
 					}
 					nItemSpr.spriteName = "GG_BT_04";
 					nItemNumLab.text = "[ff0000]" + payNum.ToString();

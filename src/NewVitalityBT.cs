@@ -57,8 +57,8 @@ public class NewVitalityBT : MonoBehaviour
 			if (mlv >= int.Parse(buf[0])
 			    && mlv <= int.Parse(buf[1]))
 			{
-				nLabel_1.text = "x" + GetNumStr((int)ld.rewardCurrency[i].currency[0].value);
-				nLabel_2.text = "x" + GetNumStr((int)ld.rewardCurrency[i].currency[1].value);
+				nLabel_1.text = "x" + GetNumStr(ld.rewardCurrency[i].currency[0].value);
+				nLabel_2.text = "x" + GetNumStr(ld.rewardCurrency[i].currency[1].value);
 				break;
 			}
 		}

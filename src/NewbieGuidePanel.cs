@@ -242,8 +242,8 @@ public class NewbieGuidePanel : Panel  {
 
 			nKuangObject.gameObject.transform.position = Maskone.transform.position;
 			nKuangObject.gameObject.transform.localScale = Vector3.one;
-			nKuangObject.width =(int) guideData.size.x;
-			nKuangObject.height = (int)guideData.size.y;
+			nKuangObject.width = guideData.size.x;
+			nKuangObject.height = guideData.size.y;
 
 			yield return 0;
 			mianPlane.SetActive(true);

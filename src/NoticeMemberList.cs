@@ -86,8 +86,8 @@ private List<MemberInfo> MemberInfoList;
         {
             // The status factor of 10^11 puts every online member above all offline ones; donate
             // plus level ranks members within each group, highest first.
-            long count1 = (int)sp1.status * 100000000000 + sp1.donate + sp1.level;
-            long count2 = (int)sp2.status * 100000000000 + sp2.donate + sp2.level;
+            long count1 = sp1.status * 100000000000 + sp1.donate + sp1.level;
+            long count2 = sp2.status * 100000000000 + sp2.donate + sp2.level;
             if (count1 > count2)
             {
                 return -1;

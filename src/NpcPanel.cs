@@ -59,7 +59,7 @@ public class NpcPanel : Panel
 		}
         ManagerTemplate<UIManager>.instance.ShowUIPanel(planeName,true,extra,0,null,100);
 
-        Panel panel = ManagerTemplate<UIManager>.instance.getPanel(planeName) as Panel;
+        Panel panel = ManagerTemplate<UIManager>.instance.getPanel(planeName);
 		if( panel ) {
             panel.updateData(evenID);
 		}
@@ -102,7 +102,7 @@ public class NpcPanel : Panel
 		taskInfos = ManagerTemplate<TaskManager>.instance.GetTaskInfoByNpc((int)MapSceneManager.curMapID, te.npcDocId);
 		for(int i = 0; i < taskInfos.Count; i++)
 		{
-			Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfos[i].tid);
+			Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfos[i].tid);
 			setBT(taskBaseEventID + i, taskDetail.name);
 		}
 		// With 2 quests this is base + 2, one past the last quest id, yet PushBT accepts it

@@ -182,7 +182,7 @@ public class NuggetsPanel : UIViewBase
         }
 
         // Example: wave 3 of max 7 gives 3 / 7 ≈ 0.43 on the slider.
-        nSlider.value = (Single)wave / (Single)max;
+        nSlider.value = wave / (Single)max;
        
     }
 

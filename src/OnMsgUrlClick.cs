@@ -53,7 +53,7 @@ public class OnMsgUrlClick : MonoBehaviour {
                 else if (arr[0] == "scene")
                 {   //对照场景表，跳转副本
                     // Jumping to another dungeon is refused while already inside one.
-                    if (!(DungeonManager.instance as DungeonManager).IsAtDungeon)
+                    if (!DungeonManager.instance.IsAtDungeon)
                     {
                        Config.SceneTemplate sceneCgf= MapSceneManager.instance.getMapInfo(int.Parse(arr[1]));
 
@@ -61,7 +61,7 @@ public class OnMsgUrlClick : MonoBehaviour {
                         string panelName=string.Empty;
                         string panelCustomParam=string.Empty;
 
-                        if ((DungeonManager.instance as DungeonManager).GetUIFunType(dungeonType, out panelName, out panelCustomParam))
+                        if (DungeonManager.instance.GetUIFunType(dungeonType, out panelName, out panelCustomParam))
                         {
                             UIManager.instance.ShowUIPanel(panelName, true, panelCustomParam);
                         }

@@ -84,7 +84,7 @@ public class Page2DailyTaskItem : MonoBehaviour
             // branch fills the bar completely.
             if (sta.dest != 0)
             {
-                slider.value = (float)sta.src / (float)sta.dest;
+                slider.value = sta.src / (float)sta.dest;
             }
         }
         else

@@ -80,7 +80,7 @@ public class PetManager : ManagerTemplate<PetManager>
         else
         {
             data.PlayerVO.curGridPos = new Vector2(tmp.pos_x, tmp.pos_y);
-            Vector3 pos = MapSceneManager.PathGrid.GetCellCenter((int)tmp.pos_x, (int)tmp.pos_y);
+            Vector3 pos = MapSceneManager.PathGrid.GetCellCenter(tmp.pos_x, tmp.pos_y);
             data.AvatarView.transform.position = pos;
             data.PlayerVO.toGridPos = data.PlayerVO.curGridPos;
         }

@@ -23,7 +23,7 @@ public class PickableItem : MonoBehaviour
     {
         if (MapSceneManager.PathGrid != null)
         {
-            int index = MapSceneManager.PathGrid.GetIndex((int)mapItemData.x, (int)mapItemData.y);
+            int index = MapSceneManager.PathGrid.GetIndex(mapItemData.x, mapItemData.y);
             if (MapSceneManager.PathGrid.IsNodeCovered(index))
             {
                 this.gameObject.GetComponent<UISprite>().alpha = 0.5f;

@@ -150,7 +150,7 @@ public class PlayerHurtAction : DelayTickOBJ
             
             if (PlayerManager.instance.isMe(this.effectData.hurted_id, (PlayerData.PlayerType)this.effectData.type))
             {
-                playSound((int)PlayerManager.me.sex);
+                playSound(PlayerManager.me.sex);
             }
             else
             {

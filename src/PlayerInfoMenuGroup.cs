@@ -195,7 +195,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 				txtEXP.text = LastProcess.ToString () + "/" + data.max_exp;
 				_maxexpinfo = data.max_exp;//重新设置经验满值
 			}
-			barEXP.value = (float)LastProcess / (float)_maxexpinfo;
+			barEXP.value = LastProcess / (float)_maxexpinfo;
 			txtEXP.text = LastProcess.ToString () + "/" + data.max_exp;
             nSliderEff.transform.localPosition = new Vector3(194 + 858 * barEXP.value, 79, 0);
 			// At the end the bar snaps to the server value, so rounding in the steps does not
@@ -203,7 +203,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 			if (betweenExp <= 0)
 			{
 				LastProcess = data.exp;
-				barEXP.value = (float)LastProcess / (float)data.max_exp;
+				barEXP.value = LastProcess / (float)data.max_exp;
 				txtEXP.text = LastProcess.ToString() + "/" + data.max_exp;
                 nSliderEff.transform.localPosition = new Vector3(190 + 340 * barEXP.value, -193, 0);
                 nSliderEff.SetActive(false);
@@ -223,15 +223,15 @@ public class PlayerInfoMenuGroup : MonoBehaviour
     public void updatePlayerInfo(PlayerAllInfo data)
     {
 
-        barSelfHP.value = (float)data.hp / (float)data.hp_lim;
-        barSelfMP.value = (float)data.mp / (float)data.mp_lim;
-        barSelfSTA.value = (float)data.sta / (float)STALimit;
-        barSelfHonor.value = (float)data.honor / (float)HonorLimit;
+        barSelfHP.value = data.hp / (float)data.hp_lim;
+        barSelfMP.value = data.mp / (float)data.mp_lim;
+        barSelfSTA.value = data.sta / (float)STALimit;
+        barSelfHonor.value = data.honor / (float)HonorLimit;
         txtSelfHonor.text = data.honor + "/" + HonorLimit;
 		// The first update has no earlier value, so the bar is set directly.
 		if (last_exp == -1 && !isUping)
 		{
-			barEXP.value = (float)data.exp / (float)data.max_exp;
+			barEXP.value = data.exp / (float)data.max_exp;
             txtEXP.text = data.exp + "/" + data.max_exp;
 		}
 		else
@@ -245,7 +245,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 					RestartExpRoll (exp, data);
 				} else {
 					if (!isUping) {
-						barEXP.value = (float)data.exp / (float)data.max_exp;
+						barEXP.value = data.exp / (float)data.max_exp;
                         txtEXP.text = data.exp + "/" + data.max_exp;
 					}
 				}
@@ -257,7 +257,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 					RestartExpRoll (exp, data);
 				} else {
 					if (!isUping) {
-						barEXP.value = (float)data.exp / (float)data.max_exp;
+						barEXP.value = data.exp / (float)data.max_exp;
                         txtEXP.text = data.exp + "/" + data.max_exp;;
 					}
 				}
@@ -291,7 +291,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
         // decreases roll straight away.
         if (mPower == 0)
         {
-            mPower = (int)data.power;
+            mPower = data.power;
             this.rollPower.gameObject.SetActive(true);
             this.txtPower.text = string.Empty;
             this.rollPower.RollNumber((uint)data.power);
@@ -309,7 +309,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
                 this.rollPower.RollNumber((uint)data.power);
 
             }
-            mPower = (int)data.power;
+            mPower = data.power;
         }
         txtMoney.text = SimpleCalculator.FormatNum_Tenthousand(data.gold);
 

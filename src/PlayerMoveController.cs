@@ -216,7 +216,7 @@ public class PlayerMoveController : MonoBehaviour {
 
 
 				if(playerData.type == PlayerData.PlayerType.Player && aniContorl != null) {
-					aniContorl.changeDirectionStatus ((int)playerData.synDirection);
+					aniContorl.changeDirectionStatus (playerData.synDirection);
 				}
 			}
 		}catch (System.Exception){

@@ -30,13 +30,13 @@ public class PlayerViewFactory {
 	public static IAvatarPart CreatBodyPart(GameObject body,PlayerData.PlayerType playerType){
 		IAvatarPart part = null;
 		if(playerType == PlayerData.PlayerType.Player){
-			part = body.AddComponent<PlayerBodyPart>() as IAvatarPart;
+			part = body.AddComponent<PlayerBodyPart>();
 		}else if(playerType == PlayerData.PlayerType.Monster){
-			part = body.AddComponent<MonsterBodyPart>() as IAvatarPart;
+			part = body.AddComponent<MonsterBodyPart>();
 		}else if(playerType == PlayerData.PlayerType.NPC){
-			part = body.AddComponent<NPCBodyPart>() as IAvatarPart;
+			part = body.AddComponent<NPCBodyPart>();
 		}else if(playerType == PlayerData.PlayerType.Pet){
-			part = body.AddComponent<PetBodyPart>() as IAvatarPart;
+			part = body.AddComponent<PetBodyPart>();
 		}
 		return part;
 	}

@@ -31,8 +31,8 @@ public class PushPlayerSkillAction : ITickObject
     public PushPlayerSkillAction(MapSkillEffect12Resp data)
     {
         this._data = data;
-        releaseToPos = MapSceneManager.PathGrid.GetCellCenter((int)_data.user_desc_x, (int)_data.user_desc_y);
-        targetToPos = MapSceneManager.PathGrid.GetCellCenter((int)_data.obj_desc_x, (int)_data.obj_desc_y);
+        releaseToPos = MapSceneManager.PathGrid.GetCellCenter(_data.user_desc_x, _data.user_desc_y);
+        targetToPos = MapSceneManager.PathGrid.GetCellCenter(_data.obj_desc_x, _data.obj_desc_y);
     }
     public void Update()
     {

@@ -239,7 +239,7 @@ public class RareWeaponProperty : MonoBehaviour
             {
                 if (_resp.stage < buff.Length && _resp.lv + 1 < buff.Length)
                 {
-                    nextstring = "[00ff00] → (" + buff[(int)_resp.stage] + "阶" + buff[_resp.lv + 1] + "级)[-]";
+                    nextstring = "[00ff00] → (" + buff[_resp.stage] + "阶" + buff[_resp.lv + 1] + "级)[-]";
                 }
             }
         }
@@ -251,7 +251,7 @@ public class RareWeaponProperty : MonoBehaviour
         // built above.
         if (_resp.stage < buff.Length && _resp.lv < buff.Length)
         {
-            nLevelLabel.text = "[e99201]神兵等级: [-][f3eeb4]" + buff[(int)_resp.stage] + "阶" + buff[(int)_resp.lv] + "级[-]" + nextstring;
+            nLevelLabel.text = "[e99201]神兵等级: [-][f3eeb4]" + buff[_resp.stage] + "阶" + buff[_resp.lv] + "级[-]" + nextstring;
         }
 
 

@@ -6,7 +6,7 @@ using PrireLin.Managers.Helper;
 public class RechargeModule : BaseModule
 {
     public RechargeModule()
-        : base((string)(null)) 
+        : base(null) 
     { }
 
     /// <summary>

@@ -6,7 +6,7 @@ using PrireLin.Managers.Helper;
 public class RewardModule : BaseModule
 {
     public RewardModule()
-        : base((string)(null)) 
+        : base(null) 
     { }
 
     protected override void _Start()
