@@ -24,7 +24,7 @@ public class MeridiansCommand : SimpleCommand {
 				proxy.reqPracticeInfo();
 				break;
 			case "MERIDIANS_REQ_OPEN_PRACTICE":
-				proxy.reqOpenPracitce(notification.Body);
+				proxy.reqOpenPractice(notification.Body);
 				break;
 			case "MERIDIANS_REQ_PRACTICE":
 				proxy.reqPractice(notification.Body);

@@ -27,7 +27,7 @@ public class MeridiansProxy : Proxy {
 		PrireLin.Managers.ProtocolManager.instance.SendMessage(17000, null);
 	}
 	//请求解锁练功获取内功
-    public void reqOpenPracitce(object body)
+    public void reqOpenPractice(object body)
     {
         PrireLin.Managers.ProtocolManager.instance.SendMessage(17001, body);
     }

@@ -142,7 +142,7 @@ public class MountInfoView : MonoBehaviour
         //根据这两个选项确定 一键培养使用的材料
         if (useGoodsID != 299993 && useGoodsID != 299992)
         {
-            if (CheckRequireMaterail())
+            if (CheckRequireMaterial())
                 return;
         }
 
@@ -164,7 +164,7 @@ public class MountInfoView : MonoBehaviour
                 return;
         }
 
-        if (CheckRequireMaterail())   //需要将对应的材料 加入进去
+        if (CheckRequireMaterial())   //需要将对应的材料 加入进去
             return;
 
         int realGoodID = useGoodsID;
@@ -177,7 +177,7 @@ public class MountInfoView : MonoBehaviour
         PureMVC.Patterns.Facade.Instance.SendNotification(MountTrainCommand.NAME, Tuple<int, int, int>.Create(curCfg.id, realGoodID, 0), MountNotes.TRAIN_MOUNT);
     }
 
-    bool CheckRequireMaterail()
+    bool CheckRequireMaterial()
     {
         if (!isGoodsEnough)
         {
@@ -225,7 +225,7 @@ public class MountInfoView : MonoBehaviour
 
     /// <summary>
     /// Base count plus the VIP privilege value; also stores the total in MaxTime, which
-    /// UpdateMaterail uses to hide the count.
+    /// UpdateMaterial uses to hide the count.
     /// </summary>
     private int getRestTrainTimes()
     {
@@ -293,14 +293,14 @@ public class MountInfoView : MonoBehaviour
             curSoulData.soul.today_practice_times = resp.today_practice_times;
             curSoulData.soul.xp = resp.cur_progress;
         }
-        UpdateMaterail();
+        UpdateMaterial();
         Valueall();
     }
 
     private void OnEnable()
     {
 
-        UpdateMaterail();
+        UpdateMaterial();
         // Coroutines stop when disabled, so they restart here; leftover crit effects are destroyed
         // and the queues reset.
         StopAllCoroutines();
@@ -520,7 +520,7 @@ public class MountInfoView : MonoBehaviour
          sliderEffect.transform.localPosition = new Vector3(-305f + 350f * sliderProgress.value, -208, 0);
          txtProgress.text = GetCurSoulProgress().ToString() + "/" + curCfg.progress.ToString();
      
-         UpdateMaterail();
+         UpdateMaterial();
      
          UpdatePropertyList();
      
@@ -544,7 +544,7 @@ public class MountInfoView : MonoBehaviour
     }
 
     //更新培训材料 并刷新UI
-    public void UpdateMaterail()
+    public void UpdateMaterial()
     {
         if (curCfg == null)
             return;
@@ -564,7 +564,7 @@ public class MountInfoView : MonoBehaviour
 
         //获取当前坐骑调理需要的材料 ,当材料不够时候，显示 神玉 或者 钻石 
 
-        Tuple<int, int, bool> goodsInfo = GetUseMaterailGoods();
+        Tuple<int, int, bool> goodsInfo = GetUseMaterialGoods();
         useGoodsID = goodsInfo.Item1;
         useGoodsCount = goodsInfo.Item2;
         isGoodsEnough = goodsInfo.Item3;
@@ -577,7 +577,7 @@ public class MountInfoView : MonoBehaviour
         UpdateIconView(spCurMaterialView, goodsInfo);
 
         //设置对应的数量 相应需求数量
-        int curCount = GetMaterailCount(useGoodsID);
+        int curCount = GetMaterialCount(useGoodsID);
         // Free when the need is zero or the current bind-gold step costs nothing.
         if (goodsInfo.Item2 == 0||GetGoldPrice()==0)
         {
@@ -669,12 +669,12 @@ public class MountInfoView : MonoBehaviour
         else
         {
             // For items the one-key figure is the quantity held, not a computed need.
-            needMate = GetMaterailCount(data.Item1);
+            needMate = GetMaterialCount(data.Item1);
         }
         return needMate;
     }
 
-    private int GetMaterailCount(int goodsId)
+    private int GetMaterialCount(int goodsId)
     {
         int curCount = 0;
         if (goodsId == 299993)       //绑定金元宝
@@ -696,7 +696,7 @@ public class MountInfoView : MonoBehaviour
     /// 返回使用材料的信息
     /// </summary>
     /// <returns>材料ID，材料需求数量，相应信息是否足够</returns>
-    private Tuple<int, int, bool> GetUseMaterailGoods()
+    private Tuple<int, int, bool> GetUseMaterialGoods()
     {
         //获取坐骑配置的对应材料信息
         List<GoodsList> goodsNeedList = curCfg.upCond;

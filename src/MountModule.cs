@@ -403,7 +403,7 @@ public class TrainPageView : UIViewBase,IViewDataUpdate
                 mountInfoView.UpdateInfoData(args[1] as MountSoulData);
                 break;
             case UpdateType.UpdateMaterail:
-                mountInfoView.UpdateMaterail();
+                mountInfoView.UpdateMaterial();
                 break;
         }
 

@@ -22,7 +22,7 @@ public class NPCCommand : SimpleCommand
         {
   
             case NPCNotes.NPC_TRANSMIT_BT:
-                proxy.PushProtal((MapNpcTransferReq)notification.Body);
+                proxy.PushPortal((MapNpcTransferReq)notification.Body);
                 break;
         }
     }

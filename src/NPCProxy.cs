@@ -15,7 +15,7 @@ public class NPCProxy : Proxy
     public override void OnRegister()
     {
     }
-    public void PushProtal(MapNpcTransferReq reg)
+    public void PushPortal(MapNpcTransferReq reg)
     {
         ProtocolManager.instance.SendMessage((int)ProtoMessageCode.MAP_NPC_TRANSFER_REQ, reg);
     }

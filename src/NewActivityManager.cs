@@ -16,7 +16,7 @@ using PrireLin;
 public class NewActivityManager : ManagerTemplate<NewActivityManager>
 {
     // 对应活动ID 为 1
-    public const int ID_LEVEL = 1, ID_YUEKA = 2, ID_RECHRAGE = 3;
+    public const int ID_LEVEL = 1, ID_YUEKA = 2, ID_RECHARGE = 3;
 
     public enum ActivityType
     {
@@ -173,8 +173,8 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     /// <summary>
     /// 红点
     /// </summary>
-    /// <param name="isTure"></param>
-    public void UpdateRed(bool isTure =false)
+    /// <param name="isShield"></param>
+    public void UpdateRed(bool isShield =false)
     {
         // The flag is reset first, so it stays true only when the loop below finds a claimable
         // entry.
@@ -198,12 +198,12 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
                 }
             }
             // Some entries remain unfinished but none are claimable: the node stays lit unless
-            // isTure asks to suppress it. When every entry has p_state 2, or no data has arrived,
+            // isShield asks to suppress it. When every entry has p_state 2, or no data has arrived,
             // the node is cleared below.
             if (num < mKillBossInfoResp.activity_infos.Length)
             {
                 int state = 1;
-                if(isTure)
+                if(isShield)
                 {
                     state = 0;
                 }
@@ -265,7 +265,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
                     // and the null is still added to the list.
                     e.condiRewards.ForEach(f => openServerListReward.Add(GetData(f)));
                     break;
-                case ID_RECHRAGE:
+                case ID_RECHARGE:
                     e.condiRewards.ForEach(f => rechargeSumListReward.Add(GetData(f)));
                     break;
                 case ID_YUEKA:
@@ -574,7 +574,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
             activityPanel.UpdateDataPlane();
 
         }
-        // A non-null response is always passed as isTure, so the unfinished-but-not-claimable
+        // A non-null response is always passed as isShield, so the unfinished-but-not-claimable
         // branch of UpdateRed clears node 70 after a boss response; only claimable entries keep it
         // lit.
         bool isShield = mKillBossInfoResp != null ? true : false;
@@ -1374,7 +1374,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     /// <returns></returns>
     protected bool RechargeSumState()
     {
-        ActivityInfo info = ManagerTemplate<NewActivityManager>.instance.GetActivityInfo(ID_RECHRAGE);
+        ActivityInfo info = ManagerTemplate<NewActivityManager>.instance.GetActivityInfo(ID_RECHARGE);
         ActivityReward reward;
         AcitivityConditionData data = ManagerTemplate<NewActivityManager>.instance.RechargeSumListReward.Find(e =>
         {

@@ -33,7 +33,7 @@ public class NewBigWheelPanel : UIViewBase
     {
         Pool.GetComponent<UIEventListener>(nCloseBt).onClick = ClosePanel;
         Pool.GetComponent<UIEventListener>(nRefreshBt).onClick = RefreshWheelGoods;
-        Pool.GetComponent<UIEventListener>(nConfrimBt).onClick = ConfrimRefresh;
+        Pool.GetComponent<UIEventListener>(nConfrimBt).onClick = ConfirmRefresh;
     }
 
     void OnEnable()
@@ -104,7 +104,7 @@ public class NewBigWheelPanel : UIViewBase
         return;
 
     }
-    private void ConfrimRefresh(GameObject go)
+    private void ConfirmRefresh(GameObject go)
     {
         // The burst plays right away and does not wait for the server reply.
         nWheelPage.RefreshEffectBoom();

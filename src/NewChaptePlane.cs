@@ -436,13 +436,13 @@ public class NewChaptePlane : UIViewBase
     }
 
     //副本按钮选择执行方法
-    public void ButtonOnClick(string sceneName, int dungoenId, string iconName, int curNum, int maxNum)
+    public void ButtonOnClick(string sceneName, int dungeonId, string iconName, int curNum, int maxNum)
     {
         if (scir_DungeonsView == null)
             return;
         //更新显示当前副本信息
         scir_DungeonsView.dungeonsSelectedSceneName = sceneName;
-        scir_DungeonsView.dungeonsSelectedID = dungoenId;
+        scir_DungeonsView.dungeonsSelectedID = dungeonId;
         scir_DungeonsView.ReadyToChallegeLV(curNum, maxNum);
 
 
@@ -450,7 +450,7 @@ public class NewChaptePlane : UIViewBase
 
         for (int j = 0; j < DungeonBTList.Count; j++)
         {
-            if (DungeonBTList[j].mDungeonId == dungoenId)
+            if (DungeonBTList[j].mDungeonId == dungeonId)
             {
                 i = j;
                 DungeonBTList[j].setSelect(true);

@@ -163,9 +163,9 @@ public class NewNormalTips : UIViewBase
 
 
 
-    public void SetIsActive(bool isAcitve)
+    public void SetIsActive(bool isActive)
     {
-        mIsActive = isAcitve;
+        mIsActive = isActive;
     }
 
     public void SetCompute(bool show = true)

@@ -583,10 +583,10 @@ public class OpenServiceComPanel : Panel
         if (ManagerTemplate<NewActivityManager>.instance.operateActivityConfigTbl != null)
         {
             List<Config.OperateActivityData> sameList = ManagerTemplate<NewActivityManager>.instance.operateActivityConfigTbl.data;
-            int tiemNow = (int)ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
+            int timeNow = (int)ManagerTemplate<TimeManager>.instance.CurServerTimeSec();
             for (int i = 0; i < sameList.Count; i++)
             {
-                if (sameList[i].trailerTime <= tiemNow && sameList[i].disappearTime > tiemNow)
+                if (sameList[i].trailerTime <= timeNow && sameList[i].disappearTime > timeNow)
                 {
                     hasFestivalAct = true;
                     break;

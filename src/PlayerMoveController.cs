@@ -16,7 +16,7 @@ public class PlayerMoveController : MonoBehaviour {
 
 	private NavigationAgentComponent naviAgent;
 
-	private PlayerAnimationContoller aniContorl;
+	private PlayerAnimationContoller aniControl;
 
 	// Use this for initialization
 	void Start () {
@@ -24,7 +24,7 @@ public class PlayerMoveController : MonoBehaviour {
 		playerView = GetComponent<PlayerView>();
 		playerTransform = GetComponent<Transform>();
 		naviAgent = gameObject.GetComponent<NavigationAgentComponent>();
-		aniContorl = gameObject.GetComponent<PlayerAnimationContoller>();
+		aniControl = gameObject.GetComponent<PlayerAnimationContoller>();
 	}
 
 	private static Dictionary<PlayerAniConifg.directionStatus, Vector3> SpeedDict = new Dictionary<PlayerAniConifg.directionStatus, Vector3>();
@@ -50,12 +50,12 @@ public class PlayerMoveController : MonoBehaviour {
 
 		//player die
 		if(this.playerData.isDead()) {
-			this.aniContorl.changeActionStatus(PlayerAniConifg.actionStatus.IDEL); 
+			this.aniControl.changeActionStatus(PlayerAniConifg.actionStatus.IDEL); 
 			return;
 		}
 
 		//is doing attack action ,move must be stop
-		if(aniContorl.isAttackAction) {
+		if(aniControl.isAttackAction) {
 			return;
 		}
 
@@ -74,7 +74,7 @@ public class PlayerMoveController : MonoBehaviour {
 			if(curSpeed != Vector3.zero) {
 				lastIndex ++;
 				playerTransform.position += curSpeed;
-				aniContorl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
+				aniControl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
 				this.playerData.curGridPos = MapSceneManager.PathGrid.GetNode(playerTransform.position);
 			}
 
@@ -100,7 +100,7 @@ public class PlayerMoveController : MonoBehaviour {
 			}
 
 			lastIndex ++;
-			aniContorl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
+			aniControl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
 			// Z is forced to 0 here. SetFinalPositionState keeps the existing z instead.
 			playerTransform.position = new Vector3( playerTransform.position.x + curSpeed.x , playerTransform.position.y + curSpeed.y ,0);
 		}
@@ -133,23 +133,23 @@ public class PlayerMoveController : MonoBehaviour {
 			} else {
 				stepCount = 14;
 			}
-			aniContorl.changeDirectionStatus (- temp.x,-temp.y);
-			aniContorl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
+			aniControl.changeDirectionStatus (- temp.x,-temp.y);
+			aniControl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
 
 			// Speeds are cached per direction in a static dictionary shared by all monsters. Later
 			// calls therefore reuse the first cached value even if distance differs from when it
 			// was stored.
-			if(SpeedDict.ContainsKey (aniContorl.directionStatus)) {
-				curSpeed = SpeedDict [aniContorl.directionStatus];
+			if(SpeedDict.ContainsKey (aniControl.directionStatus)) {
+				curSpeed = SpeedDict [aniControl.directionStatus];
 			} else {
 				if(distance == 1) {
 					// The straight and diagonal totals differ by about a factor of √2 (0.09375 ×
 					// 1.414 ≈ 0.1326), so diagonal legs cover the longer distance.
-					curSpeed = aniContorl.GetDirection () * 0.09375f / 9;
+					curSpeed = aniControl.GetDirection () * 0.09375f / 9;
 				} else {
-					curSpeed = aniContorl.GetDirection () * 0.1325825f / 14;
+					curSpeed = aniControl.GetDirection () * 0.1325825f / 14;
 				}
-				SpeedDict.Add (aniContorl.directionStatus, curSpeed);
+				SpeedDict.Add (aniControl.directionStatus, curSpeed);
 			}
 
 		}
@@ -180,8 +180,8 @@ public class PlayerMoveController : MonoBehaviour {
 			this.stepCount = (int)Mathf.Abs (Mathf.Floor (useTime / 41.67f));
 
 			Vector3 tDir = targetToGridPosition - curLocalPosition;
-			this.aniContorl.changeDirectionStatus (tDir.x, tDir.y);
-			this.aniContorl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
+			this.aniControl.changeDirectionStatus (tDir.x, tDir.y);
+			this.aniControl.changeActionStatus (PlayerAniConifg.actionStatus.WALK);
 
 			// The direction is normalised and then scaled, so the total travel over stepCount
 			// frames equals the remaining distance to the cell centre.
@@ -210,13 +210,13 @@ public class PlayerMoveController : MonoBehaviour {
 					playerTransform.position = new Vector3(pos.x, pos.y, playerTransform.position.z);
 				}
 
-				if(aniContorl != null) {
-					aniContorl.changeActionStatus (PlayerAniConifg.actionStatus.IDEL); 
+				if(aniControl != null) {
+					aniControl.changeActionStatus (PlayerAniConifg.actionStatus.IDEL); 
 				}
 
 
-				if(playerData.type == PlayerData.PlayerType.Player && aniContorl != null) {
-					aniContorl.changeDirectionStatus (playerData.synDirection);
+				if(playerData.type == PlayerData.PlayerType.Player && aniControl != null) {
+					aniControl.changeDirectionStatus (playerData.synDirection);
 				}
 			}
 		}catch (System.Exception){
@@ -231,8 +231,8 @@ public class PlayerMoveController : MonoBehaviour {
 	}
 
 	public void CancelCurMove() {
-		if( aniContorl != null && aniContorl.actionStatus == PlayerAniConifg.actionStatus.WALK) {
-			aniContorl.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
+		if( aniControl != null && aniControl.actionStatus == PlayerAniConifg.actionStatus.WALK) {
+			aniControl.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
 		}
 		toPositionQueue.Clear ();
 		CurToPositonGrid = Vector2.zero;

@@ -101,7 +101,7 @@ public class PlayerVO : MonoBehaviour
 
 
 
-    #region PlyaerInfo
+    #region PlayerInfo
 
     public int infoSpeed
     {

@@ -16,7 +16,7 @@ public class PowerBT : MonoBehaviour
     /// PowerPanel passes its own bounds instead.
     /// </summary>
     float[] powerFlo = new float[] { 0.5f, 0.8f, 10000.5f, 1000000.8f };
-    private Color _getDesginSprName(float va, float[] vals)
+    private Color _getDesignSprName(float va, float[] vals)
     {
 
         for (int i = 0; i < vals.Length; i++)
@@ -37,7 +37,7 @@ public class PowerBT : MonoBehaviour
             // gives 75.
             nPowerLab.text = "[ffff00]评分：[-][ff0000]" + (pw.power * 100 / pfd.power).ToString();
             nGrayItem.playGray(false);
-            nSlider.foregroundWidget.color = _getDesginSprName(pw.power / (float)pfd.power, powerFlo);
+            nSlider.foregroundWidget.color = _getDesignSprName(pw.power / (float)pfd.power, powerFlo);
             nSlider.value = pw.power / (float)pfd.power;
         }
         else

@@ -17,7 +17,7 @@ public class PowerPanel : Panel
     /// Bands for current power divided by recommended power: below 0.5, 1, 1.5, and anything above.
     /// </summary>
     float[] powerFlo = new float[] { 0.5f, 1f, 1.5f, 1000000.8f };
-    private string _getDesginSprName(float powers)
+    private string _getDesignSprName(float powers)
     {
 
         // For example, power 900 against a recommended 600 gives 1.5, which is not below 1.5, so
@@ -36,7 +36,7 @@ public class PowerPanel : Panel
         nPowLab.text = PlayerManager.me.power.ToString();
         int rePower = ManagerTemplate<PlayerManager>.instance.GetPlayerlvCfg(PlayerManager.me.lv, PlayerManager.me.career).mpRecPow;
         nPowExLab.text = rePower.ToString();
-        nDesginSpr.spriteName = _getDesginSprName(rePower);
+        nDesginSpr.spriteName = _getDesignSprName(rePower);
         // The head texture path is built from the career code followed by the sex value.
         string texSrr = "UI/Texture/Login/HEAD_" + PlayerManager.me.career.ToString() + PlayerManager.me.sex.ToString();
         Texture tex = Resources.Load(texSrr) as Texture;

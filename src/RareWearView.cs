@@ -126,7 +126,7 @@ public class RareWearView : UIViewBase
         if (cfg != null)
         {
             _cfginfo = cfg;
-            _resp = GetTureResp(cfg.id);
+            _resp = GetTrueResp(cfg.id);
             if (_resp != null)
             {
                 // The level-up effect plays only when the same piece is shown again at a different
@@ -256,7 +256,7 @@ public class RareWearView : UIViewBase
             {
                 // Assumes the selected id is in the response; if it is missing, _wearTrueInfo is
                 // null and this throws.
-                GodArmorInfo _wearTrueInfo = GetTureResp(ManagerTemplate<CrossServiceBattleManager>.instance.ChoiceRareWear.id);
+                GodArmorInfo _wearTrueInfo = GetTrueResp(ManagerTemplate<CrossServiceBattleManager>.instance.ChoiceRareWear.id);
                 _godEquipData = ManagerTemplate<CrossServiceBattleManager>.instance.GetCfgByIDandLV(_wearTrueInfo.id, _wearTrueInfo.lv);
             }
             nRareWearListView.SetInfo(nRareWearResp);
@@ -292,7 +292,7 @@ public class RareWearView : UIViewBase
     /// 提供一个ID，返回真实的Resp数据
     /// </summary>
     /// <param name="id"></param>
-    GodArmorInfo GetTureResp(int id)
+    GodArmorInfo GetTrueResp(int id)
     {
         if (nRareWearResp != null)
         {

@@ -218,7 +218,7 @@ public class ResConfig
     public const string POWER_PANLE         = @"UI/Prefab/Reward/PowerPanel";
 
     //面板动效特效
-    public const string EFFECT_GRUOP        = @"UI/Prefab/Common/EffectGroup"; 
+    public const string EFFECT_GROUP        = @"UI/Prefab/Common/EffectGroup"; 
 
     ////////////////////////////////////////////////////////////////////////////////
     //排行榜界面
