@@ -328,16 +328,16 @@ public class MyPetManager : MonoBehaviour
         // default (0,0).
         Vector2 nearbyPos = allPos.Find(delegate(Vector2 e)
         {
-            bool flag;
+            bool isFree;
             if ((e.x == 0) && (e.y == 0))
             {
-                flag = true;
+                isFree = true;
             }
             else
             {
-                flag = !((IPlanningWorld)MapSceneManager.PathGrid).IsNodeBlocked(MapSceneManager.PathGrid.GetIndex((int)e.x, (int)e.y));
+                isFree = !((IPlanningWorld)MapSceneManager.PathGrid).IsNodeBlocked(MapSceneManager.PathGrid.GetIndex((int)e.x, (int)e.y));
             }
-            return flag;
+            return isFree;
         });
 
         return nearbyPos;

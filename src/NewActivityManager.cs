@@ -179,7 +179,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
         // The flag is reset first, so it stays true only when the loop below finds a claimable
         // entry.
         BossShine_Feedback = false;
-        int num = 0;
+        int finishedCount = 0;
         if (mKillBossInfoResp != null)
         {
             for (int i = 0; i < mKillBossInfoResp.activity_infos.Length; i++)
@@ -194,13 +194,13 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
                 }
                 if (mKillBossInfoResp.activity_infos[i].p_state == 2)
                 {
-                    num++;
+                    finishedCount++;
                 }
             }
             // Some entries remain unfinished but none are claimable: the node stays lit unless
             // isShield asks to suppress it. When every entry has p_state 2, or no data has arrived,
             // the node is cleared below.
-            if (num < mKillBossInfoResp.activity_infos.Length)
+            if (finishedCount < mKillBossInfoResp.activity_infos.Length)
             {
                 int state = 1;
                 if(isShield)

@@ -91,8 +91,8 @@ public class NewActivityView : Panel
 	{
 		// funType must be a toggle index; non-numeric text makes int.Parse throw and an
 		// out-of-range value throws on the list.
-		int a = int.Parse (funType);
-		toggleList [a].Trigger ();
+		int index = int.Parse (funType);
+		toggleList [index].Trigger ();
 	}
 
 	public void UpdatePanel(List<Tuple<NewActivityManager.ActivityType, bool, bool>> activityList)

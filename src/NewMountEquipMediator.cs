@@ -170,7 +170,7 @@ public class NewMountEquipMediator : Mediator
 			}
 			// Worked out before the null check on itemcfg and passed to CanUse even when itemcfg
 			// is null.
-			bool flag = ManagerTemplate<ItemManager>.instance.CanUse(item.itemcfg);
+			bool canUse = ManagerTemplate<ItemManager>.instance.CanUse(item.itemcfg);
 			if (item.itemcfg != null)
 			{
 				switch (item.itemcfg.type)
@@ -179,10 +179,10 @@ public class NewMountEquipMediator : Mediator
 				case 13:
 				case 1:
 					AddBtLis("使  用", "sy", false);
-					AddBtLis("装  备", "zb", flag);
+					AddBtLis("装  备", "zb", canUse);
 					break;
 				default:
-					AddBtLis("使  用", "sy", flag);
+					AddBtLis("使  用", "sy", canUse);
 					AddBtLis("装  备", "zb", false);
 					break;
 				}
@@ -210,8 +210,8 @@ public class NewMountEquipMediator : Mediator
 					if (subtypeUICfg.multipleuse == 1)
 					{
 						AddBtLis("使  用", "sy", false);
-						AddBtLis("使  用", "plsy", flag);
-						newNormalTips.SetCompute(flag);
+						AddBtLis("使  用", "plsy", canUse);
+						newNormalTips.SetCompute(canUse);
 					}
 					else
 					{

@@ -100,7 +100,7 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 			return;
 		}
 		UpdateProperty(v_equipItemList);
-		float num = 0f;
+		float totalPower = 0f;
 		foreach (InvGameItem item in v_equipItemList)
 		{
 			bool exInvEquipItem = false;
@@ -108,10 +108,10 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 			{
 				exInvEquipItem = true;
 			}
-			num += ManagerTemplate<ItemManager>.instance.CalEquipServerPower(item, exInvEquipItem);
+			totalPower += ManagerTemplate<ItemManager>.instance.CalEquipServerPower(item, exInvEquipItem);
 		}
 		// The summed power is truncated toward zero, so 123.9 shows as 123.
-		nPowertxt.text = ((int)num).ToString();
+		nPowertxt.text = ((int)totalPower).ToString();
 		if (v_equipItemList.Count == 0)
 		{
 			if (ManagerTemplate<MountManager>.instance.IsMountSoulOpen(cfg.id))
@@ -134,21 +134,21 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 		}
 		for (int v_index = 0; v_index < nMountSlotList.Count; v_index++)
 		{
-			foreach (InvGameItem item2 in v_equipItemList)
+			foreach (InvGameItem item in v_equipItemList)
 			{
 				// The server location runs over all mount levels, so slot index = location -
 				// ((lv-1)*5) - 1. For example, at lv 3 with location 12, 12 - 10 = 2, which fills slot
 				// index 1.
 				if (cfg.lv == 1)
 				{
-					if (item2.miteminfo.location == v_index + 1)
+					if (item.miteminfo.location == v_index + 1)
 					{
-						nMountSlotList[v_index].refreshSlot(item2);
+						nMountSlotList[v_index].refreshSlot(item);
 					}
 				}
-				else if (item2.miteminfo.location - (cfg.lv - 1) * 5 == v_index + 1)
+				else if (item.miteminfo.location - (cfg.lv - 1) * 5 == v_index + 1)
 				{
-					nMountSlotList[v_index].refreshSlot(item2);
+					nMountSlotList[v_index].refreshSlot(item);
 				}
 			}
 		}
@@ -170,8 +170,8 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 
 	private void UpdateProperty(List<InvGameItem> myMountEquip)
 	{
-		List<PropertyList> list = new List<PropertyList>();
-		List<MountEquipExtraAttrs> list2 = new List<MountEquipExtraAttrs>();
+		List<PropertyList> baseProps = new List<PropertyList>();
+		List<MountEquipExtraAttrs> extraAttrsList = new List<MountEquipExtraAttrs>();
 		foreach (InvGameItem item in myMountEquip)
 		{
 			MountEquipExtraAttrs mountEquipActiveAddCfg = ManagerTemplate<MountManager>.instance.GetMountEquipActiveAddCfg(item.itemcfg.id);
@@ -180,72 +180,72 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 				// Adding into config objects would change the shared config, so base attributes
 				// are cloned before being summed.
 				mountEquipActiveAddCfg = Clone(mountEquipActiveAddCfg);
-				list2.Add(mountEquipActiveAddCfg);
+				extraAttrsList.Add(mountEquipActiveAddCfg);
 			}
 			foreach (PropertyList property in item.itemcfg.equipAttr.addProperty)
 			{
-				int num = list.FindIndex((PropertyList e) => e.propertyType == property.propertyType);
-				if (num != -1)
+				int index = baseProps.FindIndex((PropertyList e) => e.propertyType == property.propertyType);
+				if (index != -1)
 				{
-					list[num].propertyValue += property.propertyValue;
+					baseProps[index].propertyValue += property.propertyValue;
 					continue;
 				}
-				list.Add(Clone(property));
+				baseProps.Add(Clone(property));
 			}
 		}
-		List<PropertyList> list3 = new List<PropertyList>();
-		foreach (MountEquipExtraAttrs item2 in list2)
+		List<PropertyList> extraProps = new List<PropertyList>();
+		foreach (MountEquipExtraAttrs extraAttrs in extraAttrsList)
 		{
-			if (item2 == null)
+			if (extraAttrs == null)
 			{
 				continue;
 			}
-			foreach (PropertyList add in item2.attrs.add)
+			foreach (PropertyList add in extraAttrs.attrs.add)
 			{
 				PropertyList property2 = add;
-				int num2 = list3.FindIndex((PropertyList e) => e.propertyType == property2.propertyType);
-				if (num2 != -1)
+				int index = extraProps.FindIndex((PropertyList e) => e.propertyType == property2.propertyType);
+				if (index != -1)
 				{
-					list3[num2].propertyValue += property2.propertyValue;
+					extraProps[index].propertyValue += property2.propertyValue;
 					continue;
 				}
 				// Here the config entry itself is added and then summed into, which changes it in
 				// place.
-				list3.Add(property2);
+				extraProps.Add(property2);
 			}
 		}
-		List<PropertyList> list4 = new List<PropertyList>();
-		List<PropertyList> list5 = new List<PropertyList>();
-		foreach (PropertyList item3 in list)
+		List<PropertyList> shownBaseProps = new List<PropertyList>();
+		List<PropertyList> shownExtraProps = new List<PropertyList>();
+		foreach (PropertyList baseProp in baseProps)
 		{
-			string text = item3.propertyType;
+			string powerKey = baseProp.propertyType;
 			// Min attributes are looked up under their max counterpart name, for example atk_min →
 			// atk_max, and only those passing both checks are shown.
-			if (text.IndexOf("min") != -1)
+			if (powerKey.IndexOf("min") != -1)
 			{
-				text = text.Replace("min", "max");
+				powerKey = powerKey.Replace("min", "max");
 			}
-			Powercfg powerCfg = ManagerTemplate<PlayerManager>.instance.GetPowerCfg(text);
-			if (powerCfg != null && ManagerTemplate<ItemManager>.instance.isCanAdd(text))
+			Powercfg powerCfg = ManagerTemplate<PlayerManager>.instance.GetPowerCfg(powerKey);
+			if (powerCfg != null && ManagerTemplate<ItemManager>.instance.isCanAdd(powerKey))
 			{
-				list4.Add(item3);
+				shownBaseProps.Add(baseProp);
 			}
 		}
-		foreach (PropertyList item4 in list3)
+		foreach (PropertyList extraProp in extraProps)
 		{
-			string text2 = item4.propertyType;
-			if (text2.IndexOf("min") != -1)
+			string powerKey = extraProp.propertyType;
+			if (powerKey.IndexOf("min") != -1)
 			{
-				text2 = text2.Replace("min", "max");
+				powerKey = powerKey.Replace("min", "max");
 			}
-			Powercfg powerCfg2 = ManagerTemplate<PlayerManager>.instance.GetPowerCfg(text2);
-			if (powerCfg2 != null && ManagerTemplate<ItemManager>.instance.isCanAdd(text2))
+			Powercfg powerCfg = ManagerTemplate<PlayerManager>.instance.GetPowerCfg(powerKey);
+			if (powerCfg != null && ManagerTemplate<ItemManager>.instance.isCanAdd(powerKey))
 			{
-				list5.Add(item4);
+				shownExtraProps.Add(extraProp);
 			}
 		}
 		List<ItemManager.ItemProperty> v_myproperty = new List<ItemManager.ItemProperty>();
-		v_myproperty = ManagerTemplate<ItemManager>.instance.FormatMountEquipProperty(list4, list5);
+		v_myproperty = ManagerTemplate<ItemManager>.instance.FormatMountEquipProperty(shownBaseProps, shownExtraProps);
 		nProperty.HideAllProperty();
 		for (int i = 0; i < v_myproperty.Count; i++)
 		{

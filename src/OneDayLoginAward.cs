@@ -34,8 +34,8 @@ public class OneDayLoginAward : MonoBehaviour {
 
     void OnClickBtnShowAwardList(GameObject obj)
     {
-        GameObject obj1 = ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/DailyActivity/DailyAwards/ShowAwardsPanel", false, string.Empty);
-        ShowAwardsPanel sap = obj1.GetComponent<ShowAwardsPanel>();
+        GameObject panelObj = ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/DailyActivity/DailyAwards/ShowAwardsPanel", false, string.Empty);
+        ShowAwardsPanel sap = panelObj.GetComponent<ShowAwardsPanel>();
         sap.BuildLoginRewards(currentLoginRewardData.rewardGoods, CanGetRewards());
         sap.getAwardsAction = OnGetAwardsClicked;
     }

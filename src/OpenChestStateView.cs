@@ -22,9 +22,9 @@ public class OpenChestStateView : Panel
 		{
 			// The remaining seconds are capped at 20. For example, with 5 seconds left the label
 			// shows "15:00/20:00" and the slider 0.75.
-			float b = Mathf.Min(FinishTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec(), 20);
-			TxtTime.text = (20f - b).ToString() + ":00/20:00";
-			SliderTime.value = 1f - b * 1f / 20f * 1f;
+			float remainSec = Mathf.Min(FinishTime - ManagerTemplate<TimeManager>.instance.CurServerTimeSec(), 20);
+			TxtTime.text = (20f - remainSec).ToString() + ":00/20:00";
+			SliderTime.value = 1f - remainSec * 1f / 20f * 1f;
 		}
 		else
 		{

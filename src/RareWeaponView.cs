@@ -134,9 +134,9 @@ public class RareWeaponView : UIViewBase
         {
             for (int i = 0; i < resp.god_weapons.Length; i++)
             {
-                int num = resp.god_weapons[i].lv + resp.god_weapons[i].stage * 10;
-                PraticeGodWeaponDataCfg cfg = CrossServiceBattleManager.instance.GetPraticeRareWeaponCfg(resp.god_weapons[i].cfg_id, num);
-                if (cfg != null && num < cfg.maxLv)
+                int curlv = resp.god_weapons[i].lv + resp.god_weapons[i].stage * 10;
+                PraticeGodWeaponDataCfg cfg = CrossServiceBattleManager.instance.GetPraticeRareWeaponCfg(resp.god_weapons[i].cfg_id, curlv);
+                if (cfg != null && curlv < cfg.maxLv)
                 {
                     curCfgnum = i;
                     return resp.god_weapons[i];

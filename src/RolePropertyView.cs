@@ -113,22 +113,22 @@ public class RolePropertyView : UIViewBase {
 		case 100:
 			// Each bound adds the character's own attack to the weapon part, for example min 10
 			// plus weapon 5 and max 20 plus weapon 8 shows "15-28".
-			int result0 = data.min_attack+ data.min_wuqi_attack;
-			int result1 = data.max_attack + data.max_wuqi_attack;
+			int minAtk = data.min_attack+ data.min_wuqi_attack;
+			int maxAtk = data.max_attack + data.max_wuqi_attack;
 			p.key = OTManager.instance.GetOT("property_atk");
-			p.value = result0.ToString()+"-"+result1.ToString();
+			p.value = minAtk.ToString()+"-"+maxAtk.ToString();
 			break;
 		case 200:
-			int result2 = data.min_magic_attack+ data.min_wuqi_magic_attack;
-			int result3 = data.max_magic_attack + data.max_wuqi_magic_attack;
+			int minMagicAtk = data.min_magic_attack+ data.min_wuqi_magic_attack;
+			int maxMagicAtk = data.max_magic_attack + data.max_wuqi_magic_attack;
 			p.key = OTManager.instance.GetOT("property_matk");
-			p.value = result2.ToString()+"-"+result3.ToString();
+			p.value = minMagicAtk.ToString()+"-"+maxMagicAtk.ToString();
 			break;
 		case 300:
-			int result4 = data.min_taoist_attack+ data.min_wuqi_taoist_attack;
-			int result5 = data.max_taoist_attack + data.max_wuqi_taoist_attack;
+			int minTaoistAtk = data.min_taoist_attack+ data.min_wuqi_taoist_attack;
+			int maxTaoistAtk = data.max_taoist_attack + data.max_wuqi_taoist_attack;
 			p.key = OTManager.instance.GetOT("property_tatk");
-			p.value = result4.ToString()+"-"+result5.ToString();
+			p.value = minTaoistAtk.ToString()+"-"+maxTaoistAtk.ToString();
 			break;
 		default:
 			break;
@@ -265,34 +265,34 @@ public class RolePropertyView : UIViewBase {
 		
 		switch (data.career) {
 		case 100:
-			int result0 = data.min_attack+ data.min_wuqi_attack;
-			int result1 = data.max_attack + data.max_wuqi_attack;
+			int minAtk = data.min_attack+ data.min_wuqi_attack;
+			int maxAtk = data.max_attack + data.max_wuqi_attack;
 			// Min and max are summed and later halved, so the shown gap is the difference of the
 			// midpoints, rounded toward zero. For 15-28 against 10-20 the sums are 43 and 30,
 			// shown as 6.
-			int result2 = result0 + result1;
+			int atkSum = minAtk + maxAtk;
 			p.key = OTManager.instance.GetOT("property_atk");
-			p.value = result0.ToString()+"-"+result1.ToString();
-			p.compareResult = CalCompareResult(result2, cPropertyValue);
-			p.comparevalue = Mathf.Abs(((result2-cPropertyValue))/2).ToString();
+			p.value = minAtk.ToString()+"-"+maxAtk.ToString();
+			p.compareResult = CalCompareResult(atkSum, cPropertyValue);
+			p.comparevalue = Mathf.Abs(((atkSum-cPropertyValue))/2).ToString();
 			break;
 		case 200:
-			int result3 = data.min_magic_attack+ data.min_wuqi_magic_attack;
-			int result4 = data.max_magic_attack + data.max_wuqi_magic_attack;
-			int result5 = result3 + result4;
+			int minMagicAtk = data.min_magic_attack+ data.min_wuqi_magic_attack;
+			int maxMagicAtk = data.max_magic_attack + data.max_wuqi_magic_attack;
+			int magicAtkSum = minMagicAtk + maxMagicAtk;
 			p.key = OTManager.instance.GetOT("property_matk");
-			p.value = result3.ToString()+"-"+result4.ToString();
-			p.compareResult = CalCompareResult(result5, cPropertyValue) ;
-			p.comparevalue = Mathf.Abs(((result5-cPropertyValue))/2).ToString();
+			p.value = minMagicAtk.ToString()+"-"+maxMagicAtk.ToString();
+			p.compareResult = CalCompareResult(magicAtkSum, cPropertyValue) ;
+			p.comparevalue = Mathf.Abs(((magicAtkSum-cPropertyValue))/2).ToString();
 			break;
 		case 300:
-			int result6 = data.min_taoist_attack+ data.min_wuqi_taoist_attack;
-			int result7 = data.max_taoist_attack + data.max_wuqi_taoist_attack;
-			int result8 = result6 + result7;
+			int minTaoistAtk = data.min_taoist_attack+ data.min_wuqi_taoist_attack;
+			int maxTaoistAtk = data.max_taoist_attack + data.max_wuqi_taoist_attack;
+			int taoistAtkSum = minTaoistAtk + maxTaoistAtk;
 			p.key = OTManager.instance.GetOT("property_tatk");
-			p.value = result6.ToString()+"-"+result7.ToString();
-			p.compareResult = CalCompareResult(result8, cPropertyValue);
-			p.comparevalue = Mathf.Abs(((result8-cPropertyValue))/2).ToString();
+			p.value = minTaoistAtk.ToString()+"-"+maxTaoistAtk.ToString();
+			p.compareResult = CalCompareResult(taoistAtkSum, cPropertyValue);
+			p.comparevalue = Mathf.Abs(((taoistAtkSum-cPropertyValue))/2).ToString();
 			break;
 		default:
 			break;
