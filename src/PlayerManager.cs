@@ -99,15 +99,15 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
 
         ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
         ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
-        ProtocolManager.instance.AddProtocolListent(13017, _OnChangeStringResp);
-        ProtocolManager.instance.AddProtocolListent(13018, _OnChangeInt64Resp);
-        ProtocolManager.instance.AddProtocolListent(13014, _OnBuffChangeResp);
-        ProtocolManager.instance.AddProtocolListent(13015, _OnBuffDelResp);
-        ProtocolManager.instance.AddProtocolListent(13106, _OnTitleInfoResp);
-        ProtocolManager.instance.AddProtocolListent(13107, _OnTitleProcessResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
         ProtocolManager.instance.AddProtocolListent(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
         ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
-        ProtocolManager.instance.AddProtocolListent(17000, _OnPracticeQueryResp);
+        ProtocolManager.instance.AddProtocolListent(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
         ProtocolManager.instance.AddProtocolListent(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
     }
 
@@ -115,15 +115,15 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
     {
         ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
         ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(13017, _OnChangeStringResp);
-        ProtocolManager.instance.RemoveProtocolListent(13018, _OnChangeInt64Resp);
-        ProtocolManager.instance.RemoveProtocolListent(13014, _OnBuffChangeResp);
-        ProtocolManager.instance.RemoveProtocolListent(13015, _OnBuffDelResp);
-        ProtocolManager.instance.RemoveProtocolListent(13106, _OnTitleInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(13107, _OnTitleProcessResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
         ProtocolManager.instance.RemoveProtocolListent(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
         ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
-        ProtocolManager.instance.RemoveProtocolListent(17000, _OnPracticeQueryResp);
+        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
         ProtocolManager.instance.RemoveProtocolListent(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
         _me = null;
         _isFirstInfo = true;
