@@ -162,8 +162,7 @@ public class MonsterAttackView:UIViewBase
         }
         showTimeHour += timeHour.ToString();
         #endregion
-        string curTimeStr = showTimeMin + ":" + showTimeSec;
-        return curTimeStr;
+        return showTimeMin + ":" + showTimeSec;
     }
     #endregion
 

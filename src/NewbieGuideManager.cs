@@ -212,13 +212,11 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         }
         if (count == 1)
         {
-            Vector2 vec = new Vector2(tmpData[0], tmpData[1]);
-            return vec;
+            return new Vector2(tmpData[0], tmpData[1]);
         }
         else if (count == 2)
         {
-            Vector3 vec = new Vector3(tmpData[0], tmpData[1], tmpData[2]);
-            return vec;
+            return new Vector3(tmpData[0], tmpData[1], tmpData[2]);
         }
         return null;
     }

@@ -125,8 +125,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
 
     Texture GetTexture(string name)
     {
-        Texture texture = Pool.GetPrefab("UI/Texture/Login/" + name) as Texture;
-        return texture;
+        return Pool.GetPrefab("UI/Texture/Login/" + name) as Texture;
     }
     void OnClickbtnPKMode(GameObject go)
     {
