@@ -713,16 +713,16 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     /// <returns></returns>
     public TimeActivityInfoResp getTimeActivityResp(int Type,int SubType)
     {
-        foreach (KeyValuePair<int, TimeActivityInfoResp> v1 in AllTimeActivityRespDictionary)
+        foreach (KeyValuePair<int, TimeActivityInfoResp> entry in AllTimeActivityRespDictionary)
         {
-            Debug.Log("============================key:" + v1.Key);
-            TimeActivityInfoResp v2 = v1.Value;
-            int id = v2.time_act_info.id;
+            Debug.Log("============================key:" + entry.Key);
+            TimeActivityInfoResp resp = entry.Value;
+            int id = resp.time_act_info.id;
             {
                 CfgActivityActivityData cfg = GetTimeActConfigByID(id);
                 if (cfg != null && cfg.type == Type && cfg.subType == SubType)
                 {
-                    return v2;
+                    return resp;
                 }
             }
         }
@@ -730,15 +730,15 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     }
     public TimeActivityInfoResp getTimeActivityResp(int SubType)
     {
-        foreach (KeyValuePair<int, TimeActivityInfoResp> v1 in AllTimeActivityRespDictionary)
+        foreach (KeyValuePair<int, TimeActivityInfoResp> entry in AllTimeActivityRespDictionary)
         {
-            TimeActivityInfoResp v2 = v1.Value;
-            int id = v2.time_act_info.id;
+            TimeActivityInfoResp resp = entry.Value;
+            int id = resp.time_act_info.id;
             {
                 CfgActivityActivityData cfg = GetTimeActConfigByID(id);
                 if (cfg != null && cfg.subType == SubType)
                 {
-                    return v2;
+                    return resp;
                 }
             }
         }

@@ -278,8 +278,8 @@ public class NewMountEquipMediator : Mediator
 		InvGameItem nItem = go.nCurTipsExData.nItem;
 		if (nItem != null)
 		{
-			ItemManager.TRYUSE tRYUSE = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
-			if (tRYUSE == ItemManager.TRYUSE.CAN_USE)
+			ItemManager.TRYUSE tryUse = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
+			if (tryUse == ItemManager.TRYUSE.CAN_USE)
 			{
 				// These types and subtypes skip the direct use request and only open their
 				// configured panel below.
@@ -298,10 +298,10 @@ public class NewMountEquipMediator : Mediator
 			else
 			{
 				// The tip text key comes from the enum name, so CANNOT_X looks up TRY_CANNOT_X.
-				string key = "TRY_" + tRYUSE;
-				string oT = OTManager.instance.GetOT(key);
-				string oT2 = OTManager.instance.GetOT("USE_ACTION_ITEM");
-				TipsManager.ShowTip(3251, oT, oT2);
+				string key = "TRY_" + tryUse;
+				string reasonText = OTManager.instance.GetOT(key);
+				string actionText = OTManager.instance.GetOT("USE_ACTION_ITEM");
+				TipsManager.ShowTip(3251, reasonText, actionText);
 			}
 		}
 		ManagerTemplate<UIManager>.instance.CloseTips();
@@ -320,11 +320,11 @@ public class NewMountEquipMediator : Mediator
 		}
 		else
 		{
-			ItemManager.TRYUSE tRYUSE = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
-			string key = "TRY_" + tRYUSE;
-			string oT = OTManager.instance.GetOT(key);
-			string oT2 = OTManager.instance.GetOT("USE_ACTION_EQUIP");
-			TipsManager.ShowTip(3251, oT, oT2);
+			ItemManager.TRYUSE tryUse = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
+			string key = "TRY_" + tryUse;
+			string reasonText = OTManager.instance.GetOT(key);
+			string actionText = OTManager.instance.GetOT("USE_ACTION_EQUIP");
+			TipsManager.ShowTip(3251, reasonText, actionText);
 		}
 		ManagerTemplate<UIManager>.instance.CloseTips();
 	}
@@ -372,8 +372,8 @@ public class NewMountEquipMediator : Mediator
 		InvGameItem nItem = go.nCurTipsExData.nItem;
 		if (nItem != null)
 		{
-			ItemManager.TRYUSE tRYUSE = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
-			if (tRYUSE == ItemManager.TRYUSE.CAN_USE)
+			ItemManager.TRYUSE tryUse = ManagerTemplate<ItemManager>.instance.TryUseItem(nItem.itemcfg);
+			if (tryUse == ItemManager.TRYUSE.CAN_USE)
 			{
 				// The count comes from the quantity selector on the tip.
 				ItemManager.UseItem(nItem.miteminfo.id, go.GetCurSelectNum());
@@ -387,10 +387,10 @@ public class NewMountEquipMediator : Mediator
 			}
 			else
 			{
-				string key = "TRY_" + tRYUSE;
-				string oT = OTManager.instance.GetOT(key);
-				string oT2 = OTManager.instance.GetOT("USE_ACTION_ITEM");
-				TipsManager.ShowTip(3251, oT, oT2);
+				string key = "TRY_" + tryUse;
+				string reasonText = OTManager.instance.GetOT(key);
+				string actionText = OTManager.instance.GetOT("USE_ACTION_ITEM");
+				TipsManager.ShowTip(3251, reasonText, actionText);
 			}
 		}
 		ManagerTemplate<UIManager>.instance.CloseTips();

@@ -140,7 +140,7 @@ public class Page2DailyTaskView : UIViewBase {
 
         List<Config.LivenessData> ldataList = new List<Config.LivenessData>();
         GameObject _go = null;
-        Page2DailyTaskItem _test = null;
+        Page2DailyTaskItem _item = null;
       
         Config.LivenessData ld = ManagerTemplate<RewardManager>.instance.GetLivenessData(pl.index);
         if (num >= nNewVitalityBTList.Count)
@@ -149,18 +149,18 @@ public class Page2DailyTaskView : UIViewBase {
             // Rows are stacked 160 units apart below the template.
             pos.y -= (num * 160);
             _go = (GameObject)Instantiate(nItem);
-            _test = _go.GetComponent<Page2DailyTaskItem>();
+            _item = _go.GetComponent<Page2DailyTaskItem>();
             _go.transform.parent = nItem.transform.parent;
             _go.transform.localScale = nItem.transform.localScale;
             _go.transform.localPosition = pos;
-            nNewVitalityBTList.Add(_test);
-            _test.updateBt(pl, ld);
+            nNewVitalityBTList.Add(_item);
+            _item.updateBt(pl, ld);
         }
         else
         {
             _go = nNewVitalityBTList[num].gameObject;
-            _test = nNewVitalityBTList[num];
-            _test.updateBt(pl, ld);
+            _item = nNewVitalityBTList[num];
+            _item.updateBt(pl, ld);
         }
         // Rows beyond the current list length stay active from a previous refresh.
         NetProtocol.PlayerLivenessTaskInfo info =  ManagerTemplate<RewardManager>.instance.getLivenessTaskInfo(ld.id);
