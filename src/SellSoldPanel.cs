@@ -77,7 +77,7 @@ public class SellSoldPanel : Panel {
 			return;
 		}
 		AuctionPutOnShelvesReq req = new AuctionPutOnShelvesReq ();
-		req.item_id = (long)itemData.miteminfo.id;
+		req.item_id = itemData.miteminfo.id;
 		// The quantity is cast to Int16, so values above 32767 wrap.
 		req.item_num = (Int16)curCount;
 		req.unit_price = gold;

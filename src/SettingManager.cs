@@ -75,12 +75,12 @@ public class SettingManager
     {
         if (!PlayerPrefs.HasKey(SET_PARTY_AUTOACCEPTINVITE))
         {
-            PlayerPrefs.SetInt(SET_PARTY_AUTOACCEPTINVITE, (int)1);
+            PlayerPrefs.SetInt(SET_PARTY_AUTOACCEPTINVITE, 1);
         }
 
         if (!PlayerPrefs.HasKey(SET_PARTY_AUTOACCEPTAPPLY))
         {
-            PlayerPrefs.SetInt(SET_PARTY_AUTOACCEPTAPPLY, (int)1);
+            PlayerPrefs.SetInt(SET_PARTY_AUTOACCEPTAPPLY, 1);
         }
 
        

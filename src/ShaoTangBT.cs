@@ -46,7 +46,7 @@ public class ShaoTangBT : MonoBehaviour
             var goods = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(info.awards[i].type);
             if (goods == null) continue;
             // Goods ids whose ten-thousands part is 29 are currencies, for example 290005.
-            if ((int)(info.awards[i].type / 10000) == 29)
+            if (info.awards[i].type / 10000 == 29)
             {
                 // Awards beyond the available slots are dropped silently. The "nothing gained"
                 // text is cleared only when an item, not a currency, is seen.
@@ -54,7 +54,7 @@ public class ShaoTangBT : MonoBehaviour
                 {
                     nMoneyList[mNum].gameObject.SetActive(true);
                     ((CurrencyOption)nMoneyList[mNum].instance).Init(
-                        CurrencyParam.Create(info.awards[i].type, (int)info.awards[i].num));
+                        CurrencyParam.Create(info.awards[i].type, info.awards[i].num));
                     mNum++;
                 }
             }
@@ -65,7 +65,7 @@ public class ShaoTangBT : MonoBehaviour
                 {
                     CommonItemSlot cis = nItemList[iNum].instance as CommonItemSlot;
                     nItemList[iNum].gameObject.SetActive(true);
-                    cis.UpdateSlotWithNum(info.awards[i].type, Vector3.zero, (int)info.awards[i].num, cis.txtItemName);
+                    cis.UpdateSlotWithNum(info.awards[i].type, Vector3.zero, info.awards[i].num, cis.txtItemName);
                     cis.txtItemNum.gameObject.SetActive(true);
                     iNum++;
                 }

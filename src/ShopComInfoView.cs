@@ -205,7 +205,7 @@ public class ShopComInfoView : MonoBehaviour
             // empty payPrice list throws here.
             if (respinfo.refresh_times < shopcfg.payPrice.Count)
             {
-                refreshTimes = shopcfg.payPrice[(int)respinfo.refresh_times];
+                refreshTimes = shopcfg.payPrice[respinfo.refresh_times];
             }
             else
             {
@@ -463,7 +463,7 @@ public class ShopComInfoView : MonoBehaviour
                 else if (shopcfg.showCurrencys[i] == "clash_point")
                     valueList.Add(data.clash_point);
                 else
-                    valueList.Add((int)PlayerManager.instance.GetPlayerMoney(shopcfg.showCurrencys[i]));
+                    valueList.Add(PlayerManager.instance.GetPlayerMoney(shopcfg.showCurrencys[i]));
                 num = i;
             }
             // num is the last index filled, so rows past it are hidden. With no listed currencies

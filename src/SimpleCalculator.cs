@@ -180,7 +180,7 @@ static class SimpleCalculator
     /// </summary>
     public static int CalMaxPage(int total, int num)
     {
-        return Mathf.CeilToInt((float)total / (float)num);
+        return Mathf.CeilToInt(total / (float)num);
     }
 
     /// <summary>

@@ -67,17 +67,17 @@ public class SkillManager : ManagerTemplate<SkillManager>
 				if (var != null) {
 
 					GameSkill newSkill = new GameSkill(var);
-					if (!OwnSkills.ContainsKey((int)var.pos_id)) {
-						OwnSkills.Add((int)var.pos_id, newSkill);
+					if (!OwnSkills.ContainsKey(var.pos_id)) {
+						OwnSkills.Add(var.pos_id, newSkill);
 					} else {
-						GameSkill tempSkill = OwnSkills[(int)var.pos_id];
+						GameSkill tempSkill = OwnSkills[var.pos_id];
 						// Status moving from 2 to 1 on an already known slot is reported as a
 						// newly learned skill; a slot seen for the first time raises no event.
 						if (tempSkill.mskillinfo.status == 2 && newSkill.mskillinfo.status == 1) {
 							EventManager.instance.DispatchEvent(ManagerTemplate<SkillManager>.instance, "SKILL_LEARN_NEW_SKILL", newSkill) ;
 
 						}
-						OwnSkills[(int)var.pos_id] = newSkill;
+						OwnSkills[var.pos_id] = newSkill;
 					}
 				}
 			}
@@ -93,10 +93,10 @@ public class SkillManager : ManagerTemplate<SkillManager>
 				// that null is passed straight into GameSkill.
 				SkillInfo info = lastList.Find(e => e.pos_id == pos.skill_position_id);
 				GameSkill newSkill = new GameSkill(info, pos.position_id);
-				if (!SetSkills.ContainsKey((int)pos.position_id)) {
-					SetSkills.Add((int)pos.position_id, newSkill);
+				if (!SetSkills.ContainsKey(pos.position_id)) {
+					SetSkills.Add(pos.position_id, newSkill);
 				} else {
-					SetSkills[(int)pos.position_id] = newSkill;
+					SetSkills[pos.position_id] = newSkill;
 				}
 			}
 			// Must run after the equipped slots are rebuilt, since it reads SetSkills and, through
@@ -114,10 +114,10 @@ public class SkillManager : ManagerTemplate<SkillManager>
 				int newSkillIndex = lastSkill.FindIndex(e => e.mskillinfo.skill_id == skill.skillcfg.id);
 				if (newSkillIndex == -1) {
 
-					if (!oldsetskills.ContainsKey((int)skill.slot)) {
-						oldsetskills.Add((int)skill.slot, skill);
+					if (!oldsetskills.ContainsKey(skill.slot)) {
+						oldsetskills.Add(skill.slot, skill);
 					} else {
-						oldsetskills[(int)skill.slot] = skill;
+						oldsetskills[skill.slot] = skill;
 					}
 					// On the very first list response the earlier-slot snapshot is empty, so
 					// nothing is reported as auto-equipped; later refreshes report each skill id
@@ -206,8 +206,8 @@ public class SkillManager : ManagerTemplate<SkillManager>
 		if ((int)args[0] == 0) {
 			SkillRefreshResp resp = args[1] as SkillRefreshResp;
 			GameSkill newSkill = new GameSkill(resp.skill_info);
-			if (OwnSkills.ContainsKey((int)newSkill.mskillinfo.pos_id)) {
-				OwnSkills[(int)newSkill.mskillinfo.pos_id] = newSkill;
+			if (OwnSkills.ContainsKey(newSkill.mskillinfo.pos_id)) {
+				OwnSkills[newSkill.mskillinfo.pos_id] = newSkill;
 			}
 			if (selectedSkill != null && selectedSkill.skillcfg.id == newSkill.mskillinfo.skill_id) {
 				selectedSkill = newSkill;

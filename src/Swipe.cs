@@ -36,7 +36,7 @@ public class Swipe : MonoBehaviour
 
         // Gestures are passed to listeners through EventManager under "SWIPE_START" and
         // "SWIPE_END".
-        PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "SWIPE_START", (object)gesture);
+        PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "SWIPE_START", gesture);
 
     }
 
@@ -48,7 +48,7 @@ public class Swipe : MonoBehaviour
     void On_SwipeEnd(Gesture gesture)
     {
 
-        PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "SWIPE_END", (object)gesture);
+        PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "SWIPE_END", gesture);
 
     }
 

@@ -28,11 +28,11 @@ public class Tap : MonoBehaviour
         GameObject picked = gesture.pickObject;
         if (picked != null && (picked.GetComponent<PlayerVO>() != null || picked.GetComponent<StoneNpc>() != null))
         {
-            PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "TOUCH_PLAYER", (object)picked);
+            PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "TOUCH_PLAYER", picked);
         }
         else if (picked != null && picked.GetComponent<MapChestItem>() != null)
         {
-            PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "TOUCH_ITEM", (object)picked);
+            PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "TOUCH_ITEM", picked);
         }
         else
         {

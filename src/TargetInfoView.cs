@@ -63,7 +63,7 @@ public class TargetInfoView : MonoBehaviour {
             txtTargetName.text = vo.nickName;
             txtTargetLV.text = vo.level.ToString();
             // maxHP of 0 gives NaN or infinity; for example curHP 50 and maxHP 200 give 0.25.
-            barTargetHP.value = (float)vo.curHP / (float)vo.maxHP;
+            barTargetHP.value = vo.curHP / (float)vo.maxHP;
             txtTargetHP.text = vo.curHP.ToString();
             // MP is always shown full.
             barTargetMP.value = 1;
