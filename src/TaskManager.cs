@@ -220,7 +220,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail((int)taskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail(taskInfo.tid);
 		int taskTargettype = taskDetail.target[0].type;
 
 		// Dungeon-goal types (5, 16, 17, 18 match the dungeon id; 19 matches the layer) restore
@@ -367,7 +367,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		}
 		else if (taskInfo.status == 1)
 		{
-			Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
+			Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
 			int taskTargettype = taskDetail.target[0].type;
 			switch (taskTargettype)
 			{
@@ -449,7 +449,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		ActiveTaskID = taskID;
 
 		NetProtocol.TaskInfo curTaskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)curTaskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(curTaskInfo.tid);
 		int mapID;
 
 		Config.TaskTarget taskTarget = taskDetail.target[0];
@@ -521,7 +521,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 			{
 				// When transfer is supported and the goal lies on another map, the transfer dialog
 				// takes over and normal guidance stops.
-				if (GetTaskDetail((int)curTaskInfo.tid).isSuppTransfer == 1)
+				if (GetTaskDetail(curTaskInfo.tid).isSuppTransfer == 1)
 				{
 					facade.SendNotification("SHOW_TASK_DIALOG_TRANSFER", curTaskInfo);
 
@@ -690,7 +690,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		long taskID = (long)args[0];
 		ManagerTemplate<TaskManager>.instance.ActiveTaskID = taskID;
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
 
         if (taskDetail.deliveryWay == "npc")
         {
@@ -719,7 +719,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		long taskID = (long)args[0];
 		ManagerTemplate<TaskManager>.instance.ActiveTaskID = taskID;
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
 		if (taskDetail.accessWay != "npc")
 		{
 			return;
@@ -864,7 +864,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		}
 		// TaskList is replaced by a new list on every packet. Callers holding the old list keep a
 		// stale copy.
-		TaskList = new List<NetProtocol.TaskInfo>((IEnumerable<NetProtocol.TaskInfo>)taskDataDict.Values);
+		TaskList = new List<NetProtocol.TaskInfo>(taskDataDict.Values);
 		// Sorting is skipped for 0 or 1 entries, so TaskList then keeps dictionary order.
 		if (TaskList.Count > 1)
 		{
@@ -947,7 +947,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 	public bool IsHaveTaskReward()
 	{
 		List<NetProtocol.TaskInfo> tasks = ManagerTemplate<TaskManager>.instance.FindTaskFromType(4);
-		if ((object)tasks != null && tasks.Count > 0)
+		if (tasks != null && tasks.Count > 0)
 		{
 			for (int i = 0; i < tasks.Count; i++)
 			{
@@ -1033,7 +1033,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return null;
 		}
-		return ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
+		return ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
 	}
 	//获取某个任务的信息
 	public Config.Taskcfg GetTaskDetail(int taskID)
@@ -1054,7 +1054,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return monsterData;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail((int)taskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail(taskInfo.tid);
 		int targetType = taskDetail.target[0].type;
 		// Type 3 looks up a scene monster, and types 1 and 4 look up the monster that drops the
 		// item. Other types return null.
@@ -1102,7 +1102,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return false;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail((int)ActiveTaskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail(ActiveTaskInfo.tid);
 		int taskTargettype = taskDetail.target[0].type; //自动战斗类型
 		if (taskTargettype == 3 ||
 			taskTargettype == 4 ||
@@ -1138,7 +1138,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 	{
 		return this.TaskList.FindAll((NetProtocol.TaskInfo e) =>
 		{
-			Config.Taskcfg taskDetail = GetTaskDetail((int)e.tid);
+			Config.Taskcfg taskDetail = GetTaskDetail(e.tid);
 			switch (e.status)
 			{
 			case 0:
@@ -1329,14 +1329,14 @@ public class TaskManager : ManagerTemplate<TaskManager>
         case 23://主动技能到x级
 		{
             SkillGroup nSkillGroup = ManagerTemplate<SkillManager>.instance.GetSkillGroup(taskTarget.id, PlayerManager.me.career);
-            targetStr = OTManager.Get("task_target" + taskTarget.type, new string[] { FillTargetColor(ManagerTemplate<SkillManager>.instance.GetSkillCfg((long)nSkillGroup.skillId).name), FillProcessColor(taskTarget.dest.ToString()) });
+            targetStr = OTManager.Get("task_target" + taskTarget.type, new string[] { FillTargetColor(ManagerTemplate<SkillManager>.instance.GetSkillCfg(nSkillGroup.skillId).name), FillProcessColor(taskTarget.dest.ToString()) });
             break;
 		}
         case 24://被动技能到x级
 		{
-            SkillGroup nSkillGroup = ManagerTemplate<SkillManager>.instance.GetSkillGroup((int)taskTarget.id, PlayerManager.me.career);
+            SkillGroup nSkillGroup = ManagerTemplate<SkillManager>.instance.GetSkillGroup(taskTarget.id, PlayerManager.me.career);
             // The displayed passive-skill level is one below dest.
-            targetStr = OTManager.Get("task_target" + taskTarget.type, new string[] { FillTargetColor(ManagerTemplate<SkillManager>.instance.GetSkillCfg((long)nSkillGroup.skillId).name), FillProcessColor((taskTarget.dest - 1).ToString()) });
+            targetStr = OTManager.Get("task_target" + taskTarget.type, new string[] { FillTargetColor(ManagerTemplate<SkillManager>.instance.GetSkillCfg(nSkillGroup.skillId).name), FillProcessColor((taskTarget.dest - 1).ToString()) });
 
             break;
 		}
@@ -1363,8 +1363,8 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
             // The target id packs two values: the low four digits are the item id and the rest is
             // the quality. Example: 16010001 gives item 1 and quality 1601.
-            int itemId = (int)taskTarget.id % 10000;
-            int itemQualityId = (int)taskTarget.id / 10000;
+            int itemId = taskTarget.id % 10000;
+            int itemQualityId = taskTarget.id / 10000;
 
             string itemQuality = ManagerTemplate<ItemManager>.instance.GetColorDesc(itemQualityId);
 

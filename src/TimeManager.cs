@@ -467,9 +467,9 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         int M;
         int S;
         string addStr = string.Empty;
-        H = (int)(time / 3600);
-        M = (int)((time - H * 3600) / 60);
-        S = (int)((time - H * 3600) % 60);
+        H = time / 3600;
+        M = (time - H * 3600) / 60;
+        S = (time - H * 3600) % 60;
         int heji = H / 24;
 
         if (heji > 0)
@@ -505,10 +505,10 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         int M;
         int S;
         string addStr = string.Empty;
-        H = (int)(time / 3600);
-        M = (int)((time - H * 3600) / 60);
+        H = time / 3600;
+        M = (time - H * 3600) / 60;
         // This subtraction gives the same result as % 60 for non-negative input.
-        S = (int)((time - H * 3600 - M * 60));
+        S = time - H * 3600 - M * 60;
         int heji = H / 24;
         H = H % 24;
         
@@ -558,9 +558,9 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         int M;
         int S;
         string addStr = string.Empty;
-        H = (int)(time / 3600);
-        M = (int)((time - H * 3600) / 60);
-        S = (int)((time - H * 3600) % 60);
+        H = time / 3600;
+        M = (time - H * 3600) / 60;
+        S = (time - H * 3600) % 60;
         int heji = H / 24;
         // Here hours are reduced to 0–23 after days are taken out. For example, 90000 s gives
         // 1天1小时.

@@ -827,7 +827,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
                                 // Type 1 is a percentage of the current value, truncated: a base
                                 // of 150 with 10 gives 15, so 165. Type 2 is a flat value; other
                                 // types change nothing but still count as used.
-                                long value = (long)((float)(itembase_str_list[i].value) * (float)(listnew[loc].value) / 100f);
+                                long value = (long)(itembase_str_list[i].value * (float)(listnew[loc].value) / 100f);
                                 itembase_str_list[i].value = itembase_str_list[i].value + value;
                             }
                             propIndexList.Add(loc);
@@ -871,7 +871,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
             {
                 // A throwaway item is built from each set member id only to read its configured
                 // name.
-                InvGameItem temp = new InvGameItem(id, (short)0, (short)0);
+                InvGameItem temp = new InvGameItem(id, 0, 0);
 
                 // A set member counts as worn when its exact item id is in the worn gem equipment
                 // list.

@@ -141,7 +141,7 @@ public class BackpackStorage : CommonStorage
             // Maps an absolute 1-based location to a 0-based slot on the current page. For
             // example, location 23 on page 2 with pageLength 20 gives 23 - 20 - 1 = 2. An item
             // outside the current page gives an index out of range.
-            int slot = (int)itemlist[i].miteminfo.location - (pagecontroller.currentPage - 1) * pagecontroller.pageLength - 1;
+            int slot = itemlist[i].miteminfo.location - (pagecontroller.currentPage - 1) * pagecontroller.pageLength - 1;
             slotlist[slot].UpdateSlotContent(itemlist[i]);
         }
     }

@@ -234,7 +234,7 @@ public class UIItemStorage : MonoBehaviour
 		//判断物品数目是否小于maximum
 		if (count <= maxItemCount){
 			if(count > pageSlotnum){
-				float n = (float)count/(float)storageSlotlength;
+				float n = count / (float)storageSlotlength;
 				slotnum = Mathf.CeilToInt(n) * storageSlotlength;	
 			}
 			return slotnum; //查看方法是否需要大于maximum

@@ -270,7 +270,7 @@ public class UISkillSlot : MonoBehaviour {
                             // Fraction of the experience needed for the next level.
                             // nextskillrequireEXP keeps its last value and stays 0 if no "exp"
                             // condition was read.
-                            float percentvalue = (float)mSkill.mskillinfo.skill_exp / (float)mSkill.nextskillrequireEXP;
+                            float percentvalue = mSkill.mskillinfo.skill_exp / (float)mSkill.nextskillrequireEXP;
                             sliderExp.value = percentvalue;
                             txtExp.text = mSkill.mskillinfo.skill_exp.ToString() + "/" + mSkill.nextskillrequireEXP.ToString();
                         }

@@ -181,7 +181,7 @@ public class MicroPhoneInput : SDKInterface<MicroPhoneInput>
             else
             {
                 soundData.voiceTxt = txtData["value"].ToString();
-                Facade.Instance.SendNotification("GET_SOUND_SPEECH",(object)soundData);
+                Facade.Instance.SendNotification("GET_SOUND_SPEECH", soundData);
             }
             // Sent only when both parts are present; a copy is sent and soundData cleared so the
             // next recording starts empty.
