@@ -25,8 +25,7 @@ public class DataModule
 
     public static DataModule Create(string name)
     {
-        DataModule module = new DataModule(name);
-        return module;
+        return new DataModule(name);
     }
     public DataModule AddData(string key, string value)
     {
@@ -71,8 +70,7 @@ public class DataNode
 
     public static DataNode Create(ServerInfoType name)
     {
-        DataNode node = new DataNode(name);
-        return node;
+        return new DataNode(name);
     }
 
     public DataNode AddModule(DataModule dataModule)

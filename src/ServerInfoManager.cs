@@ -188,8 +188,7 @@ public class ServerInfoManager
     {
         if (_serverAllList.ContainsKey(serverID))
         {
-            ServerInfo info = _serverAllList[serverID];
-            return info;
+            return _serverAllList[serverID];
         }
         if (testServerLit != null && testServerLit.Length > 0) {
             for (int i = 0; i < testServerLit.Length; i++) {

@@ -250,8 +250,7 @@ public class SkillManager : ManagerTemplate<SkillManager>
 
 	public Skillupcfg GetSkillupcfg(long skillid, int stage, int lv)
 	{
-		Skillupcfg cfg = _skuptpl.data.Find(e => e.id == skillid && e.stage == stage && e.level == lv);
-		return cfg;
+		return _skuptpl.data.Find(e => e.id == skillid && e.stage == stage && e.level == lv);
 	}
 	
 	public int GetSkillupEXP(long skillid, int stage, int lv)
@@ -268,8 +267,7 @@ public class SkillManager : ManagerTemplate<SkillManager>
 			long skillId = setskills[skillplace].mskillinfo.skill_id;
 			short skillstage = setskills[skillplace].mskillinfo.skill_stage;
 			short skilllevel = setskills[skillplace].mskillinfo.skill_level;
-			Skillcfg cfg = GetSkillCfg(skillId, skillstage, skilllevel);
-			return cfg;
+			return GetSkillCfg(skillId, skillstage, skilllevel);
 		}
 		// An unknown slot returns an empty Skillcfg rather than null, while a known slot with no
 		// matching stage and level still returns null.

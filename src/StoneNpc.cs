@@ -21,8 +21,7 @@ public class StoneNpc : MonoBehaviour,IMapDepth
 
     public Config.Collect getCollect()
     {
-        Config.Collect item = CrossServiceBattleManager.instance.GetCollect(this.flagData.flag_cfg_id);
-        return item;
+        return CrossServiceBattleManager.instance.GetCollect(this.flagData.flag_cfg_id);
     }
 
     // Use this for initialization

@@ -381,8 +381,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         // 600000000 ticks, which is 60 s.
         long lTime = long.Parse(timeStamp + "0000000");
         TimeSpan toNow = new TimeSpan(lTime);
-        System.DateTime targetDt = dtStart.Add(toNow);
-        return targetDt;
+        return dtStart.Add(toNow);
     }
 
     /// <summary>

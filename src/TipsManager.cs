@@ -157,9 +157,7 @@ public class TipsManager : ManagerTemplate<TipsManager>
 
     public static string GetTipsStrID(int tipsID)
     {
-        string strTipsID = "tips_" + tipsID.ToString();
-
-        return strTipsID;
+        return "tips_" + tipsID.ToString();
     }
 
     /// <summary>

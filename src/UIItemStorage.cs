@@ -250,8 +250,7 @@ public class UIItemStorage : MonoBehaviour
 				maxloc = item.location;
 			}
 		}
-		int slotnum = CalViewSlot(maxloc);
-		return slotnum;
+		return CalViewSlot(maxloc);
 	}
 	public enum StorageMode
 	{

@@ -1390,8 +1390,7 @@ public class UIManager : ManagerTemplate<UIManager>
     }
     public TouchedObject GetCurrentTouchObj()
     {
-        TouchedObject objReturn = mCurrentTouchedObject;
-        return objReturn;
+        return mCurrentTouchedObject;
     }
    
     private void ShowClosePanel(int reason)
@@ -1490,8 +1489,7 @@ public class UIManager : ManagerTemplate<UIManager>
 
     public void ReposUI(GameObject ui, UIPos pos)
     {
-        UIPos tPos = pos;
-        switch (tPos)
+        switch (pos)
         {
             case UIPos.Left:
                 ui.transform.localPosition = new Vector3(0, 0, ui.transform.localPosition.z);
