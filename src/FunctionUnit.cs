@@ -62,7 +62,7 @@ public class FunctionUnit : MonoBehaviour
         {
             // Available features open right away. Otherwise they open only when isActivityOpen is
             // 0 and the feature exists; in every other case the unlock hint is shown.
-            if (ManagerTemplate<UIManager>.instance.IsFunctionAvaliable(myfcfg))
+            if (ManagerTemplate<UIManager>.instance.IsFunctionAvailable(myfcfg))
             {
                 isHintConsume = true;
                 CheckHint();

@@ -966,7 +966,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
         TargetSeeker ts = ManagerTemplate<PlayerManager>.instance.playerView.GetComponent<TargetSeeker>();
         if (ts != null)
         {
-            ts.DestorySeeker();
+            ts.DestroySeeker();
         }
     }
 

@@ -147,7 +147,7 @@ public class SDKManager : ManagerTemplate<SDKManager> {
             _sdk.RequestPay(_sdk.FillPayParam(resp));
         }
     }
-    public string GetAgetnID()
+    public string GetAgentID()
     {
         return _sdk.GetAgentID();
     }

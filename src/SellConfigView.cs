@@ -55,7 +55,7 @@ public class SellConfigView : UIViewBase, IViewDataUpdate {
             UpdateStoragePage(list2);
         }
         else if (type == UpdateType.UpdateAuctionList) {
-            UpdateAcutionItemList((List<AuctionItemInfo>)args[1]);
+            UpdateAuctionItemList((List<AuctionItemInfo>)args[1]);
             // The storage page is rebuilt half a second after the listing refresh, not at once.
             Invoke("DelayUpdateStorage", 0.5f);
         }
@@ -66,7 +66,7 @@ public class SellConfigView : UIViewBase, IViewDataUpdate {
         UpdateData(UpdateType.UpdataStorage);
     }
 
-    void UpdateAcutionItemList(List<AuctionItemInfo> auctionSelfInfoList) {
+    void UpdateAuctionItemList(List<AuctionItemInfo> auctionSelfInfoList) {
         // The first call builds 10 rows so the list always shows at least ten slots, empty ones
         // included.
         if (auctionItemList.Count == 0) {
@@ -105,7 +105,7 @@ public class SellConfigView : UIViewBase, IViewDataUpdate {
         int storageCount = 30;
         storage.Build(storageCount);
         UpdateData(UpdateType.UpdataStorage);
-        UpdateAcutionItemList(ManagerTemplate<AuctionManager>.instance.sellinfolist);
+        UpdateAuctionItemList(ManagerTemplate<AuctionManager>.instance.sellinfolist);
         storagePanel.onDragFinished_St = DragBackPack;
     }
 

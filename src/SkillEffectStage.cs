@@ -476,7 +476,7 @@ public class SkillEffectStage2Acion : BaseEffectAction
     private GameObject skillView;
     private float flyIndex = 0;
     /// <summary>
-    /// Shared by all flight actions. It caps concurrent projectiles at 30, and Destory decrements
+    /// Shared by all flight actions. It caps concurrent projectiles at 30, and Destroy decrements
     /// it.
     /// </summary>
     public static int curEffectCount = 0;
@@ -493,16 +493,16 @@ public class SkillEffectStage2Acion : BaseEffectAction
     }
     public override void Update()
     {
-        // Any exception also ends in Destory, so the hit stage still gets queued.
+        // Any exception also ends in Destroy, so the hit stage still gets queued.
         try
         {
             if (!CanEffectSkill())
             {
-                this.Destory();
+                this.Destroy();
             }
             else if (!CanEffectStage())// not effert object
             {
-                this.Destory();
+                this.Destroy();
             }
             //启动技能特效
             else
@@ -516,27 +516,27 @@ public class SkillEffectStage2Acion : BaseEffectAction
                     }
                     else if (index++ > flyIndex)
                     {
-                        Destory();
+                        Destroy();
                     }
 
                 }
                 else
                 {
-                    this.Destory();
+                    this.Destroy();
                 }
             }
         }
         catch (System.Exception e)
         {
             Debug.LogError("Error:   " + e.Message);
-            Destory();
+            Destroy();
         }
     }
     /// <summary>
     /// Every exit path comes here. It recycles the projectile and always queues stage 3, so the hit
     /// shows even when there is no flight effect.
     /// </summary>
-    private void Destory()
+    private void Destroy()
     {
         ZALMERIOBaseEngine.RemoveTickObject(this);
         if (this.skillView)
@@ -550,12 +550,12 @@ public class SkillEffectStage2Acion : BaseEffectAction
     }
     protected void EffectSkill()
     {
-        // The counter is incremented before the check. Destory undoes that on the rejected path,
+        // The counter is incremented before the check. Destroy undoes that on the rejected path,
         // so the count stays balanced.
         curEffectCount++;
         if (curEffectCount > 30)
         {
-            Destory();
+            Destroy();
             return;
         }
         string resID = GetSkillEffectResID();
@@ -636,7 +636,7 @@ public class SkillEffectStage3Acion : BaseEffectAction
 
     private int _processIndex;
 
-    private int curDealyCount = 0;
+    private int curDelayCount = 0;
     public SkillEffectStage3Acion(User12402 releaseUser, TargetsList12402 tData)
         : base(releaseUser, tData, (int)SkillEffectItem.SkillEffectType.END)
     { }
@@ -664,7 +664,7 @@ public class SkillEffectStage3Acion : BaseEffectAction
             var config = GetSkillData();
             // Waits delayHurt ticks, then retries PlayHurtAction each tick. It stops once that
             // returns true, or after about 240 failed tries.
-            if (config != null && config.delayHurt >= curDealyCount++)//表示反馈数据延迟太大
+            if (config != null && config.delayHurt >= curDelayCount++)//表示反馈数据延迟太大
             { }
             else
             {

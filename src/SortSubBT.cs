@@ -26,18 +26,18 @@ public class SortSubBT : MonoBehaviour {
 		ClickBt (mEventObject);
 	}
 
-	public void ClickBt(object evne)
+	public void ClickBt(object eventObject)
 	{
 		if (btnEvent != null) {
-			btnEvent(evne);
+			btnEvent(eventObject);
 		}
 	}
 
-	public void SetInfo(string name,object data,System.Action<object> enve)
+	public void SetInfo(string name,object data,System.Action<object> clickEvent)
 	{
 
 		// The handler is also passed to sub-buttons, so their clicks reach the same callback.
-		btnEvent = enve;
+		btnEvent = clickEvent;
 		nPlayTwen.tweenGroup = tempIndex;
 		nTweenScale.tweenGroup = tempIndex++;
 		this.mEventObject = data;

@@ -15,7 +15,7 @@ public class TargetSeeker : MonoBehaviour {
 
 	private bool IsGuide = false;
 
-	private bool IsDestoryed = false;
+	private bool IsDestroyed = false;
 
 	private NavigationAgentComponent navAgent;
 	private PlayerAnimationContoller playerAniControl;
@@ -119,7 +119,7 @@ public class TargetSeeker : MonoBehaviour {
 							//turn on the seek target again
 
 							PrireLin.ZALMERIOBaseEngine.AddTickObject(new AutoPickDropAction(null));
-							DestorySeeker();
+							DestroySeeker();
 							return;
 						}
 
@@ -127,7 +127,7 @@ public class TargetSeeker : MonoBehaviour {
 						if(MapItemManager.instance.CanPickCoin() && pickMoney!=null)
 						{
 							PrireLin.ZALMERIOBaseEngine.AddTickObject(new AutoPickDropAction(pickMoney));
-							DestorySeeker();
+							DestroySeeker();
 							return;
 						}
 					}
@@ -154,7 +154,7 @@ public class TargetSeeker : MonoBehaviour {
 					}
 				}
 			} else {
-				DestorySeeker();
+				DestroySeeker();
 			}
 		} else {
 			//target is not too far away; and in attack range , attack it
@@ -164,11 +164,11 @@ public class TargetSeeker : MonoBehaviour {
 				if(FightManager.ENABLE_AUTO_ATK || taskTargetInfo != null){
 					FindFightTarget();
 				}else{
-					DestorySeeker ();
+					DestroySeeker ();
 				}
 			} else {
 				if(this.SeekerData == null || navAgent == null) {
-					DestorySeeker();
+					DestroySeeker();
 					return;
 				}
 
@@ -190,14 +190,14 @@ public class TargetSeeker : MonoBehaviour {
 						navAgent.CancelActiveRequest();
 						EventManager.instance.DispatchEvent(EventManager.instance,"attack_target",new object[]{ selectedTarget});
 						FightManager.instance.useSkill(0,selectedTargetVO.playerID,selectedTargetVO.type,SkillID);
-						DestorySeeker();
+						DestroySeeker();
 					} else {
 						// When the joystick is touched, the seeker gives control back to the
 						// player.
 						if(PlayerInputManager.instance.IsJoyStickTouched ()) {
 							//usually this circumstance is happened when the player is guiding
 							//we need to destory the seeker for not grab the control right of player
-							DestorySeeker();
+							DestroySeeker();
 						} else {
 							//only when target move , the agent will go ahead
 							if(LastTargetPos != selectedTargetVO.curGridPos) {
@@ -254,7 +254,7 @@ public class TargetSeeker : MonoBehaviour {
 		return result.playerView;
 	}
 	
-	public void DestorySeeker() {
+	public void DestroySeeker() {
 		if(navAgent != null){
 			navAgent.CancelActiveRequest ();
 		}

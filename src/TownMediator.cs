@@ -101,7 +101,7 @@ public class TownMediator : Mediator
 				// The body arrives boxed as an int, so it is unboxed to int first and then cast to
 				// the enum; a body boxed as the enum type itself or as another numeric type would
 				// fail to unbox here.
-				OnSetMainUISytle((TownUI.MainUIStyle)(int)notification.Body);
+				OnSetMainUIStyle((TownUI.MainUIStyle)(int)notification.Body);
 				break;
 			case "TOWN_OPEN_POTION_STORAGE":
 				OnOpenPotionStoragePanel();
@@ -287,7 +287,7 @@ public class TownMediator : Mediator
 		}
 	}
 
-	private void OnSetMainUISytle(TownUI.MainUIStyle style)
+	private void OnSetMainUIStyle(TownUI.MainUIStyle style)
 	{
 		if (_UI != null)
 		{

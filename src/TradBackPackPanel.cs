@@ -98,8 +98,8 @@ public class TradBackPackPanel : Panel
 			list.Add(ii);
 		foreach(InvGameItem dd in ManagerTemplate<ItemManager>.instance.BackpackList)
 			list.Add(dd);
-	  List<InvGameItem>dela=list.FindAll(e=>e.miteminfo.bind==0);
-        UpdateStoragePage(dela);
+	  List<InvGameItem>tradableItems=list.FindAll(e=>e.miteminfo.bind==0);
+        UpdateStoragePage(tradableItems);
 		return true;
 	}
 	/// <summary>

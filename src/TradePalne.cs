@@ -198,14 +198,14 @@ public class TradePalne : Panel
     /// 提供修改某个格子的服务
     /// </summary>
     /// <param name="ite"></param>
-    /// <param name="IsMainPalyer"></param>
-    public bool changeIcon(NetProtocol.TransactionGoods ite, bool IsMainPalyer,bool isDelete)
+    /// <param name="IsMainPlayer"></param>
+    public bool changeIcon(NetProtocol.TransactionGoods ite, bool IsMainPlayer,bool isDelete)
     {
-        // With IsMainPalyer set, the search starts at 4, this player's half; otherwise it starts
+        // With IsMainPlayer set, the search starts at 4, this player's half; otherwise it starts
         // at 0, the partner's half.
         int _i = 0;
         //是主玩家的物品
-        if (IsMainPalyer)
+        if (IsMainPlayer)
         {
             _i = THEITEMNUM;
         }
@@ -218,7 +218,7 @@ public class TradePalne : Panel
             if (IconList[i].icon.spriteName == "null")
             {
                 IconList[i].changeIcon(ite, isDelete);
-                if (IsMainPalyer)
+                if (IsMainPlayer)
                 {
                     // Only this player's own changes are reported to the server, with a 0-based
                     // position; for example slot 5 sends 1.

@@ -202,9 +202,9 @@ public class BackpackStorage : CommonStorage
     /// maxpage comes from the owned storage size, and pageLength always equals the number of slot
     /// objects.
     /// </summary>
-    public void UpdateStoragePage(List<InvGameItem> itemlsit)
+    public void UpdateStoragePage(List<InvGameItem> itemlist)
     {
-        _itemlist = itemlsit;
+        _itemlist = itemlist;
         int storePagelenth = ItemManager.instance.backpackStorageSize;
         pagecontroller.pageLength = slotlist.Count;
         pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelenth, pagecontroller.pageLength);
@@ -217,9 +217,9 @@ public class BackpackStorage : CommonStorage
     /// <summary>
     /// Here maxpage comes from the item count instead, and the view jumps to that last page.
     /// </summary>
-    public void UpdateStorageLastPage(List<InvGameItem> itemlsit)
+    public void UpdateStorageLastPage(List<InvGameItem> itemlist)
     {
-        _itemlist = itemlsit;
+        _itemlist = itemlist;
         int storePagelenth = _itemlist.Count;
         pagecontroller.pageLength = slotlist.Count;
         pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelenth,pagecontroller.pageLength);

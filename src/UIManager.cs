@@ -84,7 +84,7 @@ public class UIManager : ManagerTemplate<UIManager>
     TouchedObject mCurrentTouchedObject = null;  //记录当前鼠标所在的界面
 
     Dictionary<string,string> mValueChinaDic = new Dictionary<string, string>();
-    private List<NewNormalTips> mNewNoramlTips = new List<NewNormalTips>();
+    private List<NewNormalTips> mNewNormalTips = new List<NewNormalTips>();
     GameObject mLogPlane = null;  //临时日志的窗口
 
     protected override void OnInit()
@@ -304,17 +304,17 @@ public class UIManager : ManagerTemplate<UIManager>
 
     public void CloseTips()
     {
-        for (int nIndex = 0; nIndex < mNewNoramlTips.Count; ++nIndex)
+        for (int nIndex = 0; nIndex < mNewNormalTips.Count; ++nIndex)
         {
-            UnityEngine.Object.Destroy(mNewNoramlTips[nIndex].gameObject);
+            UnityEngine.Object.Destroy(mNewNormalTips[nIndex].gameObject);
         }
-        mNewNoramlTips.Clear();
+        mNewNormalTips.Clear();
 
     }
     public NewNormalTips CreateTips()
     {
         NewNormalTips nTips = CreateUIView(ObjectType.OT_TIPS) as NewNormalTips;
-        mNewNoramlTips.Add(nTips);
+        mNewNormalTips.Add(nTips);
         return nTips;
     }
 
@@ -463,7 +463,7 @@ public class UIManager : ManagerTemplate<UIManager>
     /// <returns></returns>
     public List<T> getCloneList<T>(T cloneTemp, GameObject starPos, Vector3 nextPos, int xNum = 1, int yNum = 1,List<T> nList = null) where T : Component
     {
-        List<T> tLits = new List<T>();
+        List<T> tList = new List<T>();
         int nIndex = 0;
         for (int i = 0; i < yNum; i++)
         {
@@ -490,14 +490,14 @@ public class UIManager : ManagerTemplate<UIManager>
                 go.transform.parent = cloneTemp.gameObject.transform.parent;
                 go.transform.localScale = cloneTemp.gameObject.transform.localScale;
                 go.transform.localPosition = nNextPos;
-                tLits.Add(t);
+                tList.Add(t);
                 if (nList != null)
                 {
                     nList.Add(t);
                 }
             }
         }
-        return tLits;
+        return tList;
     }
 
 	
@@ -1296,7 +1296,7 @@ public class UIManager : ManagerTemplate<UIManager>
     }
 
     // 判断这个功能是否激活了
-    public bool IsFunctionAvaliable(FuncCfg fcfg)
+    public bool IsFunctionAvailable(FuncCfg fcfg)
     {
         bool result = false;
         if (fcfg != null)
@@ -1349,7 +1349,7 @@ public class UIManager : ManagerTemplate<UIManager>
     public bool IsFunctionExistById(int openIndex)
     {
         bool result = false;
-        // openIndex 0 always gives false here, while IsFunctionAvaliable treats 0 as available.
+        // openIndex 0 always gives false here, while IsFunctionAvailable treats 0 as available.
         if (openIndex != 0)
         {
             List<PanelId> PanelIdList = PlayerManager.instance.OwnPanelList;

@@ -42,7 +42,7 @@ public class VipView : Panel {
 		ShowVipPrivilege ();
 		vipBar.Init ();
 		Pool.GetComponent<UIEventListener>(leftButton).onClick = OnLeft;
-		Pool.GetComponent<UIEventListener>(rightButton).onClick = OnRigth;
+		Pool.GetComponent<UIEventListener>(rightButton).onClick = OnRight;
 		Pool.GetComponent<UIEventListener>(recharge).onClick = OnRecharge;
 		Pool.GetComponent<UIEventListener>(getAward).onClick = OnGetAward;
 	}
@@ -133,7 +133,7 @@ public class VipView : Panel {
 	/// From the trial page (98), stepping right wraps to 0 and then increments, landing on level 1.
 	/// Stepping stops at 10.
 	/// </summary>
-	void OnRigth (GameObject go)
+	void OnRight (GameObject go)
 	{
 		if (currentVipPrivilege == 98)
 			currentVipPrivilege = 0;

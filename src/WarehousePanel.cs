@@ -43,8 +43,8 @@ public class WarehousePanel : UIViewBase
     void OnEnable()
     {
         //Panel在加载后无法知道仓库的尺寸，故置于OnEnable里面
-        var storageSzie= ManagerTemplate<ItemManager>.instance.warehouseStorageSize;
-        storage.Build(storageSzie);
+        var storageSize= ManagerTemplate<ItemManager>.instance.warehouseStorageSize;
+        storage.Build(storageSize);
         // Press mode 3 is turned on after each rebuild so it applies to the freshly built slots.
         storage.isNeedPress3 = true;
         storage.Fill(ManagerTemplate<ItemManager>.instance.WarehouseList);

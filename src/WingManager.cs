@@ -372,7 +372,7 @@ public class WingManager : ManagerTemplate<WingManager>
         return wattrs;
     }
 
-    public List<WingAttribute> FormatComparePorperty(WingFightNum self, WingFightNum target)
+    public List<WingAttribute> FormatCompareProperty(WingFightNum self, WingFightNum target)
     {
         List< WingAttribute> wpsself = FormatWingProperty(self);
         List< WingAttribute> wpstarget =  FormatWingProperty(target);

@@ -564,7 +564,7 @@ public class WingUpgradePanel : Panel
                 // The comparison runs from DefaultProperty to PreviewProperty, even though the
                 // check above tests Property; Contains also drops any value with "0-0" anywhere in
                 // it.
-                var props = WingManager.instance.FormatComparePorperty(tempWingdata.DefaultProperty, tempWingdata.PreviewProperty);
+                var props = WingManager.instance.FormatCompareProperty(tempWingdata.DefaultProperty, tempWingdata.PreviewProperty);
                 foreach (WingAttribute pro in props)
                 {
                     if (pro.key != "nothing" && !pro.value.Contains("0-0"))
