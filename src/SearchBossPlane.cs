@@ -24,12 +24,12 @@ public class SearchBossPlane : Panel {
     private List<CommonItemSlot> mCommonItemSlotList = new List<CommonItemSlot>();
     public void EnterDungeon()
     {
-        string ei = string.Empty;
+        string uiName = string.Empty;
         string dungeonTypeDescriptionName = string.Empty;
 
         // On failure the tip gets only the first character of the type name, so that name must be
         // non-empty.
-        if(!DungeonManager.instance.GetUIFunType(mBossSearchData.sceneId, out ei, out dungeonTypeDescriptionName))
+        if(!DungeonManager.instance.GetUIFunType(mBossSearchData.sceneId, out uiName, out dungeonTypeDescriptionName))
         {
             TipsManager.ShowTip(366, dungeonTypeDescriptionName.Substring(0, 1));
             return;
@@ -37,7 +37,7 @@ public class SearchBossPlane : Panel {
 
 
         //检测成功
-        ManagerTemplate<UIManager>.instance.ShowUIPanel(ei, true, dungeonTypeDescriptionName, 0, null, 100);
+        ManagerTemplate<UIManager>.instance.ShowUIPanel(uiName, true, dungeonTypeDescriptionName, 0, null, 100);
 
     }
     public void ClickSeachBt(SearchBossBt sbb)

@@ -37,22 +37,22 @@ public class SellConfigView : UIViewBase, IViewDataUpdate {
     public bool UpdateData(params object[] args) {
         UpdateType type = (UpdateType)(int)args[0];
         if (type == UpdateType.UpdataStorage) {
-            List<InvGameItem> list1 = new List<InvGameItem>();
+            List<InvGameItem> allItems = new List<InvGameItem>();
 
             // Gem storage items come first, then backpack items, so pages show them in that order.
             foreach (InvGameItem item in ManagerTemplate<ItemManager>.instance.GemStorageList) {
-                list1.Add(item);
+                allItems.Add(item);
             }
 
             foreach (InvGameItem item in ManagerTemplate<ItemManager>.instance.BackpackList) {
-                list1.Add(item);
+                allItems.Add(item);
             }
 
             // Only items with bind == 0 are offered for sale.
-            List<InvGameItem> list2 = list1.FindAll((InvGameItem e) => {
+            List<InvGameItem> sellableItems = allItems.FindAll((InvGameItem e) => {
                 return e.miteminfo.bind == 0;
             });
-            UpdateStoragePage(list2);
+            UpdateStoragePage(sellableItems);
         }
         else if (type == UpdateType.UpdateAuctionList) {
             UpdateAuctionItemList((List<AuctionItemInfo>)args[1]);

@@ -322,20 +322,20 @@ public class ShopComInfoView : MonoBehaviour
         {
             page = 1;
         }
-        List<NetProtocol.NewShopGoodsInfo> xxx;
+        List<NetProtocol.NewShopGoodsInfo> allGoods;
         if (respinfo == null)
         {
-            xxx = new List<NetProtocol.NewShopGoodsInfo>();
+            allGoods = new List<NetProtocol.NewShopGoodsInfo>();
         }
         else
         {
-            xxx = new List<NetProtocol.NewShopGoodsInfo>(respinfo.shop_goods_info);
+            allGoods = new List<NetProtocol.NewShopGoodsInfo>(respinfo.shop_goods_info);
         }
         // itemCount counts every item in the shop, not just this page; the page count and the
         // empty label depend on it.
-        itemCount = xxx.Count;
-        List<NetProtocol.NewShopGoodsInfo> list3 = MallManager.instance.GetPageData<NetProtocol.NewShopGoodsInfo>(page, xxx);
-        for (int i = 0; i < list3.Count; i++)
+        itemCount = allGoods.Count;
+        List<NetProtocol.NewShopGoodsInfo> pageGoods = MallManager.instance.GetPageData<NetProtocol.NewShopGoodsInfo>(page, allGoods);
+        for (int i = 0; i < pageGoods.Count; i++)
         {
             GameObject go = null;
             MallShopItem item = null;
@@ -355,7 +355,7 @@ public class ShopComInfoView : MonoBehaviour
                 go = nMallItemList[i].gameObject;
                 item = nMallItemList[i];
             }
-            item.SetAllShopInfo(list3[i],1);
+            item.SetAllShopInfo(pageGoods[i],1);
         }
 
 
@@ -363,7 +363,7 @@ public class ShopComInfoView : MonoBehaviour
         // a later page.
         for (int i = 0; i < nMallItemList.Count; i++)
         {
-            if (i >= list3.Count)
+            if (i >= pageGoods.Count)
             {
                 nMallItemList[i].gameObject.SetActive(false);
             }

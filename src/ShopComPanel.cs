@@ -187,23 +187,23 @@ public class ShopComPanel : Panel
         // The format is either "id#id#..." or "openId@id#id#...". In the first form the first
         // listed id is also the one opened. Non-numeric parts throw.
         string[] str = fus.Split('@');
-        string[] str1;
+        string[] shopIds;
         if (str.Length == 1)
         {
-            str1 = str[0].Split('#');
-            OpenIndex = int.Parse(str1[0]);
+            shopIds = str[0].Split('#');
+            OpenIndex = int.Parse(shopIds[0]);
         }
         else
         {
             OpenIndex = int.Parse(str[0]);
-            str1 = str[1].Split('#');
+            shopIds = str[1].Split('#');
         }
-        for (int i = 0; i < str1.Length; i++)
+        for (int i = 0; i < shopIds.Length; i++)
         {
             // Ids that have no server data are skipped.
-            if (MallManager.instance.allShopData.ContainsKey(int.Parse(str1[i])))
+            if (MallManager.instance.allShopData.ContainsKey(int.Parse(shopIds[i])))
             {
-                shopRespList.Add(MallManager.instance.allShopData[int.Parse(str1[i])]);
+                shopRespList.Add(MallManager.instance.allShopData[int.Parse(shopIds[i])]);
             }
         }
     }

@@ -55,9 +55,9 @@ public class TakeRewardActivityView : Panel
 		}
 		for (int i = 0; i < maxrewardnum; i++)
 		{
-			GameObject gameObject = NGUITools.AddChild(grid.gameObject, RewardTemplate);
-			CommonItemSlot component = gameObject.GetComponent<CommonItemSlot>();
-			rewardslotlist.Add(component);
+			GameObject slotObject = NGUITools.AddChild(grid.gameObject, RewardTemplate);
+			CommonItemSlot slot = slotObject.GetComponent<CommonItemSlot>();
+			rewardslotlist.Add(slot);
 		}
 		grid.Reposition();
 		isbuild = true;

@@ -1152,18 +1152,18 @@ public class TaskManager : ManagerTemplate<TaskManager>
 					return taskDetail.accessTarget.npcId == npcDocID && taskDetail.accessTarget.sceneId == sceneID;
 				}
 			case 1:
-				bool flag = false;
+				bool isTaskNpc = false;
 				// For a task in progress, the delivery NPC overrides the accept NPC when both are
 				// "npc".
 				if (taskDetail.accessWay == "npc")
 				{
-					flag = taskDetail.accessTarget.npcId == npcDocID && taskDetail.accessTarget.sceneId == sceneID;
+					isTaskNpc = taskDetail.accessTarget.npcId == npcDocID && taskDetail.accessTarget.sceneId == sceneID;
 				}
 				if (taskDetail.deliveryWay == "npc")
 				{
-					flag = taskDetail.deliveryTarget.npcId == npcDocID && taskDetail.deliveryTarget.sceneId == sceneID;
+					isTaskNpc = taskDetail.deliveryTarget.npcId == npcDocID && taskDetail.deliveryTarget.sceneId == sceneID;
 				}
-				return flag;
+				return isTaskNpc;
 			case 2:
 				if (taskDetail.deliveryWay == "auto")
 				{

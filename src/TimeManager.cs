@@ -639,7 +639,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         DateTime dateTimeStart = DateTime.Parse("1970-1-1 8:00:00");
         DateTime dateTime = dateTimeStart.AddMilliseconds(time);
         DateTime dateTimeStart2 = DateTime.Parse("1970-1-1 8:00:00");
-        DateTime sdasd = dateTimeStart2.AddTicks(DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1).Ticks);
+        DateTime now = dateTimeStart2.AddTicks(DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1).Ticks);
         if(ymdFormat == null)
         {
             ymdFormat = "MM月dd日";   
@@ -652,7 +652,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
 
         // The date part is shown when the day differs from the reference day or when allcontent is
         // set.
-        if(dateTime.Day != sdasd.Day || allcontent)
+        if(dateTime.Day != now.Day || allcontent)
             return dateTime.ToString(ymdFormat + " " + hmsFormat);
         else
             return dateTime.ToString(hmsFormat);

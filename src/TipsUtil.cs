@@ -50,8 +50,8 @@ public class TipsUtil
             string text = goodsCfg.goodsName;
             // When the name holds a "[" colour tag, its first 8 characters are appended again; a
             // name with "[" but shorter than 8 characters throws here.
-            string text2 = (goodsCfg.goodsName.IndexOf("[") != -1) ? goodsCfg.goodsName.Substring(0, 8) : string.Empty;
-            text = text + text2 + "(lv" + goodsCfg.level + ")";
+            string colorTag = (goodsCfg.goodsName.IndexOf("[") != -1) ? goodsCfg.goodsName.Substring(0, 8) : string.Empty;
+            text = text + colorTag + "(lv" + goodsCfg.level + ")";
             // Only goods types 1 and 11 show an enhancement suffix, e.g. level 5 streng 3 gives
             // "...(lv5)+3".
             switch (goodsCfg.type)

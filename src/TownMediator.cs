@@ -73,7 +73,7 @@ public class TownMediator : Mediator
 		if (name != null)
 		{
 			// Used only by the "ShowSwipeTips" case.
-			bool flag;
+			bool showSwipeTips;
 			switch (name)
 			{
 			case "GUILD_QUIT":
@@ -135,9 +135,9 @@ public class TownMediator : Mediator
 				// destroyed object, unlike the plain null checks used elsewhere.
 				if ((bool)_UI)
 				{
-					flag = (bool)notification.Body;
-					_UI.swipeTips.SetActive(flag);
-					if (flag)
+					showSwipeTips = (bool)notification.Body;
+					_UI.swipeTips.SetActive(showSwipeTips);
+					if (showSwipeTips)
 					{
 						// Only showing the tips sets the swipe-animation flag; hiding leaves it as
 						// it was, so something else has to clear it.
@@ -535,7 +535,7 @@ public class TownMediator : Mediator
 			// Expects the label text in args[0] and the sprite name in args[1]; non-string values
 			// become null through the as casts.
 			string text = args[0] as string;
-			string text2 = args[1] as string;
+			string pingSprite = args[1] as string;
 			// Visibility comes from the time manager's last status rather than from the event
 			// arguments.
 			_UI.pingStatus.SetActive(ManagerTemplate<TimeManager>.instance.lastpingstatus);
@@ -545,7 +545,7 @@ public class TownMediator : Mediator
 			_UI.pingLable.effectColor = Color.black;
 			_UI.pingLable.effectDistance = Vector2.one;
 			_UI.pingLable.text = text;
-			_UI.pingImage.spriteName = text2;
+			_UI.pingImage.spriteName = pingSprite;
 		}
 	}
 
@@ -655,8 +655,8 @@ public class TownMediator : Mediator
 			// Takes a pooled effect under the scene's UI layer and places it at the touch point
 			// converted through the 2D UI camera, so screen coordinates map to that camera's world
 			// space.
-			GameObject gameObject = Pool.Get("UI/Prefab/UIEffect/TouchEffectPanel", Scene.Instance.uiLayer);
-			gameObject.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(touchedObject.touchPosition);
+			GameObject touchEffect = Pool.Get("UI/Prefab/UIEffect/TouchEffectPanel", Scene.Instance.uiLayer);
+			touchEffect.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(touchedObject.touchPosition);
 		}
 	}
 

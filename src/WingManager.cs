@@ -663,8 +663,8 @@ public class WingManager : ManagerTemplate<WingManager>
     {
         Property p = new Property();
         string name = string.Empty;
-        string name2 = string.Empty;
-        string name3 = string.Empty;
+        string propName = string.Empty;
+        string keyName = string.Empty;
         // One instance is reused for every row, so a "max" row keeps the value from the row before
         // it.
         WingAttribute wattr = new WingAttribute();
@@ -673,24 +673,24 @@ public class WingManager : ManagerTemplate<WingManager>
             p = propertylist[i];
             if (p != null)
             {
-                name2 = p.name;
+                propName = p.name;
                 name = p.name;
-                name3 = p.name;
-                if (name2.IndexOf("min") != -1)
+                keyName = p.name;
+                if (propName.IndexOf("min") != -1)
                 {
                     name = name.Replace("min", "max");
-                    wattr.key = OTManager.instance.GetOT(name3.Replace("min", "p"));
-                    wattr.value = CompareTwoValue(propertylist, comparePropertylist, name2, name);
+                    wattr.key = OTManager.instance.GetOT(keyName.Replace("min", "p"));
+                    wattr.value = CompareTwoValue(propertylist, comparePropertylist, propName, name);
 
                 }
-                else if (name2.IndexOf("max") != -1)
+                else if (propName.IndexOf("max") != -1)
                 {
                     wattr.key = "nothing";
                 }
                 else
                 {
-                    name3 = name3.Insert(0, "p_");
-                    wattr.key = OTManager.instance.GetOT(name3);
+                    keyName = keyName.Insert(0, "p_");
+                    wattr.key = OTManager.instance.GetOT(keyName);
                     wattr.value = CompareOneValue(p, comparePropertylist, p.name);
 
 

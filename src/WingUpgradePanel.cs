@@ -558,8 +558,8 @@ public class WingUpgradePanel : Panel
             txtEXP.text = (tempWingdata.Info.cur_lv * 5).ToString() + "/" + (tempWingdata.Cfg.starLv * 5).ToString();
             if (data.Property != null && data.PreviewProperty != null)
             {
-                string test = data.Property.total.ToString() + "[b] → [/b]" + data.PreviewProperty.total.ToString();
-                txtPower.text = OTManager.instance.GetOT("p_power", test);
+                string powerText = data.Property.total.ToString() + "[b] → [/b]" + data.PreviewProperty.total.ToString();
+                txtPower.text = OTManager.instance.GetOT("p_power", powerText);
 
                 // The comparison runs from DefaultProperty to PreviewProperty, even though the
                 // check above tests Property; Contains also drops any value with "0-0" anywhere in
