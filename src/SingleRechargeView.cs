@@ -139,14 +139,11 @@ public class SingleRechargeView : UIViewBase
                 int is1id = rewardcount - sp1.id;
                 int is2id = rewardcount - sp2.id;
 
-                int result1 = is1id;
-                int result2 = is2id;
-
-                if (result1 > result2)
+                if (is1id > is2id)
                 {
                     return -1;
                 }
-                else if (result1 < result2)
+                else if (is1id < is2id)
                 {
                     return 1;
                 }
