@@ -226,12 +226,12 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
                 else
                 {
                     {
-                        string tempstr = "[ff0000]Ping:1000[-]";
-                        string tempstr2 = "ZJM_AN_77";
+                        string pingText = "[ff0000]Ping:1000[-]";
+                        string pingSprite = "ZJM_AN_77";
                         // Setting the flag to true means the next good heartbeat sees a change and
                         // raises the event again.
                         lastpingstatus = true;
-                        EventManager.instance.DispatchEvent(instance,"PING_STATUS_CHANGE",tempstr,tempstr2);
+                        EventManager.instance.DispatchEvent(instance,"PING_STATUS_CHANGE",pingText,pingSprite);
                     }
 
                 }
