@@ -58,11 +58,11 @@ public class BuySTAView : UIViewBase
     /// </summary>
     private int GetUseGoodID()
     {
-        if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(201027) > 0)
+        if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(((long)201027)) > 0)
         {
             return 201027;
         }
-        if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(201024) > 0)
+        if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(((long)201024)) > 0)
         {
             return 201024;
         }
@@ -72,7 +72,7 @@ public class BuySTAView : UIViewBase
     private void ShowGoodsInfo(int itemID)
     {
         this.nTb.SetButtonLabel("使  用", true);
-        List<InvGameItem> list = ManagerTemplate<ItemManager>.instance.SpecifyItem(itemID);
+        List<InvGameItem> list = ManagerTemplate<ItemManager>.instance.SpecifyItem(((long)itemID));
         // Assumes SpecifyItem returns at least one entry, because GetUseGoodID has just found a
         // count above 0.
         InvGameItem invGameItem = list[0];
@@ -97,7 +97,7 @@ public class BuySTAView : UIViewBase
         }
         else
         {
-            this.sb = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
+            this.sb = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[(int)ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
         }
         this.txtGoldDesc.text = "主线副本可以获得大量的经验和特殊材料，快快花费" + this.sb.price.val + "元宝兑换" + this.sb.point + "体力吧！";
         this.txtGoldTitle.text = "是否使用" + this.sb.price.val.ToString() + "元宝兑换体力?";
@@ -162,7 +162,7 @@ public class BuySTAView : UIViewBase
 
     public void UseSta()
     {
-        List<InvGameItem> list = ManagerTemplate<ItemManager>.instance.SpecifyItem(this.GetUseGoodID());
+        List<InvGameItem> list = ManagerTemplate<ItemManager>.instance.SpecifyItem(((long)this.GetUseGoodID()));
         InvGameItem invGameItem = list[0];
         if (invGameItem != null)
         {

@@ -899,7 +899,7 @@ public class DungeonsView : Panel
             }
             else
             {
-                nInData = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
+                nInData = ManagerTemplate<DungeonManager>.instance.nBuyStaDataTbl.data[(int)ManagerTemplate<DungeonManager>.instance.nBuyStaResp.times];
             }
             if (PlayerManager.me.gold < nInData.price.val)
             {
