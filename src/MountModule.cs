@@ -259,7 +259,7 @@ public class MountTrainMediator : Mediator
     /// Params signature matches the EventManager callback; the arguments are ignored and only
     /// materials are refreshed.
     /// </summary>
-    void UpdateTrainMaterail(params object[] args)
+    void UpdateTrainMaterial(params object[] args)
     {
         if (MountPanel != null)
         {
@@ -272,14 +272,14 @@ public class MountTrainMediator : Mediator
     /// </summary>
     public override void OnRegister()
     {
-        EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdateTrainMaterail);
-        EventManager.instance.AddEventListener(EventManager.instance, "BACKPACK_UPDATE", UpdateTrainMaterail);
+        EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdateTrainMaterial);
+        EventManager.instance.AddEventListener(EventManager.instance, "BACKPACK_UPDATE", UpdateTrainMaterial);
     }
 
     public override void OnRemove()
     {
-        EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdateTrainMaterail);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", UpdateTrainMaterail);
+        EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdateTrainMaterial);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", UpdateTrainMaterial);
     }
 
     Panel MountPanel
