@@ -12,7 +12,7 @@ public class PetTargetSeeker : MonoBehaviour
     private PlayerVO playerData;
 
     private bool IsGuide;
-    private bool IsDestoryed;
+    private bool IsDestroyed;
     private NavigationAgentComponent navAgent;
     private PlayerAnimationContoller playerAniControl;
 
@@ -37,7 +37,7 @@ public class PetTargetSeeker : MonoBehaviour
         manager = base.gameObject.GetComponent<MyPetManager>();
 
         IsGuide = false;
-        IsDestoryed = false;
+        IsDestroyed = false;
         // Polls every 0.1 s instead of every frame.
         InvokeRepeating("UpdateSeeker", .1f, .1f);
     }
@@ -61,26 +61,26 @@ public class PetTargetSeeker : MonoBehaviour
         selectedTarget = manager.selectedTarget;
         selectedTargetVO = manager.selectedTargetVO;
         // Set after the skill is cast; the component removes itself on the next tick.
-        if (IsDestoryed)
+        if (IsDestroyed)
         {
-            DestorySeeker(true);
+            DestroySeeker(true);
             return;
         }
 
         if (selectedTarget == null)
         {
-            DestorySeeker(false);
+            DestroySeeker(false);
             return;
         }
 
         if (!selectedTarget.activeInHierarchy)
         {
-            DestorySeeker(false);
+            DestroySeeker(false);
             return;
         }
         if (selectedTargetVO.curHP == 0)
         {
-            DestorySeeker(false);
+            DestroySeeker(false);
             return;
         }
 
@@ -98,7 +98,7 @@ public class PetTargetSeeker : MonoBehaviour
                 return;
             }
             manager.useSkill(playerData.playerID, selectedTargetVO.playerID, selectedTargetVO.type, 160001);
-            IsDestoryed = true;
+            IsDestroyed = true;
         }
         else
         {
@@ -117,7 +117,7 @@ public class PetTargetSeeker : MonoBehaviour
         }
     }
 
-    private void DestorySeeker(bool isNormal = true)
+    private void DestroySeeker(bool isNormal = true)
     {
         if (navAgent != null)
         {
@@ -129,6 +129,6 @@ public class PetTargetSeeker : MonoBehaviour
 
     public void Destroy()
     {
-        DestorySeeker(false);
+        DestroySeeker(false);
     }
 }
