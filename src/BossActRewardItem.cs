@@ -111,7 +111,7 @@ public class BossActRewardItem : MonoBehaviour
             nGetRewardBt.gameObject.SetActive(true);
         }
         // Progress is shown as progress/max; for example, 3 of 10 sets the slider to 0.3.
-        nSlider.value = _respinfo.progress / _respinfo.max;
+        nSlider.value = (float)_respinfo.progress / _respinfo.max;
         nProcesstxt.text = strColor + "( " + _respinfo.progress.ToString() + "/" + _respinfo.max.ToString() + " )[-]";
         
     }

@@ -116,7 +116,7 @@ public class MountActRewardItem : MonoBehaviour
         }
 
         // max of 0 gives NaN or Infinity here, because this is float division.
-        nSlider.value = _respinfo.progress / _respinfo.max;
+        nSlider.value = (float)_respinfo.progress / (float)_respinfo.max;
         nProcesstxt.text = tempstr + "( " + _respinfo.progress.ToString() + "/" + _respinfo.max.ToString() + " )[-]";
 
 
