@@ -13,7 +13,7 @@ public class StoneBt : MonoBehaviour {
     /// Cleared by SetInfo when the gem's subtype does not fit the selected socket; ClickBt forwards
     /// it so the panel drops the selection.
     /// </summary>
-    private bool mIsHaveEndble = true;
+    private bool mIsUsable = true;
 
 
 
@@ -133,7 +133,7 @@ public class StoneBt : MonoBehaviour {
             // The selection sprite moves first and the panel is told before the locked check, so a
             // locked socket still becomes the current one.
             nBackSpr.gameObject.transform.localPosition = this.gameObject.transform.localPosition;
-            mParent.ClickBt(this,go!=null,mIsHaveEndble);
+            mParent.ClickBt(this,go!=null,mIsUsable);
         }
         if (mGCI != null)
         {
@@ -164,7 +164,7 @@ public class StoneBt : MonoBehaviour {
             {
                 // A backpack cell with no item, or one whose gem does not fit, cannot stay
                 // highlighted.
-                if (mInvGameItem==null||(!mIsHaveEndble))
+                if (mInvGameItem==null||(!mIsUsable))
                 {
                     SetRemovePos();
                 }
@@ -172,12 +172,12 @@ public class StoneBt : MonoBehaviour {
         }
     }
     /// <summary>
-    /// isEndble means "not usable here": the cell is grayed and its clicks carry mIsHaveEndble =
+    /// isDisabled means "not usable here": the cell is grayed and its clicks carry mIsUsable =
     /// false.
     /// </summary>
-    public void SetInfo(long id,InvGameItem igi=null,bool isTips=false,bool isEndble=false)
+    public void SetInfo(long id,InvGameItem igi=null,bool isTips=false,bool isDisabled=false)
     {
-        mIsHaveEndble = !isEndble;
+        mIsUsable = !isDisabled;
         var grayit=gameObject.GetComponent<GrayItem>();
         mInvGameItem = igi;
         CreateItem();
@@ -197,7 +197,7 @@ public class StoneBt : MonoBehaviour {
         }
         // playGray(false) is what grays the cell; the equiMent10 marker is hidden for unusable
         // gems.
-        if (isEndble)
+        if (isDisabled)
         {
             grayit.playGray(false);
             mItemSlot.equiMent10.SetActive(false);

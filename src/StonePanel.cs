@@ -192,17 +192,17 @@ public class StonePanel : UIViewBase {
         {
             if (i>= mCurYe*10&&i<(mCurYe+1)*10)
             {
-                bool isEndble = true;
+                bool isDisabled = true;
                 for (int j = 0; j < mCurClickStoneBt.mGCMC.gemstoneType.Count; j++)
                 {
                     if (nl[i].itemcfg.subtype == mCurClickStoneBt.mGCMC.gemstoneType[j].type)
                     {
-                        isEndble = false;
+                        isDisabled = false;
                     }
                 }
                 // k counts only cells on the current page, so at most ten are filled;
                 // mBackStoneList must hold ten.
-                mBackStoneList[k++].SetInfo(0, nl[i], false, isEndble);
+                mBackStoneList[k++].SetInfo(0, nl[i], false, isDisabled);
             }
         }
     }
@@ -210,7 +210,7 @@ public class StonePanel : UIViewBase {
     /// Handles clicks from both socket cells (mGCI set) and backpack cells (mGCI null) and rebuilds
     /// button text, cost and tips.
     /// </summary>
-    public void ClickBt(StoneBt sb,bool isShowTips,bool isEndble=true)
+    public void ClickBt(StoneBt sb,bool isShowTips,bool isUsable=true)
     {
         List<long> nli = new List<long>();
         // Choosing a socket redraws the gem page and clears any backpack choice.
@@ -275,7 +275,7 @@ public class StonePanel : UIViewBase {
             mCurBackBt = sb;
             nInvGameItem = sb.mInvGameItem;
             // An unusable gem can be clicked but is never kept as the pending gem.
-            if (!isEndble)
+            if (!isUsable)
             {
                 nInvGameItem = null;
             }
