@@ -296,7 +296,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
                 type = 1;
             }
         }
-        RedPointManager.instance.updateFuncUnitNode(FunctionUnitCfg.FUNCTION_TYPE.TYPE_BOSSACTIVITY,
+        RedPointManager.instance.updateFuncUnitNode((int)FunctionUnitCfg.FUNCTION_TYPE.TYPE_BOSSACTIVITY,
                                                     type);
     }
 

@@ -167,7 +167,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     /// </summary>
     void LoadScene(params object[] args)
     {
-        if (MapSceneManager.instance.getCurMapInfo().sceneType == SceneType.cross_server_battle)
+        if (MapSceneManager.instance.getCurMapInfo().sceneType == (int)SceneType.cross_server_battle)
         {
             UIManager.instance.ShowUIPanel("UI/Prefab/Dungeons/CrossBattleScene");
         }
@@ -239,7 +239,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         // The carry limit applies only on cross-server battle maps. The config row is chosen by
         // the battle type in the last scene-state response, so that response and my-info must
         // already have arrived. Example: mineCarryLimit 5 with stone 5 refuses the click.
-        if (MapSceneManager.instance.getMapInfo(MapSceneManager.curMapID).sceneType == SceneType.cross_server_battle)
+        if (MapSceneManager.instance.getMapInfo(MapSceneManager.curMapID).sceneType == (int)SceneType.cross_server_battle)
         {
             CrossServiceBattleConfig csb = GetCfgByID(ManagerTemplate<CrossServiceBattleManager>.instance.nCrossSceneStateResp.type);
             if (csb.mineCarryLimit <= nCrossMyInfoResp.stone)
@@ -255,7 +255,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         // Set before the request goes out, so it always names the most recently clicked stone.
         mCurStoneNpc = sn;
         ProtocolManager.instance.SendMessage(12901, mcr);
-        if (MapSceneManager.instance.getMapInfo(MapSceneManager.curMapID).sceneType == SceneType.elite_scene && ManagerTemplate<DungeonManager>.instance.timesResp.max_times - ManagerTemplate<DungeonManager>.instance.timesResp.times <= 0)
+        if (MapSceneManager.instance.getMapInfo(MapSceneManager.curMapID).sceneType == (int)SceneType.elite_scene && ManagerTemplate<DungeonManager>.instance.timesResp.max_times - ManagerTemplate<DungeonManager>.instance.timesResp.times <= 0)
         {
             TipsManager.ShowTip("今日采集次数已达上限");
             return;

@@ -559,31 +559,31 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         mLastChongLouData = string.Empty;
         isShow30 = true;
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonProgressResp, GetDungeonProgress); 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonEnterResp, DungeonEnterResp);
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonLeaveResp, DungeonLeaveResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress); 
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13086, ReceiveBuyStaResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13089, ReceiveMyPracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13088, ReceiveMyPracticePlayerDetailoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13087, ReceivePracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13090, ReceivePracticeFightOver);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
 
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12602, ReceiveBossExCount);
@@ -591,44 +591,44 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12605, ReceiveBossStateEx);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
         //邂逅
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //组队
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PlayerTeam2TimesResp, TeamTimece);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonTeamBossStateResp, TeamStateResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonTeamBossOverResp, TeamBossOver);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.WorldBossRankResp, WorldBossRankState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.MainLineFirstPassResp, MainLineFirstPass);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12903, WorldBossRewardResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.DungeonRewardResp, DungeonRewareResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
         
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.GoldenMineTimesResp, GoldenMineTimes);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.GoldenMineStateResp, GoldenMineState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.GoldenMineEnterResp, EnterGoldMineCallBack);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineStateResp, GoldenMineState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineEnterResp, EnterGoldMineCallBack);
 
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PkSceneEnterResp, EnterKingOfPkCallBack);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PkSceneRewardResp, PkSceneReward);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneEnterResp, EnterKingOfPkCallBack);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneRewardResp, PkSceneReward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
 
     }
 
@@ -658,70 +658,70 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         // Must run after _dungeonMainLineAwardTBL is assigned just above; every chapter lookup
         // reads the list it copies.
         InitChapterAware();
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonProgressResp, GetDungeonProgress);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonEnterResp, DungeonEnterResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonLeaveResp, DungeonLeaveResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
         PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
        
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13086, ReceiveBuyStaResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13089, ReceiveMyPracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13088, ReceiveMyPracticePlayerDetailoResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13087, ReceivePracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13090, ReceivePracticeFightOver);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12602, ReceiveBossExCount);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12604, ReceiveBossMapState);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12605, ReceiveBossStateEx);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
 
 
         //邂逅
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //世界Boss
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.WorldBossRankResp, WorldBossRankState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);
         //组队
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PlayerTeam2TimesResp, TeamTimece);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonTeamBossStateResp, TeamStateResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonTeamBossOverResp, TeamBossOver);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.MainLineFirstPassResp, MainLineFirstPass);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
 		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12903, WorldBossRewardResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.DungeonRewardResp, DungeonRewareResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.GoldenMineTimesResp, GoldenMineTimes);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.GoldenMineStateResp, GoldenMineState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.GoldenMineStateResp, GoldenMineState);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PkSceneRewardResp, PkSceneReward);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkSceneRewardResp, PkSceneReward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
     }
 
 	public WorldBossDamaRewardResp GetSJBSRewardResp

@@ -388,7 +388,7 @@ public class MallManager : ManagerTemplate<MallManager>
             TipsManager.ShowTip("购买成功");
         }
         //根据商品ID判断数量
-        MallShoplistResp data = MallManager.instance.GetData(resp.type);
+        MallShoplistResp data = MallManager.instance.GetData((int)resp.type);
         // The matching entry is replaced with the server's shopinfo whatever the result code, and
         // then the purchase dialog is closed.
         for (int i = 0; i < data.list.Length; i++)
@@ -400,7 +400,7 @@ public class MallManager : ManagerTemplate<MallManager>
                 break;
             }
         }
-        Facade.Instance.SendNotification("mall_update_panel", resp.type);
+        Facade.Instance.SendNotification("mall_update_panel", (int)resp.type);
         Facade.Instance.SendNotification("mall_show_dialog", MallDialog.Close());
     }
 
@@ -482,7 +482,7 @@ public class MallManager : ManagerTemplate<MallManager>
         // A fresh list clears the dirty flag for its type.
         UpdateDirty(pageIndex, false);
 
-        Facade.Instance.SendNotification("mall_update_panel", resp.type);
+        Facade.Instance.SendNotification("mall_update_panel", (int)resp.type);
     }
 
     public bool IsDirty(int index)
@@ -497,7 +497,7 @@ public class MallManager : ManagerTemplate<MallManager>
     public MallShopInfo GetMallShopInfo(int goods_id)
     {
         // Searches only the arena mall list and returns the first match, or null.
-        MallShoplistResp arenaData = GetData(MallType.WZ_SHOP_ARENA);
+        MallShoplistResp arenaData = GetData((int)MallType.WZ_SHOP_ARENA);
         if (arenaData == null)
         {
             return null;

@@ -859,8 +859,8 @@ public class MountManager : ManagerTemplate<MountManager>
             int costBindGold = 0;
             if (request.today_practice_times < cfg.bindGoldPerTime.Count)
             {
-                costGold = cfg.bindGoldPerTime[request.today_practice_times];
-                costBindGold = cfg.goldPerTime[request.today_practice_times];
+                costGold = cfg.bindGoldPerTime[(int)request.today_practice_times];
+                costBindGold = cfg.goldPerTime[(int)request.today_practice_times];
             }
             else
             {

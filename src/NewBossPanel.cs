@@ -551,11 +551,11 @@ public class NewBossPanel:MonoBehaviour
 		
         if (ManagerTemplate<MallManager>.instance.UpdateShineFor_SomeShop((int)ShopData.ShopType.HuanMoShenQi) && isFirst)
         {
-            nShopBt.hint.status = HintStatus.LINGER;
+            nShopBt.hint.status = (int)HintStatus.LINGER;
         }
         else
         {
-            nShopBt.hint.status = HintStatus.DISABLE;
+            nShopBt.hint.status = (int)HintStatus.DISABLE;
         }
     }
 

@@ -220,7 +220,7 @@ public class NewRideProperty : MonoBehaviour
     {
         this.info = rep;
         Config.Mountcfg mcfg = ManagerTemplate<MountManager>.instance.GetMountCfg(rep.cfg_id);
-        this.TodayUpNum = rep.today_practice_times;
+        this.TodayUpNum = (int)rep.today_practice_times;
         int maxpracticeTimes = mcfg.practiceTimes;
         string vipnum = ManagerTemplate<VipManager>.instance.GetVipPrivilege(PlayerManager.me.vip, 27);
         if (vipnum != null)
@@ -228,7 +228,7 @@ public class NewRideProperty : MonoBehaviour
             // The VIP privilege adds extra practice times to the config's daily base.
             maxpracticeTimes += int.Parse(vipnum);
         }
-        int todayNumber = maxpracticeTimes - rep.today_practice_times;
+        int todayNumber = maxpracticeTimes - (int)rep.today_practice_times;
         ManagerTemplate<MountManager>.instance.MountUpTimes = todayNumber;
         string color = "[ff0000]";
         if (todayNumber > 0)

@@ -102,7 +102,7 @@ public class NpcPanel : Panel
 		taskInfos = ManagerTemplate<TaskManager>.instance.GetTaskInfoByNpc((int)MapSceneManager.curMapID, te.npcDocId);
 		for(int i = 0; i < taskInfos.Count; i++)
 		{
-			Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfos[i].tid);
+			Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfos[i].tid);
 			setBT(taskBaseEventID + i, taskDetail.name);
 		}
 		// With 2 quests this is base + 2, one past the last quest id, yet PushBT accepts it

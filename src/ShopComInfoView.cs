@@ -205,7 +205,7 @@ public class ShopComInfoView : MonoBehaviour
             // empty payPrice list throws here.
             if (respinfo.refresh_times < shopcfg.payPrice.Count)
             {
-                refreshTimes = shopcfg.payPrice[respinfo.refresh_times];
+                refreshTimes = shopcfg.payPrice[(int)respinfo.refresh_times];
             }
             else
             {

@@ -220,7 +220,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail(taskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail((int)taskInfo.tid);
 		int taskTargettype = taskDetail.target[0].type;
 
 		// Dungeon-goal types (5, 16, 17, 18 match the dungeon id; 19 matches the layer) restore
@@ -367,7 +367,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		}
 		else if (taskInfo.status == 1)
 		{
-			Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
+			Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 			int taskTargettype = taskDetail.target[0].type;
 			switch (taskTargettype)
 			{
@@ -449,7 +449,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		ActiveTaskID = taskID;
 
 		NetProtocol.TaskInfo curTaskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(curTaskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)curTaskInfo.tid);
 		int mapID;
 
 		Config.TaskTarget taskTarget = taskDetail.target[0];
@@ -521,7 +521,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 			{
 				// When transfer is supported and the goal lies on another map, the transfer dialog
 				// takes over and normal guidance stops.
-				if (GetTaskDetail(curTaskInfo.tid).isSuppTransfer == 1)
+				if (GetTaskDetail((int)curTaskInfo.tid).isSuppTransfer == 1)
 				{
 					facade.SendNotification("SHOW_TASK_DIALOG_TRANSFER", curTaskInfo);
 
@@ -690,7 +690,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		long taskID = (long)args[0];
 		ManagerTemplate<TaskManager>.instance.ActiveTaskID = taskID;
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 
         if (taskDetail.deliveryWay == "npc")
         {
@@ -719,7 +719,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		long taskID = (long)args[0];
 		ManagerTemplate<TaskManager>.instance.ActiveTaskID = taskID;
 		NetProtocol.TaskInfo taskInfo = ManagerTemplate<TaskManager>.instance.getTaskInfo(taskID);
-		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
+		Config.Taskcfg taskDetail = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 		if (taskDetail.accessWay != "npc")
 		{
 			return;
@@ -1033,7 +1033,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return null;
 		}
-		return ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
+		return ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 	}
 	//获取某个任务的信息
 	public Config.Taskcfg GetTaskDetail(int taskID)
@@ -1054,7 +1054,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return monsterData;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail(taskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail((int)taskInfo.tid);
 		int targetType = taskDetail.target[0].type;
 		// Type 3 looks up a scene monster, and types 1 and 4 look up the monster that drops the
 		// item. Other types return null.
@@ -1102,7 +1102,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		{
 			return false;
 		}
-		Config.Taskcfg taskDetail = GetTaskDetail(ActiveTaskInfo.tid);
+		Config.Taskcfg taskDetail = GetTaskDetail((int)ActiveTaskInfo.tid);
 		int taskTargettype = taskDetail.target[0].type; //自动战斗类型
 		if (taskTargettype == 3 ||
 			taskTargettype == 4 ||
@@ -1138,7 +1138,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 	{
 		return this.TaskList.FindAll((NetProtocol.TaskInfo e) =>
 		{
-			Config.Taskcfg taskDetail = GetTaskDetail(e.tid);
+			Config.Taskcfg taskDetail = GetTaskDetail((int)e.tid);
 			switch (e.status)
 			{
 			case 0:

@@ -202,7 +202,7 @@ public class TaskMediator : Mediator
             return;
         }
 
-        Config.Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail(taskInfo.tid);
+        Config.Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)taskInfo.tid);
 
         // Only the first target decides the dialog; it assumes the config has at least one target.
         Config.TaskTarget taskTargets = taskCfg.target[0];

@@ -388,14 +388,14 @@ public class TaskShortcutInfo : MonoBehaviour
         // text or to the empty string.
         if (ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().status == 1)
         {
-            Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail(ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().tid);
+            Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().tid);
             TaskTarget taskTarget = taskCfg.target[0];
 
             txtDetailRollTaskInfo.text = ManagerTemplate<TaskManager>.instance.GetTaskTargetInfo(taskTarget, ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo());
 
         }
 
-        Taskcfg taskCfgInfo = ManagerTemplate<TaskManager>.instance.GetTaskDetail(ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().tid);
+        Taskcfg taskCfgInfo = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().tid);
         txtRollTaskInfo.text = taskCfgInfo.name;
         if (ManagerTemplate<TaskManager>.instance.getBangHuiTaskInfo().status == 2)
         {
@@ -545,7 +545,7 @@ public class TaskShortcutInfo : MonoBehaviour
 
         lastTaskInfo = mainInfoTask;
 
-        Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail(mainInfoTask.tid);
+        Taskcfg taskCfg = ManagerTemplate<TaskManager>.instance.GetTaskDetail((int)mainInfoTask.tid);
         TaskTarget taskTarget = taskCfg.target[0];
 
         var isCanSkip = true;
