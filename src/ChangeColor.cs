@@ -23,19 +23,19 @@ public class ChangeColor : MonoBehaviour {
 
     class LableData
     {
-        public UILabel mLable;
+        public UILabel mLabel;
 
         public Color mColor;
 
-        public LableData(UILabel lable)
+        public LableData(UILabel label)
         {
-            mLable = lable;
-            mColor = mLable.color;
+            mLabel = label;
+            mColor = mLabel.color;
         }
     }
     List<SpriteData> mSpriteList;
 
-    List<LableData> mLableList;
+    List<LableData> mLabelList;
 
     public void Gray()
     {
@@ -51,13 +51,13 @@ public class ChangeColor : MonoBehaviour {
             }
         }
 
-        if(mLableList == null)
+        if(mLabelList == null)
         {
-            UILabel[] Lables = GetComponentsInChildren<UILabel>();
-            mLableList = new List<LableData>();
-            foreach (UILabel lable in Lables)
+            UILabel[] Labels = GetComponentsInChildren<UILabel>();
+            mLabelList = new List<LableData>();
+            foreach (UILabel label in Labels)
             {
-                mLableList.Add(new LableData(lable));
+                mLabelList.Add(new LableData(label));
             }
         }
 
@@ -67,9 +67,9 @@ public class ChangeColor : MonoBehaviour {
             sprite.mSprite.color = new Color(0xa9 / 255.0f, 0xa9 / 255.0f, 0xa9 / 255.0f);
         }
 
-        foreach(LableData lable in mLableList)
+        foreach(LableData label in mLabelList)
         {
-            lable.mLable.color = new Color(0xa9 / 255.0f, 0xa9 / 255.0f, 0xa9 / 255.0f);
+            label.mLabel.color = new Color(0xa9 / 255.0f, 0xa9 / 255.0f, 0xa9 / 255.0f);
         }
     }
 
@@ -84,11 +84,11 @@ public class ChangeColor : MonoBehaviour {
             }
         }
 
-        if (mLableList != null)
+        if (mLabelList != null)
         {
-            foreach(LableData lable in mLableList)
+            foreach(LableData label in mLabelList)
             {
-                lable.mLable.color = lable.mColor;
+                label.mLabel.color = label.mColor;
             }
         }
     }
