@@ -46,11 +46,11 @@ public class ActionButtonGroup : MonoBehaviour
         BindButtonFunc();
         spPotion.spriteName = string.Empty;
         cdEffectAutopick.OnAniFinished = OnAutoPickCDAniFinish;
-        spAniButton0.OnAniFinished = OnButton0AniFinsh;
+        spAniButton0.OnAniFinished = OnButton0AniFinish;
         mCurrentPotionCfgID = SettingManager.instance.uisettingData.PotionID;
         Pool.GetComponent<UIEventListener>(btnStepWalk).onClick = OnClickbtnStepWalk;
         Pool.GetComponent<UIEventListener>(btnAutoPick).onClick = OnClickbtnAutoPick;
-        Pool.GetComponent<UIEventListener>(btnFakeAutoPick).onClick = OnClickbtnFackAutoPick;
+        Pool.GetComponent<UIEventListener>(btnFakeAutoPick).onClick = OnClickbtnFakeAutoPick;
 
         Pool.GetComponent<UIEventListener>(btnHonor).onClick = OnClickbtnHonor;
         Pool.GetComponent<UIEventListener>(btnPotion).onClick = OnClickbtnPotion;
@@ -96,12 +96,12 @@ public class ActionButtonGroup : MonoBehaviour
         cdEffectAutopick.gameObject.SetActive(false);
     }
 
-    void OnButton0AniFinsh()
+    void OnButton0AniFinish()
     {
         spAniButton0.gameObject.SetActive(false);
     }
 
-    void OnClickbtnFackAutoPick(GameObject go)
+    void OnClickbtnFakeAutoPick(GameObject go)
     {
         ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Vip/VipPanel");
     }
