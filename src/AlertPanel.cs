@@ -28,7 +28,7 @@ public class AlertPanel : MonoBehaviour
     {
         // Assigning with = replaces any other click handler on these listeners.
         Pool.GetComponent<UIEventListener>(btnOK).onClick = OnClickOK;
-        Pool.GetComponent<UIEventListener>(btnCancle).onClick = OnClickCancle;
+        Pool.GetComponent<UIEventListener>(btnCancle).onClick = OnClickCancel;
         originalOKPos = btnOK.transform.localPosition;
     }
 
@@ -69,7 +69,7 @@ public class AlertPanel : MonoBehaviour
         Pool.Recycle(gameObject, false);
     }
 
-    void OnClickCancle(GameObject go)
+    void OnClickCancel(GameObject go)
     {
         if (OnClickedCancelCallBack != null)
         {
