@@ -20,8 +20,8 @@ public class ChatProxy : Proxy
     public override void OnRegister()
     {
         ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
-        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryRecived);
-        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundRecived);
+        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
+        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
         EventManager.instance.AddEventListener(EventManager.instance, "CHAT_TIPS", OnChatTips);
 
         // Loads the combined channel's history as soon as the proxy is registered.
@@ -31,8 +31,8 @@ public class ChatProxy : Proxy
     public override void OnRemove()
     {
         ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
-        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryRecived);
-        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundRecived);
+        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
+        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
         EventManager.instance.RemoveEventListener(EventManager.instance, "CHAT_TIPS", OnChatTips);
     }
 
@@ -115,7 +115,7 @@ public class ChatProxy : Proxy
 
     }
 
-    private void OnChatHistoryRecived(params object[] args)
+    private void OnChatHistoryReceived(params object[] args)
     {
         ChatRequestHistoryResp chatResp = args[1] as ChatRequestHistoryResp;
 
@@ -173,7 +173,7 @@ public class ChatProxy : Proxy
         list.Add(data);
     }
 
-    private void OnChatSoundRecived(params object[] args)
+    private void OnChatSoundReceived(params object[] args)
     {
         ChatRequestSoundResp chatResp = args[1] as ChatRequestSoundResp;
         EventManager.instance.DispatchEvent(EventManager.instance, ChatNotes.RECEIVE_SOUND_DATA, new object[] { chatResp });
