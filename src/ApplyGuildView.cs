@@ -116,7 +116,7 @@ public class ApplyGuildView : PrireLin.GUI.Panel
     void Awake()
     {
         applyDict = new Dictionary<long, UnityEngine.GameObject>();
-        Pool.GetComponent<UIEventListener>(this.BtnCreate).onClick = OnClickCreatGuild;
+        Pool.GetComponent<UIEventListener>(this.BtnCreate).onClick = OnClickCreateGuild;
 
         PageView.AddChangeCallback(new EventDelegate.Callback(OnPageChange));
     }
@@ -182,7 +182,7 @@ public class ApplyGuildView : PrireLin.GUI.Panel
         applyDict[resp.gid].GetComponent<ApplyEnterGuildItem>().SetApplied();
     }
 
-    void OnClickCreatGuild(UnityEngine.GameObject go)
+    void OnClickCreateGuild(UnityEngine.GameObject go)
     {
         // Opens a new create panel only when none exists or the last one is inactive, which
         // prevents stacking duplicates.
