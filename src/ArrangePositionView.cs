@@ -29,7 +29,7 @@ public class ArrangePositionView : MonoBehaviour {
         Pool.GetComponent<UIEventListener>(BtnQuit).onClick = OnClickQuit;
         Pool.GetComponent<UIEventListener>(BtnClose).onClick = OnClickClose;
         Pool.GetComponent<UIEventListener>(BtnLeader).onClick = OnClickLeader;
-        Pool.GetComponent<UIEventListener>(BtnViceLeader).onClick = OnClickVideLeader;
+        Pool.GetComponent<UIEventListener>(BtnViceLeader).onClick = OnClickViceLeader;
         Pool.GetComponent<UIEventListener>(BtnTeamLeader).onClick = OnClickTeamLeader;
         Pool.GetComponent<UIEventListener>(BtnCancel).onClick = OnClickCancel;
     }
@@ -39,7 +39,7 @@ public class ArrangePositionView : MonoBehaviour {
     /// </summary>
     private void OnClickCancel(GameObject go)
     {
-        if (!CheckModifled(0))
+        if (!CheckModified(0))
         {
             return;
         }
@@ -57,7 +57,7 @@ public class ArrangePositionView : MonoBehaviour {
     /// from the current one, a second vice leader is refused, and team leader is refused once
     /// goupLeaderCount exceeds 3.
     /// </summary>
-    private bool CheckModifled(int position)
+    private bool CheckModified(int position)
     {
         if(ManagerTemplate<GuildManager>.instance.memberInfo.position>=showedInfo.position)
         {
@@ -106,30 +106,30 @@ public class ArrangePositionView : MonoBehaviour {
 
     private void OnClickTeamLeader(GameObject go)
     {
-        if (!CheckModifled(3))
+        if (!CheckModified(3))
         {
             return;
         }
-        OnClickComfirm(MemberEditObj.editType.appointTeamLeader);
+        OnClickConfirm(MemberEditObj.editType.appointTeamLeader);
     }
 
-    private void OnClickVideLeader(GameObject go)
+    private void OnClickViceLeader(GameObject go)
     {
-        if (!CheckModifled(2))
+        if (!CheckModified(2))
         {
             return;
         }
-        OnClickComfirm(MemberEditObj.editType.appointViceLeader);
+        OnClickConfirm(MemberEditObj.editType.appointViceLeader);
     }
 
 
     private void OnClickLeader(GameObject go)
     {
-        if (!CheckModifled(1))
+        if (!CheckModified(1))
         {
             return;
         }
-        OnClickComfirm(MemberEditObj.editType.appointLeader);
+        OnClickConfirm(MemberEditObj.editType.appointLeader);
     }
 
     private void OnClickQuit(GameObject go)
@@ -156,7 +156,7 @@ public class ArrangePositionView : MonoBehaviour {
     /// <summary>
     /// Promotions go through MemberArrangeView for confirmation instead of being sent here.
     /// </summary>
-    private void OnClickComfirm( MemberEditObj.editType type)
+    private void OnClickConfirm( MemberEditObj.editType type)
     {
         Clone.SetActive(true);
         Clone.instance.GetComponent<MemberArrangeView>().SetData(showedInfo, type);
