@@ -52,7 +52,7 @@ public class ActivitySevenDaysPage : ActivityInfoPage
     protected override void InitInfoPage()
     {
 		Pool.GetComponent<UIEventListener>(btnJumpTimeSales).onClick = OnClickbtnJumpTimeSales;
-		Pool.GetComponent<UIEventListener>(btnActivityRank).onClick = OnClickbtnActivtyRank;
+		Pool.GetComponent<UIEventListener>(btnActivityRank).onClick = OnClickbtnActivityRank;
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class ActivitySevenDaysPage : ActivityInfoPage
 	{
 		ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Npc/CheaPanel",true,"1",0,null, 100);
 	}
-	private void OnClickbtnActivtyRank(GameObject go)
+	private void OnClickbtnActivityRank(GameObject go)
 	{
 		// curInfo holds the info from the last UpdateSevenDaysPage call.
 		int type = curInfo.type;
