@@ -150,9 +150,9 @@ public class ChestFlySoulAction : DelayTickOBJ
 		FlyItem.GetComponent<UISprite>().spriteName = "299999 (2)";
 		FlyItem.transform.localScale = new Vector3(1,1,0);
 		
-		Vector3 posiionScreen = Camera.main.WorldToScreenPoint( soulPosition );
-		posiionScreen.z = 0;
-		FlyItem.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(posiionScreen);
+		Vector3 positionScreen = Camera.main.WorldToScreenPoint( soulPosition );
+		positionScreen.z = 0;
+		FlyItem.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(positionScreen);
 		
 		FlyItem.GetComponent<TweenPosition>().from = FlyItem.transform.localPosition;	
 		FlyItem.GetComponent<TweenPosition>().to = ManagerTemplate<UIManager>.instance.MainMenuUI.mapChestInfoView.transform.localPosition;
