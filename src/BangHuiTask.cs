@@ -102,9 +102,9 @@ public class BangHuiTask : TaskViewChild
             exFinishTime = 20;
         }
         nSliderPro.value = exFinishTime / 20f;
-        int addValu = m_dtir.finish_times - mLastValue;
+        int addValue = m_dtir.finish_times - mLastValue;
 
-        float addLent = addValu / 20f;
+        float addLent = addValue / 20f;
 
         while ((addLent -= 0.05f) > 0)
         {
