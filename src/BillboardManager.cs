@@ -23,7 +23,7 @@ public class BillboardManager
 	}
 	public void Init()
 	{
-		ProtocolManager.instance.AddProtocolListent(45001, new PrireLin.Managers.EventListener(this._GetRandkPower));
+		ProtocolManager.instance.AddProtocolListent(45001, new PrireLin.Managers.EventListener(this._GetRankPower));
 	}
 	public void ShowPaiHan(int index)
 	{
@@ -33,7 +33,7 @@ public class BillboardManager
 			Facade.Instance.SendNotification("CHECKPLAYER_REQ_TARGET_DATA", this.nChongLouData.lists[index].id);
 		}
 	}
-	private void _GetRandkPower(params object[] args)
+	private void _GetRankPower(params object[] args)
 	{
 		this.nRandkPowerData = (args[1] as RankPowerResp);
 		// Every rank reply is stored in nRandkPowerData, but only page 1 of type 18 rebuilds the
