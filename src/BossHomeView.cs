@@ -73,14 +73,14 @@ public class BossHomeView : UIViewBase
             }
             nTime.text += (temp + _getTimeStr(starttime) + "-" + _getTimeStr(endtime) + "  [-]");
         }
-        int indext = 0;
+        int index = 0;
         // Slots are pooled across calls. All are hidden first, and only the ones filled below are
         // shown again.
         for (int i = 0; i < mTrasCommonItemSlotList.Count; i++)
         {
             mTrasCommonItemSlotList[i].gameObject.SetActive(false);
         }
-        // indext counts shown slots, not config rows. Skipped rows do not use up a position.
+        // index counts shown slots, not config rows. Skipped rows do not use up a position.
         for (int i = 0; i < bossHome.frontData.Count; i++)
         {
             FunExString fun = bossHome.frontData[i];
@@ -91,23 +91,23 @@ public class BossHomeView : UIViewBase
                 continue;
             }
             // 仅显示特定职业的装备
-            if ((goods.career == PlayerManager.me.career ||(goods.career == 0))&&indext < 5) 
+            if ((goods.career == PlayerManager.me.career ||(goods.career == 0))&&index < 5) 
             { 
             } 
             else{continue;}
             // A slot is created only when the pool is too small. Each one sits 107 units to the
             // right of the template, one step per index.
-            if (mTrasCommonItemSlotList.Count <= indext)
+            if (mTrasCommonItemSlotList.Count <= index)
             {
                 Vector3 mTrasPos = nTempTrasPos.transform.localPosition;
-                mTrasPos.x = mTrasPos.x + indext * 107;
+                mTrasPos.x = mTrasPos.x + index * 107;
                 var comm = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 comm.gameObject.transform.localPosition = mTrasPos;
                 mTrasCommonItemSlotList.Add(comm);
             }
-            mTrasCommonItemSlotList[indext].UpdateSlotWithNum(long.Parse(fun.valueStr), nTipPos.transform.localPosition + Vector3.left * 100,-1, mTrasCommonItemSlotList[indext].txtItemName);
-            mTrasCommonItemSlotList[indext].gameObject.SetActive(true);
-            indext++;
+            mTrasCommonItemSlotList[index].UpdateSlotWithNum(long.Parse(fun.valueStr), nTipPos.transform.localPosition + Vector3.left * 100,-1, mTrasCommonItemSlotList[index].txtItemName);
+            mTrasCommonItemSlotList[index].gameObject.SetActive(true);
+            index++;
         }
         if (PlayerManager.me.lv < 20)
         {
