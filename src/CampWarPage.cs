@@ -34,7 +34,7 @@ public class CampEnterWarPage : MonoBehaviour
     public bool _isBossHome;
     void Start()
     {
-        Pool.GetComponent<UIEventListener>(btnEnter).onClick = OnClickbbtnEnter;
+        Pool.GetComponent<UIEventListener>(btnEnter).onClick = OnClickbtnEnter;
     }
     void OnDisable()
     {
@@ -48,7 +48,7 @@ public class CampEnterWarPage : MonoBehaviour
     /// Only the first set flag acts, and it is cleared. With no flag set, the button sends the camp
     /// war join request.
     /// </summary>
-    void OnClickbbtnEnter(GameObject go)
+    void OnClickbtnEnter(GameObject go)
     {
 
         if (_isCrossServiceBattle)
