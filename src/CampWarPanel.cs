@@ -53,7 +53,7 @@ public class CampWarPanel : Panel
                 nLab.text = "跨服战已经开启，是否进入";
                 isWaitCSB = true;
                 enterWarPage._isCrossServiceBattle = true;
-                StartCoroutine(TimeDely());
+                StartCoroutine(TimeDelay());
             }
             else if (funType == "bosshome")
             {
@@ -74,7 +74,7 @@ public class CampWarPanel : Panel
 
 
     }
-    IEnumerator TimeDely() 
+    IEnumerator TimeDelay() 
     {
         // The label counts down from 18 to 0, one second apart, then the prompt closes by itself.
         int time = 19;
