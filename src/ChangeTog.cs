@@ -163,7 +163,7 @@ public class ChangeTog : MonoBehaviour {
             return ret;
         }
 
-        public void setType(int ty, bool isScal = true)
+        public void setType(int ty, bool isScale = true)
         {
 
             type = ty;
