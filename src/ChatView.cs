@@ -389,18 +389,18 @@ public class ChatView : Panel {
 
 
     /// <summary>
-    /// Takes the newest CreatCount entries, builds them newest first, then removes them from
-    /// msgList, so each call goes further back. Example: 25 entries with CreatCount 10 use entries
+    /// Takes the newest CreateCount entries, builds them newest first, then removes them from
+    /// msgList, so each call goes further back. Example: 25 entries with CreateCount 10 use entries
     /// 15 to 24 and leave 15.
     /// </summary>
-    void AddChatItemsToList(List<ChatData> msgList, int CreatCount) {
+    void AddChatItemsToList(List<ChatData> msgList, int CreateCount) {
         List<ChatData> curList = null;
-        if (msgList.Count > CreatCount) {
-            curList = msgList.GetRange(msgList.Count - CreatCount, CreatCount);
+        if (msgList.Count > CreateCount) {
+            curList = msgList.GetRange(msgList.Count - CreateCount, CreateCount);
         } else {
             curList = msgList;
         }
-        // When msgList is no larger than CreatCount, curList is the same list, so this reverses
+        // When msgList is no larger than CreateCount, curList is the same list, so this reverses
         // msgList itself before it is cleared.
         curList.Reverse();
         Dictionary<long, GameObject> tempViewDict = new System.Collections.Generic.Dictionary<long, GameObject>();
@@ -422,8 +422,8 @@ public class ChatView : Panel {
             tempViewDict[info.ChatID] = Msgitem;
         }
         ListParent.Reposition();
-        if (msgList.Count > CreatCount) {
-            msgList.RemoveRange(msgList.Count - CreatCount, CreatCount);
+        if (msgList.Count > CreateCount) {
+            msgList.RemoveRange(msgList.Count - CreateCount, CreateCount);
         } else {
             msgList.Clear();
         }
@@ -503,8 +503,8 @@ public class ChatView : Panel {
     GameObject AddMsgItem(ChatData msgData, byte type) {
         // Messages from the "system" talker are shown as type 5 (System). This overwrites
         // chat_type in the shared data.
-        byte showPannel = msgData.ChatInfo.talk_player_name == "system" ? (byte)5 : type;
-        msgData.ChatInfo.chat_type = showPannel;
+        byte showPanel = msgData.ChatInfo.talk_player_name == "system" ? (byte)5 : type;
+        msgData.ChatInfo.chat_type = showPanel;
         GameObject msgItem = AddItem(msgData);
 
         return msgItem;
