@@ -40,10 +40,10 @@ public class BaseMsgItem : MonoBehaviour
 
     protected void CreateHeader(string channelStr = null, string headerColor = "")
     {
-        string channeString = channelStr != null ? channelStr : GetChannelString();
-        if (!string.IsNullOrEmpty(channeString))
+        string channelString = channelStr != null ? channelStr : GetChannelString();
+        if (!string.IsNullOrEmpty(channelString))
         {
-            CreateTxtLabel(channeString, TableHeader.transform, headerColor!=string.Empty?headerColor:ChatView.GetMsgColor(mChatInfo.chat_type), ++childIndex, false);
+            CreateTxtLabel(channelString, TableHeader.transform, headerColor!=string.Empty?headerColor:ChatView.GetMsgColor(mChatInfo.chat_type), ++childIndex, false);
         }
         // Public channels show card badge, VIP badge, name and sex icon; the name "system" is
         // shown as a system tip and gets no sex icon.
@@ -56,7 +56,7 @@ public class BaseMsgItem : MonoBehaviour
             }
             if (mChatInfo.vip > 0)
             {
-                CreatVipIcon(mChatInfo.vip, TableHeader.transform, ++childIndex);
+                CreateVipIcon(mChatInfo.vip, TableHeader.transform, ++childIndex);
             }
 
             bool isSys  = mChatInfo.talk_player_name == "system";
@@ -76,7 +76,7 @@ public class BaseMsgItem : MonoBehaviour
                 }
                 if (mChatInfo.to_vip > 0)
                 {
-                    CreatVipIcon(mChatInfo.to_vip, TableHeader.transform, ++childIndex);
+                    CreateVipIcon(mChatInfo.to_vip, TableHeader.transform, ++childIndex);
                 }
                 CreateTxtLabel(mChatInfo.to_player_name, TableHeader.transform, HeaderColor, ++childIndex, false);
                 CreateTxtLabel("说", TableHeader.transform, ChatView.GetMsgColor(mChatInfo.chat_type), ++childIndex, false);
@@ -89,7 +89,7 @@ public class BaseMsgItem : MonoBehaviour
                 }
                 if (mChatInfo.vip > 0)
                 {
-                    CreatVipIcon(mChatInfo.vip, TableHeader.transform, ++childIndex);
+                    CreateVipIcon(mChatInfo.vip, TableHeader.transform, ++childIndex);
                 }
                 CreateTxtLabel(mChatInfo.talk_player_name, TableHeader.transform, HeaderColor, ++childIndex, false);
                 CreateSexIcon(mChatInfo.talk_player_sex, TableHeader.transform, ++childIndex);
@@ -222,7 +222,7 @@ public class BaseMsgItem : MonoBehaviour
         return go;
     }
 
-    private void CreatVipIcon(byte vip, Transform parent, int childIndex)
+    private void CreateVipIcon(byte vip, Transform parent, int childIndex)
     {
         GameObject go = Pool.Get("VIP,", "UI/Prefab/Chat/VIP", parent);
         go.GetComponent<VipIconView>().setVipLV(vip);
