@@ -87,8 +87,8 @@ public class ChatShotcutView : MonoBehaviour
         txtLabel = GetLabel();
         ResetLabel(txtLabel);
         txtLabel.AddMsg(data.ChatInfo);
-        MicroSpeaker[] soudBtns =  txtLabel.GetComponentsInChildren<MicroSpeaker>();
-        foreach (MicroSpeaker msc in soudBtns)
+        MicroSpeaker[] soundBtns =  txtLabel.GetComponentsInChildren<MicroSpeaker>();
+        foreach (MicroSpeaker msc in soundBtns)
         {
             if (msc != null)
             { 
@@ -96,10 +96,10 @@ public class ChatShotcutView : MonoBehaviour
             }
         }
         // Sizes are corrected one frame later, after the new parts have been laid out.
-        StartCoroutine(ResetSize(txtLabel, soudBtns.Length));
+        StartCoroutine(ResetSize(txtLabel, soundBtns.Length));
     }
 
-    private IEnumerator ResetSize(ShotcutMsgItem txtLabel, int soudBtnsLen)
+    private IEnumerator ResetSize(ShotcutMsgItem txtLabel, int soundBtnsLen)
     {
         yield return 0;
 
@@ -110,7 +110,7 @@ public class ChatShotcutView : MonoBehaviour
             if (label != null)
             {
                 // Each voice bubble allows 200 more units of width: 750 with none, 950 with one.
-                int limitWidth = 750 + soudBtnsLen * 200;
+                int limitWidth = 750 + soundBtnsLen * 200;
 
                 Vector3 newPos = label.transform.localPosition;
 
@@ -157,8 +157,8 @@ public class ChatShotcutView : MonoBehaviour
             }
         }
 
-        MicroSpeaker[] soudBtns =  txtLabel.GetComponentsInChildren<MicroSpeaker>();
-        foreach (MicroSpeaker msc in soudBtns)
+        MicroSpeaker[] soundBtns =  txtLabel.GetComponentsInChildren<MicroSpeaker>();
+        foreach (MicroSpeaker msc in soundBtns)
         {
             if (msc != null)
             {
