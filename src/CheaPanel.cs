@@ -28,7 +28,7 @@ public class CheaPanel : Panel
 	protected override void _FirstInit ()
 	{
 		// Protocol 46000 carries the shop list and 46002 a purchase result.
-		ProtocolManager.instance.AddProtocolListent(46000,MailShopLise);
+		ProtocolManager.instance.AddProtocolListent(46000,MailShopList);
 		ProtocolManager.instance.AddProtocolListent(46002,MailChangeRes);
 	}
 
@@ -55,7 +55,7 @@ public class CheaPanel : Panel
 		tempCheaOb.SetActive(false);
 	}
 
-	void MailShopLise(params object[] args)
+	void MailShopList(params object[] args)
 	{
 		MallShoplistResp mallBack =  args[1] as MallShoplistResp;
 
