@@ -85,7 +85,7 @@ public class CommonItemSlot : UIViewBase
 	/// Fraction of the cooldown still left, from 0 to 1. ItemisCD sets it and UpdateCDValue reads
 	/// it.
 	/// </summary>
-	private float mPrecet;
+	private float mPercent;
 
 	/// <summary>
 	/// Null whenever no CommonItem is bound, even if mitem was set by one of the id-based
@@ -627,7 +627,7 @@ public class CommonItemSlot : UIViewBase
 		this.spItemColor.MakePixelPerfect();
 	}
 
-	private void UpateSlotColorNew(InvGameItem item)
+	private void UpdateSlotColorNew(InvGameItem item)
 	{
 		if (item != null)
 		{
@@ -678,14 +678,14 @@ public class CommonItemSlot : UIViewBase
 
 	/// <summary>
 	/// time is in seconds and the config cd is in milliseconds. For example, 5 s left of a 10000 ms
-	/// cd gives mPrecet 0.5, so the overlay starts half full. It needs both a bound item and
+	/// cd gives mPercent 0.5, so the overlay starts half full. It needs both a bound item and
 	/// spItemCd.
 	/// </summary>
 	public void ItemisCD(float time)
 	{
 		base.CancelInvoke("UpdateCDValue");
-		this.mPrecet = time * 1000f / this.mitem.itemcfg.cd;
-		this.spItemCd.fillAmount = this.mPrecet;
+		this.mPercent = time * 1000f / this.mitem.itemcfg.cd;
+		this.spItemCd.fillAmount = this.mPercent;
 		ManagerTemplate<AniResManager>.instance.SetItemIconWithColor(this.spItemCd, this.mitem.itemcfg.icon, new Color(0.1764706f, 0.007843138f, 0.007843138f));
 		// The overlay drains over 100 steps spaced time/100 seconds apart. That empties it in
 		// about time seconds, here 100 ticks of 0.05 s.
@@ -694,7 +694,7 @@ public class CommonItemSlot : UIViewBase
 
 	private void UpdateCDValue()
 	{
-		this.spItemCd.fillAmount -= this.mPrecet / 100f;
+		this.spItemCd.fillAmount -= this.mPercent / 100f;
 		if (this.spItemCd.fillAmount <= 0f)
 		{
 			base.CancelInvoke("UpdateCDValue");
@@ -749,7 +749,7 @@ public class CommonItemSlot : UIViewBase
 					}
 					if (this.spItemColor != null)
 					{
-						this.UpateSlotColorNew(invGameItem);
+						this.UpdateSlotColorNew(invGameItem);
 					}
 					// Runs unconditionally and uses txtItemNum directly, so that label must exist
 					// on this slot.
