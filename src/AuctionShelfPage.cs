@@ -16,7 +16,7 @@ public class AuctionShelfPage : MonoBehaviour
     /// The currently selected listing; null means nothing is selected, and the buy and off buttons
     /// are then hidden.
     /// </summary>
-    private AuctionItemInfo mSeletItem;
+    private AuctionItemInfo mSelectItem;
     public UIButton btnOff;
     public UIButton btnBuy;
     public UIButton btnBack;
@@ -182,7 +182,7 @@ public class AuctionShelfPage : MonoBehaviour
             FakePutPagePart.SetActive(false);
         }
 
-        mSeletItem = item;
+        mSelectItem = item;
         if (sortButtonGroup != null)
         {
             sortButtonGroup.SetActive(false);
@@ -210,7 +210,7 @@ public class AuctionShelfPage : MonoBehaviour
             FakePutPagePart.SetActive(true);
         }
 
-        mSeletItem = null;
+        mSelectItem = null;
         if (sortButtonGroup != null)
         {
             sortButtonGroup.SetActive(true);
@@ -245,10 +245,10 @@ public class AuctionShelfPage : MonoBehaviour
 
     private void OnClickbtnOff(GameObject go)
     {
-        if (mSeletItem != null)
+        if (mSelectItem != null)
         {
             AuctionPutOffShelvesReq req = new AuctionPutOffShelvesReq();
-            req.auction_item_id = mSeletItem.auction_item_id;
+            req.auction_item_id = mSelectItem.auction_item_id;
             Facade.Instance.SendNotification(AuctionCommand.NAME, req, "AUCTION_PUT_OFF_SHELVE");
         }
     }
@@ -260,9 +260,9 @@ public class AuctionShelfPage : MonoBehaviour
     /// </summary>
     private void OnClickbtnBuy(GameObject go)
     {
-        if (mSeletItem != null)
+        if (mSelectItem != null)
         {
-            int _costGold = mSeletItem.unit_price * mSeletItem.num;
+            int _costGold = mSelectItem.unit_price * mSelectItem.num;
             if (_costGold > PlayerManager.instance.GetPlayerMoney("gold"))
             {
                 string key = "gold_origin";
@@ -271,7 +271,7 @@ public class AuctionShelfPage : MonoBehaviour
                 return;
             }
             AuctionBuyReq req = new AuctionBuyReq();
-            req.auction_item_id = mSeletItem.auction_item_id;
+            req.auction_item_id = mSelectItem.auction_item_id;
             Facade.Instance.SendNotification(AuctionCommand.NAME, req, "AUCTION_BUY_REQ");
         }
     }
