@@ -53,8 +53,8 @@ public class AuctionShelf : MonoBehaviour
             for (int i = 0; i < pageLength; i++)
             {
                 GameObject auctionitem = NGUITools.AddChild(grid.gameObject, auctionItemPrefab);
-                AuctionItem juctionitemscript = auctionitem.GetComponent<AuctionItem>();
-                auctionItemList.Add(juctionitemscript);
+                AuctionItem auctionitemscript = auctionitem.GetComponent<AuctionItem>();
+                auctionItemList.Add(auctionitemscript);
             }
             grid.Reposition();
         }
@@ -154,9 +154,9 @@ public class AuctionShelf : MonoBehaviour
     /// </summary>
     private void FillAuctionShelf(List<NetProtocol.AuctionItemInfo> showlist)
     {
-        foreach(var juctionitem in auctionItemList)
+        foreach(var auctionitem in auctionItemList)
         {
-            juctionitem.gameObject.SetActive(false);
+            auctionitem.gameObject.SetActive(false);
         }
         for (int i = 0; i < showlist.Count; i++)
         {
