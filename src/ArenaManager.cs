@@ -14,7 +14,7 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 	ClashInfoResp mArenaInfo;
 	ClashNewInfoResp mArenaNewInfo;
 
-	List<PlayerAllInfo> mFightTargeInfoList = new List<PlayerAllInfo>();
+	List<PlayerAllInfo> mFightTargetInfoList = new List<PlayerAllInfo>();
 
 	public long lastRefreshCD;
 	public ClashInfoResp ArenaInfo
@@ -27,7 +27,7 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 	}
 	public List<PlayerAllInfo> FightTargetInfoList
 	{
-		get{ return mFightTargeInfoList;}
+		get{ return mFightTargetInfoList;}
 	}
 
 	public bool isFirstShine = true;
@@ -93,7 +93,7 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 			mArenaFightTargetList = new List<ClashFightList>(resp.fight_list);
 			// Opponent details are cleared because they belong to the previous opponent list and
 			// are fetched again.
-			mFightTargeInfoList = new List<PlayerAllInfo>();
+			mFightTargetInfoList = new List<PlayerAllInfo>();
 			EventManager.instance.DispatchEvent (ManagerTemplate<ArenaManager>.instance, "ARENA_GET_FULL_CLASH_INFO");
 			OnChallengeCountUpdate ();
 			UpdateShineForJJC ();
@@ -126,8 +126,8 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 			int index = mArenaFightTargetList.FindIndex (e => e.player_id == resp.player_info.id);
 			// Details are kept only for players in the current opponent list, without duplicates,
 			// and at most 4 entries.
-			if (index != -1 && !mFightTargeInfoList.Contains (resp.player_info) && mFightTargeInfoList.Count < 4) {
-				mFightTargeInfoList.Add (resp.player_info);
+			if (index != -1 && !mFightTargetInfoList.Contains (resp.player_info) && mFightTargetInfoList.Count < 4) {
+				mFightTargetInfoList.Add (resp.player_info);
 				EventManager.instance.DispatchEvent (ManagerTemplate<ArenaManager>.instance, "ARENA_GET_FIGHT_TARGET_INFO");
 			}
 		}
@@ -161,7 +161,7 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 			// The newest fight log entry goes first, keeping the list ordered newest to oldest.
 			mArenaFightLogList.Insert(0, newinfo.fight_log);
 			mArenaFightTargetList = new List<ClashFightList>(newinfo.fight_list);
-			mFightTargeInfoList = new List<PlayerAllInfo>();
+			mFightTargetInfoList = new List<PlayerAllInfo>();
 		}
 	}
 
@@ -354,8 +354,8 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 	{
 		bool has = false;
 		// Keeps checking after a match; the result only needs one bracket to be claimable.
-		foreach(var rwardCfg in ArenaRewardCfgList) {
-			if (CanTakeArenaReward (rwardCfg)) {
+		foreach(var rewardCfg in ArenaRewardCfgList) {
+			if (CanTakeArenaReward (rewardCfg)) {
 				has = true;
 			}
 		}
