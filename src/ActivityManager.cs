@@ -228,7 +228,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
         CalMaxRewardNum();
 
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", GetActivityData);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", OnSenceEntered);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", OnSceneEntered);
 
         //七天活动
         ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_CONGIF_GET_RESP, _OnActiveOpenServerCfgGetResp);
@@ -279,7 +279,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
         ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_RESP, _OnOnlineRewardInfoResp);
         ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_RESP, _OnWifiRewardInfoResp);
         ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_KILLBOSS_ACTIVITY_RESP, OnBossActivityInfoResp);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnSenceEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnSceneEntered);
     }
 
     private void OnBossActivityInfoResp(params object[] args)
@@ -675,11 +675,11 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
                 re = "[66ff00]明日 ";
                 int nextopentime = cfg.time[0].openTime;
                 string times = (nextopentime / 100).ToString();
-                string minites = (nextopentime % 100).ToString();
+                string minutes = (nextopentime % 100).ToString();
                 // Minutes are printed without padding except for zero, so 905 shows as "9:5" while
                 // 900 shows as "9:00".
-                if (minites == "0") minites = "00";
-                re = re + times + ":" + minites + "开启[-]";
+                if (minutes == "0") minutes = "00";
+                re = re + times + ":" + minutes + "开启[-]";
             }
             else
             {
@@ -726,9 +726,9 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
 
                 int nextopentime = cfg.time[0].openTime;
                 string times = (nextopentime / 100).ToString();
-                string minites = (nextopentime % 100).ToString();
-                if (minites == "0") minites = "00";
-                re = re + times + ":" + minites + "开启[-]";
+                string minutes = (nextopentime % 100).ToString();
+                if (minutes == "0") minutes = "00";
+                re = re + times + ":" + minutes + "开启[-]";
                 return re;
             }
         }
@@ -824,9 +824,9 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
                 // time must be non-empty and ordered earliest first for the text to be right.
                 int nextopentime = cfg.time[0].openTime;
                 string times = (nextopentime / 100).ToString();
-                string minites = (nextopentime % 100).ToString();
-                if (minites == "0") minites = "00";
-                re = re + times + ":" + minites + "开启[-]";
+                string minutes = (nextopentime % 100).ToString();
+                if (minutes == "0") minutes = "00";
+                re = re + times + ":" + minutes + "开启[-]";
             }
             else
             {
@@ -864,7 +864,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
         return string.Empty;
     }
 
-    void OnSenceEntered(params object[] args)
+    void OnSceneEntered(params object[] args)
     {
         CheckWiFiGetRewardStatus();
         CheckOnlineGetRewardStatus();
