@@ -132,7 +132,7 @@ public class AddPricePanelView : UIViewBase
         // targets manor 0.
         manorID = manorInfo.manor_id;
         GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(manorInfo.manor_id);
-        SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
-        txtName.text = sence.sceneName;
+        SceneTemplate scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
+        txtName.text = scene.sceneName;
     }
 }

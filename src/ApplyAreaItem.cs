@@ -66,7 +66,7 @@ public class ApplyAreaItem : MonoBehaviour
     public void SetCfgData(int id)
     {
         GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(id);
-        SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
-        txtMapName.text = "[b]" + sence.sceneName +"(" + gaInfo.reqGuildLv+"级)";
+        SceneTemplate scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
+        txtMapName.text = "[b]" + scene.sceneName +"(" + gaInfo.reqGuildLv+"级)";
     }
 }
