@@ -619,7 +619,7 @@ public class BackPackMediator : Mediator
             NewNormalTips backpack = ManagerTemplate<UIManager>.instance.CreateTips();
             backpack.SetTipsType(TIPS_TYPE.TT_BACKNORAML);
             //对比情况
-            List<InvGameItem> mHasQuipList = ManagerTemplate<ItemManager>.instance.HasEquip(item);
+            List<InvGameItem> mHasEquipList = ManagerTemplate<ItemManager>.instance.HasEquip(item);
             // CanUse serves both as the compare gate and as the enable flag for the use and equip
             // buttons.
             bool hasEquip = ManagerTemplate<ItemManager>.instance.CanUse(item.itemcfg);
@@ -627,15 +627,15 @@ public class BackPackMediator : Mediator
             {
                 // Two equipped matches mean a two-slot item (right and left hand); any other count
                 // shows no comparison.
-                if (mHasQuipList.Count == 1)
+                if (mHasEquipList.Count == 1)
                 {
-                    InvGameItem item1 = mHasQuipList[0];
+                    InvGameItem item1 = mHasEquipList[0];
                     backpack.AddCompare(item1, "佩戴后属性");
                 }
-                else if (mHasQuipList.Count == 2)
+                else if (mHasEquipList.Count == 2)
                 {
-                    InvGameItem item1 = mHasQuipList[0];
-                    InvGameItem item2 = mHasQuipList[1];
+                    InvGameItem item1 = mHasEquipList[0];
+                    InvGameItem item2 = mHasEquipList[1];
                     backpack.AddCompare(item1, "对比右手");
                     backpack.AddCompare(item2, "对比左手");
                 }
