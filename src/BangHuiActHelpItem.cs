@@ -51,7 +51,7 @@ public class BangHuiActHelpItem : MonoBehaviour
 
         nBangHuiLable.text = string.Empty;
 
-        int reardcount = 0;
+        int rewardcount = 0;
         for (int j = 0; j < cfg.rewardGoods.Count; j++)
         {
             Goodscfg goods = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(cfg.rewardGoods[j].goodsId);
@@ -66,27 +66,27 @@ public class BangHuiActHelpItem : MonoBehaviour
                         CommonItemSlot slot = null;
                         // Slots are created only when needed and placed 120 units apart along X,
                         // then reused on later calls.
-                        if (nRewardsGood.Count <= reardcount)
+                        if (nRewardsGood.Count <= rewardcount)
                         {
                             Vector3 rewardpos = icopos.transform.localPosition;
-                            rewardpos.x = rewardpos.x + reardcount * 120;
+                            rewardpos.x = rewardpos.x + rewardcount * 120;
                             slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             slot.gameObject.transform.localPosition = rewardpos;
                             nRewardsGood.Add(slot);
                         }
                         else
                         {
-                            slot = nRewardsGood[reardcount];
+                            slot = nRewardsGood[rewardcount];
                         }
-                        nRewardsGood[reardcount].UpdateSlotWithNum(cfg.rewardGoods[j].goodsId, Vector3.zero, cfg.rewardGoods[j].number, nRewardsGood[reardcount].txtItemName, true);
-                        nRewardsGood[reardcount].border.gameObject.SetActive(true);
-                        nRewardsGood[reardcount].gameObject.SetActive(true);
-                        reardcount++;
+                        nRewardsGood[rewardcount].UpdateSlotWithNum(cfg.rewardGoods[j].goodsId, Vector3.zero, cfg.rewardGoods[j].number, nRewardsGood[rewardcount].txtItemName, true);
+                        nRewardsGood[rewardcount].border.gameObject.SetActive(true);
+                        nRewardsGood[rewardcount].gameObject.SetActive(true);
+                        rewardcount++;
                     }
                 }
             }
         }
-        for (int k = reardcount; k < nRewardsGood.Count; k++)
+        for (int k = rewardcount; k < nRewardsGood.Count; k++)
         {
             nRewardsGood[k].gameObject.SetActive(false);
         }

@@ -49,7 +49,7 @@ public class BangHuiPKtem : MonoBehaviour
             nDesRewardtxt.text = cfg.desc;
             nHonerDec.text = string.Empty;
         }
-        int reardcount = 0;
+        int rewardcount = 0;
         for (int j = 0; j < cfg.rewardGoods.Count; j++)
         {
             Goodscfg goods = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(cfg.rewardGoods[j].goodsId);
@@ -60,22 +60,22 @@ public class BangHuiPKtem : MonoBehaviour
                     if (goods.sex == PlayerManager.me.sex || goods.sex == 0)
                     {
                         CommonItemSlot slot = null;
-                        if (nRewardsGood.Count <= reardcount)
+                        if (nRewardsGood.Count <= rewardcount)
                         {
                             Vector3 rewardpos = icopos.transform.localPosition;
-                            rewardpos.x = rewardpos.x + reardcount * 120;
+                            rewardpos.x = rewardpos.x + rewardcount * 120;
                             slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             slot.gameObject.transform.localPosition = rewardpos;
                             nRewardsGood.Add(slot);
                         }
                         else
                         {
-                            slot = nRewardsGood[reardcount];
+                            slot = nRewardsGood[rewardcount];
                         }
-                        nRewardsGood[reardcount].UpdateSlotWithNum(cfg.rewardGoods[j].goodsId, Vector3.zero, cfg.rewardGoods[j].number, nRewardsGood[reardcount].txtItemName, true);
-                        nRewardsGood[reardcount].border.gameObject.SetActive(true);
-                        nRewardsGood[reardcount].gameObject.SetActive(true);
-                        reardcount++;
+                        nRewardsGood[rewardcount].UpdateSlotWithNum(cfg.rewardGoods[j].goodsId, Vector3.zero, cfg.rewardGoods[j].number, nRewardsGood[rewardcount].txtItemName, true);
+                        nRewardsGood[rewardcount].border.gameObject.SetActive(true);
+                        nRewardsGood[rewardcount].gameObject.SetActive(true);
+                        rewardcount++;
                     }
                 }
             }
