@@ -39,7 +39,7 @@ public class AccountState : State
     /// <summary>
     /// Only set to true, never read, in the code shown.
     /// </summary>
-    private bool hasSettingInitd = false;//等于true情况下做特征读取登陆请求初始化
+    private bool hasSettingInited = false;//等于true情况下做特征读取登陆请求初始化
 
     public AccountState()
         : base()
@@ -142,9 +142,9 @@ public class AccountState : State
         //----------------------加载进度2-----------------------------
         ModuleManager.instance.GotoModule(typeof(AccountLoginModule), null, delegate
         {
-            if (!hasSettingInitd)
+            if (!hasSettingInited)
             {
-                hasSettingInitd = true;
+                hasSettingInited = true;
             }
             data.loadingValue = 0.3f;
             data.desc = "获取服务器资源";
