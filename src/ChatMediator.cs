@@ -297,7 +297,7 @@ public class ChatMediator : Mediator
     /// <summary>
     /// 自定义字符处理
     /// </summary>
-    bool CusteomMsg(string talkMsg)
+    bool CustomMsg(string talkMsg)
     {
         if (talkMsg == "ml@ml")//打开日志面板
         {
@@ -393,7 +393,7 @@ public class ChatMediator : Mediator
         if (talkMsg.Length == 0)
             return false;
 
-        if (CusteomMsg(talkMsg))
+        if (CustomMsg(talkMsg))
             return true;
 
         // Only the trimmed text goes to the GM command path; the chat object built just above is
