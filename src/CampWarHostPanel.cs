@@ -29,19 +29,19 @@ public class CampWarHostPanel : Panel
     // stage change while the panel was closed went unheard.
     void OnEnable()
     {
-        EventManager.instance.AddEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreShineC);
-        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreShineG);
-        RefreShineC(null);
-        RefreShineG(null);
+        EventManager.instance.AddEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreshShineC);
+        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreshShineG);
+        RefreshShineC(null);
+        RefreshShineG(null);
     }
 
     void OnDisable()
     {
-        EventManager.instance.RemoveEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreShineC);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreShineG);       
+        EventManager.instance.RemoveEventListener(ManagerTemplate<CampWarManager>.instance, "UPDATE_CAMP_WAR_STATE", RefreshShineC);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", RefreshShineG);       
     }
 
-    private void RefreShineC(params object[] args)
+    private void RefreshShineC(params object[] args)
     {
         // Only 0 hides and only 1 shows the hint; any other value leaves it as it was.
         if(ManagerTemplate<CampWarManager>.instance.stageResp.can_reward == 0)
@@ -54,7 +54,7 @@ public class CampWarHostPanel : Panel
         }
     }
 
-    private void RefreShineG(params object[] args)
+    private void RefreshShineG(params object[] args)
     {
         if (ManagerTemplate<GuildManager>.instance.manorStageInfo.can_reward == 0)
         {
