@@ -23,7 +23,7 @@ public class ChaptersBT : UIViewBase{
     /// <summary>
     /// Chapter names run one to twenty, so z is a 0-based index and z of 20 or more throws.
     /// </summary>
-    string[] mChpet = new string[] { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十", "十一", "十二", "十三", "十四", "十五", "十六", "十七", "十八", "十九", "二十" };
+    string[] mChapter = new string[] { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十", "十一", "十二", "十三", "十四", "十五", "十六", "十七", "十八", "十九", "二十" };
 
     public void setMask(bool isShow)
     {
@@ -40,7 +40,7 @@ public class ChaptersBT : UIViewBase{
 
     public void setXingNum(int num,int numMax,bool isSuo,int z)//设置显示计数，num为显示数字，numMax为总数，isSuo为是否锁定，z为章数
 	{
-        zhangLab.text = "第" + mChpet[z] + "章";
+        zhangLab.text = "第" + mChapter[z] + "章";
 
         XingNumUI.text = num.ToString();
         XingMaxNumUI.text = "/" + numMax;
