@@ -25,11 +25,11 @@ public class CommonItem
         item = new InvGameItem(itemID, 0, num);
     }
 
-    public CommonItem(InvGameItem showitem, Vector3 showtipspos, bool showtips, UILabel namelable)
+    public CommonItem(InvGameItem showitem, Vector3 showtipspos, bool showtips, UILabel namelabel)
     {
         item = showitem;
         tipsPos = showtipspos;
         isNeedTips = showtips;
-        itemNameLabel = namelable;
+        itemNameLabel = namelabel;
     }
 }
