@@ -71,7 +71,7 @@ public class BuffEffectAtion : ITickObject
         {
             // If the animation library or the avatar views are missing, the tick object is dropped
             // instead of showing an effect with no animation.
-            this.DestoryEffect();
+            this.DestroyEffect();
         }
     }
 
@@ -94,7 +94,7 @@ public class BuffEffectAtion : ITickObject
         // A resource id of "0" means the buff has no visual, so nothing is created.
         if (this.effectID == "0")
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
         if (index > 0)
@@ -112,37 +112,37 @@ public class BuffEffectAtion : ITickObject
 
         if (this.EffectOBJ == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.lastMapID != MapSceneManager.curMapID)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.AvatarView == null||!this.EffectAvatar.AvatarView.activeInHierarchy)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (!this.EffectAvatar.PlayerVO.buffVO.hasBuff(this.BuffInfo.buffid))
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.PlayerVO.curHP <= 0)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
@@ -158,7 +158,7 @@ public class BuffEffectAtion : ITickObject
         }
     }
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         JZWLBaseEngine.RemoveTickObject(this);
         if (this.EffectOBJ != null)

@@ -50,24 +50,24 @@ public class ChangeColorBuffEffectAction : ITickObject
         // The effect ends on a map change, a missing or inactive avatar, a lost buff, or death.
         if (lastMapID != MapSceneManager.curMapID)
         {
-            DestoryEffect();
+            DestroyEffect();
             return;
         }
         
         if (EffectAvatar == null)
         {
-            DestoryEffect();
+            DestroyEffect();
             return;
         }
         if (EffectAvatar.AvatarView == null || !EffectAvatar.AvatarView.activeInHierarchy)
         {
-            DestoryEffect();
+            DestroyEffect();
             return;
         }
         
         if (!EffectAvatar.PlayerVO.buffVO.hasBuff(BuffInfo.buffid))
         {
-            DestoryEffect();
+            DestroyEffect();
             return;
         }
         // Reapplied every tick, so another colour change is overwritten while the buff lasts. On
@@ -75,14 +75,14 @@ public class ChangeColorBuffEffectAction : ITickObject
         CreateEffect();
         if (EffectAvatar.PlayerVO.curHP <= 0)
         {
-            DestoryEffect();
+            DestroyEffect();
             return;
         }
     }
 
     
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         // Unregisters before resetting the colour, so the tint is cleared only once.
         PrireLin.ZALMERIOBaseEngine.RemoveTickObject(this);
