@@ -22,7 +22,7 @@ public class CraftPageCompose : UIViewBase {
     private bool isRecipeBuild = false;
 
     public List<CommonItemSlot> meterialslotlist = new List<CommonItemSlot>();
-    private List<RecipeMeterial> myMeterialList = new List<RecipeMeterial>();
+    private List<RecipeMeterial> myMaterialList = new List<RecipeMeterial>();
     
     private Composecfg mRecipe;
     private int maxComposeNum;
@@ -37,7 +37,7 @@ public class CraftPageCompose : UIViewBase {
     private void Awake()
     {
         Pool.GetComponent<UIEventListener>(btnHelp).onClick = OnClickbtnHelp;
-        meterialslotlist.ForEach(e=>Pool.GetComponent<CommonItemSlot>(e).OnClickCommonItemSlot = OnClickMeterialSlot);
+        meterialslotlist.ForEach(e=>Pool.GetComponent<CommonItemSlot>(e).OnClickCommonItemSlot = OnClickMaterialSlot);
         Pool.GetComponent<CommonItemSlot>(previewitemslot).OnClickCommonItemSlot = OnClickPreviewItemSlot;
         Pool.GetComponent<AddMinerNum>(numSelector).OnProvideNumUpdate = OnNumSelectorUpdate;
         Pool.GetComponent<UIEventListener>(btnCompose).onClick = OnClickbtnCompose;
@@ -97,7 +97,7 @@ public class CraftPageCompose : UIViewBase {
             txtComposeCost.text = "[00ff00]"+SimpleCalculator.FormatNum_Tenthousand(costmoney);
         }
 
-        CalCostMeterialNum(myMeterialList);
+        CalCostMaterialNum(myMaterialList);
     }
 
 	private void OnClickPreviewItemSlot(GameObject go)
@@ -108,15 +108,15 @@ public class CraftPageCompose : UIViewBase {
     /// 点击消耗品查看详情
     /// </summary>
     /// <param name="go"> 消耗物品的Tips widget</param>
-    private void OnClickMeterialSlot(GameObject go)
+    private void OnClickMaterialSlot(GameObject go)
 	{
 		int idx = meterialslotlist.FindIndex(btn => btn.gameObject == go);
         // Ignores clicks on slots past the recipe's material count and on slots with no material
         // item.
-        if(idx >= 0 && idx < meterialslotlist.Count && idx < myMeterialList.Count && myMeterialList[idx].MeterialItem != null){
+        if(idx >= 0 && idx < meterialslotlist.Count && idx < myMaterialList.Count && myMaterialList[idx].MeterialItem != null){
 			// Each click toggles the tips and then fills them with the clicked material.
 			composeMTips.gameObject.SetActive(!composeMTips.gameObject.activeInHierarchy);
-			composeMTips.UpdateTips(myMeterialList[idx]);
+			composeMTips.UpdateTips(myMaterialList[idx]);
 		}
 	}
 
@@ -167,9 +167,9 @@ public class CraftPageCompose : UIViewBase {
 		    spCostType.spriteName = ManagerTemplate<ItemManager>.instance.CalMoneySpName(mRecipe.costMoney.type);
 		    
 			//设置配方消耗的物品列表
-            myMeterialList = ManagerTemplate<CraftManager>.instance.CollectRecipeMeterial(mRecipe);
+            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectRecipeMeterial(mRecipe);
             // 计算最大可合成数量
-            maxComposeNum = ManagerTemplate<CraftManager>.instance.CalMaxComposeNum(myMeterialList);
+            maxComposeNum = ManagerTemplate<CraftManager>.instance.CalMaxComposeNum(myMaterialList);
             // With no materials the selector still shows 1, but the compose button only shows tip
             // 219.
             if(maxComposeNum == 0) {
@@ -198,7 +198,7 @@ public class CraftPageCompose : UIViewBase {
             // The cost text above is filled before the selector is set up, and materials are
             // refreshed last with the count of 1.
             numSelector.InitAddMinerNum(maxComposeNum, 1);
-            CalCostMeterialNum(myMeterialList);
+            CalCostMaterialNum(myMaterialList);
 		}
     }
 
@@ -225,32 +225,32 @@ public class CraftPageCompose : UIViewBase {
             slot.UpdateSlotInCostStyle(null, string.Empty, string.Empty);
         }
         numSelector.ResetAddMinerNum();
-        // An empty list makes a later CalCostMeterialNum blank every slot.
-        myMeterialList = new List<RecipeMeterial>();
+        // An empty list makes a later CalCostMaterialNum blank every slot.
+        myMaterialList = new List<RecipeMeterial>();
     }
 
     /// <summary>
     /// 計算,列表的需求物品數量
     /// </summary>
-    private void CalCostMeterialNum(List<RecipeMeterial> meteriallist)
+    private void CalCostMaterialNum(List<RecipeMeterial> materiallist)
     {
         // Each slot shows owned/needed, where needed is the amount per craft times composeNum. For
         // example, 2 per craft times 3 is 6 needed; owning 4 shows red "4/6".
         for(int i=0;i<meterialslotlist.Count;i++){
-            if(i<meteriallist.Count){
-                if(meteriallist[i].MeterialItem != null)
+            if(i<materiallist.Count){
+                if(materiallist[i].MeterialItem != null)
                 {
-                    InvGameItem meterialItem = new InvGameItem(meteriallist[i].MeterialItem.cfgId, 0, 0);
-                    int self_num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(meterialItem.itemcfg.id);
+                    InvGameItem materialItem = new InvGameItem(materiallist[i].MeterialItem.cfgId, 0, 0);
+                    int self_num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(materialItem.itemcfg.id);
                     string num_cost = string.Empty;
-                    int need_num = meteriallist[i].MeterialItem.num * composeNum;
+                    int need_num = materiallist[i].MeterialItem.num * composeNum;
                     if(need_num > self_num){
                         num_cost = "[ff0000]" + self_num.ToString() + "/" + need_num.ToString();
                     }
                     else{
                         num_cost = "[00ff00]" + self_num.ToString() + "/" + need_num.ToString();
                     }
-                    meterialslotlist[i].UpdateSlotInCostStyle(meterialItem, num_cost, string.Empty);
+                    meterialslotlist[i].UpdateSlotInCostStyle(materialItem, num_cost, string.Empty);
                 }
                 else{
                     meterialslotlist[i].UpdateSlotInCostStyle(null, string.Empty, string.Empty);
