@@ -27,7 +27,7 @@ public class CraftPageEvolution : UIViewBase
     public UILabel txtPreviewStrengthen;          // 预览强化
     public MeterialTips evolutionMTips;           // 材料显示
 
-    List<EvolutionMeterial> myMeterialList = new List<EvolutionMeterial>();
+    List<EvolutionMeterial> myMaterialList = new List<EvolutionMeterial>();
     int strengthenLV = 0;               // 预览强化等级
     private Gradualecfg _recipe;        // 进阶配方配置
     private InvGameItem myItem = null;  // 需要进阶的装备
@@ -56,7 +56,7 @@ public class CraftPageEvolution : UIViewBase
 
         costslotlist.ForEach(e =>
         {
-            e.OnClickCommonItemSlot = this.OnClickMeterialSlot;
+            e.OnClickCommonItemSlot = this.OnClickMaterialSlot;
         });
     }
 
@@ -65,15 +65,15 @@ public class CraftPageEvolution : UIViewBase
         EventManager.instance.RemoveEventListener(EventManager.instance, "TOUCH_UI", nArrowDis);
     }
 
-    void OnClickMeterialSlot(GameObject go)
+    void OnClickMaterialSlot(GameObject go)
     {
         int index = costslotlist.FindIndex(btn => btn.gameObject == go);
         // The lookup returns -1 when no slot matches. Slots past the end of the material list are
         // also ignored.
-        if (index < costslotlist.Count && index >= 0 && index<myMeterialList.Count && myMeterialList[index].MeterialItem != null)
+        if (index < costslotlist.Count && index >= 0 && index<myMaterialList.Count && myMaterialList[index].MeterialItem != null)
         {
             evolutionMTips.gameObject.SetActive(!evolutionMTips.gameObject.activeInHierarchy);
-            evolutionMTips.UpdateTips(myMeterialList[index]);
+            evolutionMTips.UpdateTips(myMaterialList[index]);
         }
     }
 
@@ -191,7 +191,7 @@ public class CraftPageEvolution : UIViewBase
 		nArrow.gameObject.SetActive(false);
     }
     
-    void ClickPreviwSlot(GameObject go)
+    void ClickPreviewSlot(GameObject go)
     {
         var pre = ManagerTemplate<CraftManager>.instance.GetGradualeOutput(_recipe);
         // A strengthened or luck-rolled item shows the output with the same strengthen and luck
@@ -221,9 +221,9 @@ public class CraftPageEvolution : UIViewBase
         if (this._recipe != null)
         {
             var pre = ManagerTemplate<CraftManager>.instance.GetGradualeOutput(this._recipe);
-            myMeterialList = ManagerTemplate<CraftManager>.instance.CollectEvolutionMeterial(this._recipe);
+            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectEvolutionMeterial(this._recipe);
             previewslot.UpdateCommonItemSlot(pre, false);
-            previewslot.OnClickCommonItemSlot = this.ClickPreviwSlot;
+            previewslot.OnClickCommonItemSlot = this.ClickPreviewSlot;
             // 预览tips
             NewNormalTips ti = ManagerTemplate<UIManager>.instance.CreateTips();
             if (_evolutionItem.miteminfo.strengthen > 0 || _evolutionItem.luck > 0)
