@@ -551,11 +551,11 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 	/// Returns -1 when the list is empty or every material item is null, so callers must not treat
 	/// the result as a count without checking. A material with num 0 would divide by zero.
 	/// </summary>
-	public int CalMaxComposeNum(List<RecipeMeterial> meteriallist)
+	public int CalMaxComposeNum(List<RecipeMeterial> materiallist)
 	{
 		int maxcomposeNum=-1;
 	
-		foreach (RecipeMeterial rm in meteriallist) {
+		foreach (RecipeMeterial rm in materiallist) {
 			
 			if(rm.MeterialItem!=null)
 			{
@@ -588,10 +588,10 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		
 		int maxcomposeNum=0;
 		
-		List<RecipeMeterial> meteriallist=CollectRecipeMeterial(recipe);
+		List<RecipeMeterial> materiallist=CollectRecipeMeterial(recipe);
 		
 		
-		maxcomposeNum=CalMaxComposeNum(meteriallist);
+		maxcomposeNum=CalMaxComposeNum(materiallist);
 		
 		// Caps the batch at 99 but leaves -1 from the overload unchanged.
 		if(maxcomposeNum>99)
