@@ -37,12 +37,12 @@ public class CraftPageStrengthen : UIViewBase
 
 	private Config.Strengthen mStrengthenInfo;
     private InvGameItem mStrengthenItem;
-	private int mSaftyItem = 0;
+	private int mSafetyItem = 0;
 
 	private int basecost;
 	private int safetycost;
 	private int buychancecost;
-	private bool isEnoughSafty = true;
+	private bool isEnoughSafety = true;
 	private int max_strength_lv = 10;
     /// <summary>
     /// The true cap for a chosen item is its current level plus the attempts it has left. Without
@@ -61,8 +61,8 @@ public class CraftPageStrengthen : UIViewBase
         }
     }
 
-	private Config.GoodsList meterial;
-	private bool isMeterialFulfill = true;
+	private Config.GoodsList material;
+	private bool isMaterialFulfill = true;
 	private bool isHasBlendStone = true;
 	private Config.StrengthenRatio ratio;
 	private Config.DataStrengthenLvRatio lvRatio;
@@ -79,7 +79,7 @@ public class CraftPageStrengthen : UIViewBase
         Pool.GetComponent<UIEventListener>(btnHelp).onClick = OnClickbtnHelp;
 
 		Pool.GetComponent<CommonItemSlot>(PreviewItemSlot).OnClickCommonItemSlot = OnClickPreviewItemSlot;
-		Pool.GetComponent<CommonItemSlot>(PreviewMeterialSlot).OnClickCommonItemSlot = OnClickPreviewMeterialSlot;
+		Pool.GetComponent<CommonItemSlot>(PreviewMeterialSlot).OnClickCommonItemSlot = OnClickPreviewMaterialSlot;
 
 		Pool.GetComponent<UIEventListener>(btnChooseSafety).onClick = OnClickbtnChooseSafety;
 		Pool.GetComponent<UIEventListener>(btnStrengthen).onClick = OnClickbtnStrengthen;
@@ -106,7 +106,7 @@ public class CraftPageStrengthen : UIViewBase
     {
         TiShiView tip = (TiShiView)nCloneCheck.instance;
 
-        tip.setEvent(ComfirmDeCom, CloseDecom);
+        tip.setEvent(ConfirmDeCom, CloseDecom);
         tip.setBtName("确 定", "取 消");
         tip.setDec("你所用于强化的材料中含有[ff0000]绑定[-]的材料\n绑定材料会使强化的装备变成绑定状态\n是否确定强化？");
 
@@ -118,13 +118,13 @@ public class CraftPageStrengthen : UIViewBase
     /// repeating the funds and limit checks, because those already passed before the prompt was
     /// shown.
     /// </summary>
-    void ComfirmDeCom(GameObject obj)
+    void ConfirmDeCom(GameObject obj)
     {
-        StartStengthen();
+        StartStrengthen();
         nCloneCheck.SetActive(false);
     }
 
-    void StartStengthen()
+    void StartStrengthen()
     {
         if (mStrengthenItem != null && mStrengthenItem.miteminfo != null)
         {
@@ -137,7 +137,7 @@ public class CraftPageStrengthen : UIViewBase
             {
                 param.status = 1;   //0:stongthen 1:strensafely
             }
-            param.type = mSaftyItem;
+            param.type = mSafetyItem;
             Facade.Instance.SendNotification(CraftCommand.NAME, param, "CRAFT_START_STRENGTHEN");
         }
     }
@@ -148,7 +148,7 @@ public class CraftPageStrengthen : UIViewBase
     }
 
 	void OnClickbtnStrengthen(GameObject go) {
-        if (isMeterialFulfill) {
+        if (isMaterialFulfill) {
 			// An amount equal to the cost counts as not enough here, matching the red cost label.
 			if (PlayerManager.me.bind_coin <= basecost) {
 				string full_text = OTManager.instance.GetOT("bind_coin_origin");
@@ -167,12 +167,12 @@ public class CraftPageStrengthen : UIViewBase
 						TipsManager.ShowTip("物品剩余强化次数已耗尽！");
 						return;
 					}
-					if (togSafety.value && !isEnoughSafty) {
+					if (togSafety.value && !isEnoughSafety) {
 						TipsManager.ShowTip("幸运石不足！");
 						return;
 					}
 					// Bound stones would bind the equipment, so the player must confirm first. The
-					// request is then sent from ComfirmDeCom.
+					// request is then sent from ConfirmDeCom.
 					if (isHasBlendStone)
                     { 
                         ShowTiShi();
@@ -186,15 +186,15 @@ public class CraftPageStrengthen : UIViewBase
                     { 
 						param.status = 1;	//0:stongthen 1:strensafely
 					}
-                    param.type = mSaftyItem;
+                    param.type = mSafetyItem;
 					Facade.Instance.SendNotification ( CraftCommand.NAME, param, "CRAFT_START_STRENGTHEN");
 				}
 			}
 		}
-		else if (meterial != null) {
+		else if (material != null) {
 			// This builds a throwaway item only to read the material's display name for the
 			// shortage tip.
-			InvGameItem item = new InvGameItem(meterial.goodsId, 0, 0);
+			InvGameItem item = new InvGameItem(material.goodsId, 0, 0);
 			TipsManager.ShowTip(216, new string[] { item.itemcfg.goodsName });
 		}
     }
@@ -202,7 +202,7 @@ public class CraftPageStrengthen : UIViewBase
     void OnClickbtnBuyChance(GameObject go)
     {
         int merAmount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mStrengthenInfo.buyBaseMaterial[0].goodsId);
-        // This must match the buy-chance material cost shown in UpdateStrengthenCostAndPrecent, or
+        // This must match the buy-chance material cost shown in UpdateStrengthenCostAndPercent, or
         // the button would pick a different payment path than the one displayed.
         int cost = (int)Math.Ceiling(mStrengthenInfo.buyBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.01f);
         if (merAmount >= cost)
@@ -297,10 +297,10 @@ public class CraftPageStrengthen : UIViewBase
 	void OnClickPreviewItemSlot(GameObject go) { 
 	}
 
-	void OnClickPreviewMeterialSlot(GameObject go) {
-		if (mStrengthenItem != null && meterial != null && lvRatio != null) {
+	void OnClickPreviewMaterialSlot(GameObject go) {
+		if (mStrengthenItem != null && material != null && lvRatio != null) {
             mtips.gameObject.SetActive(!mtips.gameObject.activeInHierarchy);
-            mtips.UpdateTips(meterial, lvRatio);
+            mtips.UpdateTips(material, lvRatio);
 		}
 	}
 
@@ -376,7 +376,7 @@ public class CraftPageStrengthen : UIViewBase
 
                 strLvView.ShowStrenthenLv(maxStrLV, mStrengthenItem.miteminfo.strengthen, max_strength_lv);
                 UpdateStrengthenHint(mStrengthenItem);
-                UpdateStrengthenCostAndPrecent(mStrengthenItem);
+                UpdateStrengthenCostAndPercent(mStrengthenItem);
                 UpdateChooseSlot();
             }
         }
@@ -431,7 +431,7 @@ public class CraftPageStrengthen : UIViewBase
 	/// Recomputes everything for the next level (strengthen + 1). When the item is already at the
 	/// cap, only the material slot is reset, and the cost fields keep their previous values.
 	/// </summary>
-	void UpdateStrengthenCostAndPrecent(InvGameItem equip) {
+	void UpdateStrengthenCostAndPercent(InvGameItem equip) {
         
 		if (equip.miteminfo.strengthen < max_strength_lv) {
 			mStrengthenInfo = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(equip.miteminfo.strengthen + 1);	//下一级别的强化规格
@@ -469,14 +469,14 @@ public class CraftPageStrengthen : UIViewBase
 			// This subtracts 0.00001 rather than the 0.01 used by the other costs, so a fractional
 			// part between 0.00001 and 0.01 rounds up here.
 			int merCost = (int)Math.Ceiling(mStrengthenInfo.successBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.00001f);
-            // mSaftyItem is sent as the request type. It is 1 when the guarantee is paid with
+            // mSafetyItem is sent as the request type. It is 1 when the guarantee is paid with
             // material and 0 when it is paid with gold. It stays 1 when neither is affordable.
-            mSaftyItem = 1;
+            mSafetyItem = 1;
 			if (safetyCanUseAmount >= merCost) {
 				txtSafetyCost.text = "[00ff00]" + merCost + "[-]";
                 spSafetyMeterial.gameObject.SetActive(true);
 				safetycost = merCost;
-				isEnoughSafty = true;
+				isEnoughSafety = true;
 			} else {
 				float costNum = (mStrengthenInfo.successBase.value * ratio.ratio * lvRatio.ratio*0.001f - 0.01f);	//四舍五入
 				int tempSafetyCost = (int)Math.Ceiling(costNum);
@@ -488,31 +488,31 @@ public class CraftPageStrengthen : UIViewBase
                     costStr3 = "[00ff00]" + costStr3 + "[-]";
                     txtSafetyCost.text = costStr3;
                     spSafetyMoney.gameObject.SetActive(true);
-                    mSaftyItem = 0;
-                    isEnoughSafty = true;
+                    mSafetyItem = 0;
+                    isEnoughSafety = true;
                 }
                 else {
                     // When neither is affordable, the material count is shown in red, not the gold
-                    // price, and isEnoughSafty blocks the upgrade click.
+                    // price, and isEnoughSafety blocks the upgrade click.
                     txtSafetyCost.text = "[ff0000]" + merCost + "[-]";
                     spSafetyMeterial.gameObject.SetActive(true);
-                    isEnoughSafty = false;
+                    isEnoughSafety = false;
                 }
                 
 			}
 			
 			//mtl
 			if (lvRatio.goods.Count > 0) {
-				meterial = mStrengthenInfo.stone[0];
+				material = mStrengthenInfo.stone[0];
                 isHasBlendStone = true;
-				int bindMerCount = ManagerTemplate<ItemManager>.instance.SpecifyItemUnBlend(meterial.goodsId);
-				InvGameItem itemInfo = new InvGameItem(meterial.goodsId, 0, (short)meterial.num);
-				int merCount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(meterial.goodsId);  //拥有的数量
+				int bindMerCount = ManagerTemplate<ItemManager>.instance.SpecifyItemUnBlend(material.goodsId);
+				InvGameItem itemInfo = new InvGameItem(material.goodsId, 0, (short)material.num);
+				int merCount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(material.goodsId);  //拥有的数量
 				string costStr1 = string.Empty;
 				
 				// The material need is scaled by ratio only, not by lvRatio or 0.001, unlike the
 				// coin and guarantee costs.
-				int needmerCount = meterial.num * ratio.ratio;
+				int needmerCount = material.num * ratio.ratio;
 
 				if (merCount >= needmerCount) {
                     // The bound-material warning is skipped only if enough unbound stones exist,
@@ -521,10 +521,10 @@ public class CraftPageStrengthen : UIViewBase
                     {
                         isHasBlendStone = false;
                     }
-					isMeterialFulfill = true;
+					isMaterialFulfill = true;
 					costStr1 = "[00ff00]" + merCount.ToString() + "/" + needmerCount.ToString();
 				} else {
-					isMeterialFulfill = false;
+					isMaterialFulfill = false;
 					costStr1 = "[ff0000]" + merCount.ToString() + "/" + needmerCount.ToString();
 				}
 				PreviewMeterialSlot.UpdateSlotInCostStyle(itemInfo, costStr1);
@@ -535,13 +535,13 @@ public class CraftPageStrengthen : UIViewBase
             {
                 spBuyChanceMeterial.gameObject.SetActive(false);
                 spBuyChanceMoney.gameObject.SetActive(false);
-                int tempMeterialAmount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mStrengthenInfo.buyBaseMaterial[0].goodsId);
-                int tempMeterialCost = (int)Math.Ceiling(mStrengthenInfo.buyBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.01f); 
-                if (tempMeterialAmount >= tempMeterialCost)  
+                int tempMaterialAmount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mStrengthenInfo.buyBaseMaterial[0].goodsId);
+                int tempMaterialCost = (int)Math.Ceiling(mStrengthenInfo.buyBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.01f); 
+                if (tempMaterialAmount >= tempMaterialCost)  
                 {
-                    txtBuyChanceCost.text = "[00ff00]" + tempMeterialCost;
+                    txtBuyChanceCost.text = "[00ff00]" + tempMaterialCost;
                     spBuyChanceMeterial.gameObject.SetActive(true);
-					buychancecost = tempMeterialCost;
+					buychancecost = tempMaterialCost;
                 }
                 else 
                 {
@@ -559,7 +559,7 @@ public class CraftPageStrengthen : UIViewBase
                             spBuyChanceMoney.MakePixelPerfect();
 						} else {
                             spBuyChanceMeterial.gameObject.SetActive(true);
-							txtBuyChanceCost.text = "[ff0000]" + tempMeterialCost;
+							txtBuyChanceCost.text = "[ff0000]" + tempMaterialCost;
 						}
 					} else {
 						spBuyChanceMoney.gameObject.SetActive(true);
