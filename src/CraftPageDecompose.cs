@@ -44,7 +44,7 @@ public class CraftPageDecompose : UIViewBase
         Pool.GetComponent<UIEventListener>(btnHelp).onClick = this.OnClickbtnHelp;
         // The start button goes through the high-grade check first, not straight to sending the
         // request.
-        Pool.GetComponent<UIEventListener>(btnStartDecompose).onClick = CheckListSafty;
+        Pool.GetComponent<UIEventListener>(btnStartDecompose).onClick = CheckListSafety;
         Pool.GetComponent<UIEventListener>(btnTakeOutput).onClick = this.OnClickbtnTakeOutput;
     }
 
@@ -67,7 +67,7 @@ public class CraftPageDecompose : UIViewBase
     }
 
     // 检查装备安全性
-    void CheckListSafty(GameObject go)
+    void CheckListSafety(GameObject go)
     {
         Tipout = false;
         for (int i = 0; i < decomposeitemlist.Count; i++)
@@ -89,12 +89,12 @@ public class CraftPageDecompose : UIViewBase
     void ShowTiShi()
     {
         TiShiView NTiShi = (TiShiView)nCloneCheck.instance;
-        NTiShi.setEvent(ComfirmDeCom, CloseDecom);
+        NTiShi.setEvent(ConfirmDeCom, CloseDecom);
         NTiShi.setBtName("确 定", "取 消", 0, 0, 1, string.Empty, string.Empty);
         NTiShi.setDec("你所选取的物品中含有\n[ff0000]上乘品质[-]的物品\n是否确定分解？", 0, 0);
         nCloneCheck.SetActive(true);
     }
-    void ComfirmDeCom(GameObject obj)
+    void ConfirmDeCom(GameObject obj)
     {
         // The request is sent before the panel hides, and only through the confirm button. Cancel
         // only hides the panel.
