@@ -234,7 +234,7 @@ public class CraftPageRefresh : UIViewBase {
 	private void ShowTiShi(byte type,long iLevel)
 	{
 		TiShiView tmp = (TiShiView)nCloneCheck.instance;
-		tmp.setEvent(ComfirmDeCom , CloseDecom);
+		tmp.setEvent(ConfirmDeCom , CloseDecom);
 		tmp.setBtName("确 定", "取 消", 0, 0, 1, string.Empty, string.Empty);
 		if(type == 0)
 		{
@@ -253,7 +253,7 @@ public class CraftPageRefresh : UIViewBase {
 	/// Sends the same refresh request as the direct path once the player confirms, so both fields
 	/// must stay in step with it.
 	/// </summary>
-	void ComfirmDeCom(GameObject obj)
+	void ConfirmDeCom(GameObject obj)
 	{
 		EquipReplaceReq senddata = new EquipReplaceReq();
 		senddata.equip_id = (int)nFirstItem.miteminfo.id;
