@@ -90,7 +90,7 @@ public class CraftMediator : Mediator
                 OnRefPanelWithIndex((int)notification.Body);
                 break;
             case "CRAFT_STRENGTHEN_ITEM_CHANCE_UPDATE":
-                OnStrenthenChanceUpdate((GoodsBuyStrengthenNumResp)notification.Body);
+                OnStrengthenChanceUpdate((GoodsBuyStrengthenNumResp)notification.Body);
                 break;
             case "CRAFT_CHOOSE_DECOMPOSE_ITEM":
                 OnChooseDecomposeItem((InvGameItem)notification.Body);
@@ -99,7 +99,7 @@ public class CraftMediator : Mediator
                 OnRevertDecomposeItem((InvGameItem)notification.Body);
                 break;
             case "CRAFT_CHOOSE_DECOMPOSE_ITEM_OUTSIDE":
-                OnChooseDecomposeItemOutsidt((InvGameItem)notification.Body);
+                OnChooseDecomposeItemOutside((InvGameItem)notification.Body);
                 break;
             case "CRAFT_CHOOSE_RECIPE":
                 OnChooseRecipe((Config.Composecfg)notification.Body);
@@ -136,7 +136,7 @@ public class CraftMediator : Mediator
                 OnLocateRecipe((Config.Composecfg)notification.Body);
                 break;
             case "CRAFT_CHOOSE_STRENGTHEN_EQUIP":
-                OnChosseStrengthenEquip((InvGameItem)notification.Body);
+                OnChooseStrengthenEquip((InvGameItem)notification.Body);
                 break;
             case "CRAFT_CHOOSE_EMPTY_EQUIP_SLOT":
                 OnChooseEmptyEquipSlot();
@@ -221,7 +221,7 @@ public class CraftMediator : Mediator
     }
 
 
-    void OnChosseStrengthenEquip(InvGameItem equip)
+    void OnChooseStrengthenEquip(InvGameItem equip)
     {
         if (_UI != null)
         {
@@ -1043,7 +1043,7 @@ public class CraftMediator : Mediator
     /// Selection made from outside the decompose page updates the automatic choose slot for that
     /// item instead of matching every slot again.
     /// </summary>
-    void OnChooseDecomposeItemOutsidt(InvGameItem item)
+    void OnChooseDecomposeItemOutside(InvGameItem item)
     {
         if (_UI != null && item != null)
         {
@@ -1052,7 +1052,7 @@ public class CraftMediator : Mediator
         }
     }
 
-    void OnStrenthenChanceUpdate(GoodsBuyStrengthenNumResp chance)
+    void OnStrengthenChanceUpdate(GoodsBuyStrengthenNumResp chance)
     {
         if (_UI != null)
         {
@@ -1067,9 +1067,9 @@ public class CraftMediator : Mediator
         EventManager.instance.AddEventListener(ItemManager.instance, "COMMON_STORAGE_UPDATE", OnBackpackUpdate);
         EventManager.instance.AddEventListener(EventManager.instance, "EQUIPMENT_UPDATE", OnEquipmentUpdate);
         ProtocolManager.instance.AddProtocolListent(15570, TransferComResp);
-        ProtocolManager.instance.AddProtocolListent(15573, RefeshTransferComResp);
+        ProtocolManager.instance.AddProtocolListent(15573, RefreshTransferComResp);
         ProtocolManager.instance.AddProtocolListent(15575, _TransferComResp);
-        ProtocolManager.instance.AddProtocolListent(15574, _RefeshReComResp);
+        ProtocolManager.instance.AddProtocolListent(15574, _RefreshReComResp);
         // EQUIPMENT_UPDATE has two handlers: OnEquipmentUpdate rebuilds the strengthen grid, and
         // _OnPlayerGoodsUpdate finishes pending transfer and refresh results.
         EventManager.instance.AddEventListener(EventManager.instance, "BACKPACK_UPDATE", _OnPlayerGoodsUpdate);
@@ -1089,9 +1089,9 @@ public class CraftMediator : Mediator
         EventManager.instance.RemoveEventListener(ItemManager.instance, "COMMON_STORAGE_UPDATE", OnBackpackUpdate);
         EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIPMENT_UPDATE", OnEquipmentUpdate);
         ProtocolManager.instance.RemoveProtocolListent(15570, TransferComResp);
-        ProtocolManager.instance.RemoveProtocolListent(15573, RefeshTransferComResp);
+        ProtocolManager.instance.RemoveProtocolListent(15573, RefreshTransferComResp);
         ProtocolManager.instance.RemoveProtocolListent(15575, _TransferComResp);
-        ProtocolManager.instance.RemoveProtocolListent(15574, _RefeshReComResp);
+        ProtocolManager.instance.RemoveProtocolListent(15574, _RefreshReComResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", _OnPlayerGoodsUpdate);
         EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIPMENT_UPDATE", _OnPlayerGoodsUpdate);
 
@@ -1287,7 +1287,7 @@ public class CraftMediator : Mediator
     /// <summary>
     /// This only arms isClock_3. The refresh page is reset on the next goods update.
     /// </summary>
-    void _RefeshReComResp(params object[] args)
+    void _RefreshReComResp(params object[] args)
     {
         var result = args[1] as EquipReplaceRenewResp;
       
@@ -1324,7 +1324,7 @@ public class CraftMediator : Mediator
     DelayRun delayRun;
 
 
-    void RefeshTransferComResp(params object[] args)
+    void RefreshTransferComResp(params object[] args)
     {
         var result = args[1] as EquipReplaceResp;
         // _equipResp is stored even when the page is hidden or the cast fails. Only isRespClock
@@ -1351,11 +1351,11 @@ public class CraftMediator : Mediator
         delayRun = new DelayRun(0.5f, delegate (DelayRun obj)
         {
             // The tick object is removed and delayRun cleared before the refresh, so an update
-            // raised during DelyBack can schedule a new pass.
+            // raised during DelayBack can schedule a new pass.
             ZALMERIOBaseEngine.RemoveTickObject(obj);
             delayRun = null;
 
-            DelyBack();
+            DelayBack();
         }, false);
 
         ZALMERIOBaseEngine.AddTickObject(delayRun);
@@ -1366,7 +1366,7 @@ public class CraftMediator : Mediator
     /// when it shows bag items, because worn gear is handled by OnEquipmentUpdate. The refresh page
     /// is not rebuilt here.
     /// </summary>
-    void DelyBack()
+    void DelayBack()
     {
 
         if (_UI != null)
