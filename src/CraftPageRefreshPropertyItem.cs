@@ -38,9 +38,9 @@ public class CraftPageRefreshPropertyItem : MonoBehaviour {
 		{
 			indexinfo = index;
 			nisFirst = isFirst;
-			RandPropertyList propertlist;
+			RandPropertyList propertylist;
 			
-			string informaction = string.Empty;
+			string information = string.Empty;
 
 			if(item.miteminfo != null)
 			{
@@ -50,18 +50,18 @@ public class CraftPageRefreshPropertyItem : MonoBehaviour {
 				// as filled but keeps its old text.
 				if(index < item.miteminfo.rand_property_list.Length)
 				{
-					propertlist = item.miteminfo.rand_property_list[index];
+					propertylist = item.miteminfo.rand_property_list[index];
 
-					if(propertlist != null )
+					if(propertylist != null )
 					{
-						PlayerProperty.IntPropertyUpdateType tmpinfo = (PlayerProperty.IntPropertyUpdateType)propertlist.key;
+						PlayerProperty.IntPropertyUpdateType tmpinfo = (PlayerProperty.IntPropertyUpdateType)propertylist.key;
 						string tmpchar = tmpinfo.ToString().Insert(0,"p_");
-						informaction += ManagerTemplate<ItemManager>.instance.GetColorRandomProperty(propertlist.is_best)
+						information += ManagerTemplate<ItemManager>.instance.GetColorRandomProperty(propertylist.is_best)
 							+ OTManager.instance.GetOT(tmpchar);
 						// Appends the value straight after the name with no sign, unlike the
 						// result popup.
-						informaction += propertlist.value.ToString() +"[-]";
-						nPropertyLabel.text = informaction;
+						information += propertylist.value.ToString() +"[-]";
+						nPropertyLabel.text = information;
 						nPropertyLabel.gameObject.SetActive(true);
 
 						base.gameObject.SetActive(true);
