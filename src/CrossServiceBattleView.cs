@@ -110,7 +110,7 @@ public class CrossServiceBattleView : Panel
 	/// <summary>
 	/// Counts down the cooldown once per second, then redraws with the start page forced on.
 	/// </summary>
-	private IEnumerator TimeDely(long _time)
+	private IEnumerator TimeDelay(long _time)
     {
 		long time = _time;
 		// The post-decrement shows one less than the remaining count, so 90 seconds first displays
@@ -128,7 +128,7 @@ public class CrossServiceBattleView : Panel
 		SetInfo(true);
     }
 
-    private IEnumerator TimeDelyEnter(long _times)
+    private IEnumerator TimeDelayEnter(long _times)
     {
         long time = _times;
         // When the countdown ends, SetInfo(true) shows the start page even if the server still
@@ -166,7 +166,7 @@ public class CrossServiceBattleView : Panel
 		if (battle_cd_resp != null) {
 			long cd_time = battle_cd_resp.time - ManagerTemplate<TimeManager>.instance.CurServerTimeSec ();
 			if (cd_time > 0) {
-				StartCoroutine (TimeDely (cd_time));
+				StartCoroutine (TimeDelay (cd_time));
 				SetPageRight (CrossBattleState.ColdTime);
 				return;
 			}
@@ -186,7 +186,7 @@ public class CrossServiceBattleView : Panel
 			} else if (register_resp.state == 2) {
 				long enterCd = register_resp.time - ManagerTemplate<TimeManager>.instance.CurServerTimeSec ();
 				if (enterCd > 0) {
-					StartCoroutine (TimeDelyEnter (enterCd));
+					StartCoroutine (TimeDelayEnter (enterCd));
 					SetPageRight (CrossBattleState.CanEnter);
 				} else {
 					// The enter window has already passed, so this recurses once with isFakeStart
@@ -217,9 +217,9 @@ public class CrossServiceBattleView : Panel
 			int _month = _dt.Month;
 			int _day = _dt.Day;
 			int _hour = _dt.TimeOfDay.Hours;
-			int _miniet = _dt.TimeOfDay.Minutes;
+			int _minute = _dt.TimeOfDay.Minutes;
 			int _second = _dt.TimeOfDay.Seconds;
-			int _now_min = _hour * 60 + _miniet;
+			int _now_min = _hour * 60 + _minute;
 			if (_cfg.date [0] != 0) {
 				int _weekday = ManagerTemplate<TimeManager>.instance.CaculateWeekday (_year, _month, _day);
 			} else {
