@@ -72,7 +72,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         ProtocolManager.instance.AddProtocolListent(11006, OnFightSceneHonorResp);
         ProtocolManager.instance.AddProtocolListent(11007, OnFightMyInfoResp);
         ProtocolManager.instance.AddProtocolListent(12901, OnCollectResp);
-        ProtocolManager.instance.AddProtocolListent(11009, OnCrossFghtResultResp);
+        ProtocolManager.instance.AddProtocolListent(11009, OnCrossFightResultResp);
         ProtocolManager.instance.AddProtocolListent(13306, OnCrossCDRelive);
         ProtocolManager.instance.AddProtocolListent(20048, NewMoneyCom);
     }
@@ -87,7 +87,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         ProtocolManager.instance.RemoveProtocolListent(11006, OnFightSceneHonorResp);
         ProtocolManager.instance.RemoveProtocolListent(11007, OnFightMyInfoResp);
         ProtocolManager.instance.RemoveProtocolListent(12901, OnCollectResp);
-        ProtocolManager.instance.RemoveProtocolListent(11009, OnCrossFghtResultResp);
+        ProtocolManager.instance.RemoveProtocolListent(11009, OnCrossFightResultResp);
         ProtocolManager.instance.RemoveProtocolListent(13306, OnCrossCDRelive);
         ProtocolManager.instance.RemoveProtocolListent(20048, NewMoneyCom);
     }
@@ -110,7 +110,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     {
         nReliveCdResp = args[1] as ReliveCdResp;
     }
-    void OnCrossFghtResultResp(params object[] args)
+    void OnCrossFightResultResp(params object[] args)
     {
         // args[0] is the status and args[1] the payload. Only status 0 is taken; otherwise the
         // earlier cached result stays.
@@ -423,19 +423,19 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     public int GetTotleRareWeaopon(int id)
     {
         // Counts rows for this id across all levels; 0 when the table is null or has no such row.
-        int totle = 0;
+        int total = 0;
         if (nPraticeRareWeaponCfgTbl != null)
         {
             for (int i = 0; i < nPraticeRareWeaponCfgTbl.data.Count; i++)
             {
                 if (nPraticeRareWeaponCfgTbl.data[i].id == id)
                 {
-                    totle = totle + 1;
+                    total = total + 1;
                 }
             }
         }
 
-        return totle;
+        return total;
     }
     public RefreshGodWeaponDataCfg GetRefreshRareWeaponCfg(int id)
     {
