@@ -74,19 +74,19 @@ public class CrossBuffEffectAction : ITickObject
     {
         if (this.lastMapID != MapSceneManager.curMapID)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.AvatarView == null||!this.EffectAvatar.AvatarView.activeInHierarchy)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
@@ -94,13 +94,13 @@ public class CrossBuffEffectAction : ITickObject
         // allows null.
         if (!this.EffectAvatar.PlayerVO.buffVO.hasBuff(this.BuffInfo.buffid))
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.PlayerVO.curHP <= 0)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
     }
@@ -124,7 +124,7 @@ public class CrossBuffEffectAction : ITickObject
         
     }
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         // Unregisters first so no later tick runs against views that are being released.
         JZWLBaseEngine.RemoveTickObject(this);
