@@ -82,7 +82,7 @@ public class CurrencyOption : UIViewBase
     /// </summary>
     public int currencyIndex;
 
-    private int lastCurrenyIndex = -1;
+    private int lastCurrencyIndex = -1;
 
     public void Init(CurrencyParam currencyParam)
     {
@@ -128,9 +128,9 @@ public class CurrencyOption : UIViewBase
 
         // The icons are only switched again when the index changes, so polling every second does
         // not toggle them each time.
-        if (lastCurrenyIndex != currencyIndex)
+        if (lastCurrencyIndex != currencyIndex)
         {
-            lastCurrenyIndex = currencyIndex;
+            lastCurrencyIndex = currencyIndex;
             for (int index = 0; index < iconListCount; index++)
             {
                 UISprite list = iconList[index];
