@@ -265,7 +265,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public bool GetUIFunType(int sceneId,out string uiName, out string funType) {
         uiName = string.Empty;
         funType = "无";
-        int chapet = 0;
+        int chapter = 0;
         // Scene ids 9999990 to 10000000 stand for chapters by offset, e.g. 9999993 gives "3#12".
         if (sceneId>=9999990 && sceneId<=10000000) {
             bool isOpen = ManagerTemplate<PlayerManager>.instance.isOpenUI(7);
@@ -288,9 +288,9 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
                 funType = (i + 1).ToString() + "#11";
                 isOpen = isOpen && isPassMainDungeon(funType);
                 int paxXingNum=0;
-                int passLeve =0;
-                ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum (dmla.chapter, out paxXingNum, out passLeve);
-                isOpen = ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(dmla.mapConds, paxXingNum, passLeve);
+                int passLevel =0;
+                ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum (dmla.chapter, out paxXingNum, out passLevel);
+                isOpen = ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(dmla.mapConds, paxXingNum, passLevel);
                 return isOpen;
             } else if (dmla.bossMap == sceneId) {
                 uiName = "UI/Prefab/Dungeons/DungeonsPanel";
@@ -307,10 +307,10 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
                         // The stage number is the offset from the chapter's first dungeon id:
                         // first id 1001 and dungeon 1004 give stage 4. This relies on the table
                         // listing each chapter's dungeons in id order.
-                        chapet = GetCurChapterFirstDungeonID(dt.chapter);
-                        chapet = dt.dungeonId - chapet + 1;
+                        chapter = GetCurChapterFirstDungeonID(dt.chapter);
+                        chapter = dt.dungeonId - chapter + 1;
                         uiName = "UI/Prefab/Dungeons/DungeonsPanel";
-                        funType = dt.chapter + "#" + chapet.ToString();
+                        funType = dt.chapter + "#" + chapter.ToString();
                         isOpen = isOpen && isPassMainDungeon(funType);
                         return isOpen;
                     } else if (sceneTem.sceneType == 1003) {
@@ -334,11 +334,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// Rows are keyed by loc, so a later row with the same loc replaces an earlier one. The list is
     /// then read as locs 1..n, so a gap in loc numbers throws KeyNotFoundException.
     /// </summary>
-    public List<ExpTemplate> GetExpTemplateList(int chapet) {
+    public List<ExpTemplate> GetExpTemplateList(int chapter) {
         List<ExpTemplate> ex = new List<ExpTemplate>();
         Dictionary<int, ExpTemplate> dExp = new Dictionary<int, ExpTemplate>();
         for (int i = 0; i < nExpTemplateTbl.data.Count; i++) {
-            if (nExpTemplateTbl.data[i].para==chapet) {
+            if (nExpTemplateTbl.data[i].para==chapter) {
                 dExp[nExpTemplateTbl.data[i].loc] = nExpTemplateTbl.data[i];
             }
         }
@@ -355,9 +355,9 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         }
         return null;
     }
-    public ExpTemplate GetExpTemplate(int chapet,int num) {
+    public ExpTemplate GetExpTemplate(int chapter,int num) {
         for (int i = 0; i < nExpTemplateTbl.data.Count; i++) {
-            if (nExpTemplateTbl.data[i].para==chapet && nExpTemplateTbl.data[i].loc==num) {
+            if (nExpTemplateTbl.data[i].para==chapter && nExpTemplateTbl.data[i].loc==num) {
                 return nExpTemplateTbl.data[i];
             }
         }
@@ -560,16 +560,16 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         isShow30 = true;
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress); 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
 		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
 
@@ -580,7 +580,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13089, ReceiveMyPracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13088, ReceiveMyPracticePlayerDetailoResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13088, ReceiveMyPracticePlayerDetailResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13087, ReceivePracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13090, ReceivePracticeFightOver);
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
@@ -633,7 +633,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     }
 
     /// <summary>
-    /// The tables are fetched first, because InitChapter reads _dungeonTBL and InitChapterAware
+    /// The tables are fetched first, because InitChapter reads _dungeonTBL and InitChapterAward
     /// reads _dungeonMainLineAwardTBL.
     /// </summary>
     protected override void OnInit() {
@@ -657,11 +657,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
         // Must run after _dungeonMainLineAwardTBL is assigned just above; every chapter lookup
         // reads the list it copies.
-        InitChapterAware();
+        InitChapterAward();
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAware);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwareSuc);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
 		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
@@ -669,7 +669,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
        
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorComplished);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
@@ -678,7 +678,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13089, ReceiveMyPracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13088, ReceiveMyPracticePlayerDetailoResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13088, ReceiveMyPracticePlayerDetailResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13087, ReceivePracticeInfoResp);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13090, ReceivePracticeFightOver);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
@@ -1012,7 +1012,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// remaining num is 0, and killTime then carries that scene's relive value. Before any message
     /// arrives, the result is false.
     /// </summary>
-    public bool isKillBoss(int scenId, int bossId,out int killTime)
+    public bool isKillBoss(int sceneId, int bossId,out int killTime)
     {
         killTime = 0;
         if (nOmbc == null)
@@ -1022,7 +1022,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         SceneLineBossTypeNum slb = null;
         for (int i = 0; i < nOmbc.boss.Length; i++)
         {
-            if (nOmbc.boss[i].scene_id == scenId)
+            if (nOmbc.boss[i].scene_id == sceneId)
             {
                 slb = nOmbc.boss[i];
                 break;
@@ -1048,11 +1048,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     {
         mOLIR = args[1] as OutdoorLineInfoResp;
     }
-    public OutdoorLineInfo getOutdoorLine(int chpet)
+    public OutdoorLineInfo getOutdoorLine(int chapter)
     {
         for (int i = 0; i < mOLIR.line_infos.Length; i++)
         {
-            if (mOLIR.line_infos[i].chapter == chpet)
+            if (mOLIR.line_infos[i].chapter == chapter)
             {
                 return mOLIR.line_infos[i];
             }
@@ -1254,7 +1254,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         Debug.Log("收到了玩家id信息");
     }
 
-    void ReceiveMyPracticePlayerDetailoResp(params object[] args)
+    void ReceiveMyPracticePlayerDetailResp(params object[] args)
     {
         nPracticePlayerDetailResp = args[1] as GetPracticePlayerDetailResp;
         IsUpdatePlayerDetail = true;
@@ -1330,7 +1330,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
             
         }
         List<DungeonDetailInfo> li = ManagerTemplate<DungeonManager>.instance.BossInfoList;
-		int resurtresuklt = -1;
+		int result = -1;
 		for (int i = 0; i < li.Count; i++)
 		{
 			DungeonDetailInfo ddi = li[i];
@@ -1342,10 +1342,10 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
 			
 			// The item count of the first open dungeon's entry cost is looked up only once.
-			if (resurtresuklt == -1)
+			if (result == -1)
 			{
                 long s = dt.enterCost[0].costType;
-                resurtresuklt = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(s);
+                result = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(s);
 				
 			}
 			DungeonBossTimesResp resu = ManagerTemplate<DungeonManager>.instance.bossTimeResp;
@@ -1413,7 +1413,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         return rtJinDong;
     }
 	
-    void ReceiveFloorComplished(params object[] args)
+    void ReceiveFloorAccomplished(params object[] args)
     {
     }
 
@@ -1700,7 +1700,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// The boss-home red dot is computed from scene type 7's open window before the chapter info is
     /// stored.
     /// </summary>
-    void ReceivedDungeonEnterTimeAndChapterAware(params object[] args) {
+    void ReceivedDungeonEnterTimeAndChapterAward(params object[] args) {
         int visible = 0;
         if ( IsOpenBossHome(7) ) 
         {
@@ -1711,7 +1711,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         mainChapterInfo = args[1] as DungeonMainLineInfoResp;
     }
 
-    void ReceivedGetChapterAwareSuc(params object[] args) {
+    void ReceivedGetChapterAwardSuc(params object[] args) {
         DungeonMainLineAwardResp resp = args[1] as DungeonMainLineAwardResp;
         PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "Dung_chaAwareGet_isSuc", new object[] { resp.result });
     }
@@ -1722,7 +1722,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         for (int i = 0; i < resp.mon_progress_list.Length;i++) {
             monProInfoList.Add(resp.mon_progress_list[i]);
         }
-        FlushDungeonPrgressTip();
+        FlushDungeonProgressTip();
     }
 
     void DungeonHasPassed(params object[] args) {
@@ -1733,32 +1733,32 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "Dung_enteredLVPass", new object[0]);
     }
     /// <summary>
-    /// xingNum is the sum of all layer values. passLeve is the lowest layer value, starting from 3,
+    /// xingNum is the sum of all layer values. passLevel is the lowest layer value, starting from 3,
     /// and drops to 0 when the chapter has fewer than 10 layers. Example: ten layers of 3 with one
-    /// at 2 gives passLeve 2.
+    /// at 2 gives passLevel 2.
     /// </summary>
-    public void GetDungeonPassXingNum(int chapet,out int xingNum,out int passLeve)
+    public void GetDungeonPassXingNum(int chapter,out int xingNum,out int passLevel)
     {
-        MainLineChapterInfo mlci = getChapterInfo(chapet);
+        MainLineChapterInfo mlci = getChapterInfo(chapter);
         xingNum = 0;
-        passLeve = 0;
+        passLevel = 0;
         if (mlci == null)
         {
             return;
         }
-        passLeve = 3;
+        passLevel = 3;
         for (int i = 0; i < mlci.dungeon_layers.Length;i++ )
         {
             int p1 = mlci.dungeon_layers[i].layer;
-            if (passLeve > p1)
+            if (passLevel > p1)
             {
-                passLeve = p1;
+                passLevel = p1;
             }
             xingNum += p1;
         }
         if (mlci.dungeon_layers.Length<10)
         {
-            passLeve = 0;
+            passLevel = 0;
         }
 
     }
@@ -1782,7 +1782,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     /********************************************数据解析*************************************/
 
-    void FlushDungeonPrgressTip()
+    void FlushDungeonProgressTip()
     {
 		allMaxMonNum = 0;
 		allCurMonNum = 0;
@@ -1902,17 +1902,17 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// </summary>
     public int GetMaxChapterSceneId()
     {
-        int chapet=GetMaxChapter();
-        for (int i = 0; i < chapet; i++)
+        int chapter=GetMaxChapter();
+        for (int i = 0; i < chapter; i++)
         {
-            int pc = chapet - i;
+            int pc = chapter - i;
             DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(pc);
             List<Cond> lc = new List<Cond>();
             lc = dmla.mapConds;
             int numXin = 0;
-            int passLeve = 0;
-            ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum(pc,out  numXin,out  passLeve);
-            if (ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(lc, numXin, passLeve))
+            int passLevel = 0;
+            ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum(pc,out  numXin,out  passLevel);
+            if (ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(lc, numXin, passLevel))
             {
                 return dmla.sceneId;
             }
@@ -1922,15 +1922,15 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     /// <summary>
     /// indexId 2 selects expConds, 3 selects bossConds and anything else selects mapConds. Chapters
-    /// with an empty list are skipped rather than counted as open. minChapte is returned when no
+    /// with an empty list are skipped rather than counted as open. minChapter is returned when no
     /// chapter passes.
     /// </summary>
-    public int GetMaxChapterFunEx(int indexId, int minChapte = 1)
+    public int GetMaxChapterFunEx(int indexId, int minChapter = 1)
     {
-        int chapet = GetMaxChapter();
-        for (int i = 0; i < chapet; i++)
+        int chapter = GetMaxChapter();
+        for (int i = 0; i < chapter; i++)
         {
-            int pc = chapet - i;
+            int pc = chapter - i;
             DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(pc);
             List<Cond> lc = new List<Cond>();
             if (indexId == 2)
@@ -1950,22 +1950,22 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
                 continue;
             }
             int numXin = 0;
-            int passLeve = 0;
-            ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum(pc, out numXin, out passLeve);
-            if (ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(lc, numXin, passLeve))
+            int passLevel = 0;
+            ManagerTemplate<DungeonManager>.instance.GetDungeonPassXingNum(pc, out numXin, out passLevel);
+            if (ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(lc, numXin, passLevel))
             {
                 return pc;
             }
         }
-        return minChapte;
+        return minChapter;
     }
 
 
 
-    public bool IsOpenDungeon(List<Cond> conds, int numXin = 0, int passLeve = 0)
+    public bool IsOpenDungeon(List<Cond> conds, int numXin = 0, int passLevel = 0)
     {
         string strs = string.Empty;
-        return IsOpenDungeon(conds,out strs,numXin,passLeve);
+        return IsOpenDungeon(conds,out strs,numXin,passLevel);
     }
 
     /// <summary>
@@ -1973,7 +1973,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// compare against the star total numXin. Types 6 and 7 use value/100*60 + value%100, with an
     /// inclusive start and an inclusive end. Unknown types are ignored, and an empty list is open.
     /// </summary>
-    public bool IsOpenDungeon(List<Cond> conds, out string lab, int numXin = 0, int passLeve = 0)
+    public bool IsOpenDungeon(List<Cond> conds, out string lab, int numXin = 0, int passLevel = 0)
     {
         lab = string.Empty;
         for (int i = 0; i < conds.Count; i++)
@@ -2237,7 +2237,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         return null;
     }
 
-    private void InitChapterAware()
+    private void InitChapterAward()
     {
         _dungeonMainLineAwardList = _dungeonMainLineAwardTBL.data;
     }
