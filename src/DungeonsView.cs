@@ -18,7 +18,7 @@ public class DungeonsView : Panel
     public int currentLVDungeonID = 0;
     public string dungeonsSelectedSceneName = string.Empty;
 
-    NewChaptePlane nChaptePlane = null;
+    NewChaptePlane nChapterPlane = null;
     ExpPanel nExpPanelView = null;
 
     GameObject nTempChapterBt = null;
@@ -26,10 +26,10 @@ public class DungeonsView : Panel
     List<CommonItemSlot> mTrasCommonItemSlotList = new List<CommonItemSlot>();
     public int dungeonsSelectedID = 0;
 
-    NetProtocol.DungeonMainLineAwardReq mReqAwar = new NetProtocol.DungeonMainLineAwardReq();
+    NetProtocol.DungeonMainLineAwardReq mReqAward = new NetProtocol.DungeonMainLineAwardReq();
 
 
-    bool isShowRewarPlane = false;
+    bool isShowRewardPlane = false;
     public ClonePrefab transPlane;
     public UISlider tiLiSlider;
     public UILabel tiLiLabel = null;
@@ -87,7 +87,7 @@ public class DungeonsView : Panel
          mOpenType = -1;
          nCurChpatBt = null;
         EventManager.instance.RemoveEventListener(EventManager.instance, "Dung_Pro_Update", FlushCurDungeonProgress);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "Dung_chaAwareGet_isSuc", ProcessChapterAwareGetIsSuc);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "Dung_chaAwareGet_isSuc", ProcessChapterAwardGetIsSuc);
         EventManager.instance.RemoveEventListener(EventManager.instance, "Dung_enteredLVPass", ShowQuitBtnWhenCompleted);
     }
 
@@ -116,7 +116,7 @@ public class DungeonsView : Panel
             nExpPlane.SetActive(false);
         }
         EventManager.instance.AddEventListener(EventManager.instance, "Dung_Pro_Update", FlushCurDungeonProgress, false, false);
-        EventManager.instance.AddEventListener(EventManager.instance, "Dung_chaAwareGet_isSuc", ProcessChapterAwareGetIsSuc, false, false);
+        EventManager.instance.AddEventListener(EventManager.instance, "Dung_chaAwareGet_isSuc", ProcessChapterAwardGetIsSuc, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, "Dung_enteredLVPass", ShowQuitBtnWhenCompleted, false, false);
 
         mainPanel.gameObject.SetActive(true);
@@ -135,8 +135,8 @@ public class DungeonsView : Panel
         dungeonsSelectedID = currentLVDungeonID;
         ShowTiShi(false);
         nStartPanel.SetActive(false);
-        ShowGotChapterAwareState();
-        isShowRewarPlane = false;
+        ShowGotChapterAwardState();
+        isShowRewardPlane = false;
         transPlane.SetActive(false);
         StartCoroutine(setTiLi());
 
@@ -181,8 +181,8 @@ public class DungeonsView : Panel
                 chapterBtObj.SetActive(true);
                 Pool.GetComponent<UIEventListener>(chapterBtObj).onClick = OnClick_ChapterBtn;
                 chapterBtnList.Add(chapterBtObj.GetComponent<UIButton>());
-                int isChapperFir = ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(i + 1);
-                int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(isChapperFir);
+                int isChapterFir = ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(i + 1);
+                int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(isChapterFir);
                 bool isSuo = true;
                 // Chapters at or beyond the number the player has reached stay locked and
                 // disabled. This check is repeated in InitChapterBtnState and the two must stay in
@@ -209,10 +209,10 @@ public class DungeonsView : Panel
             InitChapterBtnState();
         }
 
-        nChaptePlane = nNewChaptePlanePrefab.instance as NewChaptePlane;
+        nChapterPlane = nNewChaptePlanePrefab.instance as NewChaptePlane;
 
-        nChaptePlane.scir_DungeonsView = this;
-        nChaptePlane.objEffect = nEffectObj;
+        nChapterPlane.scir_DungeonsView = this;
+        nChapterPlane.objEffect = nEffectObj;
         nIsSelectTop = false;
         nIsSelectMap = false;
         mOpenType = -1;
@@ -252,15 +252,15 @@ public class DungeonsView : Panel
         // follows '#'. Example: "b3#5" gives chapter 3, level 5, difficulty 1; "3#5" gives chapter
         // 3, level 5 with no difficulty. A string without '#' makes IndexOf return -1 and the
         // Substring call throws.
-        int nCheapt = int.Parse(funType.Substring(nJingEx, nZhag - nJingEx));
+        int nChapter = int.Parse(funType.Substring(nJingEx, nZhag - nJingEx));
         int nJie = int.Parse(funType.Substring(nZhag+1));
         // Chapter 100 is the recommended target. It does not name a real chapter and is resolved
         // from the selection state below.
-        bool nIsRecommend = nCheapt == 100;
-        nCurData.nCheapt = nCheapt;
+        bool nIsRecommend = nChapter == 100;
+        nCurData.nCheapt = nChapter;
         nCurData.nJie = nJie;
         
-        int tempZhangNum = getSelectZhang(nCheapt);
+        int tempZhangNum = getSelectZhang(nChapter);
 
         int nJingYan = -1;
 
@@ -288,7 +288,7 @@ public class DungeonsView : Panel
            
             // nIsFunBt has to be true during this click. Without it the handler treats the call as
             // a user click, clears the level selection and marks top and map as selected.
-            nChaptePlane.setCurDungeonBT(selectLv);
+            nChapterPlane.setCurDungeonBT(selectLv);
             nIsFunBt = true;
             nIsSelectTop = false;
             // selectChapter is zero-based, so it indexes chapterBtnList directly. The
@@ -299,7 +299,7 @@ public class DungeonsView : Panel
         else
         {
             nJie = getSelectJie(tempZhangNum, nJie - 1);
-            nChaptePlane.setCurDungeonBT(nJie);
+            nChapterPlane.setCurDungeonBT(nJie);
             nIsFunBt = true;
             OnClick_ChapterBtn(chapterBtnList[tempZhangNum - 1].gameObject);
             nIsFunBt = false;
@@ -318,7 +318,7 @@ public class DungeonsView : Panel
         PlayShowPanel(funType);
     }
 
-    IEnumerator PlayChapet(int n)
+    IEnumerator PlayChapter(int n)
     {
         nChpateScrollView.ResetPosition();
         yield return 0;
@@ -466,13 +466,13 @@ public class DungeonsView : Panel
     {
     }
 
-    private void ProcessChapterAwareGetIsSuc(params object[] args)
+    private void ProcessChapterAwardGetIsSuc(params object[] args)
     {
         // A status of 0 means the claim succeeded, so the award state is refreshed.
         if ((byte)args[0] == 0)
         {
-            mGotChapters.Add(mReqAwar.chapter);
-            ShowGotChapterAwareState();
+            mGotChapters.Add(mReqAward.chapter);
+            ShowGotChapterAwardState();
         }
         else if ((byte)args[0] == 1)
         {
@@ -488,8 +488,8 @@ public class DungeonsView : Panel
 
         for (int i = 0; i < chapterBtnList.Count; i++)
         {
-            int isChapperFir = ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(i + 1);
-            int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(isChapperFir);
+            int isChapterFir = ManagerTemplate<DungeonManager>.instance.GetCurChapterFirstDungeonID(i + 1);
+            int curLow = ManagerTemplate<DungeonManager>.instance.getDungeonLouNum(isChapterFir);
             bool isSuo = true;
             if (i < chapterNum_max)
             {
@@ -519,7 +519,7 @@ public class DungeonsView : Panel
         {
             nIsSelectTop = true;
             nIsSelectMap = true;
-            nChaptePlane.setCurDungeonBT(-1);
+            nChapterPlane.setCurDungeonBT(-1);
         }
         
         for (int i = 0; i < chapterBtnList.Count; i++)
@@ -542,17 +542,17 @@ public class DungeonsView : Panel
         }
 
         ShowChapterSandMap(curChapterNum);
-        ShowGotChapterAwareState();
+        ShowGotChapterAwardState();
     }
 
-    private void ShowGotChapterAwareState()
+    private void ShowGotChapterAwardState()
     {
-        ShowCurChapterPanelAwareInfos(ManagerTemplate<DungeonManager>.instance.GetDungeonAllPassXing(curChapterNum + 1));
+        ShowCurChapterPanelAwardInfos(ManagerTemplate<DungeonManager>.instance.GetDungeonAllPassXing(curChapterNum + 1));
     }
 
     private void ShowChapterSandMap(int chaNum)
     {
-        nChaptePlane.setInfo(chaNum + 1);
+        nChapterPlane.setInfo(chaNum + 1);
     }
 
     public void ClickShaoDang(int floor, int maxNum, string ciShu, string tiLi)
@@ -565,7 +565,7 @@ public class DungeonsView : Panel
         nTiShiPlane.nDataEx = "扫荡"+floor.ToString();
     }
 
-    void _readyChallegeLv(int isMax, int maxNum)
+    void _readyChallengeLv(int isMax, int maxNum)
     {
         mCurNum = isMax;
         mMaxNum = maxNum;
@@ -573,12 +573,12 @@ public class DungeonsView : Panel
 
     public void ReadyToChallegeLV(int isCur, int maxNum)
     {
-        _readyChallegeLv(isCur, maxNum);
+        _readyChallengeLv(isCur, maxNum);
         OnOpenStartPanel();
         
     }
 
-    private void ShowCurChapterPanelAwareInfos(int xingNum)
+    private void ShowCurChapterPanelAwardInfos(int xingNum)
     {
         // The reward takes all the chapter's stars: three for each of its levels, as its chapter
         // button counts them.
@@ -921,13 +921,13 @@ public class DungeonsView : Panel
     IEnumerator PlayTimeReset()
     {
         IsOpenExReset = true;
-        int temcCi = ManagerTemplate<DungeonManager>.instance.getResetCishu();
+        int tempCi = ManagerTemplate<DungeonManager>.instance.getResetCishu();
         // This polls for up to 5 seconds in 0.5 s steps and reopens the start panel once the reset
         // count changes. Closing the start panel clears IsOpenExReset, which also ends the loop
         // early.
         for (int i = 0; i < 10; i++)
         {
-            if (temcCi != ManagerTemplate<DungeonManager>.instance.getResetCishu() || !IsOpenExReset)
+            if (tempCi != ManagerTemplate<DungeonManager>.instance.getResetCishu() || !IsOpenExReset)
             {
                 OnOpenStartPanel();
                 break;
@@ -1030,8 +1030,8 @@ public class DungeonsView : Panel
             return;
         }
 
-        mReqAwar.chapter = (short)(curChapterNum + 1);
-        Facade.Instance.SendNotification(DungeonsCommand.NAME, mReqAwar, "DUNGEONS_RequestChapterAwareInfo");
+        mReqAward.chapter = (short)(curChapterNum + 1);
+        Facade.Instance.SendNotification(DungeonsCommand.NAME, mReqAward, "DUNGEONS_RequestChapterAwareInfo");
         CloseJiangLiPanel();
     }
 
