@@ -16,7 +16,7 @@ public class DungeonBossPanel : UIViewBase {
 
     private List<CommonItemSlot> mBossCommonItemSlotList = new List<CommonItemSlot>();
 
-    private int mBossChapte;
+    private int mBossChapter;
 
     public void ClickEnterBossHome()
     {
@@ -26,13 +26,13 @@ public class DungeonBossPanel : UIViewBase {
             return;
         }
         var req = new NetProtocol.DungeonMainLineTransferBossReq();
-        req.chapter = (short)mBossChapte;
+        req.chapter = (short)mBossChapter;
         PureMVC.Patterns.Facade.Instance.SendNotification(DungeonsCommand.NAME, req, "DUNGEONS_BOSSHOME_ENTER");
     }
 
     public void Init(string timeDec,int chapter,bool isCanGo,int curChapterNum)
     {
-        mBossChapte = chapter;
+        mBossChapter = chapter;
         // Reads the award config of the chapter after curChapterNum.
         Config.DungeonMainLineAward ageCfg = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(curChapterNum+1);
 
