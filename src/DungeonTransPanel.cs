@@ -14,7 +14,7 @@ public class DungeonTransPanel : UIViewBase {
     public UILabel nTranBossLv;
     public UILabel nTranBossSta;
     int nLine;
-    int nCurChpterNum;
+    int nCurChapterNum;
     List<CommonItemSlot> mTrasCommonItemSlotList = new List<CommonItemSlot>();
 
 
@@ -24,7 +24,7 @@ public class DungeonTransPanel : UIViewBase {
         NetProtocol.DungeonMainLineTransferReq tSend = new NetProtocol.DungeonMainLineTransferReq();
         // The chapter is sent 1-based: curChapterNum 0 goes out as chapter 1, matching the award
         // lookup.
-        tSend.chapter = (short)(nCurChpterNum + 1);
+        tSend.chapter = (short)(nCurChapterNum + 1);
         tSend.line = (short)nLine;
         Facade.Instance.SendNotification(DungeonsCommand.NAME, tSend, "DUNGEONS_TRANS");
         ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/DungeonsPanel");
@@ -34,7 +34,7 @@ public class DungeonTransPanel : UIViewBase {
     public void showTranPlane(string name, bool isSuo, int line, int curChapterNum)
     {
         nLine = line;
-        nCurChpterNum = curChapterNum;
+        nCurChapterNum = curChapterNum;
 
         Config.DungeonMainLineAward tAllMonCountList = DungeonManager.instance.GetChapterAwareListByChapterNum(curChapterNum + 1);
         //请求boss数量
