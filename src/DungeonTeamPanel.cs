@@ -148,10 +148,10 @@ public class DungeonTeamPanel : MonoBehaviour {
     }
 
 
-    void SentMessageTeam(int dungonId)
+    void SentMessageTeam(int dungeonId)
     {
         NetProtocol.PlayerGetTeam2sReq tSend = new NetProtocol.PlayerGetTeam2sReq();
-        tSend.dungeon = dungonId;
+        tSend.dungeon = dungeonId;
         PrireLin.Managers.ProtocolManager.instance.SendMessage(13320, tSend);
     }
 
@@ -462,9 +462,9 @@ public class DungeonTeamPanel : MonoBehaviour {
         ShowPlane(1);
     }
 
-    public void AutoTeam(int dungonId, int teamId)
+    public void AutoTeam(int dungeonId, int teamId)
     {
-        DungeonTeamMap tTempTMap = getTeamMap(dungonId);
+        DungeonTeamMap tTempTMap = getTeamMap(dungeonId);
         ClickMapBT(tTempTMap);
         // Joining needs the target map's minimum level; otherwise only a tip is shown.
         if (PlayerManager.me.lv >= tTempTMap.mTeamBossCfg.minLevel)

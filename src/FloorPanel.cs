@@ -147,14 +147,14 @@ public class FloorPanel : Panel
         }
     }
 
-    public void AutoTeam(int dungonId, int teamId)
+    public void AutoTeam(int dungeonId, int teamId)
     {
         for (int i = 0; i < nTogglePlane.Count; ++i)
         {
             DungeonTeamPanel panel = nTogglePlane[i].GetComponent<DungeonTeamPanel>();
             if (panel != null)
             {
-                panel.AutoTeam(dungonId, teamId);
+                panel.AutoTeam(dungeonId, teamId);
             }
         }
     }
@@ -213,9 +213,9 @@ public class FloorPanel : Panel
 
         if (strList.Length == 3)
         {
-            int dungonId = int.Parse(strList[1]);
+            int dungeonId = int.Parse(strList[1]);
             int teamId = int.Parse(strList[2]);
-            AutoTeam(dungonId, teamId);
+            AutoTeam(dungeonId, teamId);
         }
     }
 
