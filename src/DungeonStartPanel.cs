@@ -132,18 +132,18 @@ public class DungeonStartPanel : UIViewBase
         mBoolIsShop = 0;
         mParent = view;
         // Zero stars still reads the first entry of the star-indexed arrays.
-        int xingIdex = mCurNum - 1;
-        if (xingIdex < 0)
+        int xingIndex = mCurNum - 1;
+        if (xingIndex < 0)
         {
-            xingIdex = 0;
+            xingIndex = 0;
         }
         for (int i = 0; i < nXings.Count; i++)
         {
             nXings[i].SetActive(i < mCurNum);
         }
         nTempLate.SetTitle(dungeonsSelectedSceneName);
-        nXingRewardDec.text = bufRewardDec[xingIdex];
-        DungeonTemplate temp = DungeonManager.instance.GetDungeonTemplateEx(dungeonsSelectedID, xingIdex);
+        nXingRewardDec.text = bufRewardDec[xingIndex];
+        DungeonTemplate temp = DungeonManager.instance.GetDungeonTemplateEx(dungeonsSelectedID, xingIndex);
         DungeonManager.instance.nThreeTime = temp.threeStarsTime;
         DungeonLayer layer = DungeonManager.instance.getDungeonLayer(dungeonsSelectedID);
         string timeDec = "未通关";
