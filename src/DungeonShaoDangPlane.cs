@@ -52,12 +52,12 @@ public class DungeonShaoDangPlane : UIViewBase
         }
         nItemList.Clear();
         nScrollView.ResetPosition();
-        float timpDp = 5;
+        float timeDp = 5;
         // Waits up to about 5 seconds for the response; after that the panel hides itself, which
         // stops this coroutine through OnDisable.
         while (DungeonManager.instance.nMainLineOneKeyResp==null)
         {
-            if ((timpDp -=Time.deltaTime) < 0)
+            if ((timeDp -=Time.deltaTime) < 0)
             {
                 gameObject.SetActive(false);
             }
