@@ -19,7 +19,7 @@ public class EncounterItem : MonoBehaviour
     public UITexture nPlayerTex;
     public UIButton nGo;
 
-    private long mScenceID;
+    private long mSceneID;
     private long mPlayerID;
     private float mSec;
     private Config.Cfgadventure advcfg;
@@ -47,7 +47,7 @@ public class EncounterItem : MonoBehaviour
     private void OnClickbtnGo(GameObject go)
     {
         NetProtocol.EnterAdventureReq req = new NetProtocol.EnterAdventureReq();
-        req.adven_id = mScenceID;
+        req.adven_id = mSceneID;
         req.player_id = mPlayerID;
         PureMVC.Patterns.Facade.Instance.SendNotification(global::DungeonsCommand.NAME, req, "ENCOUNTER_ENTER_REQ");
         ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Dungeons/FloorPanel");
@@ -69,7 +69,7 @@ public class EncounterItem : MonoBehaviour
         Config.MonData moncfg = ManagerTemplate<MonsterManager>.instance.getMonsterData((int)ad.boss_info.cfg_boss_id);
 
         mPlayerID = ad.player_info.id;
-        mScenceID = ad.id;
+        mSceneID = ad.id;
         nHeroLV.text = ad.player_info.level.ToString();
         // The head texture name joins career and sex, so career 2 and sex 1 give "HEAD_21".
         nPlayerTex.mainTexture = GetTexture("HEAD_" + ad.player_info.career.ToString() + ad.player_info.sex.ToString());
