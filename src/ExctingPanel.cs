@@ -218,7 +218,7 @@ public class ExctingPanel : Panel
     }
     /// <summary>
     /// Returns the open window if the current time falls inside one. Otherwise returns the window
-    /// at NeartTimeIndex, which starts at 0. Returns an empty string when ast is null.
+    /// at NearTimeIndex, which starts at 0. Returns an empty string when ast is null.
     /// </summary>
     string OpenTime()
     {
@@ -235,7 +235,7 @@ public class ExctingPanel : Panel
             int second = date.TimeOfDay.Seconds;
             // Minutes since midnight, derived from server time.
             int sectime = hour * 60 + minute;
-            int NeartTimeIndex = 0;
+            int NearTimeIndex = 0;
             // The scan runs backwards, so the lowest index whose start is still ahead is kept.
             for (int i = ast.time.Count - 1; i >= 0; i--)
             {
@@ -248,10 +248,10 @@ public class ExctingPanel : Panel
                 }
                 else if (sectime < starttimes)
                 {
-                    NeartTimeIndex = i;
+                    NearTimeIndex = i;
                 }
             }
-            _time = ControlTime(ast.time[NeartTimeIndex].openTime, ast.time[NeartTimeIndex].closeTime, false);
+            _time = ControlTime(ast.time[NearTimeIndex].openTime, ast.time[NearTimeIndex].closeTime, false);
             return _time;
         }
         return _time;
