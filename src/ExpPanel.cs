@@ -22,7 +22,7 @@ public class ExpPanel : MonoBehaviour {
 
     List<PeopleItem> mPeopleItemList = new List<PeopleItem>();
 
-    PeopleItem mCurSelectPeoleItem;
+    PeopleItem mCurSelectPeopleItem;
 
     float mSizePosX;
 
@@ -34,7 +34,7 @@ public class ExpPanel : MonoBehaviour {
     public GameObject nVipBt;
     public GameObject nVipBtEx;
     public UILabel nLabTimece;
-    Dictionary<int, List<ExpTemplate>> mExpTempateLisDict = new Dictionary<int, List<ExpTemplate>>();
+    Dictionary<int, List<ExpTemplate>> mExpTemplateLisDict = new Dictionary<int, List<ExpTemplate>>();
 
     int mDecType;
 
@@ -331,7 +331,7 @@ public class ExpPanel : MonoBehaviour {
         // starting playback.
         mIsMon = true;
         // player_id 0 means the spot's defender is the monster of the selected item's template.
-        // This relies on mCurSelectPeoleItem being set.
+        // This relies on mCurSelectPeopleItem being set.
         if (pfr.player_id != 0)
         {
             PlayerAllInfo nPlayerInfo = new PlayerAllInfo();
@@ -357,7 +357,7 @@ public class ExpPanel : MonoBehaviour {
         {
             
             OpenTurnBaseFightView(true);
-            nTurnBaseFightView.StartFight(mCurSelectPeoleItem.nExpTemplate, !isWin);
+            nTurnBaseFightView.StartFight(mCurSelectPeopleItem.nExpTemplate, !isWin);
         }
     }
 
@@ -408,7 +408,7 @@ public class ExpPanel : MonoBehaviour {
         {
             
             OpenTurnBaseFightView(true);
-            nTurnBaseFightView.StartFight(mCurSelectPeoleItem.nExpTemplate, !isWin);
+            nTurnBaseFightView.StartFight(mCurSelectPeopleItem.nExpTemplate, !isWin);
         }
         
     }
@@ -509,11 +509,11 @@ public class ExpPanel : MonoBehaviour {
     {
         DaltaVo.Log("点击了人");
         ShowTiShi(true);
-        mCurSelectPeoleItem = pi;
+        mCurSelectPeopleItem = pi;
         nTiShiPlane.setBtName("占 领", "掠 夺", 0, 0, 1);
         nTiShiPlane.nDataEx = "人";
 
-        string nottice = string.Empty;//提示信息。
+        string notice = string.Empty;//提示信息。
 
         string curName = "[ffff00]";
         string lefttime = "[ffff00]";
@@ -522,11 +522,11 @@ public class ExpPanel : MonoBehaviour {
         {
             nTiShiPlane.nDataEx = "怪";
 
-            nottice += "[b1967a]占   领   者：" + lefttime + pi.nExpTemplate.mon + "[-]\n";
-            nottice += "[b1967a]产出经验值：" + lefttime + pi.nExpTemplate.values[0].num.ToString() + "点/分[-]\n";
-            nottice += "[b1967a]累计经验值：" + lefttime + "0[-]\n";
-            nottice += "[b1967a]被掠夺次数：" + "[ff0000]不可掠夺[-]\n";
-            nottice += "[b1967a]保护倒计时：" + lefttime + "00:00:00" + "[-]";
+            notice += "[b1967a]占   领   者：" + lefttime + pi.nExpTemplate.mon + "[-]\n";
+            notice += "[b1967a]产出经验值：" + lefttime + pi.nExpTemplate.values[0].num.ToString() + "点/分[-]\n";
+            notice += "[b1967a]累计经验值：" + lefttime + "0[-]\n";
+            notice += "[b1967a]被掠夺次数：" + "[ff0000]不可掠夺[-]\n";
+            notice += "[b1967a]保护倒计时：" + lefttime + "00:00:00" + "[-]";
         }
         else
         {
@@ -536,16 +536,16 @@ public class ExpPanel : MonoBehaviour {
             {
                 curName = "[00ff00]";
             }
-            long daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeoleItem.mPP.last_time);
-            nottice += "[b1967a]占   领   者：" + lefttime + pi.mPPD.name + "[-]\n";
-            nottice += "[b1967a]产出经验值：" + lefttime + pi.nExpTemplate.values[0].num.ToString() + "点/分[-]\n";
+            long daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeopleItem.mPP.last_time);
+            notice += "[b1967a]占   领   者：" + lefttime + pi.mPPD.name + "[-]\n";
+            notice += "[b1967a]产出经验值：" + lefttime + pi.nExpTemplate.values[0].num.ToString() + "点/分[-]\n";
             // Same formula as ClickLookMyDec, with MaxTimeReward (60) as seconds per minute. For
             // example, 120 s at 5 per minute plus 30 banked gives 40.
-            nottice += "[b1967a]累计经验值：" + lefttime + ((int)((TimeManager.instance.CurServerTimeSec() - pi.mPP.exp_time) / (double)MaxTimeReward * pi.nExpTemplate.values[0].num) + pi.mPP.exp).ToString() + "[-]\n";
-            nottice += "[b1967a]被掠夺次数：" + curName + pi.mPP.rob_times.ToString() + lefttime + "/5[-]\n";
-            nottice += "[b1967a]保护倒计时：" + curName + _getTimeStr(daoji);
+            notice += "[b1967a]累计经验值：" + lefttime + ((int)((TimeManager.instance.CurServerTimeSec() - pi.mPP.exp_time) / (double)MaxTimeReward * pi.nExpTemplate.values[0].num) + pi.mPP.exp).ToString() + "[-]\n";
+            notice += "[b1967a]被掠夺次数：" + curName + pi.mPP.rob_times.ToString() + lefttime + "/5[-]\n";
+            notice += "[b1967a]保护倒计时：" + curName + _getTimeStr(daoji);
         }
-        nTiShiPlane.setDec(nottice, 2, 1);
+        nTiShiPlane.setDec(notice, 2, 1);
     }
 
     public void ClosePeople()
@@ -697,24 +697,24 @@ public class ExpPanel : MonoBehaviour {
             TipsManager.ShowTip(nTipNum);
             return;
         }
-        if (mCurSelectPeoleItem != null)
+        if (mCurSelectPeopleItem != null)
         {
-            if (mCurSelectPeoleItem.mPP != null)
+            if (mCurSelectPeopleItem.mPP != null)
             {
-                if (mCurSelectPeoleItem.mPP.rob_times >= 5)
+                if (mCurSelectPeopleItem.mPP.rob_times >= 5)
                 {
                     TipsManager.ShowTip("当前玩家被掠夺次数已达上限");
                     return;
                 }
                 else
                 {
-                    if (mCurSelectPeoleItem.mPP.player_id != 0)
+                    if (mCurSelectPeopleItem.mPP.player_id != 0)
                     {
                         if (!isCanGo())
                         {
                             return;
                         }
-                        long daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeoleItem.mPP.last_time);
+                        long daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeopleItem.mPP.last_time);
                         if (daoji > 0)
                         {
                             TipsManager.ShowTip("对方当前正在保护时间内，无法掠夺");
@@ -736,7 +736,7 @@ public class ExpPanel : MonoBehaviour {
         }
 
         ShowTiShi(false);
-        Facade.Instance.SendNotification(DungeonsCommand.NAME, mCurSelectPeoleItem.nExpTemplate.id, "DUNGEONS_LUEDUO");
+        Facade.Instance.SendNotification(DungeonsCommand.NAME, mCurSelectPeopleItem.nExpTemplate.id, "DUNGEONS_LUEDUO");
 
     }
 
@@ -752,10 +752,10 @@ public class ExpPanel : MonoBehaviour {
     public bool isCanGo()
     {
         int hour = 0;
-        int miniu = 0;
+        int minute = 0;
         int endTime = 0;
-        TimeManager.instance.GetTimeFormat(out hour, out miniu, out endTime);
-        int time = hour * 3600 + miniu * 60;
+        TimeManager.instance.GetTimeFormat(out hour, out minute, out endTime);
+        int time = hour * 3600 + minute * 60;
         if (time >= 0 && time <= 28800)
         {
             TipsManager.ShowTip("当前为安全时间");
@@ -778,20 +778,20 @@ public class ExpPanel : MonoBehaviour {
             return;
         }
 
-        if (mCurSelectPeoleItem != null)
+        if (mCurSelectPeopleItem != null)
         {
             // The safe time check applies only when the spot has data; empty monster spots can be
             // taken at any hour.
-            if (mCurSelectPeoleItem.mPP != null)
+            if (mCurSelectPeopleItem.mPP != null)
             {//判断安全时间
                 if (!isCanGo())
                 {
                     return;
                 }
             }
-            if (mCurSelectPeoleItem.mPP != null && mCurSelectPeoleItem.mPP.player_id != 0)
+            if (mCurSelectPeopleItem.mPP != null && mCurSelectPeopleItem.mPP.player_id != 0)
             {
-				daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeoleItem.mPP.last_time);
+				daoji = 1800 - (TimeManager.instance.CurServerTimeSec() - mCurSelectPeopleItem.mPP.last_time);
                 if (daoji > 0)
                 {
                         TipsManager.ShowTip("对方当前正在保护时间内，无法占领");
@@ -801,7 +801,7 @@ public class ExpPanel : MonoBehaviour {
         }
         
         ShowTiShi(false);
-        Facade.Instance.SendNotification(DungeonsCommand.NAME, mCurSelectPeoleItem.nExpTemplate.id, "DUNGEONS_ZHANLIN");
+        Facade.Instance.SendNotification(DungeonsCommand.NAME, mCurSelectPeopleItem.nExpTemplate.id, "DUNGEONS_ZHANLIN");
     }
 
     public void ClickVip()
@@ -825,14 +825,14 @@ public class ExpPanel : MonoBehaviour {
     /// <summary>
     /// 打开经验副本
     /// </summary>
-    /// <param name="chapet">难度</param>
-    public void OpenExpPanel(int chapet)
+    /// <param name="chapter">难度</param>
+    public void OpenExpPanel(int chapter)
     {
         // Requests info for the difficulty using chapter*100+1, for example chapter 2 sends 201.
         // Sending 0 in CloseExpPanel stops the info.
-        Facade.Instance.SendNotification(DungeonsCommand.NAME, chapet * 100 + 1, "DUNGEONS_PRACTICEINFO");
+        Facade.Instance.SendNotification(DungeonsCommand.NAME, chapter * 100 + 1, "DUNGEONS_PRACTICEINFO");
 
-        CreateItem(chapet);
+        CreateItem(chapter);
 
     }
 
@@ -847,21 +847,21 @@ public class ExpPanel : MonoBehaviour {
     /// Reuses slot objects across chapters. Templates are cached per chapter, extra slots are
     /// hidden, and new slots are created only when the list grows.
     /// </summary>
-    void CreateItem(int chapet)
+    void CreateItem(int chapter)
     {
         //重设为第一格
         nSVExp.ResetPosition();
 
         List<ExpTemplate> tempList = null;
-        if (mExpTempateLisDict.ContainsKey(chapet))
+        if (mExpTemplateLisDict.ContainsKey(chapter))
         {
-            tempList = mExpTempateLisDict[chapet];
+            tempList = mExpTemplateLisDict[chapter];
         }
         else
         {
-            tempList = DungeonManager.instance.GetExpTemplateList(chapet);
+            tempList = DungeonManager.instance.GetExpTemplateList(chapter);
 
-            mExpTempateLisDict[chapet] = tempList;
+            mExpTemplateLisDict[chapter] = tempList;
         }
         nTempPeopleItem.SetActive(false);
 
