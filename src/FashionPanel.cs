@@ -40,7 +40,7 @@ public class FashionPanel : UIViewBase
 	FashionItemData choosedItemData; //选择的item数据 item为 FashionItem
 	
 	Color colorActive = new Color(255, 255, 255);
-	Color colorDisactive = new Color(0, 0, 0);
+	Color colorInactive = new Color(0, 0, 0);
 	
 	void Start()
 	{
@@ -246,7 +246,7 @@ public class FashionPanel : UIViewBase
 		// player's choice.
 		if(canAutoChoose)
 		{
-			int index = autoGetChoosedItemIndex(infos);
+			int index = autoGetChosenItemIndex(infos);
 			if(index != -1)
 			{
 				// The list index matches infos and datas, so the grid item, the info and the
@@ -262,23 +262,23 @@ public class FashionPanel : UIViewBase
 		}
 	}
 	
-	void SetTotalPropertys(FashionItemData choosedItemData = null)
+	void SetTotalProperties(FashionItemData choosedItemData = null)
 	{
 		totalProperty.HideAllProperty();
-		System.Collections.Generic.List<Config.FashionProperty> propertys = null;
+		System.Collections.Generic.List<Config.FashionProperty> properties = null;
 		// 100, 200 and 300 pick the warrior, mage and taoist property lists. For any other career,
-		// propertys stays null.
+		// properties stays null.
 		if(PlayerManager.me.career == 100 && null != choosedItemData)
 		{
-			propertys = choosedItemData._data.warriorFashionProperty;
+			properties = choosedItemData._data.warriorFashionProperty;
 		}
 		else if(PlayerManager.me.career == 200 && null != choosedItemData)
 		{
-			propertys = choosedItemData._data.mageFashionProperty;
+			properties = choosedItemData._data.mageFashionProperty;
 		}
 		else if(PlayerManager.me.career == 300 && null != choosedItemData)
 		{
-			propertys = choosedItemData._data.taoistFashionProperty;
+			properties = choosedItemData._data.taoistFashionProperty;
 		}
 		
 		for(int i=0;i<FashionManager.instance.attrs.Count;i++)
@@ -292,9 +292,9 @@ public class FashionPanel : UIViewBase
 			{
 				//预关注
 				bool addplus = false;
-				for(int j=0; j<propertys.Count; j++)
+				for(int j=0; j<properties.Count; j++)
 				{
-					Config.FashionProperty pro = propertys[j];
+					Config.FashionProperty pro = properties[j];
 					
 					// Entry i of attrs is matched by name to totalPropertayNames[i], so the two
 					// lists must share the same order.
@@ -320,9 +320,9 @@ public class FashionPanel : UIViewBase
 		// lines.
 		if(null != choosedItemData && choosedItemData._info.status == 0) //未激活的附加属性 淡红色
 		{
-			for(int j=0; j<propertys.Count; j++)
+			for(int j=0; j<properties.Count; j++)
 			{
-				Config.FashionProperty pro = propertys[j];
+				Config.FashionProperty pro = properties[j];
 				
 				if(!FashionManager.instance.totalPropertayNames.Contains(pro.name))
 				{
@@ -364,7 +364,7 @@ public class FashionPanel : UIViewBase
         }
 	}
 
-	int autoGetChoosedItemIndex(System.Collections.Generic.List<NetProtocol.FashionInfo> infos)
+	int autoGetChosenItemIndex(System.Collections.Generic.List<NetProtocol.FashionInfo> infos)
 	{
 		if(null != infos)
 		{
@@ -395,7 +395,7 @@ public class FashionPanel : UIViewBase
         roleEquip.UpdateEquipView(PlayerManager.PlayerVO);
         SetFashionIcons();
             totalPower.text = FashionManager.instance.power.ToString();
-            SetTotalPropertys(null);
+            SetTotalProperties(null);
 
         // Grid items are reused by index and cloned from the template when there are too few.
         // Extra items from a longer earlier list stay active.
@@ -405,12 +405,12 @@ public class FashionPanel : UIViewBase
             FashionItem item = null;
             if (i >= itemList.Count)
             {
-                Vector3 positon = nItem.transform.localPosition;
+                Vector3 position = nItem.transform.localPosition;
                 go = (GameObject)GameObject.Instantiate(nItem);
                 item = go.GetComponent<FashionItem>();
                 go.transform.parent = nItem.transform.parent;
                 go.transform.localScale = nItem.transform.localScale;
-                go.transform.localPosition = positon;
+                go.transform.localPosition = position;
                 itemList.Add(item);
             }
             else
@@ -441,7 +441,7 @@ public class FashionPanel : UIViewBase
 	{
 		choosedItemData = itemData;
 		
-		SetTotalPropertys(choosedItemData);
+		SetTotalProperties(choosedItemData);
 		
 		// The wear button shows only when the costume is not worn. Locked costumes are rejected in
 		// ClickBtnWear.
