@@ -92,7 +92,7 @@ public class FashionItem : MonoBehaviour
 		
 		if(datas._info.status == (int)NetProtocol.CommonState.CS_NO_ACTIVE)
 		{
-			icon.color = colorDisactive;
+			icon.color = colorInactive;
 		}
 		else
 		{
@@ -110,5 +110,5 @@ public class FashionItem : MonoBehaviour
 	/// Unity's Color takes floats from 0 to 1, so 255 clamps to white and 0 gives black.
 	/// </summary>
 	Color colorActive = new Color(255, 255, 255);
-	Color colorDisactive = new Color(0, 0, 0);
+	Color colorInactive = new Color(0, 0, 0);
 }
