@@ -224,10 +224,10 @@ public class FashionMediator : Mediator
 
     public override IList<string> ListNotificationInterests()
     {
-        var intertests = new List<string>();
-        intertests.Add("FASHION_CHOOSE_TYPE");
-        intertests.Add("FASHION_CHOOSE_ITEM");
-        return intertests;
+        var interests = new List<string>();
+        interests.Add("FASHION_CHOOSE_TYPE");
+        interests.Add("FASHION_CHOOSE_ITEM");
+        return interests;
     }
     public override void HandleNotification(INotification notification)
     {
