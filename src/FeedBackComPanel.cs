@@ -34,7 +34,7 @@ public class FeedBackComPanel : Panel
         {
             nbelem.gameObject.SetActive(false);
         }
-        FeekCfg();
+        FeedCfg();
         // With no running activities the rows stay hidden and the scroll view is not reset.
         if(CfgList.Count==0)
         {
@@ -48,13 +48,13 @@ public class FeedBackComPanel : Panel
             // template; for example, row 3 sits 375 units lower.
             if(i>= nItemList.Count)
             {
-                Vector3 TmpPostion = nItem.transform.localPosition;
-                TmpPostion.y -=125 * i;
+                Vector3 TmpPosition = nItem.transform.localPosition;
+                TmpPosition.y -=125 * i;
                 tmp = Instantiate(nItem) as GameObject;
                 it = tmp.GetComponent<FeedBackItem>();
                 tmp.transform.parent = nItem.transform.parent;
                 tmp.transform.localScale = nItem.transform.localScale;
-                tmp.transform.localPosition = TmpPostion;
+                tmp.transform.localPosition = TmpPosition;
                 nItemList.Add(it);
             }
             else
@@ -72,7 +72,7 @@ public class FeedBackComPanel : Panel
     /// Builds CfgList in a fixed order: wing, mount, stone, boss, special boss. An activity gets a
     /// row only if at least one of its entries has a_state 2 or 3 and a config is found for it.
     /// </summary>
-    void FeekCfg()
+    void FeedCfg()
     {
         bool HasWingAct = false;
         Resp1 = ManagerTemplate<MountManager>.instance.nWingActResp;
