@@ -74,7 +74,7 @@ public class FunctionContainer : MonoBehaviour
                         ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(unit.FUData);
                         ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(unit);
                         unit.UpdateUnit(this.myfunctiongroup.functionlist[i], this._closeParam);
-                        list.Add(this.regiestRedPoint(unit));
+                        list.Add(this.registerRedPoint(unit));
                     }
                     this.grid.Reposition();
                 }
@@ -128,7 +128,7 @@ public class FunctionContainer : MonoBehaviour
                 ManagerTemplate<UIManager>.instance.funcUnitDataList.Add(unit.FUData);
                 ManagerTemplate<UIManager>.instance.functionUnitList_all.Add(unit);
                 unit.UpdateUnit(fid, closeParam);
-                this.regiestRedPoint(unit);
+                this.registerRedPoint(unit);
                 this.mFunctionMap[fid.id] = unit;
             }
             if (ManagerTemplate<PlayerManager>.instance.isOpenUI(this.mFunctionMap[fid.id].fcfg.openIndex))
@@ -164,7 +164,7 @@ public class FunctionContainer : MonoBehaviour
         }
     }
 
-    private RedPointNode regiestRedPoint(FunctionUnit fu)
+    private RedPointNode registerRedPoint(FunctionUnit fu)
     {
         Config.FuncCfg fcfg = fu.fcfg;
         RedPointNode redPointNode = ManagerTemplate<RedPointManager>.instance.regiestFuncNode(fcfg, fu.btnFunction.hint);
