@@ -37,12 +37,12 @@ public class CraftPageStrengthen : UIViewBase
 
 	private Config.Strengthen mStrengthenInfo;
     private InvGameItem mStrengthenItem;
-	private int mSafetyItem = 0;
+	private int mSaftyItem = 0;
 
 	private int basecost;
 	private int safetycost;
 	private int buychancecost;
-	private bool isEnoughSafety = true;
+	private bool isEnoughSafty = true;
 	private int max_strength_lv = 10;
     /// <summary>
     /// The true cap for a chosen item is its current level plus the attempts it has left. Without
@@ -137,7 +137,7 @@ public class CraftPageStrengthen : UIViewBase
             {
                 param.status = 1;   //0:stongthen 1:strensafely
             }
-            param.type = mSafetyItem;
+            param.type = mSaftyItem;
             Facade.Instance.SendNotification(CraftCommand.NAME, param, "CRAFT_START_STRENGTHEN");
         }
     }
@@ -167,7 +167,7 @@ public class CraftPageStrengthen : UIViewBase
 						TipsManager.ShowTip("物品剩余强化次数已耗尽！");
 						return;
 					}
-					if (togSafety.value && !isEnoughSafety) {
+					if (togSafety.value && !isEnoughSafty) {
 						TipsManager.ShowTip("幸运石不足！");
 						return;
 					}
@@ -186,7 +186,7 @@ public class CraftPageStrengthen : UIViewBase
                     { 
 						param.status = 1;	//0:stongthen 1:strensafely
 					}
-                    param.type = mSafetyItem;
+                    param.type = mSaftyItem;
 					Facade.Instance.SendNotification ( CraftCommand.NAME, param, "CRAFT_START_STRENGTHEN");
 				}
 			}
@@ -469,14 +469,14 @@ public class CraftPageStrengthen : UIViewBase
 			// This subtracts 0.00001 rather than the 0.01 used by the other costs, so a fractional
 			// part between 0.00001 and 0.01 rounds up here.
 			int merCost = (int)Math.Ceiling(mStrengthenInfo.successBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.00001f);
-            // mSafetyItem is sent as the request type. It is 1 when the guarantee is paid with
+            // mSaftyItem is sent as the request type. It is 1 when the guarantee is paid with
             // material and 0 when it is paid with gold. It stays 1 when neither is affordable.
-            mSafetyItem = 1;
+            mSaftyItem = 1;
 			if (safetyCanUseAmount >= merCost) {
 				txtSafetyCost.text = "[00ff00]" + merCost + "[-]";
                 spSafetyMeterial.gameObject.SetActive(true);
 				safetycost = merCost;
-				isEnoughSafety = true;
+				isEnoughSafty = true;
 			} else {
 				float costNum = (mStrengthenInfo.successBase.value * ratio.ratio * lvRatio.ratio*0.001f - 0.01f);	//四舍五入
 				int tempSafetyCost = (int)Math.Ceiling(costNum);
@@ -488,15 +488,15 @@ public class CraftPageStrengthen : UIViewBase
                     costStr3 = "[00ff00]" + costStr3 + "[-]";
                     txtSafetyCost.text = costStr3;
                     spSafetyMoney.gameObject.SetActive(true);
-                    mSafetyItem = 0;
-                    isEnoughSafety = true;
+                    mSaftyItem = 0;
+                    isEnoughSafty = true;
                 }
                 else {
                     // When neither is affordable, the material count is shown in red, not the gold
-                    // price, and isEnoughSafety blocks the upgrade click.
+                    // price, and isEnoughSafty blocks the upgrade click.
                     txtSafetyCost.text = "[ff0000]" + merCost + "[-]";
                     spSafetyMeterial.gameObject.SetActive(true);
-                    isEnoughSafety = false;
+                    isEnoughSafty = false;
                 }
                 
 			}
@@ -535,13 +535,13 @@ public class CraftPageStrengthen : UIViewBase
             {
                 spBuyChanceMeterial.gameObject.SetActive(false);
                 spBuyChanceMoney.gameObject.SetActive(false);
-                int tempMaterialAmount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mStrengthenInfo.buyBaseMaterial[0].goodsId);
-                int tempMaterialCost = (int)Math.Ceiling(mStrengthenInfo.buyBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.01f); 
-                if (tempMaterialAmount >= tempMaterialCost)  
+                int tempMeterialAmount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(mStrengthenInfo.buyBaseMaterial[0].goodsId);
+                int tempMeterialCost = (int)Math.Ceiling(mStrengthenInfo.buyBaseMaterial[0].num * ratio.ratio * lvRatio.ratio * 0.001f - 0.01f); 
+                if (tempMeterialAmount >= tempMeterialCost)  
                 {
-                    txtBuyChanceCost.text = "[00ff00]" + tempMaterialCost;
+                    txtBuyChanceCost.text = "[00ff00]" + tempMeterialCost;
                     spBuyChanceMeterial.gameObject.SetActive(true);
-					buychancecost = tempMaterialCost;
+					buychancecost = tempMeterialCost;
                 }
                 else 
                 {
@@ -559,7 +559,7 @@ public class CraftPageStrengthen : UIViewBase
                             spBuyChanceMoney.MakePixelPerfect();
 						} else {
                             spBuyChanceMeterial.gameObject.SetActive(true);
-							txtBuyChanceCost.text = "[ff0000]" + tempMaterialCost;
+							txtBuyChanceCost.text = "[ff0000]" + tempMeterialCost;
 						}
 					} else {
 						spBuyChanceMoney.gameObject.SetActive(true);
