@@ -330,15 +330,15 @@ public class InvGameItem
 			}
 			string _strsort=s.Substring(3,3);
 			long _longsort=long.Parse(_strsort);
-			int _carrerType=1;
+			int _careerType=1;
 			if(itemcfg.career==PlayerManager.me.career)
 			{
-				_carrerType=2;
+				_careerType=2;
 			}
 			// Career match, then career, colour, level, id digits. Example: own career 100, colour
 			// 2, level 40, digits 456 gives 2e16 + 1e14 + 3e10 + 4.1e6 + 456 =
 			// 20,100,030,004,100,456.
-			mSortNum = (long)(_carrerType*Math.Pow(10,16)+itemcfg.career*Math.Pow(10,12)+(itemcfg.color+1)*Math.Pow(10,10)+(itemcfg.level+1)*Math.Pow(10,5)+_longsort);
+			mSortNum = (long)(_careerType*Math.Pow(10,16)+itemcfg.career*Math.Pow(10,12)+(itemcfg.color+1)*Math.Pow(10,10)+(itemcfg.level+1)*Math.Pow(10,5)+_longsort);
 			return mSortNum;
 		}
 	}
