@@ -40,7 +40,7 @@ public class InstantMessageSlot : MonoBehaviour{
         Pool.GetComponent<UIEventListener>(btnAccept).onClick = OnClickbtnAccept;
 		// Subscribes on the global EventManager; OnDestroy removes the same handler so a destroyed
 		// slot stops receiving list updates.
-		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "INSTANTMESSAGE_LIST_UPDATE", refleshSlot);
+		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "INSTANTMESSAGE_LIST_UPDATE", refreshSlot);
 	}
 
     void OnClickbtnAccept(GameObject go)
@@ -57,7 +57,7 @@ public class InstantMessageSlot : MonoBehaviour{
 
 	void OnDestroy()
 	{
-		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "INSTANTMESSAGE_LIST_UPDATE", refleshSlot);
+		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "INSTANTMESSAGE_LIST_UPDATE", refreshSlot);
 	}
 	
 	public void UpdateSlotInfo(){
@@ -95,7 +95,7 @@ public class InstantMessageSlot : MonoBehaviour{
 	{
 	}
 
-	private void refleshSlot(params object[] args)
+	private void refreshSlot(params object[] args)
 	{
 		InstantMessage m = observedMessage;
 		// When the slot still holds the cached message nothing is redrawn, so mMessage must be
@@ -198,9 +198,9 @@ public class InstantMessageSlot : MonoBehaviour{
                 AcceptApply(m);
                 break;
             case 41006:
-                AcceptTranscation(m);
+                AcceptTransaction(m);
                 break;
-            // Protocol 16013 (FriendInfo) is shown by refleshSlot but has no accept branch, so
+            // Protocol 16013 (FriendInfo) is shown by refreshSlot but has no accept branch, so
             // accepting it does nothing.
             case 16005:
                 AcceptFriend(m);
@@ -239,7 +239,7 @@ public class InstantMessageSlot : MonoBehaviour{
         messageContainer.RefreshMsgList();
     }
 
-    private void AcceptTranscation(InstantMessage message)
+    private void AcceptTransaction(InstantMessage message)
     {
         NetProtocol.TransactionRequestInfoResp _data = message.InstantMessageBody as NetProtocol.TransactionRequestInfoResp;
         NetProtocol.TransactionResponseReq req = new NetProtocol.TransactionResponseReq();
