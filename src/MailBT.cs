@@ -37,7 +37,7 @@ public class MailBT : MonoBehaviour
     private string 				itemName 				= string.Empty;
     private long 				itemID;
     public MailInfo 			info;
-    private InvGameItem			attachementItem;
+    private InvGameItem			attachmentItem;
 	
 	/// <summary>
 	/// Number of attachments of the current mail; ClearItem uses it so reused slots beyond this
@@ -170,7 +170,7 @@ public class MailBT : MonoBehaviour
             tempGoodsCfg 	= ManagerTemplate<ItemManager>.instance.GetGoodsCfg(mi.attachments[0].gid);
             if (tempGoodsCfg != null)
             {
-                attachementItem 							= new InvGameItem(tempGoodsCfg.id, 0, 0);
+                attachmentItem 							= new InvGameItem(tempGoodsCfg.id, 0, 0);
                 itemName 									= tempGoodsCfg.icon;
                 itemID 										= mi.attachments[0].id;
             }
@@ -195,7 +195,7 @@ public class MailBT : MonoBehaviour
 		else
 		{
 			itemName 									= string.Empty;
-			attachementItem 							= null;
+			attachmentItem 							= null;
 			if(nCommonItemPos != null)
 				nCommonItemPos.gameObject.SetActive(false);
 		}
@@ -276,7 +276,7 @@ public class MailBT : MonoBehaviour
 
         itemUI.spriteName 								= itemName;
         // Compared with string.Empty, so a null itemName would take the else branch and read
-        // attachementItem.
+        // attachmentItem.
         if (itemName == string.Empty)
         {
             itemUI.transform.parent.gameObject.SetActive(false);
@@ -284,9 +284,9 @@ public class MailBT : MonoBehaviour
         else
         {
             itemUI.transform.parent.gameObject.SetActive(true);
-            itemNameUI.text 							= attachementItem.itemcfg.goodsName;
-            itemNameUI.color 							= attachementItem.color;
-            itemColorUI.color 							= attachementItem.color;
+            itemNameUI.text 							= attachmentItem.itemcfg.goodsName;
+            itemNameUI.color 							= attachmentItem.color;
+            itemColorUI.color 							= attachmentItem.color;
         }
     }
 }
