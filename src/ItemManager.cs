@@ -351,7 +351,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         }
     }
 
-    private void CdCricle(InvGameItem item,GoodsUseCd gcd)
+    private void CdCircle(InvGameItem item,GoodsUseCd gcd)
     {
     }
 
@@ -1585,7 +1585,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
     private List<InvGameItem> SpecifyItem(List<long> cfgList, IEnumerable<InvGameItem> items)
     {
-        List<InvGameItem> speciclist = new List<InvGameItem>();
+        List<InvGameItem> specificlist = new List<InvGameItem>();
 
         foreach (InvGameItem item in items)
         {
@@ -1595,12 +1595,12 @@ public class ItemManager : ManagerTemplate<ItemManager>
                 // twice.
                 if (item.miteminfo.goods_id == id)
                 {
-                    speciclist.Add(item);
+                    specificlist.Add(item);
                 }
             }
         }
 
-        return speciclist;
+        return specificlist;
     }
 
     /// <summary>
