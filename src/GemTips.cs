@@ -249,7 +249,7 @@ public class GemTips : Tips
         {
             string alldesc = string.Empty;
 
-            int chosedcount = 0;
+            int chosencount = 0;
             int fullcount = 0;
             // Each set gem shows yellow if a gem with that config id is equipped, grey otherwise.
             // The two counters fill the title. For example, 2 of 4 equipped gives 2 and 4.
@@ -259,7 +259,7 @@ public class GemTips : Tips
                 int index = ManagerTemplate<ItemManager>.instance.GemEquiplist.FindIndex(e=>e.itemcfg.id == id);
                 if (index!=-1)
                 {
-                    chosedcount++;
+                    chosencount++;
                     alldesc += "[ffff00]" + invitem.itemcfg.name + "[-]";
                 }
                 else
@@ -271,14 +271,14 @@ public class GemTips : Tips
                 fullcount++;
             }
             txtSuitGems.text = alldesc;
-            txtSuitTitle.text = "[ffff00]"+PrireLin.Managers.OTManager.instance.GetOT("GEM_SUIT_TITLE",chosedcount.ToString(),fullcount.ToString());
+            txtSuitTitle.text = "[ffff00]"+PrireLin.Managers.OTManager.instance.GetOT("GEM_SUIT_TITLE",chosencount.ToString(),fullcount.ToString());
 
             string propertydesc =string.Empty;
 
             foreach (var item in stonesuitcfg.clientSuitProperty)
             {
                 // A bonus tier is highlighted once the equipped count reaches its showNum.
-                if (chosedcount >= item.showNum)
+                if (chosencount >= item.showNum)
                 {
                     propertydesc += "[d801ff]";
                 }
