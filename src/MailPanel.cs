@@ -24,7 +24,7 @@ public class MailPanel : Panel
     public UISprite 				spItem; 				//当前邮件附件图标
     public UISprite 				spState; 				//当前邮件阅读状态图标
 
-    private float					hight;
+    private float					height;
     private long 					mail_Id;
 
     public GameObject 				btnTake; 				//提取按钮
@@ -354,14 +354,14 @@ public class MailPanel : Panel
 		
 		private void ShowTiShi(){
 			TiShiView tip =(TiShiView) nCloneCheck.instance;
-			tip.setEvent(ComfirmDeCom,CloseDecom);
+			tip.setEvent(ConfirmDeCom,CloseDecom);
 			tip.setBtName("确 定","取 消",0,0,1,string.Empty,string.Empty);
 			tip.setDec("勾选的邮件中含有[00ff00]附件[-]尚未领取是否确定删除？", 0, 0);
 			nCloneCheck.SetActive(true);
 		}
 		
-		private void ComfirmDeCom( GameObject obj ){
-			deletMail();
+		private void ConfirmDeCom( GameObject obj ){
+			deleteMail();
 			nCloneCheck.SetActive(false);
 		}
 		
@@ -385,11 +385,11 @@ public class MailPanel : Panel
 				}
 			}
 			
-			deletMail();
+			deleteMail();
     }
 		
 		//删除邮件
-    private void deletMail()
+    private void deleteMail()
     {
 		  // The checked set is rebuilt again because the confirmation dialog can be answered after
 		  // checks change.
