@@ -12,7 +12,7 @@ using PrireLin.Interfaces;
 public class LevelUpEffectAction : ITickObject
 {
     private long playerID;
-    private bool HasCreatEffect;
+    private bool HasCreatedEffect;
     private int delayCount;
     private GameObject LevelPopEffect;
     private PlayerView playerView;
@@ -28,12 +28,12 @@ public class LevelUpEffectAction : ITickObject
         // inactive player.
         if (playerView == null || !playerView.gameObject.activeInHierarchy)
         {
-            Destory();
+            Destroy();
             return;
         }
-        if (!HasCreatEffect)
+        if (!HasCreatedEffect)
         {
-            HasCreatEffect = true;
+            HasCreatedEffect = true;
             string uniqueName = "shenji_animation";
             GameObject go = Pool.Get(uniqueName, ResConfig.MAP_SKILL_EFFECT);
             LevelPopEffect = go;
@@ -64,12 +64,12 @@ public class LevelUpEffectAction : ITickObject
             }
             else if (delayCount > 50)
             {
-                Destory();
+                Destroy();
             }
         }
     }
 
-    private void Destory()
+    private void Destroy()
     {
         ZALMERIOBaseEngine.RemoveTickObject(this);
         if (LevelPopEffect != null)
