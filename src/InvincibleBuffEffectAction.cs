@@ -50,28 +50,28 @@ public class InvincibleBuffEffectAction : ITickObject
     {
         if (this.lastMapID != MapSceneManager.curMapID)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
         if (this.EffectAvatar.AvatarView == null||!this.EffectAvatar.AvatarView.activeInHierarchy)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
         if (!this.EffectAvatar.PlayerVO.buffVO.hasBuff(this.BuffInfo.buffid))
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
         if (this.EffectAvatar.PlayerVO.curHP <= 0)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
@@ -91,7 +91,7 @@ public class InvincibleBuffEffectAction : ITickObject
         }
     }
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         JZWLBaseEngine.RemoveTickObject(this);
         this.RemoveBuffEffect();
