@@ -57,7 +57,7 @@ public class ItemTips : Tips
         Pool.GetComponent<UIEventListener>(btnEquip).onClick = OnClickbtnEquip;
         Pool.GetComponent<UIEventListener>(btnUse).onClick = OnClickbtnUse;
         Pool.GetComponent<UIEventListener>(btnShow).onClick = OnClickbtnShow;
-        Pool.GetComponent<UIEventListener>(btnDestory).onClick = OnClickbtnDestory;
+        Pool.GetComponent<UIEventListener>(btnDestory).onClick = OnClickbtnDestroy;
         Pool.GetComponent<UIEventListener>(btnDecompose).onClick = OnClickbtnDecompose;
         Pool.GetComponent<UIEventListener>(btnCompose).onClick = OnClickbtnCompose;
         Pool.GetComponent<UIEventListener>(btnMultiUse).onClick = OnClickbtnMultiUse;
@@ -326,7 +326,7 @@ public class ItemTips : Tips
         ClearTips();
     }
 
-    void OnClickbtnDestory(GameObject go)
+    void OnClickbtnDestroy(GameObject go)
     {
         GoodsDestoryGoodsReq data = new GoodsDestoryGoodsReq();
         data.id = mitem.miteminfo.id;
