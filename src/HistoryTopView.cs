@@ -14,13 +14,13 @@ public class HistoryTopView : Panel
 	// Use this for initialization
 	void Start ()
 	{
-        Pool.GetComponent<UIEventListener>(BtnComfirm).onClick = OnClickComfirm;
+        Pool.GetComponent<UIEventListener>(BtnComfirm).onClick = OnClickConfirm;
         // Both buttons share one handler, so closing and confirming behave identically.
-        Pool.GetComponent<UIEventListener>(btnClose).onClick = OnClickComfirm;
+        Pool.GetComponent<UIEventListener>(btnClose).onClick = OnClickConfirm;
 	}
 	
 
-    private void OnClickComfirm(GameObject go)
+    private void OnClickConfirm(GameObject go)
     {
         ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Arena/HistoryTopPanel");
     }

@@ -11,7 +11,7 @@ public class LevelUpView : UIViewBase
 	// Use this for initialization
 	void Awake ()
 	{
-		Pool.GetComponent<UIEventListener> (BtnComfirm).onClick = new UIEventListener.VoidDelegate (OnClickComfirm);
+		Pool.GetComponent<UIEventListener> (BtnComfirm).onClick = new UIEventListener.VoidDelegate (OnClickConfirm);
 	}
 	void OnEnable ()
 	{
@@ -37,7 +37,7 @@ public class LevelUpView : UIViewBase
 		}
 
 	}
-	void OnClickComfirm (GameObject go)
+	void OnClickConfirm (GameObject go)
 	{
 		// check marya item
 	
