@@ -73,10 +73,10 @@ public class ManorWarSceneFunction : MonoBehaviour
     void OnClickbtnQuitMap(GameObject go)
     {
         GameObject confirm_panel = ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Common/ComfirmPanel");
-        ComfirmPanel tempComfirm = confirm_panel.GetComponent<ComfirmPanel>();
-        tempComfirm._FunPanel("你要离开领地战吗？");
-        tempComfirm.OnCancelClicked = OnClickCancel;
-        tempComfirm.OnComfirmClicked = OnClickOK;
+        ComfirmPanel tempConfirm = confirm_panel.GetComponent<ComfirmPanel>();
+        tempConfirm._FunPanel("你要离开领地战吗？");
+        tempConfirm.OnCancelClicked = OnClickCancel;
+        tempConfirm.OnComfirmClicked = OnClickOK;
     }
 
     private void OnClickCancel()
