@@ -46,7 +46,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
         ProtocolManager.instance.AddProtocolListent(13033, _OnGetApplyRequest);//申请加入队伍
         ProtocolManager.instance.AddProtocolListent(41006, _OnGetTransactionRequest);//交易
         ProtocolManager.instance.AddProtocolListent(16005, _OnGetAddFriendRequest);//添加好友通知
-		ProtocolManager.instance.AddProtocolListent(40019, _OnBeinvoteRequest);//邀请提示
+		ProtocolManager.instance.AddProtocolListent(40019, _OnBeinviteRequest);//邀请提示
         ProtocolManager.instance.AddProtocolListent(40014, _OnGuildRequest);//邀请加入帮派
         ProtocolManager.instance.AddProtocolListent(32058, _OnQiyuHelpRequest);//奇遇邀请
         ProtocolManager.instance.AddProtocolListent(16013, _OnFriendRecommendReq);//好友推荐
@@ -65,7 +65,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
         ProtocolManager.instance.RemoveProtocolListent(41006, _OnGetTransactionRequest);
         ProtocolManager.instance.RemoveProtocolListent(16005, _OnGetAddFriendRequest);
         ProtocolManager.instance.RemoveProtocolListent(16013, _OnFriendRecommendReq);
-		ProtocolManager.instance.RemoveProtocolListent(40019, _OnBeinvoteRequest);
+		ProtocolManager.instance.RemoveProtocolListent(40019, _OnBeinviteRequest);
         ProtocolManager.instance.RemoveProtocolListent(40014, _OnGuildRequest);
         ProtocolManager.instance.RemoveProtocolListent(32058, _OnQiyuHelpRequest);
         ProtocolManager.instance.RemoveProtocolListent(13305, _OnPlayerMaxPowerResp);
@@ -176,7 +176,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
     /// 被邀请入帮通知
     /// </summary>
     /// <param name="args"></param>
-    private void _OnBeinvoteRequest(params object[] args)
+    private void _OnBeinviteRequest(params object[] args)
     {
         // args[0] is unboxed as int and only 0 is handled; args[1] is read only in that case.
         int result = (int)args[0];
@@ -221,7 +221,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
         // Each suggestion is checked by name against pending suggestions and pending friend
         // requests. Entries added earlier in this same batch are already in messageList, so
         // repeated names within one response are dropped too.
-        foreach(FriendInfo frind in resp.friend_info)
+        foreach(FriendInfo friend in resp.friend_info)
         {
             bool isExit = false;
             foreach (InstantMessage item in messageList)
@@ -231,7 +231,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
                     // This is a direct cast, not "as", so the body stored under 16013 must be a
                     // FriendInfo and under 16005 a FriendAddFriendNoticeResp, or this throws.
                     var actor = (FriendInfo)item.InstantMessageBody;
-                    if (actor.name == frind.name)
+                    if (actor.name == friend.name)
                     {
                         isExit = true;
                         break;
@@ -240,7 +240,7 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
                 else if (item.InstantMessageProtocol == 16005)
                 {
                     var actor = (FriendAddFriendNoticeResp)item.InstantMessageBody;
-                    if (actor.name == frind.name)
+                    if (actor.name == friend.name)
                     {
                         isExit = true;
                         break;
@@ -251,8 +251,8 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
             {
                 continue;
             }
-            string info = frind.name + "请求加您为好友";
-            AddInstantMessage(16013, frind, info);
+            string info = friend.name + "请求加您为好友";
+            AddInstantMessage(16013, friend, info);
         }
         // Dispatched even when every suggestion was a duplicate and nothing was added.
         ReceiveMessage();
