@@ -52,7 +52,7 @@ public class KingOfPkView : UIViewBase
         // The "12" argument is passed to the shop panel as its open parameter.
         ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Npc/ShopComPanel", true, "12", 0, null, 100);
     }
-    private void OnShowRule(GameObject gameopj)
+    private void OnShowRule(GameObject gameobj)
     {
         Component obj = TextTip.show("[44c632]                                   PK之王玩法介绍:[-]" +
                                           "\n\n  1.定点开启，可通过弹出面板或日常活动面板进入场景" +
