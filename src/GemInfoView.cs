@@ -162,9 +162,9 @@ public class GemInfoView : MonoBehaviour {
 		int lv =ManagerTemplate<ItemManager>.instance.GetExpectedGemLV(mGem,tmpEat);
 		txtLV.text = lv.ToString();
 		//计算预计经验情况
-		ItemManager.GemUpgradeRequipExp gemUpgrageExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(mGem);
-		this.txtExp.text = (tmpEat-gemUpgrageExp.beforeExp).ToString()+ "/"+(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp).ToString();
-		this.gemExpBar.value = (tmpEat-gemUpgrageExp.beforeExp)*1.0f/(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp);
+		ItemManager.GemUpgradeRequipExp gemUpgradeExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(mGem);
+		this.txtExp.text = (tmpEat-gemUpgradeExp.beforeExp).ToString()+ "/"+(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp).ToString();
+		this.gemExpBar.value = (tmpEat-gemUpgradeExp.beforeExp)*1.0f/(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp);
 	}
 
 
@@ -238,9 +238,9 @@ public class GemInfoView : MonoBehaviour {
 			}
 
 			if(mGem.miteminfo.stone_lv < ManagerTemplate<ItemManager>.instance.MaxGemLV){
-				ItemManager.GemUpgradeRequipExp gemUpgrageExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(item);
-				this.txtExp.text = (item.miteminfo.exp-gemUpgrageExp.beforeExp).ToString()+ "/"+(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp).ToString();
-				this.gemExpBar.value = (item.miteminfo.exp-gemUpgrageExp.beforeExp)*1.0f/(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp);
+				ItemManager.GemUpgradeRequipExp gemUpgradeExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(item);
+				this.txtExp.text = (item.miteminfo.exp-gemUpgradeExp.beforeExp).ToString()+ "/"+(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp).ToString();
+				this.gemExpBar.value = (item.miteminfo.exp-gemUpgradeExp.beforeExp)*1.0f/(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp);
 			}else{
 				this.txtExp.text = string.Empty;
 				this.gemExpBar.value = 1.0f;
@@ -284,15 +284,15 @@ public class GemInfoView : MonoBehaviour {
 			this.txtSuitGems.text = strSuitEquip;
 			this.txtSuitTitle.text =("[ffff00]"+OTManager.instance.GetOT("GEM_SUIT_TITLE",suitNum.ToString(),suitCount.ToString()));
 			string strSuitProperty= string.Empty;
-			foreach(SuiltShowAttr suiltAttr in stonesuitcfg.clientSuitProperty){
+			foreach(SuiltShowAttr suitAttr in stonesuitcfg.clientSuitProperty){
 				// A set bonus tier is highlighted once the equipped count reaches its showNum.
-				if(suitNum >= suiltAttr.showNum){
+				if(suitNum >= suitAttr.showNum){
 					strSuitProperty +="[d801ff]";
 				}else{
 					strSuitProperty +="[808080]";
 				}
-				strSuitProperty += OTManager.instance.GetOT("GEM_SUIT_NUM",suiltAttr.showNum.ToString());
-				foreach(string str in suiltAttr.showProperty){
+				strSuitProperty += OTManager.instance.GetOT("GEM_SUIT_NUM",suitAttr.showNum.ToString());
+				foreach(string str in suitAttr.showProperty){
 					// Entries have the form "career#text". Career 0 applies to every job, and any
 					// other value must match the player's career.
 					string[] strInfo = str.Split('#');
@@ -316,9 +316,9 @@ public class GemInfoView : MonoBehaviour {
 	void RefGemInfo(){
 		if(mGem != null){
 			if(mGem.miteminfo.stone_lv < ManagerTemplate<ItemManager>.instance.MaxGemLV){
-				ItemManager.GemUpgradeRequipExp gemUpgrageExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(mGem);
-				this.txtExp.text = (mGem.miteminfo.exp-gemUpgrageExp.beforeExp).ToString()+ "/"+(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp).ToString();
-				this.gemExpBar.value = (mGem.miteminfo.exp-gemUpgrageExp.beforeExp)*1.0f/(gemUpgrageExp.nextExp-gemUpgrageExp.beforeExp);
+				ItemManager.GemUpgradeRequipExp gemUpgradeExp = ManagerTemplate<ItemManager>.instance.GetGemUpgradeExp(mGem);
+				this.txtExp.text = (mGem.miteminfo.exp-gemUpgradeExp.beforeExp).ToString()+ "/"+(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp).ToString();
+				this.gemExpBar.value = (mGem.miteminfo.exp-gemUpgradeExp.beforeExp)*1.0f/(gemUpgradeExp.nextExp-gemUpgradeExp.beforeExp);
 				this.txtLV.text = mGem.miteminfo.stone_lv.ToString();
 			}else{
 				this.txtExp.text = string.Empty;
