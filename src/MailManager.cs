@@ -39,7 +39,7 @@ public class MailManager : ManagerTemplate<MailManager> {
         ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
         ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
         ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachent);
+        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
         ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", SentMailInfo);
 	}
@@ -49,7 +49,7 @@ public class MailManager : ManagerTemplate<MailManager> {
         ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
         ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
         ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachent);
+        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
         ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", SentMailInfo);
 	}
@@ -57,7 +57,7 @@ public class MailManager : ManagerTemplate<MailManager> {
     /// After each attachment, read, delete or new-mail message, the current page is requested
     /// again. Nothing is sent before the first list has arrived.
     /// </summary>
-    private void GetMailAttachent(params System.Object[] args) {
+    private void GetMailAttachment(params System.Object[] args) {
         MailGetattachmentResp resp = args[1] as MailGetattachmentResp;
         if (resp.result == 0) {
             if (mailResp != null)
