@@ -48,7 +48,7 @@ public class LuckyPlayer : UIViewBase
             }
             nTime.text += (temp + _getTimeStr(starttime) + "-" + _getTimeStr(endtime) + "  [-]");
         }
-        int indext = 0;
+        int index = 0;
         for (int i = 0; i < mTrasCommonItemSlotList.Count; i++)
         {
             mTrasCommonItemSlotList[i].gameObject.SetActive(false);
@@ -56,22 +56,22 @@ public class LuckyPlayer : UIViewBase
         // Slots are pooled and spaced 157 units apart. Only as many are created as needed.
         for (int i = 0; i < luckyPlayer.data[0].reward.Count; i++)
         {
-            if (mTrasCommonItemSlotList.Count <= indext)
+            if (mTrasCommonItemSlotList.Count <= index)
             {
                 Vector3 mTrasPos = nTempTrasPos.transform.localPosition;
-                mTrasPos.x = mTrasPos.x + indext * 157;
+                mTrasPos.x = mTrasPos.x + index * 157;
                 var comm = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 comm.gameObject.transform.localPosition = mTrasPos;
                 mTrasCommonItemSlotList.Add(comm);
             }
-            mTrasCommonItemSlotList[indext].UpdateSlotWithNum(luckyPlayer.data[0].reward[i].id, nTipPos.transform.localPosition + Vector3.left * 100,-1, mTrasCommonItemSlotList[indext].txtItemName);
-            mTrasCommonItemSlotList[indext].gameObject.SetActive(true);
+            mTrasCommonItemSlotList[index].UpdateSlotWithNum(luckyPlayer.data[0].reward[i].id, nTipPos.transform.localPosition + Vector3.left * 100,-1, mTrasCommonItemSlotList[index].txtItemName);
+            mTrasCommonItemSlotList[index].gameObject.SetActive(true);
             // Returns after filling the slot at index 4, so at most five rewards are shown.
-            if (indext >= 4)
+            if (index >= 4)
             {
                 return;
             } 
-            indext++;
+            index++;
         }
     }
     /// <summary>
