@@ -126,7 +126,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
     /// Order matters: the entry leaves the dictionary before its VO and view are reset, and the
     /// view goes to the pool keyed by type name unless destroyed.
     /// </summary>
-    public void RecycleAvatar(MapAvatarData avatarData, bool isDestory = false)
+    public void RecycleAvatar(MapAvatarData avatarData, bool isDestroy = false)
     {
         FightManager.instance.cleanCurTarget(avatarData.AvatarView);
         
@@ -138,7 +138,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
         avatarData.PlayerVO.Reset();
         avatarData.PlayerView.Reset();
 
-        if (isDestory)
+        if (isDestroy)
         {
             GameObject.Destroy(avatarData.AvatarView);
         }
