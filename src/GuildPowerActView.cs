@@ -142,8 +142,8 @@ public class GuildPowerActView : UIViewBase
                 }
                 _g.SetActive(true);
                 // Each row shows the guild at its own rank, taken from conditions[0].value.
-                string t_learderName = LearderGuildName(int.Parse(t_cfg.conditions[0].value));
-                _view.SetInfo(t_cfg, t_learderName);
+                string t_leaderName = LeaderGuildName(int.Parse(t_cfg.conditions[0].value));
+                _view.SetInfo(t_cfg, t_leaderName);
             }
         }
     }
@@ -152,7 +152,7 @@ public class GuildPowerActView : UIViewBase
     /// 返回名次帮会名
     /// </summary>
     /// <returns>名次帮会名</returns>
-    private string LearderGuildName(int rank)
+    private string LeaderGuildName(int rank)
     {
         string t_name = string.Empty;
         if(_RespInfo != null)

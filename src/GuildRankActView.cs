@@ -112,7 +112,7 @@ public class GuildRankActView : UIViewBase
             return;
         }
         // The leader is looked up once because only the rank-1 row uses the name.
-        string t_learderName = LearderGuildName();
+        string t_leaderName = LeaderGuildName();
         for (int i = 0; i < cfg.rewards.Count; i++)
         {
             var t_cfg = ManagerTemplate<NewActivityManager>.instance.GetTimeActRewardConfigByID(cfg.rewards[i]);
@@ -139,7 +139,7 @@ public class GuildRankActView : UIViewBase
                     _view = nItemList[i];
                 }
                 _g.SetActive(true);
-				_view.SetInfo(t_cfg, t_learderName);
+				_view.SetInfo(t_cfg, t_leaderName);
             }
         }
     }
@@ -148,7 +148,7 @@ public class GuildRankActView : UIViewBase
     /// 返回第一名帮会名
     /// </summary>
     /// <returns>第一名帮会名</returns>
-    private string LearderGuildName()
+    private string LeaderGuildName()
     {
         // Returns the rank-1 guild, or empty when there is none.
         string t_name = string.Empty;
