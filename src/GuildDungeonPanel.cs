@@ -13,9 +13,9 @@ public class GuildDungeonPanel : MonoBehaviour
 
     }
 
-    public void init(int leve)
+    public void init(int level)
     {
-        Config.GuildDungeon data = ManagerTemplate<GuildManager>.instance.getGuildDungeon(leve);
+        Config.GuildDungeon data = ManagerTemplate<GuildManager>.instance.getGuildDungeon(level);
 
         nBossName.text = data.bossName;
         nPlayGameStr.text = "[00ff00]" + data.baseReward + "[-] [feffb6]帮贡[-]";

@@ -131,11 +131,11 @@ public class GuildManager : ManagerTemplate<GuildManager>
 
     public bool isGuildDungeonRankChanged = true;
 
-    public Config.GuildDungeon getGuildDungeon(int leve) 
+    public Config.GuildDungeon getGuildDungeon(int level) 
     {
         for (int i = 0; i < _GuildDungeonDataTbl.data.Count; i++) 
         {
-            if (leve==_GuildDungeonDataTbl.data[i].id)
+            if (level==_GuildDungeonDataTbl.data[i].id)
             {
                 return _GuildDungeonDataTbl.data[i];
             }
@@ -175,12 +175,12 @@ public class GuildManager : ManagerTemplate<GuildManager>
         return true;
     }
 
-    public List<GuildShopItem> GetShopItemList(int leve) 
+    public List<GuildShopItem> GetShopItemList(int level) 
     {
         List<GuildShopItem> res = new List<GuildShopItem>();
         for (int i = 0; i < _GuildShopDataTbl.data.Count; i++) 
         {
-            if (leve==_GuildShopDataTbl.data[i].level) 
+            if (level==_GuildShopDataTbl.data[i].level) 
             {
                 res.Add(_GuildShopDataTbl.data[i]);
             }
@@ -188,17 +188,17 @@ public class GuildManager : ManagerTemplate<GuildManager>
         return res;
     }
 
-    public List<DungeonGuildDungeon> getLeveNuggetDungeonData(int leve)
+    public List<DungeonGuildDungeon> getLeveNuggetDungeonData(int level)
     {
-        // leve selects a row of the dungeon guild table. The half-open range runs from that row's
+        // level selects a row of the dungeon guild table. The half-open range runs from that row's
         // dungeonId up to the next level's dungeonId. For the last level, which has no next row,
         // the upper bound is dungeonId + 10000. Example: level 3 with dungeonId 30001 and level 4
         // with 40001 yields ids 30001 to 40000.
-        DungeonGuildGuild dungeonGuildGuild = getLeveNuggetsBox(leve);
-        DungeonGuildGuild dungeonGuildGuild2 = getLeveNuggetsBox(leve + 1);
+        DungeonGuildGuild dungeonGuildGuild = getLeveNuggetsBox(level);
+        DungeonGuildGuild dungeonGuildGuild2 = getLeveNuggetsBox(level + 1);
         int id = 0;
         // getLeveNuggetsBox returns null for an unknown level. Only the next level may be missing
-        // here; leve itself must exist in the table.
+        // here; level itself must exist in the table.
         if (dungeonGuildGuild2 == null)
         {
             id = dungeonGuildGuild.dungeonId + 10000;
@@ -223,11 +223,11 @@ public class GuildManager : ManagerTemplate<GuildManager>
         return list;
     }
 
-    public Config.DungeonGuildGuild getLeveNuggetsBox(int leve) 
+    public Config.DungeonGuildGuild getLeveNuggetsBox(int level) 
     {
         for (int i = 0; i < _DungeonGuildGuildDataTbl.data.Count; i++)
         {
-            if (leve == _DungeonGuildGuildDataTbl.data[i].id)
+            if (level == _DungeonGuildGuildDataTbl.data[i].id)
             {
                 return _DungeonGuildGuildDataTbl.data[i];
             }

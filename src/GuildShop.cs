@@ -25,7 +25,7 @@ public class GuildShop : MonoBehaviour
 
     int mCurYeNum = 1;
 
-    int mCurLeve = 1;
+    int mCurLevel = 1;
 
     public void ClickBuyBt(GuildShopItem gsi)
     {
@@ -102,14 +102,14 @@ public class GuildShop : MonoBehaviour
         {
             return;
         }
-        createYeShop(mCurLeve, mCurYeNum);
+        createYeShop(mCurLevel, mCurYeNum);
     }
 
     public void DownShop()
     {
         // Goes past the last page freely; createYeShop clamps it back to the last page.
         mCurYeNum++;
-        createYeShop(mCurLeve, mCurYeNum);
+        createYeShop(mCurLevel, mCurYeNum);
     }
 
     void OnEnable()
@@ -118,21 +118,21 @@ public class GuildShop : MonoBehaviour
     }
 
     string[] mDecList = new string[] { "零", "一", "二", "三", "四", "五", "六", "七" };
-    void createYeShop(int leve, int ye = 1)
+    void createYeShop(int level, int ye = 1)
     {
         // Levels above the guild's still list their items, with a note giving the level that opens
         // them.
-        if (leve > GuildManager.instance.guildInfo.level)
+        if (level > GuildManager.instance.guildInfo.level)
         {
             nLeveDec.gameObject.SetActive(true);
-            nLeveDec.text = mDecList[leve] + "级帮会开放";
+            nLeveDec.text = mDecList[level] + "级帮会开放";
         }
         else
         {
             nLeveDec.gameObject.SetActive(false);
         }
-        mCurLeve = leve;
-        List<GuildShopItem> list = GuildManager.instance.GetShopItemList(leve);
+        mCurLevel = level;
+        List<GuildShopItem> list = GuildManager.instance.GetShopItemList(level);
         // Page count rounded up: 10 items give 2 pages, 9 give 1; an empty list still gives 1.
         int maxYe = (list.Count - 1) / 9 + 1;
         if (maxYe < ye)
@@ -163,16 +163,16 @@ public class GuildShop : MonoBehaviour
             // right per column and 140 down per row.
             if (mShopBtList.Count <= len)
             {
-                Vector3 postion = nTempShopBt.gameObject.transform.localPosition;
+                Vector3 position = nTempShopBt.gameObject.transform.localPosition;
 
                 int x = len % 3;
                 int y = len / 3;
 
-                postion.x = postion.x + x * 318;
-                postion.y = postion.y - y * 140;
+                position.x = position.x + x * 318;
+                position.y = position.y - y * 140;
                 go = (GameObject)Instantiate(nTempShopBt.gameObject);
                 go.transform.parent = nTempShopBt.gameObject.transform.parent;
-                go.transform.localPosition = postion;
+                go.transform.localPosition = position;
                 go.transform.localScale = nTempShopBt.gameObject.transform.localScale;
                 gsb = go.GetComponent<GuildShopBt>();
                 mShopBtList.Add(gsb);
@@ -207,12 +207,12 @@ public class GuildShop : MonoBehaviour
             GuildShopSelectBt gssb = null;
             if (mSelectBtList.Count <= i)
             {
-                Vector3 postion = nTempBt.gameObject.transform.localPosition;
+                Vector3 position = nTempBt.gameObject.transform.localPosition;
 
-                postion.x = postion.x + i * 160;
+                position.x = position.x + i * 160;
                 go = (GameObject)Instantiate(nTempBt.gameObject);
                 go.transform.parent = nTempBt.gameObject.transform.parent;
-                go.transform.localPosition = postion;
+                go.transform.localPosition = position;
                 go.transform.localScale = nTempBt.gameObject.transform.localScale;
                 gssb = go.GetComponent<GuildShopSelectBt>();
                 mSelectBtList.Add(gssb);
