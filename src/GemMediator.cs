@@ -115,13 +115,13 @@ public class GemMediator : Mediator
                 OnSellItemsSuccess();
                 break;
             case GemNotes.GEM_TIPS_DISPOSE:
-                OnGemTipsDipose();
+                OnGemTipsDispose();
                 break;
         }
 
     }
 
-    private void OnGemTipsDipose()
+    private void OnGemTipsDispose()
     {
         if (_UI)
         {
