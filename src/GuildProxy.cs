@@ -44,7 +44,7 @@ public class GuildProxy : Proxy
         ProtocolManager.instance.AddProtocolListent(40005, this.OnDonateComp);
         ProtocolManager.instance.AddProtocolListent(40000, this.OnGetGuildListComp);
         ProtocolManager.instance.AddProtocolListent(40016, this.OnGetAppliedGuildListComp);
-        ProtocolManager.instance.AddProtocolListent(40009, this.OnInvoteResp);
+        ProtocolManager.instance.AddProtocolListent(40009, this.OnInviteResp);
         ProtocolManager.instance.AddProtocolListent(40011, this.OnGetGuildEventLogList);
         ProtocolManager.instance.AddProtocolListent(40021, this.OnUpdateDonateList);
     }
@@ -60,7 +60,7 @@ public class GuildProxy : Proxy
         ProtocolManager.instance.RemoveProtocolListent(40005, this.OnDonateComp);
         ProtocolManager.instance.RemoveProtocolListent(40000, this.OnGetGuildListComp);
         ProtocolManager.instance.RemoveProtocolListent(40016, this.OnGetAppliedGuildListComp);
-        ProtocolManager.instance.RemoveProtocolListent(40009, this.OnInvoteResp);
+        ProtocolManager.instance.RemoveProtocolListent(40009, this.OnInviteResp);
         ProtocolManager.instance.RemoveProtocolListent(40011, this.OnGetGuildEventLogList);
         ProtocolManager.instance.RemoveProtocolListent(40021, this.OnUpdateDonateList);
     }
@@ -93,7 +93,7 @@ public class GuildProxy : Proxy
 
 
     //响应申请加入公会
-    private void OnInvoteResp(params System.Object[] args)
+    private void OnInviteResp(params System.Object[] args)
     {
         GuildInvoteResp resp = args[1] as GuildInvoteResp;
         // Adds without checking, so the same guild ID can appear twice if the reply repeats. The
