@@ -13,10 +13,10 @@ public class ManorWarReadyPage : MonoBehaviour
     // Use this for initialization
     void Start() 
     {
-        Pool.GetComponent<UIEventListener>(btnEnter).onClick = OnClickbbtnEnter;
+        Pool.GetComponent<UIEventListener>(btnEnter).onClick = OnClickbtnEnter;
     }
 
-    void OnClickbbtnEnter(GameObject go)
+    void OnClickbtnEnter(GameObject go)
     {
         // The ready panel is closed before the move to the manor is requested.
         ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Guild/ManorWarReadyPanel");
