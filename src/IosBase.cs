@@ -78,17 +78,17 @@ public class IosBase  {
 
 	}
 	//Start
-	public void MicStartRecord(string reciveobj, string receivefunc)
+	public void MicStartRecord(string receiveObj, string receivefunc)
 	{
 		Debug.LogError ("-----------------------MicStartRecord------------00------");
-		StartRecord (reciveobj , receivefunc);
+		StartRecord (receiveObj , receivefunc);
 		Debug.LogError ("-----------------------MicStartRecord------------11------");
 	}
 	//Stop
-	public void MicStopRecord(string playerId, string uploadPath, string reciveobj, string receivefunc)
+	public void MicStopRecord(string playerId, string uploadPath, string receiveObj, string receivefunc)
 	{
 		Debug.LogError ("-----------------------MicStopRecord------------00------");
-		StopRecord (playerId , uploadPath, reciveobj, receivefunc);
+		StopRecord (playerId , uploadPath, receiveObj, receivefunc);
 		Debug.LogError ("-----------------------MicStopRecord------------11------");
 	}
 	//Close
@@ -116,9 +116,9 @@ public class IosBase  {
 	/// fail outside an iOS device build.
 	/// </summary>
 	[DllImport ("__Internal")]
-	private static extern void StartRecord(string reciveobj, string receivefunc);
+	private static extern void StartRecord(string receiveObj, string receivefunc);
 	[DllImport ("__Internal")]
-	private static extern void StopRecord(string playerId, string uploadPath, string reciveobj, string receivefunc);
+	private static extern void StopRecord(string playerId, string uploadPath, string receiveObj, string receivefunc);
 	[DllImport ("__Internal")]
 	private static extern void CloseConnection();
 	[DllImport ("__Internal")]
