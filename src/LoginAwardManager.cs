@@ -124,9 +124,9 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
     public bool CanGetOnlineRewardByID(int id) {
         // Matches on the day field. Call only after a successful response, because responeData is
         // read without a null check.
-        PlayerLoginRewardDataInfo[] responeDateArr = responeData.login_reward_data;
-        for (int i=0;i<responeDateArr.Length;i++) {
-            if (responeDateArr[i].status == 1 && responeDateArr[i].day== id) {
+        PlayerLoginRewardDataInfo[] responseDataArr = responeData.login_reward_data;
+        for (int i=0;i<responseDataArr.Length;i++) {
+            if (responseDataArr[i].status == 1 && responseDataArr[i].day== id) {
                 return true;
             }
         }
