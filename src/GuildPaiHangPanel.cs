@@ -65,10 +65,10 @@ public class GuildPaiHangPanel : Panel
 
         poolResult.Init();
         int len = ManagerTemplate<GuildManager>.instance.mGDRR.player_reward.Length;
-        int rLongth = len < SHOW_LENGTH ? len : SHOW_LENGTH;
+        int rLength = len < SHOW_LENGTH ? len : SHOW_LENGTH;
 
         GuildPaiHangBt gpbt;
-        for (int i = 0; i < rLongth; ++i)
+        for (int i = 0; i < rLength; ++i)
         {
             gpbt = poolResult.Add<GuildPaiHangBt>();
             gpbt.setInfo(ManagerTemplate<GuildManager>.instance.mGDRR.player_reward[i]);
@@ -129,7 +129,7 @@ public class GuildPaiHangPanel : Panel
         GuildDungeonRankRankPlayer myRankInfo = null;
         GuildDungeonRankRankPlayer rankInfo;
         long myId = PlayerManager.me.id;
-        int rLongth = len < SHOW_LENGTH ? len : SHOW_LENGTH;
+        int rLength = len < SHOW_LENGTH ? len : SHOW_LENGTH;
         GuildDungeonItem gdi;
         int count = poolRank.ItemCount;
         bool dirty = false;
@@ -148,7 +148,7 @@ public class GuildPaiHangPanel : Panel
                 }
             }
 
-            if (i < rLongth)
+            if (i < rLength)
             {
 
                 // Existing rows are reused; only new rows force a reposition.
