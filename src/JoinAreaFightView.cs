@@ -218,8 +218,8 @@ public class JoinAreaFightView : MonoBehaviour
     void SetMapCommonInfo()
     {
         GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(this.CurManorInfo.manor_id);
-        SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
-        txtManorName.text = sence.sceneName + "(" + gaInfo.reqGuildLv + "级)";
+        SceneTemplate scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
+        txtManorName.text = scene.sceneName + "(" + gaInfo.reqGuildLv + "级)";
         txtMapLV.text = CurManorAreaInfo.reqGuildLv.ToString() + "级";
         txtMapFixPrice.text = CurManorAreaInfo.maintenanceCost.ToString() + "帮会资金/天";
         if (CurManorInfo.capture_time == 0)
@@ -249,8 +249,8 @@ public class JoinAreaFightView : MonoBehaviour
     void SetMapBgInfo()
     {
         GuildAreaInfo gaInfo = ManagerTemplate<GuildManager>.instance.GetGuildAreaInfo(CurManorInfo.manor_id);
-        SceneTemplate sence = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
-        txtMapName.text = "[b]" + sence.sceneName + "(" + gaInfo.reqGuildLv + "级)";
+        SceneTemplate scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(gaInfo.sceneId);
+        txtMapName.text = "[b]" + scene.sceneName + "(" + gaInfo.reqGuildLv + "级)";
         txtOwnerName.text = CurManorInfo.master.guildname == string.Empty ? "未占领" : CurManorInfo.master.guildname + "帮会已占领";
         // The background texture is looked up by manor id as its file name.
         spMapBG.mainTexture = Pool.GetPrefab("UI/Texture/Guild/" + ((int)CurManorInfo.manor_id)) as Texture2D;
