@@ -182,7 +182,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
         // within 3 cells of the chest first.
         if (ManagerTemplate<PlayerManager>.instance.IsInHeroRound(new Vector2(chestData.x, chestData.y), 4))
         {
-            SendOpenChesReq();
+            SendOpenChestReq();
         }
         else
         {
@@ -191,7 +191,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
         }
     }
 
-    private void SendOpenChesReq()
+    private void SendOpenChestReq()
     {
         MapContendChestReq req = new MapContendChestReq();
         req.chest_id = CurOpenChestData.id;
