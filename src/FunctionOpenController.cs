@@ -296,7 +296,7 @@ public class FunctionOpenController : MonoBehaviour
                 spSkillICON.alpha = 1f;
                 spSkillICON.spriteName = skill.skillcfg.icon.ToString();
 
-                SetSkillDestinaion(mSkill);
+                SetSkillDestination(mSkill);
                 // Resetting on play restarts the flight from the centre for each queued skill.
                 twEquipSkill.resetOnPlay = true;
                 twEquipSkill.Play(true);
@@ -309,7 +309,7 @@ public class FunctionOpenController : MonoBehaviour
             WaitingShowSkillList.Add(skill);
         }
     }
-    void SetSkillDestinaion(GameSkill skill)
+    void SetSkillDestination(GameSkill skill)
     {
 
         Vector3 destination = new Vector3(0, 0, 0);
