@@ -31,7 +31,7 @@ public class HeroDeadAction : ITickObject
             ManagerTemplate<TaskManager>.instance.ActiveTaskID = 0;
             PlayerManager.instance.CancelMove();
 
-            var showRelife = true;
+            var showRelive = true;
             var curMapInfo = MapSceneManager.instance.getCurMapInfo();
             // In sceneType 10, an open CrossBattleScene panel shows its own death pane instead of
             // the revive alert.
@@ -40,7 +40,7 @@ public class HeroDeadAction : ITickObject
                 var cbs = (CrossBattleScene)UIManager.instance.getPanel("UI/Prefab/Dungeons/CrossBattleScene");
                 if (cbs != null)
                 {
-                    showRelife = false;
+                    showRelive = false;
                     cbs.UpdateDeathPlane();
                 }
             }
@@ -51,7 +51,7 @@ public class HeroDeadAction : ITickObject
                 return;
             }
 
-            if (showRelife)
+            if (showRelive)
             {
                 UIManager.instance.ShowUIPanel("UI/Prefab/Revive/ReviveAlert", true);
 
