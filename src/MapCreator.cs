@@ -23,8 +23,8 @@ public class MapCreator : MonoBehaviour
     private int blueprintWidth;
     private int blueprintHeight;
 
-    private int viewScrennWidth;
-    private int viewScrennHeight;
+    private int viewScreenWidth;
+    private int viewScreenHeight;
 
     public struct RangeValue
     {
@@ -48,7 +48,7 @@ public class MapCreator : MonoBehaviour
     private List<int> oldViewRectTiledIndexsList = new List<int>();
 
     /// <summary>
-    /// Keyed by tile index; CreatMapTile uses Add, so an index must never be created twice without
+    /// Keyed by tile index; CreateMapTile uses Add, so an index must never be created twice without
     /// removing it first.
     /// </summary>
     private Dictionary<int, MapTileView> dic_info_mapTiles = new Dictionary<int, MapTileView>();
@@ -90,9 +90,9 @@ public class MapCreator : MonoBehaviour
             addMyPlayer(data);
             initMap();
             
-            CreatTransform();
-            CreatMapFire();
-            CreatMapSafePoint();
+            CreateTransform();
+            CreateMapFire();
+            CreateMapSafePoint();
 
             MapSceneManager.SetChangingScene(false);
         }
@@ -176,7 +176,7 @@ public class MapCreator : MonoBehaviour
         mapDiamondViewList.Clear();
     }
 
-    private void CreatMiniMaskMap()
+    private void CreateMiniMaskMap()
     {
         scri_CameraFollow.ResetPosition(PlayerManager.heroVO.curGridPos);
             if (SmallMapTile == null)
@@ -217,7 +217,7 @@ public class MapCreator : MonoBehaviour
 
         for (int i = 0; i < this.oldViewRectTiledIndexsList.Count; i++)
         {
-            CreatMapTile(oldViewRectTiledIndexsList[i], i);
+            CreateMapTile(oldViewRectTiledIndexsList[i], i);
         }
     }
 
@@ -227,8 +227,8 @@ public class MapCreator : MonoBehaviour
         blueprintHeight = 800;
 
         // View size in map units; with orthographicSize 0.5 the 1280x800 base gives 640x400.
-        viewScrennWidth = (int)(blueprintWidth * playerCamera.camera.orthographicSize);
-        viewScrennHeight = (int)(blueprintHeight * playerCamera.camera.orthographicSize);
+        viewScreenWidth = (int)(blueprintWidth * playerCamera.camera.orthographicSize);
+        viewScreenHeight = (int)(blueprintHeight * playerCamera.camera.orthographicSize);
         
 
         // Integer division: a map 1000 wide split into 3 columns gives tiles 333 wide, and the
@@ -238,8 +238,8 @@ public class MapCreator : MonoBehaviour
 
         // Camera centre range is the map inset by half a screen on each side; y grows downwards as
         // negative numbers, with the top edge at 0.
-        Vector3 newCenterPos_lt = new Vector3((0 + viewScrennWidth / 2), (0 - viewScrennHeight / 2), playerCamera.transform.position.z);
-        Vector3 newCenterPos_rb = new Vector3((tiledWidth * MapSceneManager.MapData.imgColumnNum - viewScrennWidth / 2), (-(tiledHeight * MapSceneManager.MapData.imgRowNum - viewScrennHeight / 2)), playerCamera.transform.position.z);
+        Vector3 newCenterPos_lt = new Vector3((0 + viewScreenWidth / 2), (0 - viewScreenHeight / 2), playerCamera.transform.position.z);
+        Vector3 newCenterPos_rb = new Vector3((tiledWidth * MapSceneManager.MapData.imgColumnNum - viewScreenWidth / 2), (-(tiledHeight * MapSceneManager.MapData.imgRowNum - viewScreenHeight / 2)), playerCamera.transform.position.z);
 
         ResetCamera(newCenterPos_lt, newCenterPos_rb);
     }
@@ -311,7 +311,7 @@ public class MapCreator : MonoBehaviour
         int min_col_indexnum = 0;
         // Probes a full screen width away, not half a width, so one screen of extra tiles stays
         // loaded on each side.
-        Vector2 min_col_index = new Vector2(curPos.x - viewScrennWidth, curPos.y);
+        Vector2 min_col_index = new Vector2(curPos.x - viewScreenWidth, curPos.y);
         if (GetTiledIndex(min_col_index) != 0)
         {
             if (GetTiledIndex(min_col_index) < curPosIndex)
@@ -328,7 +328,7 @@ public class MapCreator : MonoBehaviour
 
 
         int max_col_indexnum = 0;
-        Vector2 max_col_index = new Vector2(curPos.x + viewScrennWidth, curPos.y);
+        Vector2 max_col_index = new Vector2(curPos.x + viewScreenWidth, curPos.y);
         if (GetTiledIndex(max_col_index) != 0)
         {
             if (GetTiledIndex(max_col_index) > curPosIndex)
@@ -343,7 +343,7 @@ public class MapCreator : MonoBehaviour
         viewEdgeIndexs.Add(max_col_indexnum);
 
         int min_row_indexnum = 0;
-        Vector2 min_row_index = new Vector2(curPos.x, curPos.y + viewScrennHeight);
+        Vector2 min_row_index = new Vector2(curPos.x, curPos.y + viewScreenHeight);
         if (GetTiledIndex(min_row_index) != 0)
         {
             if (GetTiledIndex(min_row_index) < curPosIndex)
@@ -360,7 +360,7 @@ public class MapCreator : MonoBehaviour
 
 
         int max_row_indexnum = 0;
-        Vector2 max_row_index = new Vector2(curPos.x, curPos.y - viewScrennHeight);
+        Vector2 max_row_index = new Vector2(curPos.x, curPos.y - viewScreenHeight);
         if (GetTiledIndex(max_row_index) != 0)
         {
             if (GetTiledIndex(max_row_index) > curPosIndex)
@@ -560,7 +560,7 @@ public class MapCreator : MonoBehaviour
 
         // The view is only rebuilt after the player moves half a screen from the last rebuild
         // centre, unless isForce is set.
-        if (isForce || Mathf.Abs(curPosInMap.x - oldViewRectCenterPos.x) >= viewScrennWidth / 2 || Mathf.Abs(curPosInMap.y - oldViewRectCenterPos.y) >= viewScrennHeight / 2)
+        if (isForce || Mathf.Abs(curPosInMap.x - oldViewRectCenterPos.x) >= viewScreenWidth / 2 || Mathf.Abs(curPosInMap.y - oldViewRectCenterPos.y) >= viewScreenHeight / 2)
         {
             FlushMapForm(curPosInMap);
             oldViewRectCenterPos = curPosInMap;
@@ -585,13 +585,13 @@ public class MapCreator : MonoBehaviour
         {
             if (!dic_info_mapTiles.ContainsKey(newViewRectMapList[i]))
             {
-                CreatMapTile(newViewRectMapList[i], i);
+                CreateMapTile(newViewRectMapList[i], i);
             }
         }
         oldViewRectTiledIndexsList = newViewRectMapList;
     }
 
-    private void CreatMapTile(int index, int delayFrame)
+    private void CreateMapTile(int index, int delayFrame)
     {
         // Pads the index to two digits, so 5 becomes "05"; MapTileView parses the part after '_'
         // back to a number.
@@ -621,7 +621,7 @@ public class MapCreator : MonoBehaviour
         }
     }
 
-    private void CreatTransform()
+    private void CreateTransform()
     {
         List<TransferTemplate> transList = ManagerTemplate<MapSceneManager>.instance.getCurTransformInfo();
         foreach (TransferTemplate temp in transList)
@@ -639,7 +639,7 @@ public class MapCreator : MonoBehaviour
     }
 
     // 法坛
-    private void CreatMapFire()
+    private void CreateMapFire()
     {
         // Each non-zero byte marks an altar on the path node with the same index.
         byte[] arr = MapSceneManager.MapData.edge;
@@ -657,7 +657,7 @@ public class MapCreator : MonoBehaviour
         }
     }
     // 创建 安全屋
-    private void CreatMapSafePoint()
+    private void CreateMapSafePoint()
     {
         // Each non-zero byte marks a safe point on the path node with the same index.
         byte[] arr = MapSceneManager.MapData.safept;
