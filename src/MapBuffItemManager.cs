@@ -67,7 +67,7 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
         if (!MapSceneManager.IsSceneLoaded) {
             foreach (MapSurfaceBufferResp rs in buffData)
             {
-                CreatBuffGroup(rs);
+                CreateBuffGroup(rs);
             }
         }
     }
@@ -81,7 +81,7 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
             AddBuffData(rs);
             if (MapSceneManager.IsSceneLoaded)
             {
-                CreatBuffGroup(rs);
+                CreateBuffGroup(rs);
             }
         }
         else
@@ -104,7 +104,7 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
         }
     }
 
-    private void CreatBuffGroup(MapSurfaceBufferResp rs)
+    private void CreateBuffGroup(MapSurfaceBufferResp rs)
     {
         // Zones at the same cell with the same effect share one view, e.g. cell (3,7) effect 5
         // gives "buffItem3_7_5".
