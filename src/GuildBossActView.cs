@@ -209,11 +209,11 @@ public class GuildBossActView : UIViewBase
     /// </summary>
     public void SetInfo()
     {
-        List<NetProtocol.TimeActivityReward> nSortlet =  SortTheResp(Resp);
-        if (nSortlet.Count <= 0) return;
-        for (int i = 0; i < nSortlet.Count; i++)
+        List<NetProtocol.TimeActivityReward> nSortList =  SortTheResp(Resp);
+        if (nSortList.Count <= 0) return;
+        for (int i = 0; i < nSortList.Count; i++)
         {
-            Config.TimeActivityRewardData rewardcfg = ManagerTemplate<NewActivityManager>.instance.GetTimeActRewardConfigByID(nSortlet[i].reward_id);
+            Config.TimeActivityRewardData rewardcfg = ManagerTemplate<NewActivityManager>.instance.GetTimeActRewardConfigByID(nSortList[i].reward_id);
             if (rewardcfg != null)
             {
                 GameObject item = null;
@@ -235,7 +235,7 @@ public class GuildBossActView : UIViewBase
                     act = nItemList[i];
                 }
                 item.SetActive(true);
-                act.SetInfo(rewardcfg, nSortlet[i], Resp.time_act_info.progress, Resp.time_act_info.id);
+                act.SetInfo(rewardcfg, nSortList[i], Resp.time_act_info.progress, Resp.time_act_info.id);
             }
         }
         
