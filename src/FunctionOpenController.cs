@@ -34,7 +34,7 @@ public class FunctionOpenController : MonoBehaviour
     public UISprite spSkillICON;
     public UIPlayTween twEquipSkill;
     public TweenPosition twEquipSkillPos;
-    private bool isCurSkillEquiping = false;
+    private bool isCurSkillEquipping = false;
     GameSkill mSkill;
     #endregion
 
@@ -283,10 +283,10 @@ public class FunctionOpenController : MonoBehaviour
     }
     public void ShowAutoEquipSkill(GameSkill skill)
     {
-        if (!isCurSkillEquiping)
+        if (!isCurSkillEquipping)
         {
-            isCurSkillEquiping = true;
-            // Repeating the same skill shows nothing and leaves isCurSkillEquiping set until
+            isCurSkillEquipping = true;
+            // Repeating the same skill shows nothing and leaves isCurSkillEquipping set until
             // OnSkillEquipAniFinish.
             if (mSkill != skill)
             {
@@ -321,7 +321,7 @@ public class FunctionOpenController : MonoBehaviour
 
     public void OnSkillEquipAniFinish()
     {
-        isCurSkillEquiping = false;
+        isCurSkillEquipping = false;
         if (WaitingShowSkillList.Count > 0)
         {
             GameSkill newskill = WaitingShowSkillList[0];
