@@ -59,7 +59,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
         ProtocolManager.instance.AddProtocolListent(12703, OnChestStateChangeResp);
         ProtocolManager.instance.AddProtocolListent(12701, OnOpenChestResp);
         ProtocolManager.instance.AddProtocolListent(12505, _OnMapResSyn);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
     protected override void OnDispose()
@@ -70,7 +70,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
         ProtocolManager.instance.RemoveProtocolListent(12703, OnChestStateChangeResp);
         ProtocolManager.instance.RemoveProtocolListent(12701, OnOpenChestResp);
         ProtocolManager.instance.RemoveProtocolListent(12505, _OnMapResSyn);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
     private void _OnUpdateChestGoods(params object[] args)
@@ -216,7 +216,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
         return CurOpenChestData != null;
     }
 
-    private void OnSeneEntered(params object[] args)
+    private void OnSceneEntered(params object[] args)
     {
         IsSceneEntered = true;
 
@@ -278,7 +278,7 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
                 if (item == null)
                 {
                     // Before the scene exists there is no GroundItemLayer to parent views to, so
-                    // the data is queued for OnSeneEntered.
+                    // the data is queued for OnSceneEntered.
                     if (IsSceneEntered)
                         createItem(pos, chest);
                     else

@@ -14,7 +14,7 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
 {
     private Dictionary<long, StoneNpc> flagViewDict = new Dictionary<long, StoneNpc>();
     /// <summary>
-    /// Server data for every known flag, kept even when no view exists yet so OnSeneEntered can
+    /// Server data for every known flag, kept even when no view exists yet so OnSceneEntered can
     /// build the view later.
     /// </summary>
     private Dictionary<long, FlagInfo> flagData = new Dictionary<long, FlagInfo>();
@@ -35,7 +35,7 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
     {
         ProtocolManager.instance.AddProtocolListent(12503, _OnFlagSyn);
         ProtocolManager.instance.AddProtocolListent(12504, _OnFlagUpdate);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
     protected override void OnDispose()
@@ -43,10 +43,10 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
         reset();
         ProtocolManager.instance.RemoveProtocolListent(12503, _OnFlagSyn);
         ProtocolManager.instance.RemoveProtocolListent(12504, _OnFlagUpdate);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
-    private void OnSeneEntered(params object[] args)
+    private void OnSceneEntered(params object[] args)
     {
         // Rebuilds views for flags synced before the scene loaded, or after a new scene cleared
         // them.
@@ -121,7 +121,7 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
                 if (item == null && !flagData.ContainsKey(info.flag_id))
                 {
                     flagData.Add(info.flag_id, info);
-                    // Views are built only once the scene is loaded; otherwise OnSeneEntered
+                    // Views are built only once the scene is loaded; otherwise OnSceneEntered
                     // builds them from flagData.
                     if (MapSceneManager.IsSceneLoaded)
                         createItem(info);

@@ -25,7 +25,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
         ProtocolManager.instance.AddProtocolListent(12105, _OnPickup);
         ProtocolManager.instance.AddProtocolListent(12603, _OnGetMapHonor);
         ProtocolManager.instance.AddProtocolListent(12505, _OnGetMapChest);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered, false, false);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, "HERO_ACTION_CHANGE", OnHeroActionChange, false, false);
 
         // Asset requests are made only when a version config exists; without one the
@@ -89,7 +89,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
         ProtocolManager.instance.RemoveProtocolListent(12105, _OnPickup);
         ProtocolManager.instance.RemoveProtocolListent(12603, _OnGetMapHonor);
         ProtocolManager.instance.RemoveProtocolListent(12505, _OnGetMapChest);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
         EventManager.instance.RemoveEventListener(EventManager.instance, "HERO_ACTION_CHANGE", OnHeroActionChange);
 
     }
@@ -113,7 +113,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
     private void OnHeroActionChange(params object[] args)
     {
     }
-    private void OnSeneEntered(params object[] args)
+    private void OnSceneEntered(params object[] args)
     {
         Vector2 playerPos;
         foreach (ResourceGood mapitem in itemData.Values)
@@ -226,7 +226,7 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
                     // occupied cell, or an id already in itemData while its view is missing,
                     // replaces the stored entry.
                     itemPosData[mapitem.x.ToString() + "," + mapitem.y.ToString()] = mapitem;
-                    // Before the scene loads only the data is kept; OnSeneEntered later builds
+                    // Before the scene loads only the data is kept; OnSceneEntered later builds
                     // views for every stored entry that has none.
                     if (MapSceneManager.IsSceneLoaded)
                     {
