@@ -42,7 +42,7 @@ public class MallManager : ManagerTemplate<MallManager>
     /// Maps a probability shop type to the panel path refreshed when that type's data arrives;
     /// filled through AddPlaneEx.
     /// </summary>
-    private Dictionary<int, string> mPlaneEx = new Dictionary<int, string>();
+    private Dictionary<int, string> mPanelEx = new Dictionary<int, string>();
 
 
     protected override void OnInit()
@@ -102,9 +102,9 @@ public class MallManager : ManagerTemplate<MallManager>
                 panel.UpdatePanelInfo();
             }
         }
-        if (mPlaneEx.ContainsKey(resp.type))
+        if (mPanelEx.ContainsKey(resp.type))
         {
-            Panel panel = ManagerTemplate<UIManager>.instance.getPanel(mPlaneEx[resp.type]);
+            Panel panel = ManagerTemplate<UIManager>.instance.getPanel(mPanelEx[resp.type]);
             if (panel != null)
             {
                  panel.updateData(0);
@@ -232,7 +232,7 @@ public class MallManager : ManagerTemplate<MallManager>
     //雷台商店
     public void AddPlaneEx(int type, string ui)
     {
-        mPlaneEx[type] = ui;
+        mPanelEx[type] = ui;
     }
 
     public void GetProbabilityMallType(int type)
