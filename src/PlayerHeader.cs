@@ -14,7 +14,7 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
     private UISprite fightMark;
     private UISprite kingTitle;
     private UISprite rankTitle;
-    private UIWidget achiveTitle;
+    private UIWidget achieveTitle;
 
     private UILabel guildName;
     private GameObject VIPView;
@@ -145,9 +145,9 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
         {
             rankTitle.gameObject.SetActive(isShow);
         }
-        if (achiveTitle != null)
+        if (achieveTitle != null)
         {
-            achiveTitle.gameObject.SetActive(isShow);
+            achieveTitle.gameObject.SetActive(isShow);
         }
         if (guildName != null)
         {
@@ -409,11 +409,11 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
         {
             return;
         }
-        if (achiveTitle != null)
+        if (achieveTitle != null)
         {
-            if (achiveTitle.gameObject.activeInHierarchy)
+            if (achieveTitle.gameObject.activeInHierarchy)
             {
-                achiveTitle.gameObject.SetActive(false);
+                achieveTitle.gameObject.SetActive(false);
             }
         }
         isTitleHeaderInited = true;
@@ -487,47 +487,47 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
             {
                 // The title widget switches between label and sprite. A widget of the other type
                 // is recycled first so the factory builds the right kind.
-                if (achiveTitle != null && achiveTitle is UISprite)
+                if (achieveTitle != null && achieveTitle is UISprite)
                 {
-                    Pool.Recycle(achiveTitle.gameObject, false);
-                    achiveTitle = null;
+                    Pool.Recycle(achieveTitle.gameObject, false);
+                    achieveTitle = null;
                 }
 
-                this.achiveTitle = PlayerViewFactory.CreatePlayerTitle(this.gameObject.transform, this.achiveTitle as UILabel, titleValue);
+                this.achieveTitle = PlayerViewFactory.CreatePlayerTitle(this.gameObject.transform, this.achieveTitle as UILabel, titleValue);
 
-                this.achiveTitle.transform.localPosition = Vector3.up * posY + Vector3.right;
+                this.achieveTitle.transform.localPosition = Vector3.up * posY + Vector3.right;
                 posY += 11.0f;
             }
             else
             {
-                if (achiveTitle != null && achiveTitle is UILabel)
+                if (achieveTitle != null && achieveTitle is UILabel)
                 {
-                    Pool.Recycle(achiveTitle.gameObject, false);
-                    achiveTitle = null;
+                    Pool.Recycle(achieveTitle.gameObject, false);
+                    achieveTitle = null;
                 }
 
-                this.achiveTitle = PlayerViewFactory.CreatePlayerTitle_Sprite(this.gameObject.transform, this.achiveTitle as UISprite, titleValue);
+                this.achieveTitle = PlayerViewFactory.CreatePlayerTitle_Sprite(this.gameObject.transform, this.achieveTitle as UISprite, titleValue);
 
-                this.achiveTitle.transform.localPosition = Vector3.up * posY + Vector3.right;
-                UISpriteData data = (this.achiveTitle as UISprite).GetAtlasSprite();
+                this.achieveTitle.transform.localPosition = Vector3.up * posY + Vector3.right;
+                UISpriteData data = (this.achieveTitle as UISprite).GetAtlasSprite();
                 if (data!=null)
                 {
                     // Sprite titles advance by 55% of the atlas sprite height; a 40-high sprite
                     // gives 22.
-                    posY += (this.achiveTitle as UISprite).GetAtlasSprite().height * 0.55f;
+                    posY += (this.achieveTitle as UISprite).GetAtlasSprite().height * 0.55f;
                 }
             }
 
-            if (!this.achiveTitle.gameObject.activeInHierarchy)
+            if (!this.achieveTitle.gameObject.activeInHierarchy)
             {
-                this.achiveTitle.gameObject.SetActive(true);
+                this.achieveTitle.gameObject.SetActive(true);
             }
 
 
         }
-        else if (achiveTitle != null && achiveTitle.gameObject.activeInHierarchy)
+        else if (achieveTitle != null && achieveTitle.gameObject.activeInHierarchy)
         {
-            achiveTitle.gameObject.SetActive(false);
+            achieveTitle.gameObject.SetActive(false);
         }
 
 
@@ -608,11 +608,11 @@ public class PlayerHeader : MonoBehaviour, IAvatarHeader
         }
         rankTitle = null;
 
-        if (achiveTitle != null)
+        if (achieveTitle != null)
         {
-            Pool.Recycle(achiveTitle.gameObject, false);
+            Pool.Recycle(achieveTitle.gameObject, false);
         }
-        achiveTitle = null;
+        achieveTitle = null;
 
         if (guildName != null)
         {
