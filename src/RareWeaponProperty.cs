@@ -125,7 +125,7 @@ public class RareWeaponProperty : MonoBehaviour
         _pracfg = pracfg;
         _respinfo = resp;
         nPowerLabel.text = power_sunny.ToString();
-        nActiveConditionLabel.text = ActivConditionString(resp, activecfg, allresp);
+        nActiveConditionLabel.text = ActiveConditionString(resp, activecfg, allresp);
 
         // This finds the last weapon with state 1, or index 0 if none has state 1; the property
         // text and level label below use the selected weapon instead.
@@ -336,7 +336,7 @@ public class RareWeaponProperty : MonoBehaviour
         return Property;
     }
 
-    private string ActivConditionString(GodWeaponInfo resp, ActiveGodWeaponDataCfg activecfg, GodWeaponInfoResp allresp)
+    private string ActiveConditionString(GodWeaponInfo resp, ActiveGodWeaponDataCfg activecfg, GodWeaponInfoResp allresp)
     {
         string result = string.Empty;
         // This starts as true and is cleared by any condition that is not met; an already active
