@@ -49,11 +49,11 @@ public class RareWeaponRefreshView : UIViewBase
         if (nRareListView != null && Resp != null)
         {
             nRespAll = Resp;
-            GodWeaponPracInfo Info = GetCorrentResp(Resp);
+            GodWeaponPracInfo Info = GetCurrentResp(Resp);
 
             if (Info != null)
             {
-                // When opened from the neighbouring screen, GetCorrentResp has already set
+                // When opened from the neighbouring screen, GetCurrentResp has already set
                 // nItemCfg, so the choice is not overwritten. The flag is then cleared so it
                 // applies only once.
                 if (!CrossServiceBattleManager.instance.isNeighboodCom)
@@ -80,7 +80,7 @@ public class RareWeaponRefreshView : UIViewBase
     /// Picks which weapon's data to show. When a config is selected, an entry with a matching id is
     /// returned, or null if there is none. When nothing is selected, the first entry is returned.
     /// </summary>
-    private GodWeaponPracInfo GetCorrentResp(GodWeaponPracInfoResp resp)
+    private GodWeaponPracInfo GetCurrentResp(GodWeaponPracInfoResp resp)
     {
         if (resp.god_weapon_prac_infos.Length > 0)
         {

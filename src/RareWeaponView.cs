@@ -116,7 +116,7 @@ public class RareWeaponView : UIViewBase
         {
             RespInfo = Resp;
             maxCfgnum = Resp.god_weapons.Length - 1;
-            GodWeaponInfo Info = GetCorrentResp(Resp);
+            GodWeaponInfo Info = GetCurrentResp(Resp);
             if (Info != null)
             {
                 SetInfo(Info);
@@ -128,7 +128,7 @@ public class RareWeaponView : UIViewBase
     /// Selects the first weapon that has a config and is below its max level. If none qualify, the
     /// first weapon is selected.
     /// </summary>
-    private GodWeaponInfo GetCorrentResp(GodWeaponInfoResp resp)
+    private GodWeaponInfo GetCurrentResp(GodWeaponInfoResp resp)
     {
         if (resp.god_weapons.Length > 0)
         {
