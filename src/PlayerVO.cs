@@ -34,7 +34,7 @@ public class PlayerVO : MonoBehaviour
 
     public short IsMoveStop = 0;
 
-    private PlayerMoveController PlayerMoveContrl;
+    private PlayerMoveController PlayerMoveControl;
 
     int init_dir = 1;
 
@@ -376,13 +376,13 @@ public class PlayerVO : MonoBehaviour
             //非自己的 不需要计算
             if (!PlayerManager.instance.isMe(this))
             {
-                if (PlayerMoveContrl == null)
+                if (PlayerMoveControl == null)
                 {
-                    PlayerMoveContrl = this.GetComponent<PlayerMoveController>();
+                    PlayerMoveControl = this.GetComponent<PlayerMoveController>();
                 }
-                if (PlayerMoveContrl != null)
+                if (PlayerMoveControl != null)
                 {
-                    PlayerMoveContrl.MoveToGrid(_toGridPos);
+                    PlayerMoveControl.MoveToGrid(_toGridPos);
                 }
             }
         }
