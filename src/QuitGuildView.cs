@@ -12,7 +12,7 @@ public class QuitGuildView : Panel {
     private void Awake()
     {
         Pool.GetComponent<UIEventListener>(BtnClose).onClick = OnClickClose;
-        Pool.GetComponent<UIEventListener>(BtnOK).onClick = OnClickComfirm;
+        Pool.GetComponent<UIEventListener>(BtnOK).onClick = OnClickConfirm;
     }
 
     /// <summary>
@@ -23,7 +23,7 @@ public class QuitGuildView : Panel {
         txtInfo.text = OTManager.Get("quit_guild_tip", ManagerTemplate<GuildManager>.instance.guildInfo.name);
     }
 
-    private void OnClickComfirm(GameObject go)
+    private void OnClickConfirm(GameObject go)
     {
         // A leader with other members still in the guild is shown tip 2102. The exit notification
         // is sent after it in every case.
