@@ -99,8 +99,8 @@ public class QuickShopPage : UIViewBase
                 // Bar fraction is stored resolve experience over the level's cap; for example 300
                 // of 1000 gives 0.3 and a label of 700 left.
                 nSlider.value = rsp.num / (float)mPlayerlvcfg.maxResolveExp;
-                long dltaSlider = mPlayerlvcfg.maxResolveExp - rsp.num;
-                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + dltaSlider + "[-][eac192]经验[-]";
+                long deltaSlider = mPlayerlvcfg.maxResolveExp - rsp.num;
+                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + deltaSlider + "[-][eac192]经验[-]";
             }
         }
     }
@@ -136,8 +136,8 @@ public class QuickShopPage : UIViewBase
             if (ManagerTemplate<CraftManager>.instance.nPlayerResExp != null)
             {
                 nSlider.value = ManagerTemplate<CraftManager>.instance.nPlayerResExp.num / (float)mPlayerlvcfg.maxResolveExp;
-                long dltaSlider = mPlayerlvcfg.maxResolveExp - ManagerTemplate<CraftManager>.instance.nPlayerResExp.num;
-                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + dltaSlider + "[-][eac192]经验[-]";
+                long deltaSlider = mPlayerlvcfg.maxResolveExp - ManagerTemplate<CraftManager>.instance.nPlayerResExp.num;
+                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + deltaSlider + "[-][eac192]经验[-]";
             }
         }
       
@@ -186,28 +186,28 @@ public class QuickShopPage : UIViewBase
         {
             if (ManagerTemplate<CraftManager>.instance.nPlayerResExp != null)
             {
-                long dltanExp = 0;
+                long deltaExp = 0;
                 foreach (var item in CurrencyList)
                 {
                     if (item.type == "exp")
                     {
-                        dltanExp += item.value;
+                        deltaExp += item.value;
                     }
                 }
                 // Example: 800 stored plus 300 previewed over a cap of 1000 gives 1.1, shown as a
                 // full bar with 0 left.
-                float fSlider = (ManagerTemplate<CraftManager>.instance.nPlayerResExp.num + dltanExp) / (float)mPlayerlvcfg.maxResolveExp;
+                float fSlider = (ManagerTemplate<CraftManager>.instance.nPlayerResExp.num + deltaExp) / (float)mPlayerlvcfg.maxResolveExp;
                 if (fSlider >= 1f)
                 {
                     fSlider = 1;
                 }
                 nSlider.value = fSlider;
-                long dltaSlider = mPlayerlvcfg.maxResolveExp - ManagerTemplate<CraftManager>.instance.nPlayerResExp.num - dltanExp;
-                if (dltaSlider <= 0)
+                long deltaSlider = mPlayerlvcfg.maxResolveExp - ManagerTemplate<CraftManager>.instance.nPlayerResExp.num - deltaExp;
+                if (deltaSlider <= 0)
                 {
-                    dltaSlider = 0;
+                    deltaSlider = 0;
                 }
-                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + dltaSlider + "[-][eac192]经验[-]";
+                nSliderLabel.text = "[eac192]还可以回收装备获得[-][9bee7e]" + deltaSlider + "[-][eac192]经验[-]";
             }
         }
     }
