@@ -46,7 +46,7 @@ public class RareWearView : UIViewBase
     void Start()
     {
         Pool.GetComponent<UIEventListener>(nGotoMainLineBt.gameObject).onClick = GotoMainlineBt;
-        Pool.GetComponent<UIEventListener>(nPraticeBt.gameObject).onClick = ClickPraticeBt;
+        Pool.GetComponent<UIEventListener>(nPraticeBt.gameObject).onClick = ClickPracticeBt;
         Pool.GetComponent<UIEventListener>(nMainTexDesBt.gameObject).onClick = ClickDesBt;
     }
     void ClickDesBt(GameObject go)
@@ -96,7 +96,7 @@ public class RareWearView : UIViewBase
         ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHodeRole = true;
     }
 
-    void ClickPraticeBt(GameObject go)
+    void ClickPracticeBt(GameObject go)
     {
         if (isCanUp)
         {
@@ -167,10 +167,10 @@ public class RareWearView : UIViewBase
                             nMainLineStartstxt.text = "[ffc47e]第[-][fffc00]"+cfg.recastCondition[0].chater+"[-][ffc47e]章获得[-][fffc00]"+ _resp.current_star + "/" + cfg.recastCondition[0].starNum + "[-][ffc47e]星可解锁[-]";//DungeonTemplate
                         } else if (cfg.recastCondition[0].type == 2)
                         {
-                            DungeonTemplate _dungen = ManagerTemplate<DungeonManager>.instance.GetDungeonData(cfg.recastCondition[0].starNum);
-                            if (_dungen != null)
+                            DungeonTemplate _dungeon = ManagerTemplate<DungeonManager>.instance.GetDungeonData(cfg.recastCondition[0].starNum);
+                            if (_dungeon != null)
                             {
-                                SceneTemplate _scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(_dungen.sceneId);
+                                SceneTemplate _scene = ManagerTemplate<MapSceneManager>.instance.getMapInfo(_dungeon.sceneId);
                                 if (_scene != null)
                                 {
                                     nMainLineStartstxt.text = "[ffc47e]通关第[-][fffc00]" + cfg.recastCondition[0].chater + "[-][ffc47e]章[-][fffc00]【"+_scene.sceneName+"】[-][ffc47e]可解锁[-]";
