@@ -377,8 +377,8 @@ namespace PrireLin.Loader
                 {
                     if (_versionVO.isEncrypted)
                     {
-						TextAsset encryped = _loader.assetBundle.Load(ENCRYPTED_DATA, typeof(TextAsset)) as TextAsset;
-                        byte[] encryptedData = encryped.bytes;
+						TextAsset encrypted = _loader.assetBundle.Load(ENCRYPTED_DATA, typeof(TextAsset)) as TextAsset;
+                        byte[] encryptedData = encrypted.bytes;
                         byte[] decryptedData = _Decrypt(encryptedData);
                         AssetBundleCreateRequest createRequest = AssetBundle.CreateFromMemory(decryptedData);
                         yield return createRequest;
