@@ -20,7 +20,7 @@ public class PetManager : ManagerTemplate<PetManager>
         ProtocolManager.instance.AddProtocolListent(12502, new EventListener(OnMapPetSynResp));
         ProtocolManager.instance.AddProtocolListent(12303, new EventListener(OnMapPetWalkResp));
         _petTbl = DataManager.instance.GetData<PetDataTbl>(ResConfig.TPL_PET);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSeneEntered), false, false);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSceneEntered), false, false);
     }
 
     protected override void OnDispose()
@@ -28,12 +28,12 @@ public class PetManager : ManagerTemplate<PetManager>
         ProtocolManager.instance.RemoveProtocolListent(14001, new EventListener(_OnUseSkillComplete));
         ProtocolManager.instance.RemoveProtocolListent(12502, new EventListener(OnMapPetSynResp));
         ProtocolManager.instance.RemoveProtocolListent(12303, new EventListener(OnMapPetWalkResp));
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSeneEntered));
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSceneEntered));
 
         base.OnDispose();
     }
 
-    private void OnSeneEntered(params object[] args)
+    private void OnSceneEntered(params object[] args)
     {
         foreach (PetInfo info in enterPetInfoDict.Values)
         {

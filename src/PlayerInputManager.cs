@@ -107,7 +107,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
         EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.TOUCH_ITEM, OnTouchedChestItem, false, false);
 
 
-        EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSeneEntered, false, false);
+        EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSceneEntered, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.SWIPE_START, _OnSwipeStart, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.SWIPE_END, _OnSwipeEnd, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, CSTownEvents.TOUCH_UI, _OnTouchUI, false, false);
@@ -141,11 +141,11 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
         hasTouchUI = true;
     }
 
-    void OnSeneEntered(params object[] args)
+    void OnSceneEntered(params object[] args)
     {
         // The listener removes itself, so the joystick hooks and tick registration are added only
         // once, on the first scene entered.
-        EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSceneEntered);
         EasyJoystick.On_JoystickMoveStart += On_JoystickMoveStart;
         EasyJoystick.On_JoystickTouchStart += On_JoystickTouchStart;
         EasyJoystick.On_JoystickTouchUp += On_JoystickTouchUp;
@@ -154,7 +154,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
     }
 
     /// <summary>
-    /// The steps here undo those in OnInit and OnSeneEntered. findSets is null afterwards, so the
+    /// The steps here undo those in OnInit and OnSceneEntered. findSets is null afterwards, so the
     /// swipe handlers must not run after dispose.
     /// </summary>
     protected override void OnDispose()
@@ -169,7 +169,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.TOUCH_GROUND, OnTouchedGround);
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.TOUCH_PLAYER, OnTouchedPlayer);
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.TOUCH_ITEM, OnTouchedChestItem);
-        EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SCENE_ENTERED, OnSceneEntered);
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SWIPE_START, _OnSwipeStart);
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.SWIPE_END, _OnSwipeEnd);
         EventManager.instance.RemoveEventListener(EventManager.instance, CSTownEvents.TOUCH_UI, _OnTouchUI);
@@ -874,7 +874,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
                 Vector3 startPos = ManagerTemplate<PlayerManager>.instance.avatarData.AvatarView.transform.position;//英雄起始            
                 Vector3 endPos = MapSceneManager.PathGrid.GetCellCenter((int)targetNode.x, (int)targetNode.y);//目标
 
-                tempTargetTilePos.pos = GetFarestSkillNode(startPos, endPos, maxDis);
+                tempTargetTilePos.pos = GetFarthestSkillNode(startPos, endPos, maxDis);
             }
             Facade.Instance.SendNotification(TownCommand.NAME, tempTargetTilePos, TownCommand.USE_SKILL_AT_TILE);
         }
@@ -922,7 +922,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
     /// the first unblocked cell within skillDistance grid cells of the hero. The loop covers at
     /// most 100 units, and if none is found it returns the last cell sampled.
     /// </summary>
-    Vector2 GetFarestSkillNode(Vector3 startPos, Vector3 endPos, int skillDistance)//该方法会根据技能距离的限制获取合适的路径点终点
+    Vector2 GetFarthestSkillNode(Vector3 startPos, Vector3 endPos, int skillDistance)//该方法会根据技能距离的限制获取合适的路径点终点
     {
         Vector2 node = Vector2.zero;
 
