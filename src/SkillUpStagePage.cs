@@ -15,7 +15,7 @@ public class SkillUpStagePage : MonoBehaviour
     public UIButton btnUpStage;
 
     private bool NeedJumpSubDun = false;
-    private bool NeedJumMainDun = false;
+    private bool NeedJumpMainDun = false;
 
     private GameSkill mSkill;
     public UILabel requireLv;
@@ -34,7 +34,7 @@ public class SkillUpStagePage : MonoBehaviour
     /// </summary>
     private void OnClickbtnJumpMainDun(GameObject go)
     {
-        if (NeedJumMainDun)
+        if (NeedJumpMainDun)
         {
            ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Dungeons/DungeonsPanel", true, "100#100");
         }
@@ -72,7 +72,7 @@ public class SkillUpStagePage : MonoBehaviour
             }
             // Copies the cost array so the page works on its own list.
             List<Config.UpCostsType> upCostList = new List<Config.UpCostsType>(skill.nextskillupcfg.opeartion.upCosts);
-            ShowUpStageCostMeterial(upCostList);
+            ShowUpStageCostMaterial(upCostList);
         }
     }
 
@@ -80,7 +80,7 @@ public class SkillUpStagePage : MonoBehaviour
     /// 设置进阶材料信息
     /// </summary>
     /// <param name="upCostList"></param>
-    private void ShowUpStageCostMeterial(List<Config.UpCostsType> upCostList)
+    private void ShowUpStageCostMaterial(List<Config.UpCostsType> upCostList)
     {
         // Counts are cleared first so slots beyond this skill's cost list do not keep old numbers;
         // names and icons are not cleared.
@@ -157,7 +157,7 @@ public class SkillUpStagePage : MonoBehaviour
         }
         else if (i == 1)
         {
-            NeedJumMainDun = value;
+            NeedJumpMainDun = value;
         }
     }
 }
