@@ -49,7 +49,7 @@ public class SDKManager : ManagerTemplate<SDKManager> {
 
     public bool isSdkInitComplete;
 
-    private SDKJPush _sdkJush;
+    private SDKJPush _sdkJPush;
 
     private SDKAppState _sdkAppState;
     public SDKAppState SDKAppState { get { return _sdkAppState; } }
@@ -91,13 +91,13 @@ public class SDKManager : ManagerTemplate<SDKManager> {
 
     void InitAdditionalSDK()
     {
-        _sdkJush = engine.AddComponent<SDKJPush>();
+        _sdkJPush = engine.AddComponent<SDKJPush>();
         _sdkAppState = engine.AddComponent<SDKAppState>();
         
         _sdkWifi = engine.AddComponent<SDKWifi>();
         _sdkWifi.Init();
          
-        _sdkJush.Init();
+        _sdkJPush.Init();
 
         UpdateAPK("http://cdn.gamestudio.example/apk/game_update.apk", "E57AE20203DB2B27D22BE11BEC13F4B6");
     }
@@ -106,7 +106,7 @@ public class SDKManager : ManagerTemplate<SDKManager> {
     {
         base.OnDispose();
         Object.Destroy(_sdk);
-        Object.Destroy(_sdkJush);
+        Object.Destroy(_sdkJPush);
         Object.Destroy(_sdkAppState);
         Object.Destroy(_sdkWifi);
     }
