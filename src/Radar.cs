@@ -101,7 +101,7 @@ public class Radar : MonoBehaviour
 
     /// <summary>
     /// The dots are reused by index: the first count entries of PointList are moved and shown, and
-    /// the rest are hidden by RefleshRadar. Dots are never returned to the pool, so PointList only
+    /// the rest are hidden by RefreshRadar. Dots are never returned to the pool, so PointList only
     /// grows.
     /// </summary>
     void Detect()
@@ -149,7 +149,7 @@ public class Radar : MonoBehaviour
                 count++;
             }
         }
-        RefleshRadar(count);
+        RefreshRadar(count);
         PlayerPos(Player.transform.position);
     }
 
@@ -157,7 +157,7 @@ public class Radar : MonoBehaviour
     /// <summary>
     /// Hides every dot from index count on. With count 0, every dot is hidden.
     /// </summary>
-    void RefleshRadar(int count)
+    void RefreshRadar(int count)
     {
         for (int i = count; i < PointList.Count; i++)
         {
