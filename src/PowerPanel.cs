@@ -38,8 +38,8 @@ public class PowerPanel : Panel
         nPowExLab.text = rePower.ToString();
         nDesginSpr.spriteName = _getDesignSprName(rePower);
         // The head texture path is built from the career code followed by the sex value.
-        string texSrr = "UI/Texture/Login/HEAD_" + PlayerManager.me.career.ToString() + PlayerManager.me.sex.ToString();
-        Texture tex = Resources.Load(texSrr) as Texture;
+        string texStr = "UI/Texture/Login/HEAD_" + PlayerManager.me.career.ToString() + PlayerManager.me.sex.ToString();
+        Texture tex = Resources.Load(texStr) as Texture;
         nRoleTex.mainTexture = tex;
         ProtocolManager.instance.SendMessage(13006, null);
     }
