@@ -56,7 +56,7 @@ public class ShowFashionBuy : Panel
 
         // Order here is fixed: time goods, time currency, forever goods, forever currency, so slot
         // positions follow that order.
-        SetSuitalteItemActive(dataList);
+        SetSuitableItemActive(dataList);
     }
 
     void Start()
@@ -71,7 +71,7 @@ public class ShowFashionBuy : Panel
     /// use slots 3-6. itemList needs at least 7 entries for four options. With zero options every
     /// slot stays hidden.
     /// </summary>
-    private void SetSuitalteItemActive(ArrayList dataList)
+    private void SetSuitableItemActive(ArrayList dataList)
     {
         int i;
         // Hide every slot first so options from a previous SetInfo call do not stay visible.
