@@ -13,11 +13,11 @@ public class PickFlyBagAction : DelayTickOBJ
 {
     private GameObject FlyItem;
     private long pickItemID;
-    private Vector3 pickItemTramsform;
+    private Vector3 pickItemTransform;
     public PickFlyBagAction(long itemid,Vector3 trans,float time):base(time)
     {
         pickItemID = itemid;
-        pickItemTramsform = trans;
+        pickItemTransform = trans;
     }
 
     public override void DelayUpdate()
@@ -29,7 +29,7 @@ public class PickFlyBagAction : DelayTickOBJ
         FlyItem.transform.localScale = new Vector3(1, 1, 0);
         // Converts the world position to screen space with the main camera, then back to world
         // space with the UI camera so the icon starts over the item.
-        Vector3 mPos = Camera.main.WorldToScreenPoint(pickItemTramsform);
+        Vector3 mPos = Camera.main.WorldToScreenPoint(pickItemTransform);
         mPos.z = 0;
         FlyItem.transform.position = Scene.Instance.uiCamera2D.ScreenToWorldPoint(mPos);
         // The tween is set up in the parent's local space, matching the button's local position.
