@@ -39,12 +39,12 @@ public class PlayerMoveController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Vector2.zero doubles as "no target", so a move to grid cell (0,0) is never performed.
-		if(CurToPositonGrid == Vector2.zero) return;
+		if(CurToPositionGrid == Vector2.zero) return;
 
 		if(this.playerView == null) return;
 
 		if(!this.playerView.IsAvaliable()) {
-			CurToPositonGrid = Vector2.zero;
+			CurToPositionGrid = Vector2.zero;
 			return;
 		}
 
@@ -61,8 +61,8 @@ public class PlayerMoveController : MonoBehaviour {
 
 		// A changed target means a new leg: recompute step count and per-frame speed, then take
 		// the first step in this same frame.
-		if(lastToGridPos != CurToPositonGrid) {
-			lastToGridPos = CurToPositonGrid;
+		if(lastToGridPos != CurToPositionGrid) {
+			lastToGridPos = CurToPositionGrid;
 			lastIndex = 0;
 			if(playerData.type == PlayerData.PlayerType.Player) {
 				GetPlayerSpeed ();
@@ -122,7 +122,7 @@ public class PlayerMoveController : MonoBehaviour {
 	/// frames, and more than 2 snaps to the cell.
 	/// </summary>
 	private void GetMonsterSpeed() {
-		Vector2 temp = (playerData.curGridPos - CurToPositonGrid);
+		Vector2 temp = (playerData.curGridPos - CurToPositionGrid);
 		float distance = Mathf.Abs( temp.x ) + Mathf.Abs( temp.y );
 		if(distance > 2) {
 			//尝试瞬移
@@ -161,13 +161,13 @@ public class PlayerMoveController : MonoBehaviour {
 	/// </summary>
 	private void GetPlayerSpeed()
 	{
-		Vector2 temp = (playerData.curGridPos - CurToPositonGrid);
+		Vector2 temp = (playerData.curGridPos - CurToPositionGrid);
 		float distance = Mathf.Max( Mathf.Abs( temp.x ) , Mathf.Abs( temp.y ) );
 		if(distance > 3) {
 			//尝试瞬移
 			SetFinalPositionState();
 		} else {
-			Vector3 targetToGridPosition = MapSceneManager.PathGrid.GetCellCenter((int)CurToPositonGrid.x,(int)CurToPositonGrid.y);
+			Vector3 targetToGridPosition = MapSceneManager.PathGrid.GetCellCenter((int)CurToPositionGrid.x,(int)CurToPositionGrid.y);
 			targetToGridPosition = new Vector3 (targetToGridPosition.x, targetToGridPosition.y, 0);
 			Vector3 curLocalPosition = new Vector3 (playerTransform.position.x, playerTransform.position.y ,0);
 
@@ -199,11 +199,11 @@ public class PlayerMoveController : MonoBehaviour {
 		// Any exception during the snap is swallowed, so the queue handling below always runs.
 		try{
 			if(playerData != null) {
-				playerData.curGridPos = CurToPositonGrid;
+				playerData.curGridPos = CurToPositionGrid;
 
 				Vector3 pos = Vector3.zero;
 				if(MapSceneManager.PathGrid != null) {
-					pos = MapSceneManager.PathGrid.GetCellCenter((int)CurToPositonGrid.x,(int)CurToPositonGrid.y);
+					pos = MapSceneManager.PathGrid.GetCellCenter((int)CurToPositionGrid.x,(int)CurToPositionGrid.y);
 				}
 
 				if(playerTransform != null) {
@@ -223,10 +223,10 @@ public class PlayerMoveController : MonoBehaviour {
 		}
 		//if has target pos in queue
 		if(this.toPositionQueue.Count == 0) {
-			CurToPositonGrid = Vector2.zero;
+			CurToPositionGrid = Vector2.zero;
 			this.enabled = false;
 		} else {
-			CurToPositonGrid = toPositionQueue.Dequeue();
+			CurToPositionGrid = toPositionQueue.Dequeue();
 		}
 	}
 
@@ -235,7 +235,7 @@ public class PlayerMoveController : MonoBehaviour {
 			aniControl.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
 		}
 		toPositionQueue.Clear ();
-		CurToPositonGrid = Vector2.zero;
+		CurToPositionGrid = Vector2.zero;
 		lastToGridPos = Vector2.zero;
 		curSpeed = Vector3.zero;
 	}
@@ -244,7 +244,7 @@ public class PlayerMoveController : MonoBehaviour {
 	private Vector3 lastPosition = Vector3.zero;
 
 	private Queue<Vector2> toPositionQueue = new Queue<Vector2>();
-	private Vector2 CurToPositonGrid = Vector2.zero;
+	private Vector2 CurToPositionGrid = Vector2.zero;
 
 	/// <summary>
 	/// Jumps of more than 4 cells on either axis drop all queued moves and snap at once.
@@ -253,14 +253,14 @@ public class PlayerMoveController : MonoBehaviour {
 		if(!this.enabled) this.enabled = true;
 		Vector2 lastPosition = this.playerData.curGridPos;
 		if(Mathf.Abs(lastPosition.x - toGridPos.x) > 4 || Mathf.Abs(this.playerData.curGridPos.y - toGridPos.y) > 4) {
-			this.CurToPositonGrid = toGridPos;
+			this.CurToPositionGrid = toGridPos;
 			this.toPositionQueue.Clear ();
 			this.SetFinalPositionState();
 		} else {
 			// A direct target is set only when the queue is empty. Otherwise the cell is appended
 			// and reached after the earlier ones.
 			if(this.toPositionQueue.Count == 0) {
-				this.CurToPositonGrid = toGridPos;
+				this.CurToPositionGrid = toGridPos;
 			} else {
 				this.toPositionQueue.Enqueue (toGridPos);
 			}
