@@ -35,19 +35,19 @@ public class RoleInfoView : MonoBehaviour {
 	void Start() {
 		Pool.GetComponent<UIEventListener>(btnStrSuit).onClick = OnClickbtnStrSuit;
 		Pool.GetComponent<UIEventListener>(btnCloseStrSuitTips).onClick = OnClickbtnStrSuit;
-		Pool.GetComponent<UIEventListener>(nInsuranceBt).onClick = OnClickbtnShowInsurancePanle;
-		Pool.GetComponent<UIEventListener>(nMsBt).onClick = OnClickbtnShowMsPanle;
+		Pool.GetComponent<UIEventListener>(nInsuranceBt).onClick = OnClickbtnShowInsurancePanel;
+		Pool.GetComponent<UIEventListener>(nMsBt).onClick = OnClickbtnShowMsPanel;
 	}
 
 	/**
 	 * @Des:显示本周任务面板
 	 */
-	void OnClickbtnShowMsPanle (GameObject go)
+	void OnClickbtnShowMsPanel (GameObject go)
 	{
 		ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Reward/WeekTakePanel",true,"1#2");
 	}
 
-	void OnClickbtnShowInsurancePanle (GameObject go)
+	void OnClickbtnShowInsurancePanel (GameObject go)
 	{
 		
 	}
