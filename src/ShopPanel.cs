@@ -111,9 +111,9 @@ public class ShopPanel : Panel
 		mCurSetNum = num;
 		mCurShopBT = sb;
 	}
-	public override void updateData (int evenId)
+	public override void updateData (int eventId)
 	{
-		setShopType(evenId);
+		setShopType(eventId);
 	}
 
 	void clear()

@@ -119,7 +119,7 @@ namespace PrireLin.GUI
         {
         }
 
-        public virtual void updateData(int evenId)
+        public virtual void updateData(int eventId)
         {
         }
 
