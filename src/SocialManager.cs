@@ -95,7 +95,7 @@ public class SocialManager : ManagerTemplate<SocialManager>
         // 登出通知友方
         ProtocolManager.instance.AddProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 灵力追踪英雄领取奖励请求
-        ProtocolManager.instance.AddProtocolListent(16011, new EventListener(ReceivedUseTranckingResp));
+        ProtocolManager.instance.AddProtocolListent(16011, new EventListener(ReceivedUseTrackingResp));
         // 获取灵力追踪奖励领取状态请求
         ProtocolManager.instance.AddProtocolListent(16010, new EventListener(ReceivedTrackingTimeResp));
         //  请求许愿池状态回复
@@ -130,7 +130,7 @@ public class SocialManager : ManagerTemplate<SocialManager>
         // 登出通知友方
         ProtocolManager.instance.RemoveProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 灵力追踪英雄领取奖励请求
-        ProtocolManager.instance.RemoveProtocolListent(16011, new EventListener(ReceivedUseTranckingResp));
+        ProtocolManager.instance.RemoveProtocolListent(16011, new EventListener(ReceivedUseTrackingResp));
         // 获取灵力追踪奖励领取状态请求
         ProtocolManager.instance.RemoveProtocolListent(16010, new EventListener(ReceivedTrackingTimeResp));
         //  请求许愿池状态回复
@@ -221,7 +221,7 @@ public class SocialManager : ManagerTemplate<SocialManager>
     {
         nFriendTrackingTime = args[1] as FriendTrackingTimeResp;
     }
-    private void ReceivedUseTranckingResp(params object[] args)
+    private void ReceivedUseTrackingResp(params object[] args)
     {
         nFriendTrackingDec = args[1] as FriendUseTrackingResp;
         Social_NewPanel sp = (Social_NewPanel)UIManager.instance.getPanel("UI/Prefab/Social/SocialPanel");
