@@ -44,7 +44,7 @@ public class Social_NewPanel : Panel
     /// 1 enemies, 2 blocked.
     /// </summary>
     Dictionary<int, GameObject> pageDic = new Dictionary<int, GameObject>();
-    private float hight;
+    private float height;
     private int mCurType;
 
     private long mCurPlayerId;
@@ -88,7 +88,7 @@ public class Social_NewPanel : Panel
     /// </summary>
     protected override void _FirstInit()
     {
-        RegiestRedPoint();
+        RegisterRedPoint();
         EventDelegate.Add(this.btnShowWishList.onChange, this.OnClickWishPlane);
         EventDelegate.Add(this.btnFriendList.onChange, this.OnClickBtnFriendList);
         EventDelegate.Add(this.btnEnermyList.onChange, this.OnClickBtnEnermyList);
@@ -125,7 +125,7 @@ public class Social_NewPanel : Panel
         UIButton btn = toggle.GetComponent<UIButton>();
         return btn.hint;
     }
-    private void RegiestRedPoint()
+    private void RegisterRedPoint()
     {
         // All five hints hang under the same parent key, so reading any of them feeds the same
         // function-unit red point.
