@@ -7,13 +7,13 @@ public class SoundControl : MonoBehaviour {
 	AudioClip sound;
 	//定义一个音效组件saurce
 	AudioSource soundSource;
-	PlayerAnimationContoller playerAniCotrol;
+	PlayerAnimationContoller playerAniControl;
 	PlayerAniConifg.actionStatus playerStatus;
 	// Use this for initialization
 	void Start () {
 		soundSource = this.gameObject.GetComponent <AudioSource>();
-		playerAniCotrol = this.gameObject.GetComponent<PlayerAnimationContoller>();
-		playerStatus = playerAniCotrol.actionStatus;
+		playerAniControl = this.gameObject.GetComponent<PlayerAnimationContoller>();
+		playerStatus = playerAniControl.actionStatus;
 	}
 
 	// Update is called once per frame
@@ -22,9 +22,9 @@ public class SoundControl : MonoBehaviour {
 
 		// Reacts only to status changes, so the walk clip starts once per switch to WALK rather
 		// than every frame. Only IDEL stops it; other statuses leave it playing.
-		if(playerStatus != playerAniCotrol.actionStatus)
+		if(playerStatus != playerAniControl.actionStatus)
 		{
-			playerStatus = playerAniCotrol.actionStatus;
+			playerStatus = playerAniControl.actionStatus;
 			if(playerStatus == PlayerAniConifg.actionStatus.WALK)
 			{
 				sound = Resources.Load<AudioClip>("SoundEffect/obj_2_walk");
