@@ -32,7 +32,7 @@ public class TargetSeeker : MonoBehaviour {
 		SeekerData = gameObject.GetComponent<PlayerVO>();
 		navAgent = gameObject.GetComponent<NavigationAgentComponent>();
 		if(DungeonManager.instance.IsAtDungeon){
-			dungonsMonsterRectList = MapSceneManager.instance.getCurMapMonsterRectInfoList(0);
+			dungeonsMonsterRectList = MapSceneManager.instance.getCurMapMonsterRectInfoList(0);
 		}
 		taskTargetInfo = TaskManager.instance.GetTaskTargetMonsterData ();
 
@@ -73,7 +73,7 @@ public class TargetSeeker : MonoBehaviour {
 
 	private Vector2	LastTargetPos;
 	private Vector2	LastSeekerPos;
-	List<Config.SceneMon> dungonsMonsterRectList;
+	List<Config.SceneMon> dungeonsMonsterRectList;
 	private int lastWanderPosIndex = 0;
 
 	//auto fight loop for every target seeker
@@ -132,11 +132,11 @@ public class TargetSeeker : MonoBehaviour {
 						}
 					}
 
-					if(dungonsMonsterRectList != null && dungonsMonsterRectList.Count > 0) {
+					if(dungeonsMonsterRectList != null && dungeonsMonsterRectList.Count > 0) {
 						lastWanderPosIndex ++;
 						// Dungeons cycle through monster spawn areas in turn. The index starts by
 						// incrementing, so the first wander uses entry 1 modulo the count.
-						Rect pointRect = MapSceneManager.instance.GetRangeRect(dungonsMonsterRectList[lastWanderPosIndex%dungonsMonsterRectList.Count].range);
+						Rect pointRect = MapSceneManager.instance.GetRangeRect(dungeonsMonsterRectList[lastWanderPosIndex%dungeonsMonsterRectList.Count].range);
 						lastWanderToGrid = MapSceneManager.PathGrid.GetRectRandomWalkablePos(pointRect);
 					} else {
 						// Outside dungeon areas the seeker wanders to a random walkable cell, with
