@@ -188,7 +188,7 @@ public class TaskMediator : Mediator
     /// <summary>
     /// NPC相关任务窗口
     /// </summary>
-    private void OnShowDialogPanel(TaskInfo taskInfo, bool isTransferComfirm = false)
+    private void OnShowDialogPanel(TaskInfo taskInfo, bool isTransferConfirm = false)
     {
 
         if (taskInfo == null)
@@ -196,7 +196,7 @@ public class TaskMediator : Mediator
 
         // A transfer the player has confirmed (the dialog's continue to a target on another map)
         // takes the hero to the task's place.
-        if (isTransferComfirm)
+        if (isTransferConfirm)
         {
             SendNotification(TaskCommand.NAME, (int)taskInfo.id, "TASK_TRANSFER_REQ");
             return;
