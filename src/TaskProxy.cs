@@ -92,8 +92,8 @@ public class TaskProxy : Proxy
 
     private void OnAcceptTask(params object[] args)
     {
-        NetProtocol.TaskAcessResp taskAcessResp = args[1] as NetProtocol.TaskAcessResp;
-        if (taskAcessResp.result == 0)
+        NetProtocol.TaskAcessResp taskAccessResp = args[1] as NetProtocol.TaskAcessResp;
+        if (taskAccessResp.result == 0)
         {
 
         }
@@ -101,9 +101,9 @@ public class TaskProxy : Proxy
 
     internal void AcceptTask(long p)
     {
-        NetProtocol.TaskAcessReq taskAcessReq = new NetProtocol.TaskAcessReq();
-        taskAcessReq.task_id = p;
-        ProtocolManager.instance.SendMessage((int)NetProId.TASK_ACESS_REQ, taskAcessReq);
+        NetProtocol.TaskAcessReq taskAccessReq = new NetProtocol.TaskAcessReq();
+        taskAccessReq.task_id = p;
+        ProtocolManager.instance.SendMessage((int)NetProId.TASK_ACESS_REQ, taskAccessReq);
     }
 
     internal void RewardTask(long p)
