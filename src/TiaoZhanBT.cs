@@ -32,7 +32,7 @@ public class TiaoZhanBT : MonoBehaviour
     public GameObject nTiaoZhangEx;
     public GrayItem nGrayItem;
     public UILabel nTiaoZhanLeveDec;
-    private bool mIsShowLeveDec = false;
+    private bool mIsShowLevelDec = false;
     private List<CommonItemSlot> mCommonItemSlotList = new List<CommonItemSlot>();
     /// <summary>
     /// Indexed by difficulty; the first two entries share the same text.
@@ -112,7 +112,7 @@ public class TiaoZhanBT : MonoBehaviour
     public void setInfoEx( bool isShow)
     {
         nTiaoZhanBt.gameObject.SetActive(isShow);
-        this.mIsShowLeveDec = isShow;
+        this.mIsShowLevelDec = isShow;
         nOverDec.SetActive(!isShow);
     }
     public void setInfo(Config.DungeonTemplate dt, bool isCanTiaoZhan, bool isCanShaoDang, int timece, int floor,int tiLi)
