@@ -30,7 +30,7 @@ public class TimeActivityViewCommonUtil
 				if (isRank(actId))
 				{
 					rankInfo.gameObject.SetActive(true);
-					myRankName.text = getLableName(cfgActivityActivityData.type, cfgActivityActivityData.subType);
+					myRankName.text = getLabelName(cfgActivityActivityData.type, cfgActivityActivityData.subType);
 					myRank.text = allTimeActivityResp.time_act_info.progress.ToString();
 				}
 				else
@@ -122,7 +122,7 @@ public class TimeActivityViewCommonUtil
 		return timeActConfigByID.shopAddress;
 	}
 
-	private string getLableName(int type, int subType)
+	private string getLabelName(int type, int subType)
 	{
 		string result = "我的排行：";
 		// Only these type and subType pairs count plays rather than ranking; every other pair
