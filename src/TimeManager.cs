@@ -63,16 +63,16 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
 
     // 过载的解决方案
     private int index = 0;
-    List<float> deltTimeList = new List<float>();
-    private float avgDeltTime = 0;
+    List<float> deltaTimeList = new List<float>();
+    private float avgDeltaTime = 0;
     public float AVG_DELT_TIME
     {
         get
         {
             // Until the first 100-frame average exists, 30 fps is assumed.
-            if (avgDeltTime == 0)
+            if (avgDeltaTime == 0)
                 return 1f / 30;
-            return avgDeltTime;
+            return avgDeltaTime;
         }
     }
 
@@ -107,15 +107,15 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     List<int> historyGap = new List<int>();
     int speedUpCount = 0;
 
-    private long LastSnyServerTime = 0;
-    private long LastSnyLocalTime;
+    private long LastSyncServerTime = 0;
+    private long LastSyncLocalTime;
 
-    private long LastSnyReqLocalTime;
+    private long LastSyncReqLocalTime;
 
     private long PingStamp;
-    private long PingStander = (long)System.Math.Pow(10,7);
+    private long PingStandard = (long)System.Math.Pow(10,7);
     public bool lastpingstatus = false;
-    private float LasSnyRealTime;
+    private float LastSyncRealTime;
 
     #region Public API
 
@@ -171,20 +171,20 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     {
         // Averages 100 samples. The frame that computes the average clears the list and adds no
         // delta of its own.
-        if(deltTimeList.Count >= 100)
+        if(deltaTimeList.Count >= 100)
         {
             float total = 0;
-            for(int i=0;i<deltTimeList.Count;i++)
+            for(int i=0;i<deltaTimeList.Count;i++)
             {
-                total += deltTimeList[i];
+                total += deltaTimeList[i];
             }
 
-            avgDeltTime = total / deltTimeList.Count * 1f;
-            deltTimeList.Clear();
+            avgDeltaTime = total / deltaTimeList.Count * 1f;
+            deltaTimeList.Clear();
         }
         else
         {
-            deltTimeList.Add(Time.deltaTime);
+            deltaTimeList.Add(Time.deltaTime);
         }
 
 
@@ -256,18 +256,18 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
 
         // The first response only sets the baseline, because there is no earlier server timestamp
         // to compare against.
-        if (LastSnyServerTime != 0)
-            CheckSpeedUp((Time.realtimeSinceStartup - LasSnyRealTime) * 1000 - (heartBeatResp.timestamp - LastSnyServerTime));
+        if (LastSyncServerTime != 0)
+            CheckSpeedUp((Time.realtimeSinceStartup - LastSyncRealTime) * 1000 - (heartBeatResp.timestamp - LastSyncServerTime));
         
-        LastSnyServerTime = heartBeatResp.timestamp;
-        LastSnyLocalTime = System.DateTime.Now.Ticks;
-        LasSnyRealTime = Time.realtimeSinceStartup;
+        LastSyncServerTime = heartBeatResp.timestamp;
+        LastSyncLocalTime = System.DateTime.Now.Ticks;
+        LastSyncRealTime = Time.realtimeSinceStartup;
         // Ping is measured from the last HeartBeat send time. That send time only updates while
         // hearBeatAction exists.
-        PingStamp = LastSnyLocalTime - LastSnyReqLocalTime;
+        PingStamp = LastSyncLocalTime - LastSyncReqLocalTime;
         // DateTime ticks are 100 ns, so 10^7 ticks make one second. For example, 1,500,000 ticks *
         // 1000 / 10^7 = 150 ms.
-        long pingTime = PingStamp * 1000 / PingStander;
+        long pingTime = PingStamp * 1000 / PingStandard;
 
         bool plus = false;
         string text = "[FFFFFF]Ping:" + pingTime + "[-]";
@@ -300,18 +300,18 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     public long CurServerTime()
     {
         // Ticks / 10000 gives ms, which are added to the last server timestamp in ms.
-        return LastSnyServerTime + (System.DateTime.Now.Ticks - LastSnyLocalTime) / 10000;
+        return LastSyncServerTime + (System.DateTime.Now.Ticks - LastSyncLocalTime) / 10000;
     }
     public bool IsLostConnect() {
         // More than 10000 ms, that is 10 s, since the last sync or RestDelayTime call.
-        return (System.DateTime.Now.Ticks - LastSnyLocalTime) / 10000 > 10000;
+        return (System.DateTime.Now.Ticks - LastSyncLocalTime) / 10000 > 10000;
     }
 
     public long CurServerTimeSec()
     {
         // Both terms are in seconds. Ticks / 10^7 gives whole seconds, so up to one second may be
         // dropped.
-        return LastSnyServerTime / 1000 + (System.DateTime.Now.Ticks - LastSnyLocalTime) / 10000000;
+        return LastSyncServerTime / 1000 + (System.DateTime.Now.Ticks - LastSyncLocalTime) / 10000000;
     }
 
     public long CurLocalTimeSec()
@@ -326,7 +326,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     {
         if (hearBeatAction != null)
         {
-            LastSnyReqLocalTime = System.DateTime.Now.Ticks;
+            LastSyncReqLocalTime = System.DateTime.Now.Ticks;
             ProtocolManager.instance.SendMessage((int)ProtocolID.HeartBeat_Code);
         }
     }
@@ -770,7 +770,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     public void RestDelayTime()
     {
         // Restarts the lost-connection clock and the base used for server time estimates.
-        LastSnyLocalTime = System.DateTime.Now.Ticks;
+        LastSyncLocalTime = System.DateTime.Now.Ticks;
     }
     #endregion
 }
