@@ -398,10 +398,10 @@ public class Tips : MonoBehaviour
 							}
 							if(nStoneList != null && i < nStoneList.Count)
 							{
-								Config.Goodscfg vStonGood = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(stone_resp.cells[i].goods_id);
-								if(vStonGood != null)
+								Config.Goodscfg vStoneGood = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(stone_resp.cells[i].goods_id);
+								if(vStoneGood != null)
 								{
-									ManagerTemplate<AniResManager>.instance.SetItemIcon(nStoneList[i],vStonGood.icon);
+									ManagerTemplate<AniResManager>.instance.SetItemIcon(nStoneList[i],vStoneGood.icon);
 									// is_valid 0 darkens the gem icon and 1 shows it in full
 									// colour; other values keep the previous colour.
 									if(stone_resp.cells[i].is_valid == 0)
@@ -701,11 +701,11 @@ public class Tips : MonoBehaviour
             tipsUseCond = tipsUseCond + PrireLin.Managers.OTManager.instance.GetOT("TIPS_LEVEL", new string[] { LevelStr }) + "\n";
 		}
 		
-		string quolityStr = "COLOR_C_"+item.itemcfg.color;
-		quolityStr = PrireLin.Managers.OTManager.instance.GetOT(quolityStr);
+		string qualityStr = "COLOR_C_"+item.itemcfg.color;
+		qualityStr = PrireLin.Managers.OTManager.instance.GetOT(qualityStr);
 		
 		
-		tipsUseCond = tipsUseCond + PrireLin.Managers.OTManager.instance.GetOT("TIPS_QUALITY",new string[]{quolityStr});
+		tipsUseCond = tipsUseCond + PrireLin.Managers.OTManager.instance.GetOT("TIPS_QUALITY",new string[]{qualityStr});
 		
 		tipscontent.tipsUseCond = tipsUseCond;
 
