@@ -548,12 +548,12 @@ public class TipsManager : ManagerTemplate<TipsManager>
             if (stonesuitcfg != null)
             {
 
-                string backAttrinbute = string.Empty;
-                string activeAttrinbute = "[ff0000]";
+                string backAttribute = string.Empty;
+                string activeAttribute = "[ff0000]";
                 // Mount-gear bonus lines are green when the item is active and red otherwise; the
                 // section title is the config's condition text.
                 if (isActive)
-                    activeAttrinbute = "[00ff00]";
+                    activeAttribute = "[00ff00]";
 
                 List<ItemManager.ItemProperty> proper = ManagerTemplate<ItemManager>.instance.FormatItemPropertyStone(stonesuitcfg.attrs.add);
                 int loca = 1;
@@ -561,15 +561,15 @@ public class TipsManager : ManagerTemplate<TipsManager>
                 {
                     if (loca < proper.Count)
                     {
-                        backAttrinbute += activeAttrinbute + info.key + info.value + "[-]" + "\n";
+                        backAttribute += activeAttribute + info.key + info.value + "[-]" + "\n";
                         ++loca;
                     }
                     else
                     {
-                        backAttrinbute += activeAttrinbute + info.key + info.value + "[-]";
+                        backAttribute += activeAttribute + info.key + info.value + "[-]";
                     }
                 }
-                tc.AddPro(stonesuitcfg.condition, backAttrinbute, string.Empty, 50,0);
+                tc.AddPro(stonesuitcfg.condition, backAttribute, string.Empty, 50,0);
             }
         }
         #endregion
