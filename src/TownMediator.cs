@@ -89,7 +89,7 @@ public class TownMediator : Mediator
 				OnMapNameUpdate();
 				break;
 			case "PKMODE_REFLESH_ICON":
-				OnRefleshPKModeIcon();
+				OnRefreshPKModeIcon();
 				break;
 			case "PKMODE_SHOW_COUNTER":
 				OnPKModeIconShowCounter();
@@ -303,7 +303,7 @@ public class TownMediator : Mediator
 		}
 	}
 
-	private void OnRefleshPKModeIcon()
+	private void OnRefreshPKModeIcon()
 	{
 		if (_UI != null)
 		{
