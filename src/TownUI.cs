@@ -92,13 +92,13 @@ public class TownUI : MonoBehaviour
     int index;
 
     private Vector3 originalMenuPos;
-    private Vector3 toMemuPos;
+    private Vector3 toMenuPos;
 
     public FunctionOpenController funcOpenCon;
 
     public List<UIAnchor> anchorlist = new List<UIAnchor>();
 
-    private Vector3 orignalChatPos;
+    private Vector3 originalChatPos;
 
     public GameObject nTempFlyItem;
 
@@ -286,7 +286,7 @@ public class TownUI : MonoBehaviour
         actionButtonGroup.refresicon();
 
         // The chat position is captured after the player info and joystick setup has run.
-        orignalChatPos = chatpart.transform.localPosition;
+        originalChatPos = chatpart.transform.localPosition;
 
         BindMenuEvent();
 
