@@ -13,7 +13,7 @@ public class TradeIcon : MonoBehaviour
 
     public NetProtocol.TransactionGoods item; //物品本身
     public byte pos; // 1号位表示 我自己的位置 二号位表示对方的位置
-    private  CommonItemSlot mCommonIiteSlot;
+    private  CommonItemSlot mCommonItemSlot;
     public bool isCanClick = true;
 
     private void OnClickEvent(GameObject go)
@@ -23,27 +23,27 @@ public class TradeIcon : MonoBehaviour
             sentCance();
         }
     }
-    public  void changeIcon(NetProtocol.TransactionGoods ite,bool isDelet)
+    public  void changeIcon(NetProtocol.TransactionGoods ite,bool isDelete)
     {
-        if (isDelet)
+        if (isDelete)
         {
             clear();
             return;
         }
 
         Config.Goodscfg cfg = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(ite.gid);
-        if (mCommonIiteSlot == null)
+        if (mCommonItemSlot == null)
         {
             // The slot is created once and reused on later calls, so the click handler is attached
             // only on that first creation, using isCanClick as it stood then.
-            mCommonIiteSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icon.gameObject, UIManager.ObjectType.OT_ITEM);
+            mCommonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icon.gameObject, UIManager.ObjectType.OT_ITEM);
             if (isCanClick)
             {
-                mCommonIiteSlot.OnClickCommonItemSlot = new UIEventListener.VoidDelegate(OnClickEvent);            
+                mCommonItemSlot.OnClickCommonItemSlot = new UIEventListener.VoidDelegate(OnClickEvent);            
             }
         }
 
-        Vector3 vector = mCommonIiteSlot.gameObject.transform.localPosition;
+        Vector3 vector = mCommonItemSlot.gameObject.transform.localPosition;
         vector.x = vector.x + 50;
         vector.y = vector.y - 150;
 
@@ -52,8 +52,8 @@ public class TradeIcon : MonoBehaviour
         isItem.total = (short)ite.num;
         CommonItem cmItem = new CommonItem(isItem, vector, !isCanClick, null);
         text.text = string.Empty;
-        mCommonIiteSlot.UpdateCommonItemSlot(cmItem);
-        mCommonIiteSlot.txtItemName.text = string.Empty;
+        mCommonItemSlot.UpdateCommonItemSlot(cmItem);
+        mCommonItemSlot.txtItemName.text = string.Empty;
         SetActiveItem(true);
         // changeIcon on the panel finds free slots by this sprite name, so it must stop being
         // "null" once an item is shown.
@@ -70,12 +70,12 @@ public class TradeIcon : MonoBehaviour
 
         if (item != null)
         {
-            NetProtocol.TransactionCancelGoodsReq cancedata = new NetProtocol.TransactionCancelGoodsReq();
+            NetProtocol.TransactionCancelGoodsReq canceldata = new NetProtocol.TransactionCancelGoodsReq();
             // Slots 4 to 7 hold this player's own items, so subtracting 4 gives the 0-based
             // position the server expects; a slot below 4 would wrap around as a byte.
-            cancedata.postion = (byte)(pos - 4);
+            canceldata.postion = (byte)(pos - 4);
             PureMVC.Patterns.Facade.Instance.SendNotification(TradeCommand.NAME,
-                                                              cancedata,
+                                                              canceldata,
                                                               "TRADE_CANCE_GOODS");
             // Both the cancel request and this event fire only when an item was present, so
             // clicking an empty slot sends nothing.
@@ -86,9 +86,9 @@ public class TradeIcon : MonoBehaviour
 
     private void SetActiveItem(bool isShow)
     {
-        if (mCommonIiteSlot != null)
+        if (mCommonItemSlot != null)
         {
-            mCommonIiteSlot.gameObject.SetActive(isShow);
+            mCommonItemSlot.gameObject.SetActive(isShow);
         }
     }
     /// <summary>
