@@ -40,12 +40,12 @@ public class TradeManager
         ProtocolManager.instance.AddProtocolListent(41005, _OnLinkResp);
         ProtocolManager.instance.AddProtocolListent(41003, _OnSetStateReq);
         ProtocolManager.instance.AddProtocolListent(41004, _OnCancelReq);
-        ProtocolManager.instance.AddProtocolListent(41002, _OnAddItemlReq);
+        ProtocolManager.instance.AddProtocolListent(41002, _OnAddItemReq);
         ProtocolManager.instance.AddProtocolListent(41011, _OnCancelReq);
     }
 
     //添加物品回调
-    void _OnAddItemlReq(params object[] args)
+    void _OnAddItemReq(params object[] args)
     {
         TransactionRefreshGoodsResp trgr = args[1] as TransactionRefreshGoodsResp;
         Facade.Instance.SendNotification("TRADE_ADD_ITEM", trgr);
