@@ -21,7 +21,7 @@ using com.game.module.core;
 using com.game.module.map;
 
 /// <summary>
-/// Listens for TRADE_SHOW_NAME, but that case does nothing, so SetName and CanceItem are never
+/// Listens for TRADE_SHOW_NAME, but that case does nothing, so SetName and CancelItem are never
 /// reached from HandleNotification.
 /// </summary>
 public class TradeMediator : Mediator
@@ -56,7 +56,7 @@ public class TradeMediator : Mediator
             case TradeNotes.TRADE_SHOW_NAME:
                 break;
             case TradeNotes.BACKPACK_TRADE_REPOSITION:
-                onPackReposion();
+                onPackReposition();
                 break;
         }
     }
@@ -64,7 +64,7 @@ public class TradeMediator : Mediator
     /// Unlike the other handlers there is no null check, so if the trade panel is not open this
     /// throws.
     /// </summary>
-    private void onPackReposion()
+    private void onPackReposition()
     {
        TradePalne tt=(TradePalne)ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/Trade/TradePanel");
        tt.remarkPack();
@@ -95,7 +95,7 @@ public class TradeMediator : Mediator
         }
     }
 	
-    private void CanceItem(TransactionGoods tem)
+    private void CancelItem(TransactionGoods tem)
     {
         TradePalne tt=(TradePalne)ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/Trade/TradePanel");
         if(tt!=null)
