@@ -29,7 +29,7 @@ public class TradeNumPanel : Panel
     private InvGameItem mItem;
     private int tradenum;
     private bool stateAddbtn = false;
-    private bool stateMinerbtn = false;
+    private bool stateMinusbtn = false;
     private int deltaTimeAdd = 0;
     private int deltaTimeMiner = 0;
    
@@ -43,7 +43,7 @@ public class TradeNumPanel : Panel
         Pool.GetComponent<UIEventListener>(btnAdd.gameObject).onPress = OnPressbtnAdd;
 
         Pool.GetComponent<UIEventListener>(btnMiner.gameObject).onClick = OnClickbtnMiner;
-        Pool.GetComponent<UIEventListener>(btnMiner.gameObject).onPress = OnPressbtnMiner;
+        Pool.GetComponent<UIEventListener>(btnMiner.gameObject).onPress = OnPressbtnMinus;
     }
 
     protected override void _Dispose()
@@ -136,9 +136,9 @@ public class TradeNumPanel : Panel
          txtItemNum.text = tradenum.ToString();
          CalbtnAddMinusFun();
     }
-    void OnPressbtnMiner(GameObject go, bool state)
+    void OnPressbtnMinus(GameObject go, bool state)
     {      
-        stateMinerbtn = state;
+        stateMinusbtn = state;
         if (state)
         {         
             InvokeRepeating("PressMinerTimeGrow", 0f, 0.75f);  
@@ -162,7 +162,7 @@ public class TradeNumPanel : Panel
      /// </summary>
      void ContinueMiner()
      {
-            if (stateMinerbtn)
+            if (stateMinusbtn)
             {
                 if (tradenum > 1)
                 {
