@@ -34,7 +34,7 @@ public class TradePalne : Panel
         SubordinateName = "UI/Prefab/Trade/TradBackPanel";
     }
 
-    void clearIteam()
+    void clearItem()
     {
         for (int i = 0; i < THEITEMNUM * 2; i++)
         {
@@ -43,8 +43,8 @@ public class TradePalne : Panel
     }
     protected override void _Init()
     {
-        clearIteam();
-        EventManager.instance.AddEventListener(EventManager.instance, "TRADE_CHOOSE_ITEMS", chooseIteam);
+        clearItem();
+        EventManager.instance.AddEventListener(EventManager.instance, "TRADE_CHOOSE_ITEMS", chooseItem);
         TradeStar();
         ManagerTemplate<UIManager>.instance.SetLockPlaneName("UI/Prefab/Trade/TradePanel");
     }
@@ -52,11 +52,11 @@ public class TradePalne : Panel
     
     protected override void _Dispose()
     {
-        clearIteam();
+        clearItem();
         resetStyle();
         EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_END", null);
         PureMVC.Patterns.Facade.Instance.SendNotification(TradeCommand.NAME,null,"TRADE_CANCE");
-        EventManager.instance.RemoveEventListener(EventManager.instance, "TRADE_CHOOSE_ITEMS", chooseIteam);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "TRADE_CHOOSE_ITEMS", chooseItem);
     }
     /// <summary>
     /// 重置视界面键状态 
@@ -76,14 +76,14 @@ public class TradePalne : Panel
     /// 其次在自己的一侧或者对方的一侧再次插入一次（如果有id返回false 没有则插入（为了解决已经取消了交易再添加的时候 同一物品出现不同的数值））
     /// </summary>
     /// <param name="args"></param>
-    void chooseIteam(params object[] args)
+    void chooseItem(params object[] args)
     {
         TradeItem ite = args[0] as TradeItem;
-        NetProtocol.TransactionGoods cancDate = new TransactionGoods();
-        cancDate.id = ite.titem.miteminfo.id;
-        cancDate.gid = (int)ite.titem.miteminfo.goods_id;
-        cancDate.num = ite.tnum;
-        cancDate.info = ite.titem.miteminfo;
+        NetProtocol.TransactionGoods cancData = new TransactionGoods();
+        cancData.id = ite.titem.miteminfo.id;
+        cancData.gid = (int)ite.titem.miteminfo.goods_id;
+        cancData.num = ite.tnum;
+        cancData.info = ite.titem.miteminfo;
         //遍历 （排除E0723BUG）
 
         int isFull = 0;
@@ -102,20 +102,20 @@ public class TradePalne : Panel
                         if (IconList[i].item.id == ite.titem.miteminfo.id)
                         {
                             //如果有相同物品的数量不样修改 物品，相同取消
-                            if (IconList[i].item.num != cancDate.num && cancDate.num > 0)
+                            if (IconList[i].item.num != cancData.num && cancData.num > 0)
                             {
-                                cancDate.position = (byte)i;
-                                IconList[i].changeIcon(cancDate, false);
-                                // This is the same object as cancDate, so the position it sends
+                                cancData.position = (byte)i;
+                                IconList[i].changeIcon(cancData, false);
+                                // This is the same object as cancData, so the position it sends
                                 // becomes the 0-based slot, for example slot 6 gives 2.
-                                NetProtocol.TransactionGoods report = cancDate;
+                                NetProtocol.TransactionGoods report = cancData;
                                 report.position = (byte)(i - THEITEMNUM);
                                 PureMVC.Patterns.Facade.Instance.SendNotification(TradeCommand.NAME, report, "TRADE_REFRESH_GOODS");
                             }
                             else
                             {
                                 IconList[i].sentCance();
-                                EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancDate);
+                                EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancData);
                             }
                             return;
                         }
@@ -128,20 +128,20 @@ public class TradePalne : Panel
         if (isFull >= 4)
         {
             TipsManager.ShowTip(3216);
-            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancDate);
+            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancData);
             return;
         }
         //寻找空白格子 修改物品数据
-        cancDate.position = 0;
+        cancData.position = 0;
         // A locked side takes no new items, so the choice is returned to the backpack.
         if (!LockBT.isEnabled)
         {
-            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancDate);
+            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancData);
             return;
         }
-        if (!changeIcon(cancDate, true, false))
+        if (!changeIcon(cancData, true, false))
         {
-            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancDate);
+            EventManager.instance.DispatchEvent(EventManager.instance, "TRADE_CANCE_ITEM", cancData);
             return;
         }
     }
