@@ -32,18 +32,18 @@ public class TransferPlayerSkillAction : ITickObject
         ZALMERIOBaseEngine.RemoveTickObject(this);
 
 
-        MapAvatarData mAcatarData = MapSceneManager.instance.getAvatarData(playerID, (PlayerData.PlayerType)playerType);
+        MapAvatarData mAvatarData = MapSceneManager.instance.getAvatarData(playerID, (PlayerData.PlayerType)playerType);
 
-        if (null!=mAcatarData)
+        if (null!=mAvatarData)
         {
 
-            PlayerMoveController controller = mAcatarData.PlayerView.GetComponent<PlayerMoveController>();
+            PlayerMoveController controller = mAvatarData.PlayerView.GetComponent<PlayerMoveController>();
             if (controller != null)
             {
                 controller.CancelCurMove();
             }
 
-            NavigationAgentComponent navagent = mAcatarData.PlayerView.GetComponent<NavigationAgentComponent>();
+            NavigationAgentComponent navagent = mAvatarData.PlayerView.GetComponent<NavigationAgentComponent>();
 
             if (navagent != null)
             {
@@ -52,9 +52,9 @@ public class TransferPlayerSkillAction : ITickObject
 
             // toGridPos is set equal to curGridPos so the setter's MoveToGrid call targets the
             // cell the unit already occupies and starts no walk.
-            mAcatarData.PlayerVO.toGridPos = mAcatarData.PlayerVO.curGridPos = new Vector2(posX, posY);
+            mAvatarData.PlayerVO.toGridPos = mAvatarData.PlayerVO.curGridPos = new Vector2(posX, posY);
 
-            mAcatarData.AvatarView.transform.position = MapSceneManager.PathGrid.GetCellCenter(posX, posY);
+            mAvatarData.AvatarView.transform.position = MapSceneManager.PathGrid.GetCellCenter(posX, posY);
 
             // Cancelled again because the toGridPos setter above may have queued a move on this
             // controller.
