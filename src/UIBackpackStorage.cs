@@ -77,7 +77,7 @@ public class BackpackStorage : CommonStorage
     {
         int btnID = (int)args[0];
         int sellState = (int)args[1];
-        bool toStorate = sellState == (int)StorageState.SELL_STORATE;
+        bool toStorage = sellState == (int)StorageState.SELL_STORATE;
         //遍历所有
         foreach (InvGameItem item in _itemlist)
         {
@@ -91,12 +91,12 @@ public class BackpackStorage : CommonStorage
                  || btnID == (int)OneKeySellType.GREEN && item.itemcfg.color == (int)Quality.GREEN
                  || btnID == (int)OneKeySellType.ALTERNATE && item.itemcfg.bind == 1 && item.itemcfg.career != PlayerManager.me.career && item.itemcfg.career != (int)Actor.Job.ANY)
             {
-                if (toStorate)//如果是要放进仓库，判断仓库类型
+                if (toStorage)//如果是要放进仓库，判断仓库类型
                 {
                     //放进一键出售区，只要匹配了类型就进行放置
                     PureMVC.Patterns.Facade.Instance.SendNotification(BackPackNotes.BACKPACK_SELECT_ITEM, item);
                 }
-                else if (!toStorate)//如果是要放回背包
+                else if (!toStorage)//如果是要放回背包
                 {
                     //判断已放进仓库的物品是否还符合条件，若符合，则放回背包
                     PureMVC.Patterns.Facade.Instance.SendNotification(BackPackNotes.BACKPACK_PUT_QUICK_SHOP_ITEM_BACK, item);
@@ -205,9 +205,9 @@ public class BackpackStorage : CommonStorage
     public void UpdateStoragePage(List<InvGameItem> itemlist)
     {
         _itemlist = itemlist;
-        int storePagelenth = ItemManager.instance.backpackStorageSize;
+        int storePagelength = ItemManager.instance.backpackStorageSize;
         pagecontroller.pageLength = slotlist.Count;
-        pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelenth, pagecontroller.pageLength);
+        pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelength, pagecontroller.pageLength);
 
         pagecontroller.UpdatePageTXT();
         pagecontroller.CheckButton();
@@ -220,9 +220,9 @@ public class BackpackStorage : CommonStorage
     public void UpdateStorageLastPage(List<InvGameItem> itemlist)
     {
         _itemlist = itemlist;
-        int storePagelenth = _itemlist.Count;
+        int storePagelength = _itemlist.Count;
         pagecontroller.pageLength = slotlist.Count;
-        pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelenth,pagecontroller.pageLength);
+        pagecontroller.maxpage = SimpleCalculator.CalMaxPage(storePagelength,pagecontroller.pageLength);
         pagecontroller.currentPage = Mathf.Max(1, pagecontroller.maxpage);
 
         pagecontroller.UpdatePageTXT();
