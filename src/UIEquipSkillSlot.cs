@@ -44,7 +44,7 @@ public class UIEquipSkillSlot : MonoBehaviour  {
 		}
 	}
 
-	private string emptySpritName = "JN_BT_3";
+	private string emptySpriteName = "JN_BT_3";
 
 	protected GameSkill Replace(GameSkill skill)
 	{
@@ -107,7 +107,7 @@ public class UIEquipSkillSlot : MonoBehaviour  {
 			{
 				if(icon!= null)
 				{
-					icon.spriteName = emptySpritName;
+					icon.spriteName = emptySpriteName;
 				}
 			}
 		}
