@@ -43,11 +43,11 @@ public class UIManager : ManagerTemplate<UIManager>
         }
     }
     private LevelPanelClass mIsShowLevelPanel;
-    private List<UIMYDATA> mDeleyUIMyData = new List<UIMYDATA>();
-    private bool isDeleyUIWindows = false;
+    private List<UIMYDATA> mDelayUIMyData = new List<UIMYDATA>();
+    private bool isDelayUIWindows = false;
     private List<LevelPanelClass> mLevelPanelList = new List<LevelPanelClass>();
     private bool isShowLevelPanelFinish = true;
-    private bool mIsInitPrefber = false;
+    private bool mIsInitPrefab = false;
     private bool nHasCommonWin = false;
     private List<string> nCrossBattleWinName = new List<string>();
     private Dictionary<string, string> mCreateWindowsList = new Dictionary<string, string>();
@@ -143,7 +143,7 @@ public class UIManager : ManagerTemplate<UIManager>
         // This sets the same flag that CloseUIScene checks, so a later scene-entered event closes
         // no windows.
         ManagerTemplate<NewbieGuideManager>.instance.nIsGoto = true;
-        mIsInitPrefber = true;
+        mIsInitPrefab = true;
     }
 
     private void _ShineDaily(params object[] args)
@@ -161,11 +161,11 @@ public class UIManager : ManagerTemplate<UIManager>
     {
         // This runs only once per session. LoadEnterScene sets the same flag, so after it the
         // scene-entered event closes nothing. Clear does not reset the flag.
-        if (mIsInitPrefber) {
+        if (mIsInitPrefab) {
             return;
         }
         ManagerTemplate<NewbieGuideManager>.instance.nIsGoto = true;
-        mIsInitPrefber = true;
+        mIsInitPrefab = true;
         // CloseUIPanel does not remove entries from mCreateWindowsList, so enumerating it here is
         // fine.
         foreach (KeyValuePair<string, string> nPair in mCreateWindowsList) {
@@ -280,8 +280,8 @@ public class UIManager : ManagerTemplate<UIManager>
    
     public void Clear()
     {
-        isDeleyUIWindows = false;
-        mDeleyUIMyData.Clear();
+        isDelayUIWindows = false;
+        mDelayUIMyData.Clear();
 
         ActivityUI.Clear();
         nHasCommonWin = false;
@@ -787,7 +787,7 @@ public class UIManager : ManagerTemplate<UIManager>
     {
         // Removals queued in ActivetyDel are applied before the count. Without this, panels that
         // were just closed would still be laid out.
-        ResetActivety();
+        ResetActivity();
         List<string> ls = new List<string>();
         bool isHasJoyEx = false;
         foreach (KeyValuePair<string,GameObject> kg in ActivityUI)
@@ -873,16 +873,16 @@ public class UIManager : ManagerTemplate<UIManager>
             }
             nHasCommonWin = false;
         }
-        // At most one delayed panel is opened per reset. isDeleyUIWindows stops the nested
+        // At most one delayed panel is opened per reset. isDelayUIWindows stops the nested
         // ShowUIPanel call from taking a second entry out of its own resetUI. The rest wait for
         // later resets.
-        if (!isHasPanel(true) && mDeleyUIMyData.Count > 0 && !isDeleyUIWindows)
+        if (!isHasPanel(true) && mDelayUIMyData.Count > 0 && !isDelayUIWindows)
         {
-            isDeleyUIWindows = true;
-            UIMYDATA wMyData = mDeleyUIMyData[0];
-            mDeleyUIMyData.RemoveAt(0);
+            isDelayUIWindows = true;
+            UIMYDATA wMyData = mDelayUIMyData[0];
+            mDelayUIMyData.RemoveAt(0);
             ShowUIPanel(wMyData._name, wMyData._isCloseOther, wMyData._funEx, wMyData._openEx, wMyData._closeParam);
-            isDeleyUIWindows = false;
+            isDelayUIWindows = false;
         }
     }
 
@@ -900,7 +900,7 @@ public class UIManager : ManagerTemplate<UIManager>
         // The queue is drained in resetUI once ActivityUI is empty.
         if (isHasPanel(true))
         {
-            mDeleyUIMyData.Add(new UIMYDATA(name, isCloseOther, funEx, openEx, closeParam));
+            mDelayUIMyData.Add(new UIMYDATA(name, isCloseOther, funEx, openEx, closeParam));
         }
         else
         {
@@ -912,7 +912,7 @@ public class UIManager : ManagerTemplate<UIManager>
     {
 		
         // The keys are copied first because _closeUIPanel must not change ActivityUI while it is
-        // being enumerated. It only queues names in ActivetyDel, which ResetActivety then applies.
+        // being enumerated. It only queues names in ActivetyDel, which ResetActivity then applies.
         HashSet<string> ls = new HashSet<string>();
 		foreach(KeyValuePair<string,GameObject> item in ActivityUI)
         {
@@ -925,11 +925,11 @@ public class UIManager : ManagerTemplate<UIManager>
             // close-others pass.
             _closeUIPanel(key, true);
         }
-        ResetActivety();
+        ResetActivity();
         resetUI();
     }
 
-    private void ResetActivety()
+    private void ResetActivity()
     {
 		for (int i = 0; i < ActivetyDel.Count; ++i)
         {
@@ -1110,7 +1110,7 @@ public class UIManager : ManagerTemplate<UIManager>
 			string subName = p.SubordinateName;
 
             // The object is recycled now, but its ActivityUI entry is removed only when
-            // ResetActivety runs. Callers must reset before relying on isPanelShow or a count.
+            // ResetActivity runs. Callers must reset before relying on isPanelShow or a count.
             Pool.Recycle(go, p.nClearDelete);
 
             ActivetyDel.Add(name);
@@ -1432,7 +1432,7 @@ public class UIManager : ManagerTemplate<UIManager>
         }
         // Entries are removed after the loop, since _closeUIPanel only queues them while
         // ActivityUI is being enumerated.
-        ResetActivety();
+        ResetActivity();
         resetUI();
     }
 
