@@ -37,7 +37,7 @@ public class UIScrollToggle : MonoBehaviour {
 		}
 	}
 
-	public SortSubBT CreateSortSubBT(string name,object data,System.Action<object> envent)
+	public SortSubBT CreateSortSubBT(string name,object data,System.Action<object> clickEvent)
 	{
 		GameObject tObj = (GameObject)GameObject.Instantiate( this.nSortSub.gameObject);
 		// The clone goes under the template's parent so the table lays it out next to its
@@ -48,7 +48,7 @@ public class UIScrollToggle : MonoBehaviour {
 		tObj.SetActive (true);
 		 SortSubBT tbt = tObj.GetComponent<SortSubBT> ();
 
-		tbt.SetInfo (name,data, envent);
+		tbt.SetInfo (name,data, clickEvent);
 
 	   nSortSubList.Add (tbt);
 
