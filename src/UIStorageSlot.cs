@@ -83,7 +83,7 @@ public class UIStorageSlot : UIItemSlot
 	{
 		if (btnSlot != null)
 		{
-			Pool.GetComponent<UIEventListener>(btnSlot).onClick = OnClicbtnSlot;
+			Pool.GetComponent<UIEventListener>(btnSlot).onClick = OnClickbtnSlot;
 		}
 		if(btnCusSlot != null)
 		{
@@ -429,7 +429,7 @@ public class UIStorageSlot : UIItemSlot
 		_ResetSlot();
 	}
 	
-	void	OnClicbtnSlot(GameObject go)
+	void	OnClickbtnSlot(GameObject go)
 	{
 		// Clicks act only in Setting mode.
 		if (storage.mode == UIItemStorage.StorageMode.Setting)
