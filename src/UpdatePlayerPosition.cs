@@ -9,7 +9,7 @@ using UnityEngine;
 public class UpdatePlayerPosition : MonoBehaviour {
 	private PlayerVO playerData;
 
-	private PlayerAnimationContoller playerAniContoller;
+	private PlayerAnimationContoller playerAniController;
 	private Vector2 _lastUpdateVector;
 
 	private NavigationAgentComponent naviAgent;
@@ -20,7 +20,7 @@ public class UpdatePlayerPosition : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		playerAniContoller = GetComponent<PlayerAnimationContoller>();
+		playerAniController = GetComponent<PlayerAnimationContoller>();
 		_lastUpdateVector = Vector2.zero;
 
 		naviAgent = gameObject.GetComponent<NavigationAgentComponent>();
@@ -37,17 +37,17 @@ public class UpdatePlayerPosition : MonoBehaviour {
 				_lastUpdateVector = nowGrid;
 				playerData.curGridPos = nowGrid;
 				_lastUpdatePosition = transform.position;
-				_lastUpdateAniAction = playerAniContoller.actionStatus;
+				_lastUpdateAniAction = playerAniController.actionStatus;
 				SynPlayerPos(false);
 			}
 		}
 
 		//chanage aniConn action status
-		if(_lastUpdateAniAction != playerAniContoller.actionStatus) {
+		if(_lastUpdateAniAction != playerAniController.actionStatus) {
 			// Only a change away from WALK sends a stop, so the switch into another action sends
 			// one stop message.
 			if(_lastUpdateAniAction == PlayerAniConifg.actionStatus.WALK) {
-				_lastUpdateAniAction = playerAniContoller.actionStatus;
+				_lastUpdateAniAction = playerAniController.actionStatus;
 				SynPlayerPos(true);
 			}
 		}
@@ -57,7 +57,7 @@ public class UpdatePlayerPosition : MonoBehaviour {
 		MapPetWalkReq data = new MapPetWalkReq ();
 		// mode 0 means stopped and 1 means moving. Grid coordinates are truncated to short.
 		data.mode = isStop?(byte)0:(byte)1;
-		data.dir = (short)playerAniContoller.directionStatus;
+		data.dir = (short)playerAniController.directionStatus;
 		data.pos_x = (short)_lastUpdateVector.x;
 		data.pos_y = (short)_lastUpdateVector.y;
 		ProtocolManager.instance.SendMessage (12303, data);
