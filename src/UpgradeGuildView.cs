@@ -93,7 +93,7 @@ public class UpgradeGuildView : MonoBehaviour
 
     private void OnGetGuildInfoComp(params object[] args)
     {
-        this.RefleshInfo();
+        this.RefreshInfo();
     }
 
     /// <summary>
@@ -111,10 +111,10 @@ public class UpgradeGuildView : MonoBehaviour
 
     void Start()
     {
-        this.RefleshInfo();
+        this.RefreshInfo();
     }
 
-    private void RefleshInfo()
+    private void RefreshInfo()
     {
         this.txtRank.text = ManagerTemplate<GuildManager>.instance.guildInfo.level.ToString();
         this.txtBuildingCount.text = ManagerTemplate<GuildManager>.instance.guildInfo.cur_build_value.ToString();
