@@ -23,8 +23,8 @@ public class UseItemPanel : Panel
     {
         get
         {
-            int cuntlength = useitemlist.Count;
-            return useitemlist[cuntlength - 1];
+            int countlength = useitemlist.Count;
+            return useitemlist[countlength - 1];
         }
     }
     protected override void _Init()
@@ -72,8 +72,8 @@ public class UseItemPanel : Panel
              useitemlist.Add(item);
          }
 
-        int cuntlength = useitemlist.Count - 1;
-        InvGameItem itempnl = useitemlist[cuntlength];
+        int countlength = useitemlist.Count - 1;
+        InvGameItem itempnl = useitemlist[countlength];
 
        ShowSlot.UpdateSlot(itempnl.itemcfg.id);
        txtItemName.text = itempnl.itemcfg.goodsName;
