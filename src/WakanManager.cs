@@ -145,10 +145,10 @@ public class WakanManager
 		InitWakanData();
 		
 		// The listener is keyed on the request message type, not on a response type.
-		ProtocolManager.instance.AddProtocolListent((int)MessageType.PLAYER_UP_WAKAN_REQ, ReciveUpgradeWakanResult);
+		ProtocolManager.instance.AddProtocolListent((int)MessageType.PLAYER_UP_WAKAN_REQ, ReceiveUpgradeWakanResult);
 	}
 	
-	private void ReciveUpgradeWakanResult(params object[] args)
+	private void ReceiveUpgradeWakanResult(params object[] args)
 	{
 		PlayerUpWakanResp resp = args[1] as PlayerUpWakanResp;
 		EventManager.instance.DispatchEvent(EventManager.instance, "WAKAN_UpgradeLV_Result", resp.result);
