@@ -89,7 +89,7 @@ public class WingData
     {
         get
         {
-            bool isItemEnoug = true;
+            bool isItemEnough = true;
             // Today's upgrade count from the server info feeds every price lookup below.
             todayuptimes = Info.times;
             if (ManagerTemplate<WingManager>.instance.GetWingUpMoney(1, Cfg, todayuptimes) == 0)
@@ -102,20 +102,20 @@ public class WingData
             }
             if (Cfg.uplvCond.Count > 0)
             {
-                // Any required item that is short makes isItemEnoug false and ends the scan.
+                // Any required item that is short makes isItemEnough false and ends the scan.
                 foreach (GoodsList gl in Cfg.uplvCond)
                 {
                     if (ManagerTemplate<ItemManager>.instance.SpecifyItemCount(gl.goodsId) < gl.num)
                     {
-                        isItemEnoug = false;
+                        isItemEnough = false;
                         break;
                     }
                     else
                     {
-                        isItemEnoug = true;
+                        isItemEnough = true;
                     }
                 }
-                if (isItemEnoug)
+                if (isItemEnough)
                 {
                     return 6;
                 }
@@ -166,11 +166,11 @@ public class WingData
         {
             return 0;
         }
-        int isItemEnoug = Cfg.uplvCond.Count;
+        int isItemEnough = Cfg.uplvCond.Count;
         foreach (GoodsInfoList gl in goods_list)
         {
             // Wings with no upgrade items never match and return 0.
-            if (isItemEnoug > 0)
+            if (isItemEnough > 0)
             {
                 foreach (GoodsList gl_red in Cfg.uplvCond)
                 {
