@@ -527,7 +527,7 @@ public class WingManager : ManagerTemplate<WingManager>
     public bool CalConditionFullfill()
     {
         // With no wing data this reports true.
-        bool isfullfill = true;
+        bool isfulfill = true;
         WingGetResp data = wingdata;
         if (data != null)
         {
@@ -539,7 +539,7 @@ public class WingManager : ManagerTemplate<WingManager>
                 {
                     if (ManagerTemplate<ItemManager>.instance.SpecifyItem(a.goodsId) == null)
                     {
-                        isfullfill = false;
+                        isfulfill = false;
                         // A missing item fails the condition but the loop continues over the other
                         // items.
                         continue;
@@ -552,16 +552,16 @@ public class WingManager : ManagerTemplate<WingManager>
                     }
                     if (count < a.num)
                     {
-                        isfullfill = false;
+                        isfulfill = false;
                     }
                 }
             }
             else
             {
-                isfullfill = false;
+                isfulfill = false;
             }
         }
-        return isfullfill;
+        return isfulfill;
     }
 
 
@@ -572,18 +572,18 @@ public class WingManager : ManagerTemplate<WingManager>
     /// </summary>
     public bool CanUpgreadeNew(WingData data)
     {
-        bool isfullfill = true;
+        bool isfulfill = true;
         {
             foreach (var a in data.Cfg.uplvCond)
             {
                 int count = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(a.goodsId);
                 if (count < a.num)
                 {
-                    isfullfill = false;
+                    isfulfill = false;
                 }
             }
         }
-        return isfullfill;
+        return isfulfill;
     }
 
     private string CompareOneValue(Property p, List<Property> comparePropertylist, string comparename)
@@ -610,14 +610,14 @@ public class WingManager : ManagerTemplate<WingManager>
         }
         else
         {
-            float caculateValue = compareValue * 0.0001f;
+            float calculateValue = compareValue * 0.0001f;
             if (compareValue > 0)
             {
-                value = p.value.ToString() + "[00ff00]+" + Math.Round(caculateValue, 1) + OTManager.instance.GetOT("TENTHOUSAND");
+                value = p.value.ToString() + "[00ff00]+" + Math.Round(calculateValue, 1) + OTManager.instance.GetOT("TENTHOUSAND");
             }
             else if (compareValue < 0)
             {
-                value = p.value.ToString() + "[ff0000]"  + Math.Round(caculateValue, 1) + OTManager.instance.GetOT("TENTHOUSAND");
+                value = p.value.ToString() + "[ff0000]"  + Math.Round(calculateValue, 1) + OTManager.instance.GetOT("TENTHOUSAND");
             }
             else
             {
