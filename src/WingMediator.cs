@@ -93,7 +93,7 @@ public class WingMediator : Mediator
                 break;
 
             case WingNotes.WING_REF_NEW_PANEL:
-                OnRefNewPanle();
+                OnRefNewPanel();
                 break;
 
             case WingNotes.WING_UPDATE_NOVIP_WING_LIST:
@@ -132,7 +132,7 @@ public class WingMediator : Mediator
     /// Rebuilds the whole new panel. The preview is sent back through WING_CHOOSE_SHOW_WING so it
     /// follows the same path as a user pick.
     /// </summary>
-    void OnRefNewPanle() 
+    void OnRefNewPanel() 
     {
         if(_wnUI != null)
         {
