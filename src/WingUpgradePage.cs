@@ -37,13 +37,13 @@ public class WingUpgradePage : MonoBehaviour {
         Pool.GetComponent<UIEventListener>(btnUpgrade).onClick = this.OnClickbtnUpgrade;
         Pool.GetComponent<UIEventListener>(btnAutoUpgrade).onClick = this.OnClickbtnAutoUpgrade;
         Pool.GetComponent<UIEventListener>(btnCancelUpgrade).onClick = this.OnClickbtnCancelUpgrade;
-        Pool.GetComponent<UIEventListener>(btnBuyMeterial).onClick = this.OnClickbtnBuyMeterial;
-        Pool.GetComponent<UIEventListener>(btnCancelBuyMeterial).onClick = this.OnClickbtnCancelBuyMeterial;
+        Pool.GetComponent<UIEventListener>(btnBuyMeterial).onClick = this.OnClickbtnBuyMaterial;
+        Pool.GetComponent<UIEventListener>(btnCancelBuyMeterial).onClick = this.OnClickbtnCancelBuyMaterial;
         Pool.GetComponent<UIEventListener>(btnNextWing).onClick = this.OnClickbtnNextWing;
         Pool.GetComponent<UIEventListener>(btnLastWing).onClick = this.OnClickbtnLastWing;
 	}
 
-    void OnClickbtnBuyMeterial(GameObject go)
+    void OnClickbtnBuyMaterial(GameObject go)
     {
         BuyMeterialHintPanel.SetActive(false);
         Wingcfg cfg = ManagerTemplate<WingManager>.instance.GetWingcfg(curWingid);
@@ -65,7 +65,7 @@ public class WingUpgradePage : MonoBehaviour {
         }
     }
 
-    void OnClickbtnCancelBuyMeterial(GameObject go)
+    void OnClickbtnCancelBuyMaterial(GameObject go)
     {
         BuyMeterialHintPanel.SetActive(false);
     }
@@ -108,7 +108,7 @@ public class WingUpgradePage : MonoBehaviour {
         {
             string metName = PrireLin.Managers.OTManager.instance.GetOT("WING_UP_ITEM");
             TipsManager.ShowTip(211, metName);
-            ShowBuyMeterialHintPanel();
+            ShowBuyMaterialHintPanel();
         }
     }
 
@@ -142,7 +142,7 @@ public class WingUpgradePage : MonoBehaviour {
             CancelAutoUG();
             string metName = PrireLin.Managers.OTManager.instance.GetOT("WING_UP_ITEM");
             TipsManager.ShowTip(211, metName);
-            ShowBuyMeterialHintPanel();
+            ShowBuyMaterialHintPanel();
         }
     }
     void OnClickbtnCancelUpgrade(GameObject go) {
@@ -259,7 +259,7 @@ public class WingUpgradePage : MonoBehaviour {
         CancelAutoUG();
     }
 
-    void ShowBuyMeterialHintPanel()
+    void ShowBuyMaterialHintPanel()
     {
         BuyMeterialHintPanel.SetActive(true);
         Wingcfg cfg = ManagerTemplate<WingManager>.instance.GetWingcfg(curWingid);
