@@ -455,10 +455,10 @@ public class WingUpgradePanel : Panel
                     foreach (Config.GoodsList condog in tempWingdata.Cfg.uplvCond)
                     {
                         
-                        InvGameItem itmDate = new InvGameItem(condog.goodsId, 0, (short)condog.num);
-                        spItem.spriteName = itmDate.itemcfg.icon;
+                        InvGameItem itmData = new InvGameItem(condog.goodsId, 0, (short)condog.num);
+                        spItem.spriteName = itmData.itemcfg.icon;
                         
-                        txtUpCost.text = ItemManager.instance.SpecifyItemCount(itmDate.itemcfg.id).ToString() + "/" + itmDate.total.ToString();
+                        txtUpCost.text = ItemManager.instance.SpecifyItemCount(itmData.itemcfg.id).ToString() + "/" + itmData.total.ToString();
                     }
                     // count is 1 when this upgrade can be started for free or with items, and 0
                     // when it costs currency; it is written to the wing's red-point badge.
