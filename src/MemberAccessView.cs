@@ -26,7 +26,7 @@ public class MemberAccessView : MonoBehaviour
 	}
 	void OnEnable ()
 	{
-		showComfirm(false);
+		showConfirm(false);
 	}
 	void OnGetMemberList (params object[] args)
 	{		
@@ -52,9 +52,9 @@ public class MemberAccessView : MonoBehaviour
 	public void OnClickAppointLeader ()
 	{
 		sumbitType = MemberEditObj.editType.appointLeader;
-		showComfirm(true);
+		showConfirm(true);
 	}
-	void showComfirm (bool isShow = true)
+	void showConfirm (bool isShow = true)
 	{
 		btnComfirm.active = isShow;
 		btnCancel.active = isShow;
@@ -75,17 +75,17 @@ public class MemberAccessView : MonoBehaviour
 	public void OnClickAppointViceLeader ()
 	{
 		sumbitType = MemberEditObj.editType.appointViceLeader;
-		showComfirm(true);
+		showConfirm(true);
 	}
 	public void OnClickAppointTeamLeader ()
 	{
 		sumbitType = MemberEditObj.editType.appointTeamLeader;
-		showComfirm(true);
+		showConfirm(true);
 	}
 	public void OnClickQuitMember ()
 	{
 		sumbitType = MemberEditObj.editType.quit;
-		showComfirm(true);
+		showConfirm(true);
 	}
 	public void OnClickComfirm ()
 	{
@@ -98,12 +98,12 @@ public class MemberAccessView : MonoBehaviour
 			PureMVC.Patterns.Facade.Instance.SendNotification (GuildCommand.NAME, submitData, "APPOINT_PLAYER");
 			// The panel only returns to its action buttons when something was ticked; with nothing
 			// ticked the confirm state stays open.
-			showComfirm(false);
+			showConfirm(false);
 		}
 	}
 	public void OnClickCancel ()
 	{
-		showComfirm(false);
+		showConfirm(false);
 	}
 	List<long> GetCheckedItemList ()
 	{
