@@ -18,7 +18,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
     public bool nIsGoto = true;
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
+        ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
         EventManager.instance.AddEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
         UICamera.onClick += ClickButton;
         mGuideInfoTbl = DataManager.instance.GetData<GuideInfoTbl>(ResConfig.TPL_NEWBIE_GUIDE);
@@ -38,7 +38,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         mNewGuideOverList.Clear();
         nIsShow = false;
         nIsGoto = true;
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetDatat);
+        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
         EventManager.instance.RemoveEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
         UICamera.onClick -= ClickButton;
     }
@@ -77,7 +77,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         return false;
     }
     //获得已经结束的新手服务器数据
-    private void OnGetDatat(params object[] args)
+    private void OnGetData(params object[] args)
     {
             // Replaces the whole local finished set; a duplicate indexString in the list makes Add
             // throw partway through.
@@ -89,15 +89,15 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
             }
     }
     //通过文本得到字串类数据
-    private Config.ExtraType getExtraType(NewbieGuide guid,string keyName)
+    private Config.ExtraType getExtraType(NewbieGuide guide,string keyName)
     {
-        if (guid != null)
+        if (guide != null)
         {
-            for (int i = 0; i < guid.extra.Count; ++i)
+            for (int i = 0; i < guide.extra.Count; ++i)
             {
-                if (guid.extra[i].keyName == keyName)
+                if (guide.extra[i].keyName == keyName)
                 {
-                        return guid.extra[i];
+                        return guide.extra[i];
                 }
             }
         }
@@ -106,15 +106,15 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
     /// <summary>
     /// Same search as the name overload but by value; the first matching extra entry wins.
     /// </summary>
-    private Config.ExtraType getExtraType(NewbieGuide guid, int value)
+    private Config.ExtraType getExtraType(NewbieGuide guide, int value)
     {
-        if (guid != null)
+        if (guide != null)
         {
-            for (int i = 0; i < guid.extra.Count; ++i)
+            for (int i = 0; i < guide.extra.Count; ++i)
             {
-                if (guid.extra[i].value == value)
+                if (guide.extra[i].value == value)
                 {
-                    return guid.extra[i];
+                    return guide.extra[i];
                 }
             }
         }

@@ -150,13 +150,13 @@ public class NewbieGuidePanel : Panel  {
 
 //-----------------------------------处理额外类型-------------------------------------
 
-	Config.ExtraType getExtraType(Config.NewbieGuide guid,string keyName){
+	Config.ExtraType getExtraType(Config.NewbieGuide guide,string keyName){
 
-		if (guid != null)
+		if (guide != null)
 		{ 
-			for (int i = 0; i < guid.extra.Count; i ++ ) {
-				if (guid.extra[i].keyName == keyName) {
-					return guid.extra [i];
+			for (int i = 0; i < guide.extra.Count; i ++ ) {
+				if (guide.extra[i].keyName == keyName) {
+					return guide.extra [i];
 				}
 			}
 
