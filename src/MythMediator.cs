@@ -62,7 +62,7 @@ public class MythMediator : Mediator {
 		case MythNotes.SHOW_DIALOG_PANEL:
 			// The body is expected to be the ShopInfo for the dialog. Closing sends the same note
 			// with no body.
-			OnShowDialoPanel(notification.Body as NetProtocol.ShopInfo);
+			OnShowDialogPanel(notification.Body as NetProtocol.ShopInfo);
 			break;
 		case MythNotes.SHOW_TIPS_PANEL:
 			OnShowTipsPanel();
@@ -82,7 +82,7 @@ public class MythMediator : Mediator {
 		}
 	}
 
-	private void OnShowDialoPanel(NetProtocol.ShopInfo shopInfo)
+	private void OnShowDialogPanel(NetProtocol.ShopInfo shopInfo)
 	{
 		if(_Dialog == null)
 		{
