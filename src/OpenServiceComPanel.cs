@@ -223,7 +223,7 @@ public class OpenServiceComPanel : Panel
 
         if (btnList.Count > 5)
         {
-            if (!FeekBackActIsHave())
+            if (!FeedBackActIsHave())
             {
                 btnList[5].gameObject.SetActive(false);
                 viewList[5].SetActive(false);
@@ -499,7 +499,7 @@ public class OpenServiceComPanel : Panel
     /// 回馈活动是否有开启
     /// </summary>
     /// <returns></returns>
-    bool FeekBackActIsHave()
+    bool FeedBackActIsHave()
     {
         NetProtocol.WingActInfoResp wingResp = ManagerTemplate<MountManager>.instance.nWingActResp;
         bool isWingOpen = false;
