@@ -246,7 +246,7 @@ public class NewNormalTips : UIViewBase
         nNewTempButton.gameObject.SetActive(false);
 
         List<String> key_list = new List<string>(mbs.Keys);
-        int showcout = 0;
+        int showcount = 0;
         for (int i = 0; i < nNewButtonList.Count; ++i)
         {
             Pool.GetComponent<UIEventListener>(nNewButtonList[i]).onClick = ClickNewButton;
@@ -255,7 +255,7 @@ public class NewNormalTips : UIViewBase
                 nNewButtonList[i].gameObject.name = key_list[i];
                 nNewButtonList[i].SetButtonLabel(mbs[key_list[i]].btName);
                 nNewButtonList[i].gameObject.SetActive(true);
-                ++showcout;
+                ++showcount;
             }
             else
             {
@@ -263,12 +263,12 @@ public class NewNormalTips : UIViewBase
             }
         }
 
-        if (showcout > 0)
+        if (showcount > 0)
         {
 
             // The span from the first to the last shown button plus 200 becomes the minimum
             // background height. End later keeps the body from shrinking below it.
-            mMinHeight = nNewButtonList[showcout - 1].gameObject.transform.localPosition.y - nNewButtonList[0].gameObject.transform.localPosition.y + 200;
+            mMinHeight = nNewButtonList[showcount - 1].gameObject.transform.localPosition.y - nNewButtonList[0].gameObject.transform.localPosition.y + 200;
 
             if (mMinHeight > nBack.height)
             {
@@ -328,27 +328,27 @@ public class NewNormalTips : UIViewBase
     private void SetBack(int height)
     {
         nBack.height = height;
-        int havfWidth = nBack.width / 2;
-        int havfHeight =  nBack.height / 2;
+        int halfWidth = nBack.width / 2;
+        int halfHeight =  nBack.height / 2;
 
 
         if (mPkTipsList.Count > 0)
         {
             // When comparison blocks exist, the panel shifts right by a third of the width. With
             // two or more blocks, the vertical offset is fixed at 310.
-            havfWidth -= (nBack.width / 3);
+            halfWidth -= (nBack.width / 3);
 
 
             if (mPkTipsList.Count > 1)
             {
-                havfHeight = 310;
+                halfHeight = 310;
             }
         }
 
         if (!mCompareTip)
         {
-            gameObject.transform.localPosition = new Vector3(-havfWidth, havfHeight, 0);
-            nMask.gameObject.transform.localPosition = new Vector3(havfWidth, -havfHeight, 0);
+            gameObject.transform.localPosition = new Vector3(-halfWidth, halfHeight, 0);
+            nMask.gameObject.transform.localPosition = new Vector3(halfWidth, -halfHeight, 0);
         }
 
 
