@@ -79,10 +79,10 @@ public class OpenServicePanel : UIViewBase {
                     item.transform.localPosition = localV;
                     basetoggle.Add(itemtoggle);
                     //抓取描述
-                    UILabel lable1 = item.GetComponentsInChildren<UILabel>(true)[0];
-                    UILabel lable2 = item.GetComponentsInChildren<UILabel>(true)[1];
-                    toggleDesc.Add(lable1);
-                    toggleDesc.Add(lable2);
+                    UILabel label1 = item.GetComponentsInChildren<UILabel>(true)[0];
+                    UILabel label2 = item.GetComponentsInChildren<UILabel>(true)[1];
+                    toggleDesc.Add(label1);
+                    toggleDesc.Add(label2);
 
                 }
                 else
@@ -128,11 +128,11 @@ public class OpenServicePanel : UIViewBase {
         openserviceResp = args[1] as GetOpenActivityResp;
         if (openserviceResp != null)
         {
-            RefreshTogglez();
+            RefreshToggles();
         }
     }
 
-    private void RefreshTogglez()
+    private void RefreshToggles()
     {
         CloneAllToggle(openserviceResp);
         if (openserviceResp != null)
