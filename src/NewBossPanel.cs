@@ -152,7 +152,7 @@ public class NewBossBT : MonoBehaviour
 			this.nTiaoZhanCiShu.text = color + "购买：" + (dt.enterCount - dt.enterCountForFree - curLeftTimes) + "/" + (dt.enterCount + exteraCount - dt.enterCountForFree);
 		}
 
-		string noLouckColor = string.Empty;
+		string noLockColor = string.Empty;
 		if (!ManagerTemplate<DungeonManager>.instance.IsOpenDungeon(dt.conds, 0, 0))
 		{
 			this.nIsLouckSpr.gameObject.SetActive(true);
@@ -177,7 +177,7 @@ public class NewBossBT : MonoBehaviour
 			name = bufName[id - 1];
 		}
 
-		string path = "UI/Texture/Login/boss_" + name + noLouckColor;
+		string path = "UI/Texture/Login/boss_" + name + noLockColor;
 		Texture tex = Resources.Load(path) as Texture;
 		this.nBossTex.mainTexture = tex;
         // Grey-out follows the lock sprite set above, so it must run after the open check.
