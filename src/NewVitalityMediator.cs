@@ -23,9 +23,9 @@ public class NewVitalityMediator : Mediator
 	/// </summary>
 	public override IList<string> ListNotificationInterests()
 	{
-		List<string> notifitionList = new List<string>();
-		notifitionList.Add("NEW_VITALITY_SHOW_PANEL");
-		return notifitionList;
+		List<string> notificationList = new List<string>();
+		notificationList.Add("NEW_VITALITY_SHOW_PANEL");
+		return notificationList;
 	}
 	public override void HandleNotification(INotification notification)
 	{
