@@ -73,11 +73,11 @@ public class NetUtil
     /// </summary>
     private static void Callback(IAsyncResult result)
     {
-        DNSParam pamas = result.AsyncState as DNSParam;
+        DNSParam param = result.AsyncState as DNSParam;
         DaltaVo.Log("NetUtil Callback1");
         int code = Fail;
         // On failure or an empty address list, the original host name is returned with Fail.
-        string ip = pamas.url;
+        string ip = param.url;
         try
         {
             IPHostEntry host = Dns.EndGetHostEntry(result);
@@ -90,12 +90,12 @@ public class NetUtil
                 ip = ipAdds[0].ToString();
                 code = Suc;
             }
-            EventManager.Dispatch(EventManager.instance, EVENT, pamas.onComplete, code, ip);
+            EventManager.Dispatch(EventManager.instance, EVENT, param.onComplete, code, ip);
         }
         catch (Exception e)
         {
             DaltaVo.LogError("NetUtil Callback Exception:" + e.Message + "," + e.StackTrace);
-            EventManager.Dispatch(EventManager.instance, EVENT, pamas.onComplete, code, ip);
+            EventManager.Dispatch(EventManager.instance, EVENT, param.onComplete, code, ip);
         }
     }
 
