@@ -68,7 +68,7 @@ public class MountInfoView : MonoBehaviour
     /// <summary>
     /// 用于实现进度条动画时的进度记录（可能发生进度记录跳变）
     /// </summary>
-    private Queue<int> progressQuene = new Queue<int>();
+    private Queue<int> progressQueue = new Queue<int>();
 
     /// 特殊数字组
     ////List用于收集各个特殊数字
@@ -277,12 +277,12 @@ public class MountInfoView : MonoBehaviour
         // progress.
         if (resp.lv > lastPracticeLv)
         {
-            progressQuene.Enqueue(curCfg.progress);    //进度条要先到头
-            progressQuene.Enqueue(resp.cur_progress);  //再从头开始滚动
+            progressQueue.Enqueue(curCfg.progress);    //进度条要先到头
+            progressQueue.Enqueue(resp.cur_progress);  //再从头开始滚动
         }
         else
         {
-            progressQuene.Enqueue(resp.cur_progress);
+            progressQueue.Enqueue(resp.cur_progress);
         }
         lastPracticeLv = resp.lv;
 
@@ -470,7 +470,7 @@ public class MountInfoView : MonoBehaviour
      private void CleanEffect()
      {
          crisgroup.Clear();
-         progressQuene.Clear();
+         progressQueue.Clear();
      }
      public void UpdateInfoData(MountSoulData soulData)
      {
