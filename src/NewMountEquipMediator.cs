@@ -71,7 +71,7 @@ public class NewMountEquipMediator : Mediator
 				break;
 			case "MOUNT_EQUIP_CHANGE":
 			case "MOUNT_EQUIP_REFRESH":
-				RefeshMountEquipShow();
+				RefreshMountEquipShow();
 				break;
 			case "MOUNT_SOUL_RESP":
 				UpdateMountShowResp();
@@ -100,7 +100,7 @@ public class NewMountEquipMediator : Mediator
 		}
 	}
 
-	private void RefeshMountEquipShow()
+	private void RefreshMountEquipShow()
 	{
 		if (!(_UI == null))
 		{
