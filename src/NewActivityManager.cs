@@ -328,7 +328,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
 
 
 
-        RegiestRedPointNode();
+        RegisterRedPointNode();
     }
 
     private void SendMessageIntoTheGame()
@@ -440,10 +440,10 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     {
         TimeActivityInfoResp timeActivityInfoResp = GetAllTimeActivityResp(2);
 
-        OpenServiceComPanel panle = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
-        if (panle != null)
+        OpenServiceComPanel panel = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
+        if (panel != null)
         {
-            panle.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Title, timeActivityInfoResp);
+            panel.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Title, timeActivityInfoResp);
         }
     }
 
@@ -513,10 +513,10 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     {
         investGlobalStateResp = args[1] as OpenServerInvestGlobalStateResp;
 
-        OpenServiceComPanel panle = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
-        if (panle != null)
+        OpenServiceComPanel panel = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
+        if (panel != null)
         {
-            panle.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.State, investGlobalStateResp);
+            panel.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.State, investGlobalStateResp);
         }
     }
 
@@ -524,20 +524,20 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     {
         investStateResp = args[1] as OpenServerInvestStateResp;
 
-        OpenServiceComPanel panle = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
-        if (panle != null)
+        OpenServiceComPanel panel = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
+        if (panel != null)
         {
-            panle.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Info, investStateResp);
+            panel.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Info, investStateResp);
         }
     }
 
     private void OnInvestRankResp(params object[] args)
     {
         investRankResp = args[1] as OpenServerInvestRankResp;
-        OpenServiceComPanel panle = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
-        if (panle != null)
+        OpenServiceComPanel panel = ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/ExcitingAct/OpenServiceComPanel") as OpenServiceComPanel;
+        if (panel != null)
         {
-            panle.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Rank, investRankResp);
+            panel.UpdatePart<GoldInvestmentView>(GoldInvestmentView.UpdateType.Rank, investRankResp);
         }
     }
 
@@ -831,7 +831,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
 
 
     #region 红点显示
-    private void RegiestRedPointNode()
+    private void RegisterRedPointNode()
     {
         ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.GrowUp, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
         ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.FirstRecharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
