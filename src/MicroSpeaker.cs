@@ -113,7 +113,7 @@ public class MicroSpeaker : CacheLoader
 
     }
 
-    protected override void LoadComp(WWW rerquest)
+    protected override void LoadComp(WWW request)
     {
         // Playback state is set only once the file has loaded, so the timer counts from actual
         // playback.
