@@ -564,18 +564,18 @@ public class MountManager : ManagerTemplate<MountManager>
 
     void OnUpdateMountSoulInfo(params object[] args)
     {
-        MountSoulUpdateResp respone = args[1] as MountSoulUpdateResp;
-        mountSoulPublicAttribute = respone.attrs;
+        MountSoulUpdateResp response = args[1] as MountSoulUpdateResp;
+        mountSoulPublicAttribute = response.attrs;
         // Adds or replaces the soul entry for that mount; the shared attribute array is replaced
         // with every update.
-        if(!mountSoulDict.ContainsKey(respone.souls.mount_id))
+        if(!mountSoulDict.ContainsKey(response.souls.mount_id))
         {
-            mountSoulDict.Add(respone.souls.mount_id,respone.souls);
+            mountSoulDict.Add(response.souls.mount_id,response.souls);
         }else
         {
-            mountSoulDict[respone.souls.mount_id] = respone.souls;
+            mountSoulDict[response.souls.mount_id] = response.souls;
         }
-        PureMVC.Patterns.Facade.Instance.SendNotification("TRAIN_MOUNT_VIEW_UPDATE", respone.souls.mount_id);
+        PureMVC.Patterns.Facade.Instance.SendNotification("TRAIN_MOUNT_VIEW_UPDATE", response.souls.mount_id);
     }
     PlayerChangeInt64[] mountSoulPublicAttribute = null;
 
@@ -586,10 +586,10 @@ public class MountManager : ManagerTemplate<MountManager>
     }
     void OnGetMountSoulInfo(params object[] args)
     {
-        QueryMountSoulResp respone = args[1] as QueryMountSoulResp;
-        _mountsoulResp = respone;
-        mountSoulPublicAttribute = respone.attrs;
-        foreach (var soul in respone.souls)
+        QueryMountSoulResp response = args[1] as QueryMountSoulResp;
+        _mountsoulResp = response;
+        mountSoulPublicAttribute = response.attrs;
+        foreach (var soul in response.souls)
         {
             if ( !mountSoulDict.ContainsKey(soul.mount_id))
             {
