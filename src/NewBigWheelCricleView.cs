@@ -139,7 +139,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
         StartCoroutine(Wheeling());
     }
     /// <summary>
-    /// Two phases. First a constant-speed run of mRoation_Start degrees over mTime_Start seconds
+    /// Two phases. First a constant-speed run of mRotation_Start degrees over mTime_Start seconds
     /// (1200/2 = 600 deg/s). Then a steady slowdown that lands on the stop cell.
     /// </summary>
     IEnumerator Wheeling()
@@ -155,7 +155,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
         float mSpeed = 0f;
         float mArea = 0f;
         // Start speed. The slowdown uses it so the speed does not jump between the two phases.
-        float nSp = mRoation_Start / mTime_Start;
+        float nSp = mRotation_Start / mTime_Start;
         int indexinfo=0;
         while (true)
         {
@@ -164,9 +164,9 @@ public class NewBigWheelCricleView : MonoBehaviour {
 
          SetSpr(indexinfo);
 
-            if (nLap < mRoation_Start)
+            if (nLap < mRotation_Start)
             {
-                nlapping = mRoation_Start / mTime_Start * Time.deltaTime;
+                nlapping = mRotation_Start / mTime_Start * Time.deltaTime;
                 Ror.z -= nlapping;
                 nLap += nlapping;
                 
@@ -267,7 +267,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
         nterm = nterm + RandomRo();
         return nterm;
     }
-    private float mRoation_Start=1200f;
+    private float mRotation_Start=1200f;
     private float mTime_Start=2;
 
     public void SetInfo(NetProtocol.GetWheelInfoResp _resp)
