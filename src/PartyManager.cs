@@ -30,7 +30,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
         ProtocolManager.instance.AddProtocolListent(13003, _OnGetMemberImage);
         ProtocolManager.instance.AddProtocolListent(13004, _OnGetOtherPlayerAllInfoResp);
         ProtocolManager.instance.AddProtocolListent(13034, _OnGetNearPlayerListResp);
-        ProtocolManager.instance.AddProtocolListent(13035, _OnGetNearPlayerSencePositionResp);
+        ProtocolManager.instance.AddProtocolListent(13035, _OnGetNearPlayerScenePositionResp);
     }
 
     protected override void OnDispose()
@@ -44,7 +44,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
         ProtocolManager.instance.RemoveProtocolListent(13003, _OnGetMemberImage);
         ProtocolManager.instance.RemoveProtocolListent(13004, _OnGetOtherPlayerAllInfoResp);
         ProtocolManager.instance.RemoveProtocolListent(13034, _OnGetNearPlayerListResp);
-        ProtocolManager.instance.RemoveProtocolListent(13035, _OnGetNearPlayerSencePositionResp);
+        ProtocolManager.instance.RemoveProtocolListent(13035, _OnGetNearPlayerScenePositionResp);
     }
 
 
@@ -313,7 +313,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
         EventManager.instance.DispatchEvent(PartyManager.instance, "PARTY_NEAR_PLAYER_LIST_UPDATE");
     }
 
-    void _OnGetNearPlayerSencePositionResp(params object[] args)
+    void _OnGetNearPlayerScenePositionResp(params object[] args)
     {
         PlayerScenePositionResp info = args[1] as PlayerScenePositionResp;
         this.playerSencePositionResp = info;
