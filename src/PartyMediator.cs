@@ -163,7 +163,7 @@ public class PartyMediator : PureMVC.Patterns.Mediator
         EventManager.instance.AddEventListener(PartyManager.instance, "PARTY_CLEAR_PARTY_OUTLOOK", _OnClearPartyOutLook);
         EventManager.instance.AddEventListener(PartyManager.instance, "PARTY_MEMBER_INFO_UPDATE", _OnMemberInfoUpdate);
         EventManager.instance.AddEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_LIST_UPDATE", _OnNearPlayerListUpdate);
-        EventManager.instance.AddEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_SENCE_POSITION_UPDATE", _OnNearPlayerSencePositionUpdate);
+        EventManager.instance.AddEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_SENCE_POSITION_UPDATE", _OnNearPlayerScenePositionUpdate);
 
     }
 
@@ -176,7 +176,7 @@ public class PartyMediator : PureMVC.Patterns.Mediator
         EventManager.instance.RemoveEventListener(PartyManager.instance, "PARTY_CLEAR_PARTY_OUTLOOK", _OnClearPartyOutLook);
         EventManager.instance.RemoveEventListener(PartyManager.instance, "PARTY_MEMBER_INFO_UPDATE", _OnMemberInfoUpdate);
         EventManager.instance.RemoveEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_LIST_UPDATE", _OnNearPlayerListUpdate);
-        EventManager.instance.RemoveEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_SENCE_POSITION_UPDATE", _OnNearPlayerSencePositionUpdate);
+        EventManager.instance.RemoveEventListener(PartyManager.instance, "PARTY_NEAR_PLAYER_SENCE_POSITION_UPDATE", _OnNearPlayerScenePositionUpdate);
     }
     private void _OnMemberInfoUpdate(params object[] args)
     {
@@ -193,7 +193,7 @@ public class PartyMediator : PureMVC.Patterns.Mediator
         }
     }
 
-    private void _OnNearPlayerSencePositionUpdate(params object[] args)
+    private void _OnNearPlayerScenePositionUpdate(params object[] args)
     {
         if (_UI != null)
         {
