@@ -145,7 +145,7 @@ public class NewRideSkill : UIViewBase
 	List<NewRideSkillShow> mRideSkillShow = new List<NewRideSkillShow>();
 	Dictionary<int , DataMountSkill> mDataMountSkillList = new Dictionary<int, DataMountSkill>();//包括前后的数据
 	Dictionary<string, DataMountSkill> mMountSkillType = new Dictionary<string, DataMountSkill>();//实际显示
-	Dictionary<string, DataMountSkill> mAllSkilType = new Dictionary<string, DataMountSkill>();//总共技能
+	Dictionary<string, DataMountSkill> mAllSkillType = new Dictionary<string, DataMountSkill>();//总共技能
 	public UIButton nClickUp;
 	List<QueryMountSkillResp> mQueryMountSkillResps = new List<QueryMountSkillResp>();
 
@@ -180,14 +180,14 @@ public class NewRideSkill : UIViewBase
 				Debug.Log("time=" + _time);
 				QueryMountSkillResp qmsr = mQueryMountSkillResps[0];
 				mQueryMountSkillResps.RemoveAt(0);
-				bool isContiue = true;
+				bool isContinue = true;
 				// A response with the same stage and level as the one shown is dropped without
 				// animating.
 				if (mCurQmsr != null && mCurQmsr.lv == qmsr.lv && mCurQmsr.stage == qmsr.stage)
 				{
-					isContiue = false;
+					isContinue = false;
 				}
-				if (isContiue)
+				if (isContinue)
 				{
 					// Effect 0 plays, then the carousel shifts, and only then are the new data and
 					// slots built, so the slide is seen before the redraw.
@@ -285,7 +285,7 @@ public class NewRideSkill : UIViewBase
 		{
 			mRideBtList[i].Clear();
 		}
-		List<string> keyList = new List<string>(mAllSkilType.Keys);
+		List<string> keyList = new List<string>(mAllSkillType.Keys);
 		List<string> keylist2 = new List<string>(mMountSkillType.Keys);
 
 		for (int i = 0; i < 7; ++i)
@@ -309,9 +309,9 @@ public class NewRideSkill : UIViewBase
 			{
 				mRideBtList[i].SetInfo(mMountSkillType[keylist2[i]]);
 			}
-			else if (mAllSkilType.Count > i)
+			else if (mAllSkillType.Count > i)
 			{
-				mRideBtList[i].SetInfo(mAllSkilType[keyList[i]], true);
+				mRideBtList[i].SetInfo(mAllSkillType[keyList[i]], true);
 			}
 			else
 			{
@@ -358,7 +358,7 @@ public class NewRideSkill : UIViewBase
 		nZhanLiLab.text = qmsr.power.ToString();
 		int lv = qmsr.lv;
 		int jie = qmsr.stage;
-		mAllSkilType.Clear();
+		mAllSkillType.Clear();
 		mDataMountSkillList.Clear();
 		nProLab.text = "";
 		mDecProNex.Clear();
@@ -410,9 +410,9 @@ public class NewRideSkill : UIViewBase
 				if (d.activeSkill.Count > 0 
 					&& d.activeSkill[0].skillId != "" 
 					&& d.activeSkill[0].skillId != "0"
-					&& !mAllSkilType.ContainsKey(d.activeSkill[0].skillId))
+					&& !mAllSkillType.ContainsKey(d.activeSkill[0].skillId))
 				{
-					mAllSkilType[d.activeSkill[0].skillId] = d;
+					mAllSkillType[d.activeSkill[0].skillId] = d;
 				}
 			}
 
