@@ -353,8 +353,8 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
 
         foreach (int id in infos)
         {
-            TransferTemplate tranferInfo = GetTranferInfo(id);
-            Range range = tranferInfo.currentRange;
+            TransferTemplate transferInfo = GetTranferInfo(id);
+            Range range = transferInfo.currentRange;
             // The corners may come in any order, so they are sorted into min and max bounds before
             // the inclusive bounds test.
             float x1 = Mathf.Min(range.lt.x, range.rd.x);
