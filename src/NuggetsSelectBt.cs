@@ -39,10 +39,10 @@ public class NuggetsSelectBt : ToggleBase
     /// While its panel is shown, the tab's own button and scale effect are disabled so the active
     /// tab cannot be pressed again.
     /// </summary>
-    public void VisablePanel(Boolean visable)
+    public void VisablePanel(Boolean visible)
     {
-        panel.SetActive(visable);
-        this.button.enabled = !visable;
-        this.buttonScale.enabled = !visable;
+        panel.SetActive(visible);
+        this.button.enabled = !visible;
+        this.buttonScale.enabled = !visible;
     }
 }
