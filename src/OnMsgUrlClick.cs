@@ -55,7 +55,7 @@ public class OnMsgUrlClick : MonoBehaviour {
                     // Jumping to another dungeon is refused while already inside one.
                     if (!DungeonManager.instance.IsAtDungeon)
                     {
-                       Config.SceneTemplate sceneCgf= MapSceneManager.instance.getMapInfo(int.Parse(arr[1]));
+                       Config.SceneTemplate sceneCfg= MapSceneManager.instance.getMapInfo(int.Parse(arr[1]));
 
                        int dungeonType = int.Parse(arr[1]);
                         string panelName=string.Empty;
