@@ -24,7 +24,7 @@ public class MeridiansPanel : Panel {
 	public GameObject CanLeveEffect;
 	public GameObject EnterLeveEffect;
 	private Config.Meridianscfg cfg;
-	private int mCurLeve = 0;
+	private int mCurLevel = 0;
 	
 	private UIFont mFont;
 
@@ -111,7 +111,7 @@ public class MeridiansPanel : Panel {
 	/// Lights the markers for the stages already passed: a level lv activates markers 0 to lv-2, so
 	/// level 1 lights none.
 	/// </summary>
-	private void setTheLeve(int lv){
+	private void setTheLevel(int lv){
 		for(int i=0 ; i<leveObje.Length ; i++){
 			if(i<lv-1){
 				leveObje[i].SetActive(true);
@@ -209,7 +209,7 @@ public class MeridiansPanel : Panel {
 	/// A meridians value of 0 means nothing has been opened yet, so the fields stay cleared and no
 	/// config is read.
 	/// </summary>
-	public void ShowConfigTxt(bool isLeve = false)
+	public void ShowConfigTxt(bool isLevel = false)
 	{
 		hasTxt.text = string.Empty;
 		baseTxt.text = string.Empty;
@@ -315,14 +315,14 @@ public class MeridiansPanel : Panel {
 			
 			// At level 9 and above, the entry effect is skipped and the stage markers update
 			// directly.
-			if (isLeve && cfg.level < 9)
+			if (isLevel && cfg.level < 9)
 			{
 				StartCoroutine(beginUpEffect());
 			}
 			else
 			{
-				setTheLeve(cfg.level);
-				mCurLeve = cfg.level;
+				setTheLevel(cfg.level);
+				mCurLevel = cfg.level;
 			}
 		}
 	}
