@@ -123,10 +123,10 @@ public class NuggetsPanel : UIViewBase
     public UILabel nOver;
     public UILabel nExEx;
     /// <summary>
-    /// leve selects which level's dungeon table is shown. Text uses time, wave and max from the
+    /// level selects which level's dungeon table is shown. Text uses time, wave and max from the
     /// manager's current status.
     /// </summary>
-    public void init(int leve = 1)
+    public void init(int level = 1)
     {
         nTimeLab.text = GuildHallPanel.GetTimeStr(ManagerTemplate<GuildManager>.instance.mDGSSR.time, false);
         Int32 wave = ManagerTemplate<GuildManager>.instance.mDGSSR.wave;
@@ -154,7 +154,7 @@ public class NuggetsPanel : UIViewBase
         }
         nTempBoxBt.gameObject.SetActive(false);
         Int32 iii = 0;
-		List<Config.DungeonGuildDungeon> gddDatas = ManagerTemplate<GuildManager>.instance.getLeveNuggetDungeonData(leve);
+		List<Config.DungeonGuildDungeon> gddDatas = ManagerTemplate<GuildManager>.instance.getLeveNuggetDungeonData(level);
         // iii tracks i / 2, so each dungeon entry is visited twice. The loop stops at whichever
         // runs out first, posList or gddDatas.
         for (Int32 i = 0; i < posList.Count && iii < gddDatas.Count; ++i, iii=i/2)
