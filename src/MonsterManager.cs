@@ -40,7 +40,7 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
         }
         ProtocolManager.instance.AddProtocolListent(12404, _OnUpdateMonsterState);
         ProtocolManager.instance.AddProtocolListent(12102, _OnMonsterSyn);
-        ProtocolManager.instance.AddProtocolListent(12302, _OnMosterMove);
+        ProtocolManager.instance.AddProtocolListent(12302, _OnMonsterMove);
         ProtocolManager.instance.AddProtocolListent(12403, _OnMonsterHurt);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
     }
@@ -48,7 +48,7 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
     {
         ProtocolManager.instance.RemoveProtocolListent(12404, _OnUpdateMonsterState);
         ProtocolManager.instance.RemoveProtocolListent(12102, _OnMonsterSyn);
-        ProtocolManager.instance.RemoveProtocolListent(12302, _OnMosterMove);
+        ProtocolManager.instance.RemoveProtocolListent(12302, _OnMonsterMove);
         ProtocolManager.instance.RemoveProtocolListent(12403, _OnMonsterHurt);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
         reset();
@@ -269,7 +269,7 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
     {
         return ManagerTemplate<MapAvatarManager>.instance.getAvatarData(id, PlayerData.PlayerType.Monster);
     }
-    private void _OnMosterMove(params object[] args)
+    private void _OnMonsterMove(params object[] args)
     {
         MapMonsterWalkResp wr = (args[1] as MapMonsterWalkResp);
         MapAvatarData md = getAvatarData(wr.monster_id);
