@@ -126,7 +126,7 @@ public class NewVitalityPanel : TaskViewChild
 		int count = 0;
 		for (int i = 0; i < RewardInfoList.Count; i++)
 		{
-			nCreatVitalityBT(RewardInfoList[i], i);
+			nCreateVitalityBT(RewardInfoList[i], i);
 			if (RewardInfoList[i].status != (int)NetProtocol.PlayerLivenessRewardInfo.EStatus.EStatus_Done)
 				count++;
 		}
@@ -142,7 +142,7 @@ public class NewVitalityPanel : TaskViewChild
 	/// <summary>
 	/// num is the row index; rows are reused by index and created only when the list is too short.
 	/// </summary>
-	void nCreatVitalityBT(NetProtocol.PlayerLivenessRewardInfo pl, int num)  //num 多少个
+	void nCreateVitalityBT(NetProtocol.PlayerLivenessRewardInfo pl, int num)  //num 多少个
 	{
 		if (pl == null) return;
 		List<Config.LivenessData> temps = new List<Config.LivenessData>();

@@ -127,11 +127,11 @@ public class Page2DailyTaskView : UIViewBase {
 
         for (int i = 0; i < RewardInfoList.Count; i++)
         {
-            nCreatVitalityBT(RewardInfoList[i], i);
+            nCreateVitalityBT(RewardInfoList[i], i);
         }
     }
 
-    private void nCreatVitalityBT(NetProtocol.PlayerLivenessRewardInfo pl, int num)
+    private void nCreateVitalityBT(NetProtocol.PlayerLivenessRewardInfo pl, int num)
     {
         if (pl == null)
         {
