@@ -15,8 +15,8 @@ public class MeterialStorage : MonoBehaviour {
 
 	public int maxMaterialCount = 64;
 
-	private List<InvGameItem> mMeterials = new List<InvGameItem>();
-	private List<SkillMeterialSlot> meterialSlotlist = new List<SkillMeterialSlot>();
+	private List<InvGameItem> mMaterials = new List<InvGameItem>();
+	private List<SkillMeterialSlot> materialSlotlist = new List<SkillMeterialSlot>();
 
 	public List<InvGameItem> meterials
 	{
@@ -24,11 +24,11 @@ public class MeterialStorage : MonoBehaviour {
 		{
 			// The list is padded with nulls to maxMaterialCount, so indexes below that always
 			// exist.
-			while(mMeterials.Count < maxMaterialCount)
+			while(mMaterials.Count < maxMaterialCount)
 			{
-				mMeterials.Add(null);
+				mMaterials.Add(null);
 			}
-			return mMeterials;
+			return mMaterials;
 		}
 	}
 
@@ -36,7 +36,7 @@ public class MeterialStorage : MonoBehaviour {
 	{
 		if(slot < meterials.Count)
 		{
-			return mMeterials[slot];
+			return mMaterials[slot];
 		}
 		else
 		{
@@ -64,7 +64,7 @@ public class MeterialStorage : MonoBehaviour {
 					texSlot.slot = i;
 				}
 
-				meterialSlotlist.Add(texSlot);
+				materialSlotlist.Add(texSlot);
 				go.SetActive(false);
 			}
 			slotgrid.Reposition();
@@ -98,10 +98,10 @@ public class MeterialStorage : MonoBehaviour {
 			{
 				totalslot = splitList.Count + splitList.Count % 5;
 			}
-			// Only as many slots as meterialSlotlist holds are shown.
-			for(int j = 0; j < totalslot && j < meterialSlotlist.Count; j++)
+			// Only as many slots as materialSlotlist holds are shown.
+			for(int j = 0; j < totalslot && j < materialSlotlist.Count; j++)
 			{
-				meterialSlotlist[j].gameObject.SetActive(true);
+				materialSlotlist[j].gameObject.SetActive(true);
 			}
 			slotgrid.Reposition();
 			for(int i = 0; i < splitList.Count; ++i)
@@ -118,7 +118,7 @@ public class MeterialStorage : MonoBehaviour {
 			  Replace(i, null);
 		}
 
-		foreach(SkillMeterialSlot sl in meterialSlotlist)
+		foreach(SkillMeterialSlot sl in materialSlotlist)
 		{
 			sl.gameObject.SetActive(false);
 		}
