@@ -11,12 +11,12 @@ public class MeterialTips : MonoBehaviour
 {
     public UILabel txtTips;
 
-    public void UpdateTips(RecipeMeterial meterial)
+    public void UpdateTips(RecipeMeterial material)
     {
         StringBuilder sb = new StringBuilder();
-        if (meterial.MeterialDes != null)
+        if (material.MeterialDes != null)
         {
-            foreach (DescType desc in meterial.MeterialDes)
+            foreach (DescType desc in material.MeterialDes)
             {
                 AddLine(sb, desc.str1, desc.str2, desc.str3);
             }
@@ -24,12 +24,12 @@ public class MeterialTips : MonoBehaviour
         Show(sb);
     }
 
-    public void UpdateTips(EvolutionMeterial meterial)
+    public void UpdateTips(EvolutionMeterial material)
     {
         StringBuilder sb = new StringBuilder();
-        if (meterial.MeterialDes != null)
+        if (material.MeterialDes != null)
         {
-            foreach (DescType desc in meterial.MeterialDes)
+            foreach (DescType desc in material.MeterialDes)
             {
                 AddLine(sb, desc.str1, desc.str2, desc.str3);
             }
@@ -40,14 +40,14 @@ public class MeterialTips : MonoBehaviour
     /// <summary>
     /// A strengthen material: the descriptions the level's ratio row gives for that material.
     /// </summary>
-    public void UpdateTips(GoodsList meterial, DataStrengthenLvRatio lvRatio)
+    public void UpdateTips(GoodsList material, DataStrengthenLvRatio lvRatio)
     {
         StringBuilder sb = new StringBuilder();
         if (lvRatio.goodsDesc != null)
         {
             foreach (StrengDescType desc in lvRatio.goodsDesc)
             {
-                if (desc.id == meterial.goodsId)
+                if (desc.id == material.goodsId)
                 {
                     AddLine(sb, desc.str1, desc.str2, desc.str3);
                 }
