@@ -134,10 +134,10 @@ public class MeridiansPanel : Panel {
 	}
 	
 	/// <summary>
-	/// nexCfg and type are not read; only cfg's attrs are shown. dic.Add throws if attrs repeats a
+	/// nextCfg and type are not read; only cfg's attrs are shown. dic.Add throws if attrs repeats a
 	/// key.
 	/// </summary>
-	public string getStringAtt(Config.Meridianscfg cfg,Config.Meridianscfg nexCfg,int type){
+	public string getStringAtt(Config.Meridianscfg cfg,Config.Meridianscfg nextCfg,int type){
 		string str = string.Empty;
 		PropertyManager<string,int> mgr = new PropertyManager<string, int>();
 		Dictionary<string, int> dic = new Dictionary<string, int>();
