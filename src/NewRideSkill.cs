@@ -140,7 +140,7 @@ public class NewRideSkill : UIViewBase
 	public GameObject nDec;
 	QueryMountSkillResp mCurQmsr = null;
 	Dictionary<string , MountSkillShowData> mDecPro = new Dictionary<string, MountSkillShowData>();
-	Dictionary<string , MountSkillShowData> mDecProNex = new Dictionary<string, MountSkillShowData>();
+	Dictionary<string , MountSkillShowData> mDecProNext = new Dictionary<string, MountSkillShowData>();
 	List<NewRideSkillBt> mRideBtList = new List<NewRideSkillBt>();
 	List<NewRideSkillShow> mRideSkillShow = new List<NewRideSkillShow>();
 	Dictionary<int , DataMountSkill> mDataMountSkillList = new Dictionary<int, DataMountSkill>();//包括前后的数据
@@ -361,7 +361,7 @@ public class NewRideSkill : UIViewBase
 		mAllSkillType.Clear();
 		mDataMountSkillList.Clear();
 		nProLab.text = "";
-		mDecProNex.Clear();
+		mDecProNext.Clear();
 		nLv.text = Buf[jie] + "阶" + lv.ToString() + "级";
 		nSkillName.text = "";
 		nSkillPro.text = "";
@@ -399,7 +399,7 @@ public class NewRideSkill : UIViewBase
 				{
 					for (j = 0; j < d.showAttr.Count; ++j)
 					{
-						mDecProNex[d.showAttr[j].dec] = d.showAttr[j];
+						mDecProNext[d.showAttr[j].dec] = d.showAttr[j];
 					}
 					nSkillName.text = d.name;
 				}
@@ -453,14 +453,14 @@ public class NewRideSkill : UIViewBase
 			{
 				nProLab.text += "[ffffb2]-[-][ffffb2]"+ kvp.Value.typeMax.ToString() + "[-]";
 			}
-			if (mDecProNex.ContainsKey(kvp.Key))
+			if (mDecProNext.ContainsKey(kvp.Key))
 			{
-				nSkillPro.text += "[f4a100]" + kvp.Key + "：[-][ffffb2]" + mDecProNex[kvp.Key].typeMin.ToString();
-				nProLab.text += "[00ff00](+" + mDecProNex[kvp.Key].typeMin.ToString();
-				if (mDecProNex[kvp.Key].typeMax >= 0)
+				nSkillPro.text += "[f4a100]" + kvp.Key + "：[-][ffffb2]" + mDecProNext[kvp.Key].typeMin.ToString();
+				nProLab.text += "[00ff00](+" + mDecProNext[kvp.Key].typeMin.ToString();
+				if (mDecProNext[kvp.Key].typeMax >= 0)
 				{
-					nSkillPro.text += "-" + mDecProNex[kvp.Key].typeMax.ToString() + "[-]";
-					nProLab.text += "-" + mDecProNex[kvp.Key].typeMax.ToString();
+					nSkillPro.text += "-" + mDecProNext[kvp.Key].typeMax.ToString() + "[-]";
+					nProLab.text += "-" + mDecProNext[kvp.Key].typeMax.ToString();
 				}
 				nProLab.text += ")";
 				nSkillPro.text += "  ";
