@@ -297,20 +297,20 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
 
         foreach (int elemId in curElemList)
         {
-            int nexSceneId = GetTranferInfo(elemId).sceneId;
+            int nextSceneId = GetTranferInfo(elemId).sceneId;
 
             // The search ends at the first transfer into the target, so the route found uses the
             // fewest scene hops.
-            if (nexSceneId == toSceneId)
+            if (nextSceneId == toSceneId)
             {
                 MaxFindTimes = 0;
-                SceneNode node = new SceneNode(curSceneId, nexSceneId, elemId);
+                SceneNode node = new SceneNode(curSceneId, nextSceneId, elemId);
                 findedPathList.Add(node);
                 return toSceneId;
             }
             else
             {
-                SceneNode node = new SceneNode(curSceneId, nexSceneId, elemId);
+                SceneNode node = new SceneNode(curSceneId, nextSceneId, elemId);
                 // Scenes already queued or already dequeued into findedPathList are not queued
                 // again.
                 if (!isInPathSceneList(node))
