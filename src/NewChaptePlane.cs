@@ -277,7 +277,7 @@ public class NewChaptePlane : UIViewBase
         }
 
         //经验
-        string scenKey = string.Empty;
+        string sceneKey = string.Empty;
         if (curChapterInfo != null)
         {
             string sceneName = "没找到数据";
@@ -288,7 +288,7 @@ public class NewChaptePlane : UIViewBase
             }
 
             scir_DungeonsView.nExperBT[0].setInfo(sceneName, 0, this, "map_1_" + nChapter.ToString());
-            scenKey = sceneName;
+            sceneKey = sceneName;
             // Layer count plus one allows the next, not yet cleared, stage to be shown. It is then
             // capped by k so it never points past a built button.
             mHasBTnum = curChapterInfo.dungeon_layers.Length + 1;
@@ -311,7 +311,7 @@ public class NewChaptePlane : UIViewBase
             scir_DungeonsView.nExperExBT[i].gameObject.SetActive(false);
         }
         string dungeonDec1 = string.Empty;
-        string scenKey1 = string.Empty;
+        string sceneKey1 = string.Empty;
         // A desc of "null" skips that entry without advancing index, so the remaining entries
         // close up 170 units apart.
         for (int i = 0; i < info.desc.Count; i++)
@@ -335,7 +335,7 @@ public class NewChaptePlane : UIViewBase
             if (i == 0)
             {
                 dungeonDec1 = str;
-                scenKey1 = str2;
+                sceneKey1 = str2;
                 mIsOpenExBT[i] = DungeonManager.instance.IsOpenDungeon(info.mapConds, maxLayer, maxLine);;
                 scir_DungeonsView.nExperBT[i].isLock(!mIsOpenExBT[i]);
 
@@ -402,8 +402,8 @@ public class NewChaptePlane : UIViewBase
                 ob.SetActive(true);
 
                 ExperBT eBt = ob.GetComponent<ExperBT>();
-                eBt.setInfo(scenKey, 0, this, "map_1_" + nChapter.ToString());
-                eBt.setDecLab(dungeonDec1, scenKey1);
+                eBt.setInfo(sceneKey, 0, this, "map_1_" + nChapter.ToString());
+                eBt.setDecLab(dungeonDec1, sceneKey1);
                 eBt.isLock(!mIsOpenExBT[0]);
                 eBt.setLineInfo(outdoorLine.lines[i]);
 
