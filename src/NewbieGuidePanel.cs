@@ -12,7 +12,7 @@ public class NewbieGuidePanel : Panel  {
 	public UILabel DecText;
 	private Config.NewbieGuide mCurNewGuideData;
 	public GameObject TouXiang;
-	private GameObject mObje;
+	private GameObject mObject;
 	private GameObject mTouPos;
 	public GameObject firstPlane;
 	public GameObject mianPlane;
@@ -42,16 +42,16 @@ public class NewbieGuidePanel : Panel  {
 	}
 	//----------------------------------自动退出设置--------------------------
 	public void setPlane(GameObject obj){
-		mObje = obj;
+		mObject = obj;
 		StartCoroutine (isHasShow ());
 	}
 	IEnumerator  isHasShow(){
 		// Waits one frame so the panel's shown state is current before checking it.
 		yield return 0;
-		if(UIManager.me.isPanelShow(mObje)){
-			if(null != mObje){
+		if(UIManager.me.isPanelShow(mObject)){
+			if(null != mObject){
 				while(true){
-					if(!UIManager.me.isPanelShow(mObje)){
+					if(!UIManager.me.isPanelShow(mObject)){
 						UIManager.me.CloseUIPanel("UI/Prefab/NewbieGuide/NewbieGuidePanel");
 						break;
 					}
@@ -175,10 +175,10 @@ public class NewbieGuidePanel : Panel  {
 			// Without an "abs" extra, layout is relative to the watched panel; parts are
 			// reparented to it so pos and size use its space.
 			Config.ExtraType  ets = this.getExtraType (guideData, "abs");
-			if (mObje != null && ets == null) {
-				Maskone.transform.parent = mObje.transform;
-				TouXiang.transform.parent = mObje.transform;
-				nKuangObject.gameObject.transform.parent = mObje.transform;
+			if (mObject != null && ets == null) {
+				Maskone.transform.parent = mObject.transform;
+				TouXiang.transform.parent = mObject.transform;
+				nKuangObject.gameObject.transform.parent = mObject.transform;
 			}
 
 
