@@ -73,32 +73,32 @@ public class OpenChestBuffEffectAction : ITickObject
     {
         if (this.lastMapID != MapSceneManager.curMapID)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.AvatarView == null||!this.EffectAvatar.AvatarView.activeInHierarchy)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         // BuffInfo must be non-null here even though the constructor defaults it to null.
         if (!this.EffectAvatar.PlayerVO.buffVO.hasBuff(this.BuffInfo.buffid))
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.PlayerVO.curHP <= 0)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
     }
@@ -124,7 +124,7 @@ public class OpenChestBuffEffectAction : ITickObject
         
     }
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         JZWLBaseEngine.RemoveTickObject(this);
         this.RemoveBuffEffect();

@@ -58,37 +58,37 @@ public class ParalysisBuffEffectAction : ITickObject
     {
         if (this.lastMapID != MapSceneManager.curMapID)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar == null)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.AvatarView == null||!this.EffectAvatar.AvatarView.activeInHierarchy)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         // Needs a non-null BuffInfo despite the optional constructor argument.
         if (!this.EffectAvatar.PlayerVO.buffVO.hasBuff(this.BuffInfo.buffid))
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
 
         if (this.EffectAvatar.PlayerVO.curHP <= 0)
         {
-            this.DestoryEffect();
+            this.DestroyEffect();
             return;
         }
     }
 
-    private void DestoryEffect()
+    private void DestroyEffect()
     {
         JZWLBaseEngine.RemoveTickObject(this);
         this.RemoveBuffEffect();
