@@ -12,12 +12,12 @@ public class MySdkData {
 	/// alone. isStart must be true for the first value only, or the string gains a leading or
 	/// missing '&amp;'.
 	/// </summary>
-	public void Add(string key , string value , bool isStart = false){
+	public void Add(string key , string valule , bool isStart = false){
 		if(!isStart)
 		{
 			mData += "&";
 		}
-			mData += value;
+			mData += valule;
 
 	}
 
