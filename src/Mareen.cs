@@ -32,15 +32,15 @@ public class Mareen : MonoBehaviour
         go.gameObject.SetActive(false);
         if (IsShowBlessing())
         {
-            PureMVC.Patterns.Facade.Instance.SendNotification(Social_NewCommand.NAME, cruMareenData.playerId, "_SOCIAL_BLESSING");
+            PureMVC.Patterns.Facade.Instance.SendNotification(Social_NewCommand.NAME, curMareenData.playerId, "_SOCIAL_BLESSING");
         }
     }
 
     bool IsShowBlessing()
     {
-        if (cruMareenData == null) return false;
+        if (curMareenData == null) return false;
         // Never offers a blessing to yourself or to player id 0.
-        return cruMareenData.isBlessing && cruMareenData.playerId > 0 && cruMareenData.playerId != PlayerManager.me.id;
+        return curMareenData.isBlessing && curMareenData.playerId > 0 && curMareenData.playerId != PlayerManager.me.id;
     }
 
     Queue<MareenData> msgQueue = new Queue<MareenData>();
@@ -57,14 +57,14 @@ public class Mareen : MonoBehaviour
             Play();
     }
 
-    MareenData cruMareenData = null;
+    MareenData curMareenData = null;
 
     private void Play()
     {
         isPlaying = true;
         // Peek, not Dequeue: the current message stays at the head until its tween ends.
-        cruMareenData = msgQueue.Peek();
-        textLabel.text = cruMareenData.msg;
+        curMareenData = msgQueue.Peek();
+        textLabel.text = curMareenData.msg;
         btnBlessing.gameObject.SetActive(IsShowBlessing());
         // The delay of 0.5 lets the label update its width before the travel distance is measured.
         Invoke("OnPlay", 0.5f);
