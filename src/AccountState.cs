@@ -85,7 +85,7 @@ public class AccountState : State
     protected override void OnDispose()
     {
         RemoveEvent();
-        ProtocolManager.instance.RemoveProtocolListent(10011, _OnGetCenterAccountLoginResp);
+        ProtocolManager.instance.RemoveProtocolListener(10011, _OnGetCenterAccountLoginResp);
     }
 
 
@@ -254,7 +254,7 @@ public class AccountState : State
                 CenterAccountLoginReq req = eventParams[0] as CenterAccountLoginReq;
                 // The listener is added on every CenterAccountLogin event (a repeat adds no second
                 // handler) and removed when the state is disposed.
-                ProtocolManager.instance.AddProtocolListent(10011, _OnGetCenterAccountLoginResp);
+                ProtocolManager.instance.AddProtocolListener(10011, _OnGetCenterAccountLoginResp);
                 ProtocolManager.instance.SendMessage(10011, req);
                 break;
             case VersionInit:

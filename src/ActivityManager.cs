@@ -231,21 +231,21 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", OnSceneEntered);
 
         //七天活动
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_CONGIF_GET_RESP, _OnActiveOpenServerCfgGetResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_GET_RESP, _OnActiveOpenServerDataGetResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_UPDATE_RESP, _OnActiveOpenServerDataUpdateResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_CONGIF_GET_RESP, _OnActiveOpenServerCfgGetResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_GET_RESP, _OnActiveOpenServerDataGetResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_UPDATE_RESP, _OnActiveOpenServerDataUpdateResp);
 
         //wifi
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_GET_SUC_RESP, _OnGetWifiRewardSucResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_RESP, _OnOnlineRewardInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_RESP, _OnWifiRewardInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_GET_SUC_RESP, _OnGetWifiRewardSucResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_RESP, _OnOnlineRewardInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_RESP, _OnWifiRewardInfoResp);
 
         //王者争霸BOSS
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_KILLBOSS_ACTIVITY_RESP, OnBossActivityInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_KILLBOSS_ACTIVITY_RESP, OnBossActivityInfoResp);
 
 
         //个人boss开启
-        ProtocolManager.instance.AddProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ONEPERSON_FB_SPECIAL_RESP, OnBossHomeStateChange);
+        ProtocolManager.instance.AddProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ONEPERSON_FB_SPECIAL_RESP, OnBossHomeStateChange);
     }
 
     //boss之家活动状态修改
@@ -269,16 +269,16 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     }
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ONEPERSON_FB_SPECIAL_RESP, OnBossHomeStateChange);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ONEPERSON_FB_SPECIAL_RESP, OnBossHomeStateChange);
 
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", GetActivityData);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_CONGIF_GET_RESP, _OnActiveOpenServerCfgGetResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_GET_RESP, _OnActiveOpenServerDataGetResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_UPDATE_RESP, _OnActiveOpenServerDataUpdateResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_GET_SUC_RESP, _OnGetWifiRewardSucResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_RESP, _OnOnlineRewardInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_RESP, _OnWifiRewardInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtoGS.GSProtoType.GS_PROTO_KILLBOSS_ACTIVITY_RESP, OnBossActivityInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_CONGIF_GET_RESP, _OnActiveOpenServerCfgGetResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_GET_RESP, _OnActiveOpenServerDataGetResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_ACTIVITY_DATA_UPDATE_RESP, _OnActiveOpenServerDataUpdateResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_GET_SUC_RESP, _OnGetWifiRewardSucResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_ONLINE_REWARD_INFO_RESP, _OnOnlineRewardInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_CASTLE_WIFI_REWARD_INFO_RESP, _OnWifiRewardInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtoGS.GSProtoType.GS_PROTO_KILLBOSS_ACTIVITY_RESP, OnBossActivityInfoResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnSceneEntered);
     }
 

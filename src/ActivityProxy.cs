@@ -18,10 +18,10 @@ public class ActivityProxy : Proxy
 
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.C_S_ActiveRankDataReq, _OnActiveGetRandDataResp);
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.AS_OnlineReward, _OnRewardGetResp);
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.AS_WifiReward, _OnWifiRewardGetResp);
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.GrowGiftInfoResp, _OnGrowGiftInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.C_S_ActiveRankDataReq, _OnActiveGetRandDataResp);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.AS_OnlineReward, _OnRewardGetResp);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.AS_WifiReward, _OnWifiRewardGetResp);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.GrowGiftInfoResp, _OnGrowGiftInfoResp);
     }
 
     /// <summary>
@@ -30,10 +30,10 @@ public class ActivityProxy : Proxy
     /// </summary>
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)Protocol.C_S_ActiveRankDataReq, _OnActiveGetRandDataResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)Protocol.AS_OnlineReward, _OnRewardGetResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)Protocol.AS_WifiReward, _OnWifiRewardGetResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)Protocol.GrowGiftInfoResp, _OnGrowGiftInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)Protocol.C_S_ActiveRankDataReq, _OnActiveGetRandDataResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)Protocol.AS_OnlineReward, _OnRewardGetResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)Protocol.AS_WifiReward, _OnWifiRewardGetResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)Protocol.GrowGiftInfoResp, _OnGrowGiftInfoResp);
     }
 
     /// <summary>

@@ -46,19 +46,19 @@ public class ArenaManager : ManagerTemplate<ArenaManager> {
 		}
 
 		EventManager.instance.AddEventListener (EventManager.instance, "GET_HERO_INFO", GetArenaInfo);
-		ProtocolManager.instance.AddProtocolListent (19100, _OnClashInfoResp);
-		ProtocolManager.instance.AddProtocolListent(19101, _OnClashNewInfoResp);
-		ProtocolManager.instance.AddProtocolListent (13004, _OnGetOtherPlayerInfoResp);
-		ProtocolManager.instance.AddProtocolListent (19103, _OnBuyCountResp);
+		ProtocolManager.instance.AddProtocolListener (19100, _OnClashInfoResp);
+		ProtocolManager.instance.AddProtocolListener(19101, _OnClashNewInfoResp);
+		ProtocolManager.instance.AddProtocolListener (13004, _OnGetOtherPlayerInfoResp);
+		ProtocolManager.instance.AddProtocolListener (19103, _OnBuyCountResp);
 	}
 
 	protected override void OnDispose ()
 	{	
 		EventManager.instance.RemoveEventListener (EventManager.instance, "GET_HERO_INFO", GetArenaInfo);
-		ProtocolManager.instance.RemoveProtocolListent (19100, _OnClashInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent(19101, _OnClashNewInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent (13004, _OnGetOtherPlayerInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent(19103, _OnBuyCountResp);
+		ProtocolManager.instance.RemoveProtocolListener (19100, _OnClashInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener(19101, _OnClashNewInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener (13004, _OnGetOtherPlayerInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener(19103, _OnBuyCountResp);
 	}
 
 	void GetArenaInfo(params object[] args)

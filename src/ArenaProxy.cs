@@ -22,18 +22,18 @@ public class ArenaProxy: PureMVC.Patterns.Proxy
 	/// </summary>
 	public override void OnRegister()
 	{
-		ProtocolManager.instance.AddProtocolListent((int)ProtocolDefineType.IMAGE_FIGHT_INIT_RESP,_OnImageFightInitResp);
-		ProtocolManager.instance.AddProtocolListent((int)ProtocolDefineType.CLASH_GET_REWARD_RESP,_OnGetRewardResp);
-		ProtocolManager.instance.AddProtocolListent((int)ProtocolDefineType.PLAYER_GET_OTHERS_INFO_RESP, _OnGetOtherPlayerInfoResp);
-		ProtocolManager.instance.AddProtocolListent((int)ProtocolDefineType.CLASH_MAX_RANK_REWARD_RESP, _OnGetMaxRankAwardResp);
+		ProtocolManager.instance.AddProtocolListener((int)ProtocolDefineType.IMAGE_FIGHT_INIT_RESP,_OnImageFightInitResp);
+		ProtocolManager.instance.AddProtocolListener((int)ProtocolDefineType.CLASH_GET_REWARD_RESP,_OnGetRewardResp);
+		ProtocolManager.instance.AddProtocolListener((int)ProtocolDefineType.PLAYER_GET_OTHERS_INFO_RESP, _OnGetOtherPlayerInfoResp);
+		ProtocolManager.instance.AddProtocolListener((int)ProtocolDefineType.CLASH_MAX_RANK_REWARD_RESP, _OnGetMaxRankAwardResp);
 	}
 
 	public override void OnRemove()
 	{
-		ProtocolManager.instance.RemoveProtocolListent((int)ProtocolDefineType.IMAGE_FIGHT_INIT_RESP,_OnImageFightInitResp);
-		ProtocolManager.instance.RemoveProtocolListent((int)ProtocolDefineType.CLASH_GET_REWARD_RESP,_OnGetRewardResp);
-		ProtocolManager.instance.RemoveProtocolListent((int)ProtocolDefineType.PLAYER_GET_OTHERS_INFO_RESP, _OnGetOtherPlayerInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent((int)ProtocolDefineType.CLASH_MAX_RANK_REWARD_RESP, _OnGetMaxRankAwardResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)ProtocolDefineType.IMAGE_FIGHT_INIT_RESP,_OnImageFightInitResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)ProtocolDefineType.CLASH_GET_REWARD_RESP,_OnGetRewardResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)ProtocolDefineType.PLAYER_GET_OTHERS_INFO_RESP, _OnGetOtherPlayerInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)ProtocolDefineType.CLASH_MAX_RANK_REWARD_RESP, _OnGetMaxRankAwardResp);
 	}
 
 	void _OnGetMaxRankAwardResp(params object[] args){

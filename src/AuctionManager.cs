@@ -34,12 +34,12 @@ public class AuctionManager : ManagerTemplate<AuctionManager> {
 		EventManager.instance.AddEventListener( EventManager.instance, "GET_HERO_INFO", ReqAuctionInfo );
 		EventManager.instance.AddEventListener( AuctionManager.instance, "AUCTION_REFETCH_INFO", ReqAuctionInfo );
 
-		ProtocolManager.instance.AddProtocolListent( 41020, GetAuctionInfo );
-		ProtocolManager.instance.AddProtocolListent( 41021, GetPutOnShelveResp );
-		ProtocolManager.instance.AddProtocolListent( 41024, GetSelfInfoResp );
-		ProtocolManager.instance.AddProtocolListent( 41023, GetPutOffShelveResp );
-		ProtocolManager.instance.AddProtocolListent( 41026, GetLogResp );
-		ProtocolManager.instance.AddProtocolListent( 41027, GetChangeResp );
+		ProtocolManager.instance.AddProtocolListener( 41020, GetAuctionInfo );
+		ProtocolManager.instance.AddProtocolListener( 41021, GetPutOnShelveResp );
+		ProtocolManager.instance.AddProtocolListener( 41024, GetSelfInfoResp );
+		ProtocolManager.instance.AddProtocolListener( 41023, GetPutOffShelveResp );
+		ProtocolManager.instance.AddProtocolListener( 41026, GetLogResp );
+		ProtocolManager.instance.AddProtocolListener( 41027, GetChangeResp );
 	}
 	
 	/// <summary>
@@ -51,12 +51,12 @@ public class AuctionManager : ManagerTemplate<AuctionManager> {
 		EventManager.instance.RemoveEventListener( EventManager.instance, "GET_HERO_INFO" , ReqAuctionInfo );
 		EventManager.instance.RemoveEventListener( AuctionManager.instance, "AUCTION_REFETCH_INFO", ReqAuctionInfo );
 
-		ProtocolManager.instance.RemoveProtocolListent( 41020, GetAuctionInfo );
-		ProtocolManager.instance.RemoveProtocolListent( 41021, GetPutOnShelveResp );
-		ProtocolManager.instance.RemoveProtocolListent( 41024, GetSelfInfoResp );
-		ProtocolManager.instance.RemoveProtocolListent( 41023, GetPutOffShelveResp );
-		ProtocolManager.instance.RemoveProtocolListent( 41026, GetLogResp );
-		ProtocolManager.instance.RemoveProtocolListent( 41027, GetChangeResp );
+		ProtocolManager.instance.RemoveProtocolListener( 41020, GetAuctionInfo );
+		ProtocolManager.instance.RemoveProtocolListener( 41021, GetPutOnShelveResp );
+		ProtocolManager.instance.RemoveProtocolListener( 41024, GetSelfInfoResp );
+		ProtocolManager.instance.RemoveProtocolListener( 41023, GetPutOffShelveResp );
+		ProtocolManager.instance.RemoveProtocolListener( 41026, GetLogResp );
+		ProtocolManager.instance.RemoveProtocolListener( 41027, GetChangeResp );
 	}
 
 	void GetAuctionInfo( params object[] args )

@@ -285,12 +285,12 @@ public class AuctionMediator : Mediator
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent((int)GameProtocol.Misc.PlayerInfoUpdate, _OnPlayerInfoUpdate);
+        ProtocolManager.instance.AddProtocolListener((int)GameProtocol.Misc.PlayerInfoUpdate, _OnPlayerInfoUpdate);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)GameProtocol.Misc.PlayerInfoUpdate, _OnPlayerInfoUpdate);
+        ProtocolManager.instance.RemoveProtocolListener((int)GameProtocol.Misc.PlayerInfoUpdate, _OnPlayerInfoUpdate);
     }
 
     private void _OnPlayerInfoUpdate(params object[] args)

@@ -42,9 +42,9 @@ public class AuctionProxy : Proxy
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent((int)GameProtocol.Auction.AuctionPutOnShelves, _OnGetPutOnShelvesResp);
-        ProtocolManager.instance.AddProtocolListent((int)GameProtocol.Auction.AuctionPutOffShelves, _OnGetPutOffShelvesResp);
-        ProtocolManager.instance.AddProtocolListent((int)GameProtocol.Auction.AuctionBuy, _OnGetAuctionBuyResp);
+        ProtocolManager.instance.AddProtocolListener((int)GameProtocol.Auction.AuctionPutOnShelves, _OnGetPutOnShelvesResp);
+        ProtocolManager.instance.AddProtocolListener((int)GameProtocol.Auction.AuctionPutOffShelves, _OnGetPutOffShelvesResp);
+        ProtocolManager.instance.AddProtocolListener((int)GameProtocol.Auction.AuctionBuy, _OnGetAuctionBuyResp);
 
         // Relays engine events into PureMVC notifications so the mediator needs only one
         // subscription model.
@@ -55,9 +55,9 @@ public class AuctionProxy : Proxy
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)GameProtocol.Auction.AuctionPutOnShelves, _OnGetPutOnShelvesResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)GameProtocol.Auction.AuctionPutOffShelves, _OnGetPutOffShelvesResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)GameProtocol.Auction.AuctionBuy, _OnGetAuctionBuyResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)GameProtocol.Auction.AuctionPutOnShelves, _OnGetPutOnShelvesResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)GameProtocol.Auction.AuctionPutOffShelves, _OnGetPutOffShelvesResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)GameProtocol.Auction.AuctionBuy, _OnGetAuctionBuyResp);
 
         EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", _OnBackpackUpdate);
         EventManager.instance.RemoveEventListener(ManagerTemplate<AuctionManager>.instance, AuctionNotes.AUCTION_GET_INFO_COMPLETE, _OnGetCompleteInfo);

@@ -23,9 +23,9 @@ public class BackPackProxy : Proxy
     {
         base.OnRegister();
         // The server responses for equip, take-off and sell are routed to the handlers below.
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.MSG_GOODSEQUIPGOODS_RESP, _OnEquipment);
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.MSG_GOODSTAKEOFFGOODS_RESP, _OnUnloadEquipment);
-        ProtocolManager.instance.AddProtocolListent((int)Protocol.MSG_GOODSSELLGOODS_RESP, _OnSellItem);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.MSG_GOODSEQUIPGOODS_RESP, _OnEquipment);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.MSG_GOODSTAKEOFFGOODS_RESP, _OnUnloadEquipment);
+        ProtocolManager.instance.AddProtocolListener((int)Protocol.MSG_GOODSSELLGOODS_RESP, _OnSellItem);
         // A trade-panel cancel comes back here as a notification that returns the item to the
         // backpack.
         EventManager.instance.AddEventListener(EventManager.instance, "TRADE_CANCE_ITEM", _OnPlayerCancelItem);

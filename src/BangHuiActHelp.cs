@@ -28,7 +28,7 @@ public class BangHuiActHelp : UIViewBase
     {
         // The listener is added before the request is sent so the reply is not missed; OnDisable
         // removes it again.
-        ProtocolManager.instance.AddProtocolListent((int)MsgID.TeamworkAct_ReqMsgID, OnGetBossActResp);
+        ProtocolManager.instance.AddProtocolListener((int)MsgID.TeamworkAct_ReqMsgID, OnGetBossActResp);
 
 
         TeamworkActReq resp1 = new TeamworkActReq();
@@ -69,7 +69,7 @@ public class BangHuiActHelp : UIViewBase
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)MsgID.TeamworkAct_ReqMsgID, OnGetBossActResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)MsgID.TeamworkAct_ReqMsgID, OnGetBossActResp);
     }
     void OnGetBossActResp(params object[] args)
     {

@@ -39,7 +39,7 @@ public class BangHuiActPK : UIViewBase
 
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent((int)MsgID.GuildPkActivityInfo_ResqMsgID, OnGetPKActResp);
+        ProtocolManager.instance.AddProtocolListener((int)MsgID.GuildPkActivityInfo_ResqMsgID, OnGetPKActResp);
         this.Resp = ManagerTemplate<NewActivityManager>.instance.nGuildPkInfoResp;
         if (this.Resp!=null)
         {
@@ -83,7 +83,7 @@ public class BangHuiActPK : UIViewBase
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)MsgID.GuildPkActivityInfo_ResqMsgID, OnGetPKActResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)MsgID.GuildPkActivityInfo_ResqMsgID, OnGetPKActResp);
     }
     void OnGetPKActResp(params object[] args)
     {

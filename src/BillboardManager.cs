@@ -23,7 +23,7 @@ public class BillboardManager
 	}
 	public void Init()
 	{
-		ProtocolManager.instance.AddProtocolListent(45001, new PrireLin.Managers.EventListener(this._GetRankPower));
+		ProtocolManager.instance.AddProtocolListener(45001, new PrireLin.Managers.EventListener(this._GetRankPower));
 	}
 	public void ShowPaiHan(int index)
 	{

@@ -57,8 +57,8 @@ public class BreakEggPanel : Panel
 	protected override void _Init()
 	{
 		// Each listener added here is removed in _Dispose; keep both lists matched.
-		ProtocolManager.instance.AddProtocolListent(20051, showReward);
-		ProtocolManager.instance.AddProtocolListent(20050, updateBreakEggTimes);
+		ProtocolManager.instance.AddProtocolListener(20051, showReward);
+		ProtocolManager.instance.AddProtocolListener(20050, updateBreakEggTimes);
 
 		EventManager.instance.AddEventListener(ItemManager.instance, "BACKPACK_UPDATE", updateCur, false, false);
 		EventManager.instance.AddEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", updateCur, false, false);
@@ -72,8 +72,8 @@ public class BreakEggPanel : Panel
 
 	protected override void _Dispose()
 	{
-		ProtocolManager.instance.RemoveProtocolListent(20051, showReward);
-		ProtocolManager.instance.RemoveProtocolListent(20050, updateBreakEggTimes);
+		ProtocolManager.instance.RemoveProtocolListener(20051, showReward);
+		ProtocolManager.instance.RemoveProtocolListener(20050, updateBreakEggTimes);
 
 		EventManager.instance.RemoveEventListener(ItemManager.instance, "BACKPACK_UPDATE", updateCur);
 		EventManager.instance.RemoveEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", updateCur);

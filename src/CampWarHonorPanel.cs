@@ -21,7 +21,7 @@ public class CampWarHonorPanel : Panel
         protected override void _Init()
     {
         // The listener is added before the request is sent, so the reply cannot arrive unheard.
-        ProtocolManager.instance.AddProtocolListent(18009, OnGetLordsInfo);
+        ProtocolManager.instance.AddProtocolListener(18009, OnGetLordsInfo);
         ProtocolManager.instance.SendMessage(18009, null);
         Pool.GetComponent<UIEventListener>(btnClose).onClick = OnClickbtnClose;
     }

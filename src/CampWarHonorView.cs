@@ -52,7 +52,7 @@ public class CampWarHonorView : MonoBehaviour
     {
         // The listener is added on every enable and removed after the first reply, so each enable
         // yields one refresh.
-        ProtocolManager.instance.AddProtocolListent(18009, OnGetLordsInfo);
+        ProtocolManager.instance.AddProtocolListener(18009, OnGetLordsInfo);
         ProtocolManager.instance.SendMessage(18009, null);
     }
     void OnUpdateCampWarState(params object[] args)
@@ -106,7 +106,7 @@ public class CampWarHonorView : MonoBehaviour
     }
     void OnGetLordsInfo(params object[] args)
     {
-        ProtocolManager.instance.RemoveProtocolListent(18009, OnGetLordsInfo);
+        ProtocolManager.instance.RemoveProtocolListener(18009, OnGetLordsInfo);
         CampBattleLordsResp _resp = args[1] as CampBattleLordsResp;
         SetData(_resp.lords);
     }

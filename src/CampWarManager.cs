@@ -38,11 +38,11 @@ public class CampWarManager : ManagerTemplate<CampWarManager>
 	{
 		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SCENE_PREPARED", new PrireLin.Managers.EventListener(this.LoadScene), false, false);
 		PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "GET_HERO_INFO", new PrireLin.Managers.EventListener(this.GetHeroInfo), false, false);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18007, new PrireLin.Managers.EventListener(this.BattleEnterInfo));
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18011, new PrireLin.Managers.EventListener(this.BattleBossHpResp));
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18013, new PrireLin.Managers.EventListener(this.StateResp));
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18012, new PrireLin.Managers.EventListener(this.BattleMasterResp));
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18010, new PrireLin.Managers.EventListener(this.BattleGuildRankResp));
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18007, new PrireLin.Managers.EventListener(this.BattleEnterInfo));
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18011, new PrireLin.Managers.EventListener(this.BattleBossHpResp));
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18013, new PrireLin.Managers.EventListener(this.StateResp));
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18012, new PrireLin.Managers.EventListener(this.BattleMasterResp));
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18010, new PrireLin.Managers.EventListener(this.BattleGuildRankResp));
 	}
 	protected override void OnDispose()
 	{
@@ -50,11 +50,11 @@ public class CampWarManager : ManagerTemplate<CampWarManager>
 		// the removal matches.
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "SCENE_PREPARED", new PrireLin.Managers.EventListener(this.LoadScene));
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "GET_HERO_INFO", new PrireLin.Managers.EventListener(this.GetHeroInfo));
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18007, new PrireLin.Managers.EventListener(this.BattleEnterInfo));
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18011, new PrireLin.Managers.EventListener(this.BattleBossHpResp));
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18013, new PrireLin.Managers.EventListener(this.StateResp));
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18012, new PrireLin.Managers.EventListener(this.BattleMasterResp));
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18010, new PrireLin.Managers.EventListener(this.BattleGuildRankResp));
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18007, new PrireLin.Managers.EventListener(this.BattleEnterInfo));
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18011, new PrireLin.Managers.EventListener(this.BattleBossHpResp));
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18013, new PrireLin.Managers.EventListener(this.StateResp));
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18012, new PrireLin.Managers.EventListener(this.BattleMasterResp));
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18010, new PrireLin.Managers.EventListener(this.BattleGuildRankResp));
 	}
 	private void BattleGuildRankResp(params object[] args)
 	{

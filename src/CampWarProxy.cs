@@ -53,17 +53,17 @@ public class CampWarProxy : Proxy
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent(18000, OnGetCampBattleInvoteResp);
-        ProtocolManager.instance.AddProtocolListent(18004, OnGetCampBattleNotice);
-        ProtocolManager.instance.AddProtocolListent(18001, OnGetStriverFlagResp);
+        ProtocolManager.instance.AddProtocolListener(18000, OnGetCampBattleInvoteResp);
+        ProtocolManager.instance.AddProtocolListener(18004, OnGetCampBattleNotice);
+        ProtocolManager.instance.AddProtocolListener(18001, OnGetStriverFlagResp);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(18000, OnGetCampBattleInvoteResp);
-        ProtocolManager.instance.RemoveProtocolListent(18004, OnGetCampBattleNotice);
+        ProtocolManager.instance.RemoveProtocolListener(18000, OnGetCampBattleInvoteResp);
+        ProtocolManager.instance.RemoveProtocolListener(18004, OnGetCampBattleNotice);
   
-        ProtocolManager.instance.RemoveProtocolListent(18001, OnGetStriverFlagResp);
+        ProtocolManager.instance.RemoveProtocolListener(18001, OnGetStriverFlagResp);
     }
     #endregion
 

@@ -19,9 +19,9 @@ public class ChatProxy : Proxy
 
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
-        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
-        ProtocolManager.instance.AddProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
+        ProtocolManager.instance.AddProtocolListener((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
+        ProtocolManager.instance.AddProtocolListener((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
+        ProtocolManager.instance.AddProtocolListener((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
         EventManager.instance.AddEventListener(EventManager.instance, "CHAT_TIPS", OnChatTips);
 
         // Loads the combined channel's history as soon as the proxy is registered.
@@ -30,9 +30,9 @@ public class ChatProxy : Proxy
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
-        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
-        ProtocolManager.instance.RemoveProtocolListent((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
+        ProtocolManager.instance.RemoveProtocolListener((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_RESP, OnChatRecived);
+        ProtocolManager.instance.RemoveProtocolListener((int)CHATRECEIVE_TAG.CHAT_HISTORY_RESP, OnChatHistoryReceived);
+        ProtocolManager.instance.RemoveProtocolListener((int)CHATRECEIVE_TAG.CHAT_RECEIVE_TAG_SOUND, OnChatSoundReceived);
         EventManager.instance.RemoveEventListener(EventManager.instance, "CHAT_TIPS", OnChatTips);
     }
 

@@ -28,8 +28,8 @@ public class CheaPanel : Panel
 	protected override void _FirstInit ()
 	{
 		// Protocol 46000 carries the shop list and 46002 a purchase result.
-		ProtocolManager.instance.AddProtocolListent(46000,MailShopList);
-		ProtocolManager.instance.AddProtocolListent(46002,MailChangeRes);
+		ProtocolManager.instance.AddProtocolListener(46000,MailShopList);
+		ProtocolManager.instance.AddProtocolListener(46002,MailChangeRes);
 	}
 
 	void MailChangeRes(params object[] args)

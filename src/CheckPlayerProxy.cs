@@ -18,8 +18,8 @@ public class CheckPlayerProxy : Proxy
 	
     public override void OnRegister ()
     {
-		ProtocolManager.instance.AddProtocolListent( 15511, _OnGetOtherPlayerGoodsResp );//请求玩家其他装备
-		ProtocolManager.instance.AddProtocolListent( 13004, _OnGetOtherPlayerAllInfoResp );//请求玩家其他信息
+		ProtocolManager.instance.AddProtocolListener( 15511, _OnGetOtherPlayerGoodsResp );//请求玩家其他装备
+		ProtocolManager.instance.AddProtocolListener( 13004, _OnGetOtherPlayerAllInfoResp );//请求玩家其他信息
     }
 
     /// <summary>
@@ -29,8 +29,8 @@ public class CheckPlayerProxy : Proxy
     public override void OnRemove ()
     {
 		
-		ProtocolManager.instance.RemoveProtocolListent( 15511, _OnGetOtherPlayerGoodsResp );
-		ProtocolManager.instance.RemoveProtocolListent( 13004, _OnGetOtherPlayerAllInfoResp );
+		ProtocolManager.instance.RemoveProtocolListener( 15511, _OnGetOtherPlayerGoodsResp );
+		ProtocolManager.instance.RemoveProtocolListener( 13004, _OnGetOtherPlayerAllInfoResp );
     }
 	
 	private void _OnGetOtherPlayerGoodsResp( params object[] args )

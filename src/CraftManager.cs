@@ -104,9 +104,9 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		_transfertpl=DataManager.instance.GetData<DataStrengthenExtendTbl>(ResConfig.TPL_TRANSFER_TBL);
 		_refreshtpl=DataManager.instance.GetData<DataReplaceTbl>(ResConfig.TPL_REFRESH_TBL);
 
-		ProtocolManager.instance.AddProtocolListent(CommandCode.GOODS_STRENGTHEN_EQUIP_RESP,this._OnGetStrengthenResp);
-		ProtocolManager.instance.AddProtocolListent(CommandCode.GOODS_BUY_STRENGTHEN_NUM_RESP,this._OnGetBuyStrengthenNumResp);
-		ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_RESOLVE_EXP_RESP,this._OnGetPlayerResolveExp);
+		ProtocolManager.instance.AddProtocolListener(CommandCode.GOODS_STRENGTHEN_EQUIP_RESP,this._OnGetStrengthenResp);
+		ProtocolManager.instance.AddProtocolListener(CommandCode.GOODS_BUY_STRENGTHEN_NUM_RESP,this._OnGetBuyStrengthenNumResp);
+		ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_RESOLVE_EXP_RESP,this._OnGetPlayerResolveExp);
 		EventManager.instance.AddEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
 		EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
 		
@@ -119,9 +119,9 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 
 	protected override void OnDispose()
 	{
-		ProtocolManager.instance.RemoveProtocolListent(CommandCode.GOODS_STRENGTHEN_EQUIP_RESP,this._OnGetStrengthenResp);
-		ProtocolManager.instance.RemoveProtocolListent(CommandCode.GOODS_BUY_STRENGTHEN_NUM_RESP,this._OnGetBuyStrengthenNumResp);
-		ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_RESOLVE_EXP_RESP,this._OnGetPlayerResolveExp);
+		ProtocolManager.instance.RemoveProtocolListener(CommandCode.GOODS_STRENGTHEN_EQUIP_RESP,this._OnGetStrengthenResp);
+		ProtocolManager.instance.RemoveProtocolListener(CommandCode.GOODS_BUY_STRENGTHEN_NUM_RESP,this._OnGetBuyStrengthenNumResp);
+		ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_RESOLVE_EXP_RESP,this._OnGetPlayerResolveExp);
 		EventManager.instance.RemoveEventListener(EventManager.instance,"GET_HERO_INFO",this._OnGetHeroInfo);
 		EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance,"UPDATE_PLAYER_INFO",this._OnPlayerInfoUpdate);
 		

@@ -1066,10 +1066,10 @@ public class CraftMediator : Mediator
         EventManager.instance.AddEventListener(CraftManager.instance, "CRAFT_STRENGTHEN_FAIL", _OnStrengthenFail);
         EventManager.instance.AddEventListener(ItemManager.instance, "COMMON_STORAGE_UPDATE", OnBackpackUpdate);
         EventManager.instance.AddEventListener(EventManager.instance, "EQUIPMENT_UPDATE", OnEquipmentUpdate);
-        ProtocolManager.instance.AddProtocolListent(15570, TransferComResp);
-        ProtocolManager.instance.AddProtocolListent(15573, RefreshTransferComResp);
-        ProtocolManager.instance.AddProtocolListent(15575, _TransferComResp);
-        ProtocolManager.instance.AddProtocolListent(15574, _RefreshReComResp);
+        ProtocolManager.instance.AddProtocolListener(15570, TransferComResp);
+        ProtocolManager.instance.AddProtocolListener(15573, RefreshTransferComResp);
+        ProtocolManager.instance.AddProtocolListener(15575, _TransferComResp);
+        ProtocolManager.instance.AddProtocolListener(15574, _RefreshReComResp);
         // EQUIPMENT_UPDATE has two handlers: OnEquipmentUpdate rebuilds the strengthen grid, and
         // _OnPlayerGoodsUpdate finishes pending transfer and refresh results.
         EventManager.instance.AddEventListener(EventManager.instance, "BACKPACK_UPDATE", _OnPlayerGoodsUpdate);
@@ -1088,10 +1088,10 @@ public class CraftMediator : Mediator
         EventManager.instance.RemoveEventListener(CraftManager.instance, "CRAFT_STRENGTHEN_FAIL", _OnStrengthenFail);
         EventManager.instance.RemoveEventListener(ItemManager.instance, "COMMON_STORAGE_UPDATE", OnBackpackUpdate);
         EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIPMENT_UPDATE", OnEquipmentUpdate);
-        ProtocolManager.instance.RemoveProtocolListent(15570, TransferComResp);
-        ProtocolManager.instance.RemoveProtocolListent(15573, RefreshTransferComResp);
-        ProtocolManager.instance.RemoveProtocolListent(15575, _TransferComResp);
-        ProtocolManager.instance.RemoveProtocolListent(15574, _RefreshReComResp);
+        ProtocolManager.instance.RemoveProtocolListener(15570, TransferComResp);
+        ProtocolManager.instance.RemoveProtocolListener(15573, RefreshTransferComResp);
+        ProtocolManager.instance.RemoveProtocolListener(15575, _TransferComResp);
+        ProtocolManager.instance.RemoveProtocolListener(15574, _RefreshReComResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "BACKPACK_UPDATE", _OnPlayerGoodsUpdate);
         EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIPMENT_UPDATE", _OnPlayerGoodsUpdate);
 

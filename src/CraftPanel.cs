@@ -74,12 +74,12 @@ public class CraftPanel : Panel
 	{
 		// Money labels refresh whenever protocol 13018 arrives while the panel is enabled; the
 		// listener is removed on disable to avoid updating a hidden panel.
-		ProtocolManager.instance.AddProtocolListent(13018, UpdateMoney);
+		ProtocolManager.instance.AddProtocolListener(13018, UpdateMoney);
 	}
 
 	void OnDisable()
 	{
-		ProtocolManager.instance.RemoveProtocolListent(13018, UpdateMoney);
+		ProtocolManager.instance.RemoveProtocolListener(13018, UpdateMoney);
 		// First-time red markers for stones and materials are cleared only once the player has
 		// clicked them during this visit.
 		if (ManagerTemplate<CraftManager>.instance.isHasClickStone)

@@ -19,17 +19,17 @@ public class CraftProxy : Proxy {
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent(15558, _OnMergeResp);
-        ProtocolManager.instance.AddProtocolListent(15557, _OnAutoMergeResp);
+        ProtocolManager.instance.AddProtocolListener(15558, _OnMergeResp);
+        ProtocolManager.instance.AddProtocolListener(15557, _OnAutoMergeResp);
 
         // 15800 and 15802 share one handler, so a status 1 reply from either clears the preview.
-        ProtocolManager.instance.AddProtocolListent(15800, _OnGetDecomposeResp);
-        ProtocolManager.instance.AddProtocolListent(15802, _OnGetDecomposeResp);
-        ProtocolManager.instance.AddProtocolListent(15801, _OnCheckDecomposeStorageResp);
-        ProtocolManager.instance.AddProtocolListent(15810, _OnDecomposeListUpdateResp);
+        ProtocolManager.instance.AddProtocolListener(15800, _OnGetDecomposeResp);
+        ProtocolManager.instance.AddProtocolListener(15802, _OnGetDecomposeResp);
+        ProtocolManager.instance.AddProtocolListener(15801, _OnCheckDecomposeStorageResp);
+        ProtocolManager.instance.AddProtocolListener(15810, _OnDecomposeListUpdateResp);
 
-        ProtocolManager.instance.AddProtocolListent(15804, _OnEvolutionGoodsResp);
-        ProtocolManager.instance.AddProtocolListent(15805, _OnGradualeGoodsResp);
+        ProtocolManager.instance.AddProtocolListener(15804, _OnEvolutionGoodsResp);
+        ProtocolManager.instance.AddProtocolListener(15805, _OnGradualeGoodsResp);
     }
 
     /// <summary>
@@ -37,16 +37,16 @@ public class CraftProxy : Proxy {
     /// </summary>
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(15558, _OnMergeResp);
-        ProtocolManager.instance.RemoveProtocolListent(15557, _OnAutoMergeResp);
+        ProtocolManager.instance.RemoveProtocolListener(15558, _OnMergeResp);
+        ProtocolManager.instance.RemoveProtocolListener(15557, _OnAutoMergeResp);
 
-        ProtocolManager.instance.RemoveProtocolListent(15800, _OnGetDecomposeResp);
-        ProtocolManager.instance.RemoveProtocolListent(15802, _OnGetDecomposeResp);
-        ProtocolManager.instance.RemoveProtocolListent(15801, _OnCheckDecomposeStorageResp);
-        ProtocolManager.instance.RemoveProtocolListent(15810, _OnDecomposeListUpdateResp);
+        ProtocolManager.instance.RemoveProtocolListener(15800, _OnGetDecomposeResp);
+        ProtocolManager.instance.RemoveProtocolListener(15802, _OnGetDecomposeResp);
+        ProtocolManager.instance.RemoveProtocolListener(15801, _OnCheckDecomposeStorageResp);
+        ProtocolManager.instance.RemoveProtocolListener(15810, _OnDecomposeListUpdateResp);
 
-        ProtocolManager.instance.RemoveProtocolListent(15804, _OnEvolutionGoodsResp);
-        ProtocolManager.instance.RemoveProtocolListent(15805, _OnGradualeGoodsResp);
+        ProtocolManager.instance.RemoveProtocolListener(15804, _OnEvolutionGoodsResp);
+        ProtocolManager.instance.RemoveProtocolListener(15805, _OnGradualeGoodsResp);
     }
 
 

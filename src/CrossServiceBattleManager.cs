@@ -64,32 +64,32 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         nDataFashionTbl = DataManager.instance.GetData<DataFashionTbl>(ResConfig.TPL_FASHION);
         // Every listener added here is removed in OnDispose with the same id and method, so keep
         // the two lists in step.
-        ProtocolManager.instance.AddProtocolListent(11000, OnGetBattleState);
-        ProtocolManager.instance.AddProtocolListent(11002, StartLineResp);
-        ProtocolManager.instance.AddProtocolListent(11001, BattleCdResp);
+        ProtocolManager.instance.AddProtocolListener(11000, OnGetBattleState);
+        ProtocolManager.instance.AddProtocolListener(11002, StartLineResp);
+        ProtocolManager.instance.AddProtocolListener(11001, BattleCdResp);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", LoadScene);
-        ProtocolManager.instance.AddProtocolListent(11005, OnFightSceneStateResp);
-        ProtocolManager.instance.AddProtocolListent(11006, OnFightSceneHonorResp);
-        ProtocolManager.instance.AddProtocolListent(11007, OnFightMyInfoResp);
-        ProtocolManager.instance.AddProtocolListent(12901, OnCollectResp);
-        ProtocolManager.instance.AddProtocolListent(11009, OnCrossFightResultResp);
-        ProtocolManager.instance.AddProtocolListent(13306, OnCrossCDRelive);
-        ProtocolManager.instance.AddProtocolListent(20048, NewMoneyCom);
+        ProtocolManager.instance.AddProtocolListener(11005, OnFightSceneStateResp);
+        ProtocolManager.instance.AddProtocolListener(11006, OnFightSceneHonorResp);
+        ProtocolManager.instance.AddProtocolListener(11007, OnFightMyInfoResp);
+        ProtocolManager.instance.AddProtocolListener(12901, OnCollectResp);
+        ProtocolManager.instance.AddProtocolListener(11009, OnCrossFightResultResp);
+        ProtocolManager.instance.AddProtocolListener(13306, OnCrossCDRelive);
+        ProtocolManager.instance.AddProtocolListener(20048, NewMoneyCom);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(11000, OnGetBattleState);
-        ProtocolManager.instance.RemoveProtocolListent(11002, StartLineResp);
-        ProtocolManager.instance.RemoveProtocolListent(11001, BattleCdResp);
+        ProtocolManager.instance.RemoveProtocolListener(11000, OnGetBattleState);
+        ProtocolManager.instance.RemoveProtocolListener(11002, StartLineResp);
+        ProtocolManager.instance.RemoveProtocolListener(11001, BattleCdResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", LoadScene);
-        ProtocolManager.instance.RemoveProtocolListent(11005, OnFightSceneStateResp);
-        ProtocolManager.instance.RemoveProtocolListent(11006, OnFightSceneHonorResp);
-        ProtocolManager.instance.RemoveProtocolListent(11007, OnFightMyInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(12901, OnCollectResp);
-        ProtocolManager.instance.RemoveProtocolListent(11009, OnCrossFightResultResp);
-        ProtocolManager.instance.RemoveProtocolListent(13306, OnCrossCDRelive);
-        ProtocolManager.instance.RemoveProtocolListent(20048, NewMoneyCom);
+        ProtocolManager.instance.RemoveProtocolListener(11005, OnFightSceneStateResp);
+        ProtocolManager.instance.RemoveProtocolListener(11006, OnFightSceneHonorResp);
+        ProtocolManager.instance.RemoveProtocolListener(11007, OnFightMyInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(12901, OnCollectResp);
+        ProtocolManager.instance.RemoveProtocolListener(11009, OnCrossFightResultResp);
+        ProtocolManager.instance.RemoveProtocolListener(13306, OnCrossCDRelive);
+        ProtocolManager.instance.RemoveProtocolListener(20048, NewMoneyCom);
     }
     public FashionData GetFashionDataById(int id)
     {

@@ -37,7 +37,7 @@ public class DailyFirstRechargeView : UIViewBase {
     }
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(20031, DailyRechargeActResp);
+        ProtocolManager.instance.AddProtocolListener(20031, DailyRechargeActResp);
         // Uses the reply cached by NewActivityManager so the view can fill without waiting for
         // 20031; the config (key 1) is fetched only when that reply has entries.
         Resp = ManagerTemplate<NewActivityManager>.instance.nDailyChargeResp;
@@ -58,7 +58,7 @@ public class DailyFirstRechargeView : UIViewBase {
 
     void OnDisable()
     {
-        ProtocolManager.instance. RemoveProtocolListent(20031,DailyRechargeActResp);
+        ProtocolManager.instance. RemoveProtocolListener(20031,DailyRechargeActResp);
     }
     private void DailyRechargeActResp(params object[] args)
     {

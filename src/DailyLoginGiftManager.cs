@@ -24,11 +24,11 @@ public class DailyLoginGiftManager : ManagerTemplate<DailyLoginGiftManager> {
     {
         loginRewardTbl = DataManager.instance.GetData<LoginRewardConfigTbl>(ResConfig.TPL_DAILY_LOGIN_GIFT_UP);
 
-        ProtocolManager.instance.AddProtocolListent(13108, OnGetServerGiftDataDone);
+        ProtocolManager.instance.AddProtocolListener(13108, OnGetServerGiftDataDone);
     }
 
     protected override void OnDispose() {
-        ProtocolManager.instance.RemoveProtocolListent(13108, OnGetServerGiftDataDone);
+        ProtocolManager.instance.RemoveProtocolListener(13108, OnGetServerGiftDataDone);
     }
 
 	public LoginRewardConfigTbl getLoginRewardTbl {

@@ -16,8 +16,8 @@ public class DesignManager : ManagerTemplate<DesignManager>
 
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(13107, new EventListener(Process));
-        ProtocolManager.instance.AddProtocolListent(13106, new EventListener(Info));
+        ProtocolManager.instance.AddProtocolListener(13107, new EventListener(Process));
+        ProtocolManager.instance.AddProtocolListener(13106, new EventListener(Info));
         _titletpl = ManagerTemplate<DataManager>.instance.GetData<TitlecfgTbl>(ResConfig.TPL_TITLE);
     }
 
@@ -25,8 +25,8 @@ public class DesignManager : ManagerTemplate<DesignManager>
     {
         // The listener is removed using a new delegate built from the same method, which compares
         // equal to the one that was added.
-        ProtocolManager.instance.RemoveProtocolListent(13107, new EventListener(Process));
-        ProtocolManager.instance.RemoveProtocolListent(13106, new EventListener(Info));
+        ProtocolManager.instance.RemoveProtocolListener(13107, new EventListener(Process));
+        ProtocolManager.instance.RemoveProtocolListener(13106, new EventListener(Info));
     }
 
     private void Info(params object[] args)

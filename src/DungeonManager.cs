@@ -559,76 +559,76 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         mLastChongLouData = string.Empty;
         isShow30 = true;
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress); 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonProgressResp, GetDungeonProgress); 
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13086, ReceiveBuyStaResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13086, ReceiveBuyStaResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13089, ReceiveMyPracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13088, ReceiveMyPracticePlayerDetailResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13087, ReceivePracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13090, ReceivePracticeFightOver);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13089, ReceiveMyPracticeInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13088, ReceiveMyPracticePlayerDetailResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13087, ReceivePracticeInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13090, ReceivePracticeFightOver);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
 
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12602, ReceiveBossExCount);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12604, ReceiveBossMapState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(12602, ReceiveBossExCount);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(12604, ReceiveBossMapState);
         
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12605, ReceiveBossStateEx);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(12605, ReceiveBossStateEx);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
         //邂逅
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //组队
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12903, WorldBossRewardResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.WorldBossRankResp, WorldBossRankState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(12903, WorldBossRewardResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
         
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineStateResp, GoldenMineState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.GoldenMineEnterResp, EnterGoldMineCallBack);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.GoldenMineStateResp, GoldenMineState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.GoldenMineEnterResp, EnterGoldMineCallBack);
 
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneEnterResp, EnterKingOfPkCallBack);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkSceneRewardResp, PkSceneReward);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PkSceneEnterResp, EnterKingOfPkCallBack);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PkSceneRewardResp, PkSceneReward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
 
     }
 
@@ -658,70 +658,70 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         // Must run after _dungeonMainLineAwardTBL is assigned just above; every chapter lookup
         // reads the list it copies.
         InitChapterAward();
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonProgressResp, GetDungeonProgress);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonInfoResp, ReceivedLatestDungeonInfos);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonMainLineInfoResp, ReceivedDungeonEnterTimeAndChapterAward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonProgressResp, GetDungeonProgress);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonMainLineAwardResp, ReceivedGetChapterAwardSuc);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonAccmplishedResp, DungeonHasPassed);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonEnterResp, DungeonEnterResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonLeaveResp, DungeonLeaveResp);
         PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, GameEvent.SCENE_PREPARED, LoadScene);
 
        
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonChonglouStateResp, ReceiveFloorState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonChonglouResp, ReceiveFloorAccomplished);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonBossTimesResp, ReceiveBossCiShu);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonMainLineOneKeyResp, ReceiveMainLineOneKey);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonChonglouBuffResp, ReceiveChonglouBuffResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13086, ReceiveBuyStaResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13086, ReceiveBuyStaResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonStateTimeResp, ReceiveStatTimeResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13089, ReceiveMyPracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13088, ReceiveMyPracticePlayerDetailResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13087, ReceivePracticeInfoResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13090, ReceivePracticeFightOver);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13089, ReceiveMyPracticeInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13088, ReceiveMyPracticePlayerDetailResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13087, ReceivePracticeInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13090, ReceivePracticeFightOver);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonFirstPassAwardResp, ReceiveFirstPassAward);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12602, ReceiveBossExCount);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12604, ReceiveBossMapState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12605, ReceiveBossStateEx);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(12602, ReceiveBossExCount);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(12604, ReceiveBossMapState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(12605, ReceiveBossStateEx);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.OutdoorLineInfoResp, ReceiveOutdoorLineInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.OutdoorMapBossCountResp, ReceiveOutdoorMapBoss);
 
 
         //邂逅
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //世界Boss
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.WorldBossRankResp, WorldBossRankState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.WorldBossOpenStateResp, WorldBossOpenState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.WorldBossRankResp, WorldBossRankState);
         //组队
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12903, WorldBossRewardResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PlayerTeam2MembersResp, MyTeamMembersInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PlayerTeam2InfoResp, MyTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PlayerTeam2BeginResp, TeamStartInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PlayerTeam2TimesResp, TeamTimece);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonTeamBossStateResp, TeamStateResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonTeamBossOverResp, TeamBossOver);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonWaveInfoResp, DungeonWaveInfo);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.MainLineFirstPassResp, MainLineFirstPass);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(12903, WorldBossRewardResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonRewardResp, DungeonRewareResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.GoldenMineStateResp, GoldenMineState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.GoldenMineTimesResp, GoldenMineTimes);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.GoldenMineStateResp, GoldenMineState);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkSceneStageResp, pkSceneStage);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkSceneRewardResp, PkSceneReward);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PkSceneStageResp, pkSceneStage);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PkSceneRewardResp, PkSceneReward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.PkScenePlayerCountResp, PkScenePlayerCount);
     }
 
 	public WorldBossDamaRewardResp GetSJBSRewardResp

@@ -489,7 +489,7 @@ public class DungeonTeamPanel : MonoBehaviour {
         // mTeamMapList[0] and sends 13320 for it.
         nMyInistand = this;
         nShowBeginPlane.SetActive(false);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13320, MapTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13320, MapTeamInfo);
 
         Pool.GetComponent<UIEventListener>(nClickBts[0]).onClick = OnClickBTOne;
         Pool.GetComponent<UIEventListener>(nClickBts[1]).onClick = OnClickBTTwo;
@@ -503,7 +503,7 @@ public class DungeonTeamPanel : MonoBehaviour {
     {
         // Clears the cached list, then sends 13320 with dungeon 0 after the listener is removed,
         // so any reply is not handled here.
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13320, MapTeamInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13320, MapTeamInfo);
         mPlayMapTeamInfo = null;
         SentMessageTeam(0);
     }

@@ -18,12 +18,12 @@ public class EncounterScenceView : DungeonSceneBase
     protected override void OnEnableView()
     {
         //注册协议监听
-        ProtocolManager.instance.AddProtocolListent(32057, DungeonInfo);
+        ProtocolManager.instance.AddProtocolListener(32057, DungeonInfo);
     }
     protected override void OnDisableView()
     {
         //注销协议监听
-        ProtocolManager.instance.RemoveProtocolListent(32057, DungeonInfo);
+        ProtocolManager.instance.RemoveProtocolListener(32057, DungeonInfo);
     }
     protected override void ClickLab(string name)
     {

@@ -68,8 +68,8 @@ public class EncounterView : MonoBehaviour
     }
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(13018, UpdateMoney);
-        ProtocolManager.instance.AddProtocolListent(32050, EncounterPageInfoResp);
+        ProtocolManager.instance.AddProtocolListener(13018, UpdateMoney);
+        ProtocolManager.instance.AddProtocolListener(32050, EncounterPageInfoResp);
         // Always asks for page 1 when shown, after the listeners are added so the reply is not
         // missed.
         ManagerTemplate<DungeonManager>.instance.EncouterPageInfoReq(1);
@@ -78,8 +78,8 @@ public class EncounterView : MonoBehaviour
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13018, UpdateMoney);
-        ProtocolManager.instance.RemoveProtocolListent(32050, EncounterPageInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(13018, UpdateMoney);
+        ProtocolManager.instance.RemoveProtocolListener(32050, EncounterPageInfoResp);
     }
     
     /// <summary>

@@ -31,7 +31,7 @@ public class EndComputPlane : MonoBehaviour
         resp = null;
         // Listens for the skip response while the panel is shown; if it arrives before
         // DungeonPicked, the rewards are hidden and the floor countdown plays instead.
-        ProtocolManager.instance.AddProtocolListent(32070, JumpFloorEffect);
+        ProtocolManager.instance.AddProtocolListener(32070, JumpFloorEffect);
     }
 
     /// <summary>
@@ -84,8 +84,8 @@ public class EndComputPlane : MonoBehaviour
     {
         // Removing the 32067 listener here also matters when DungeonPicked calls this method
         // directly, so each picked response is handled once.
-        ProtocolManager.instance.RemoveProtocolListent(32067, DungeonPicked);
-        ProtocolManager.instance.RemoveProtocolListent(32070, JumpFloorEffect);
+        ProtocolManager.instance.RemoveProtocolListener(32067, DungeonPicked);
+        ProtocolManager.instance.RemoveProtocolListener(32070, JumpFloorEffect);
     }
     public void ClickUp() { nScroll.Scroll(1.4f); }
     public void ClickDown() { nScroll.Scroll(-1.4f); }
@@ -329,7 +329,7 @@ public class EndComputPlane : MonoBehaviour
     IEnumerator PlayFun()
     {
         yield return new WaitForSeconds(5f);
-        ProtocolManager.instance.AddProtocolListent(32067, DungeonPicked);
+        ProtocolManager.instance.AddProtocolListener(32067, DungeonPicked);
         yield return 0;
         ProtocolManager.instance.SendMessage(32067, null);
     }

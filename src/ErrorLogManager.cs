@@ -31,7 +31,7 @@ public class ErrorLogManager
 
 	public void Init()
 	{
-		ProtocolManager.instance.AddProtocolListent(61011, OnLogErrorResp);
+		ProtocolManager.instance.AddProtocolListener(61011, OnLogErrorResp);
 	}
 
 	private void OnLogErrorResp(params object[] args)

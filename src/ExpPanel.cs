@@ -280,8 +280,8 @@ public class ExpPanel : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        ProtocolManager.instance.AddProtocolListent((ushort)ProtoTCP13.PRACTICE_FIGHT_LOC, ReceivePracticeFightOver);
-        ProtocolManager.instance.AddProtocolListent((ushort)ProtoTCP13.PRACTICE_ROB_LOC, ReceivePracticeRobLocOver);
+        ProtocolManager.instance.AddProtocolListener((ushort)ProtoTCP13.PRACTICE_FIGHT_LOC, ReceivePracticeFightOver);
+        ProtocolManager.instance.AddProtocolListener((ushort)ProtoTCP13.PRACTICE_ROB_LOC, ReceivePracticeRobLocOver);
         EventManager.instance.AddEventListener(EventManager.instance, "TURN_BASED_FIGHT_OVER", OnTurnBaseFightOver);
 
     }

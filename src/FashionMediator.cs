@@ -40,17 +40,17 @@ public class FashionMediator : Mediator
     #region Public Methods
     public override void OnRegister()
     {
-		ProtocolManager.instance.AddProtocolListent((int)EnumPlayerMessageType.C_FASHION_INFO_RESP, OnGetFashionInfoResp);
+		ProtocolManager.instance.AddProtocolListener((int)EnumPlayerMessageType.C_FASHION_INFO_RESP, OnGetFashionInfoResp);
 		// The initial info message uses the same handler, so the cache is filled at login as well.
-		ProtocolManager.instance.AddProtocolListent((int)EnumPlayerMessageType.C_INITIAL_INFO, OnGetFashionInfoResp);
-		ProtocolManager.instance.AddProtocolListent((int)EnumPlayerMessageType.C_FASHION_HIDDEN_RESP, OnShowOrHideFashion);
+		ProtocolManager.instance.AddProtocolListener((int)EnumPlayerMessageType.C_INITIAL_INFO, OnGetFashionInfoResp);
+		ProtocolManager.instance.AddProtocolListener((int)EnumPlayerMessageType.C_FASHION_HIDDEN_RESP, OnShowOrHideFashion);
 		EventManager.instance.AddEventListener(EventManager.instance, "FASHION_OPEN_PANEL", openFashionPanel);
     }
     public override void OnRemove() 
     {
-		ProtocolManager.instance.RemoveProtocolListent((int)EnumPlayerMessageType.C_FASHION_INFO_RESP, OnGetFashionInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent((int)EnumPlayerMessageType.C_INITIAL_INFO, OnGetFashionInfoResp);
-		ProtocolManager.instance.RemoveProtocolListent((int)EnumPlayerMessageType.C_FASHION_HIDDEN_RESP, OnShowOrHideFashion);
+		ProtocolManager.instance.RemoveProtocolListener((int)EnumPlayerMessageType.C_FASHION_INFO_RESP, OnGetFashionInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)EnumPlayerMessageType.C_INITIAL_INFO, OnGetFashionInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener((int)EnumPlayerMessageType.C_FASHION_HIDDEN_RESP, OnShowOrHideFashion);
 		EventManager.instance.RemoveEventListener(EventManager.instance, "FASHION_OPEN_PANEL", openFashionPanel);
     }
 

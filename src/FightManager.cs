@@ -225,19 +225,19 @@ public class FightManager : ManagerTemplate<FightManager>
 	
 	protected override void OnInit()
 	{
-		ProtocolManager.instance.AddProtocolListent(14001, _OnUseSkillComplete);
-		ProtocolManager.instance.AddProtocolListent(12402, _onPlayerUsedSkill);
-		ProtocolManager.instance.AddProtocolListent(12403, _OnPlayerHurt);
-		ProtocolManager.instance.AddProtocolListent(12411, _OnPlayerRecoveryHP);
-		ProtocolManager.instance.AddProtocolListent(12412, _OnPlayerRecoveryMP);
-		ProtocolManager.instance.AddProtocolListent(12414, _OnGetAddBuff);
-		ProtocolManager.instance.AddProtocolListent(12406, _OnGetMoveStep);
-		ProtocolManager.instance.AddProtocolListent(12407, _OnGetMovePosition);
+		ProtocolManager.instance.AddProtocolListener(14001, _OnUseSkillComplete);
+		ProtocolManager.instance.AddProtocolListener(12402, _onPlayerUsedSkill);
+		ProtocolManager.instance.AddProtocolListener(12403, _OnPlayerHurt);
+		ProtocolManager.instance.AddProtocolListener(12411, _OnPlayerRecoveryHP);
+		ProtocolManager.instance.AddProtocolListener(12412, _OnPlayerRecoveryMP);
+		ProtocolManager.instance.AddProtocolListener(12414, _OnGetAddBuff);
+		ProtocolManager.instance.AddProtocolListener(12406, _OnGetMoveStep);
+		ProtocolManager.instance.AddProtocolListener(12407, _OnGetMovePosition);
 		// 12414 is registered twice, so both _OnGetAddBuff and _OnPushBackPosition hang on the
 		// same id.
-		ProtocolManager.instance.AddProtocolListent(12414, _OnPushBackPosition);
+		ProtocolManager.instance.AddProtocolListener(12414, _OnPushBackPosition);
 
-		ProtocolManager.instance.AddProtocolListent(12005, _PlayerDieResp);	//玩家死亡推送,否则没在自动攻击状态，回到死亡点还是会自动攻击推怪
+		ProtocolManager.instance.AddProtocolListener(12005, _PlayerDieResp);	//玩家死亡推送,否则没在自动攻击状态，回到死亡点还是会自动攻击推怪
 		
 		EventManager.instance.AddEventListener(EventManager.instance, "EQUIP_SKILL_UPDATE", UpdateEquipSkill, false, false);	//装备技能变化
 		EventManager.instance.AddEventListener(ManagerTemplate<PathGuideManager>.instance, "MINI_MAP_PATH_GUIDE", UserInputCancelAutoSkill, false, false);
@@ -265,16 +265,16 @@ public class FightManager : ManagerTemplate<FightManager>
 	protected override void OnDispose()
 	{
 		ZALMERIOBaseEngine.RemoveTickObject(autoATKAction);
-		ProtocolManager.instance.RemoveProtocolListent(14001, _OnUseSkillComplete);
-		ProtocolManager.instance.RemoveProtocolListent(12402, _onPlayerUsedSkill);
-		ProtocolManager.instance.RemoveProtocolListent(12403, _OnPlayerHurt);
-		ProtocolManager.instance.RemoveProtocolListent(12411, _OnPlayerRecoveryHP);
-		ProtocolManager.instance.RemoveProtocolListent(12412, _OnPlayerRecoveryMP);
-		ProtocolManager.instance.RemoveProtocolListent(12414, _OnGetAddBuff);
-		ProtocolManager.instance.RemoveProtocolListent(12406, _OnGetMoveStep);
-		ProtocolManager.instance.RemoveProtocolListent(12407, _OnGetMovePosition);
-		ProtocolManager.instance.RemoveProtocolListent(12414, _OnPushBackPosition);
-		ProtocolManager.instance.RemoveProtocolListent(12005, _PlayerDieResp);
+		ProtocolManager.instance.RemoveProtocolListener(14001, _OnUseSkillComplete);
+		ProtocolManager.instance.RemoveProtocolListener(12402, _onPlayerUsedSkill);
+		ProtocolManager.instance.RemoveProtocolListener(12403, _OnPlayerHurt);
+		ProtocolManager.instance.RemoveProtocolListener(12411, _OnPlayerRecoveryHP);
+		ProtocolManager.instance.RemoveProtocolListener(12412, _OnPlayerRecoveryMP);
+		ProtocolManager.instance.RemoveProtocolListener(12414, _OnGetAddBuff);
+		ProtocolManager.instance.RemoveProtocolListener(12406, _OnGetMoveStep);
+		ProtocolManager.instance.RemoveProtocolListener(12407, _OnGetMovePosition);
+		ProtocolManager.instance.RemoveProtocolListener(12414, _OnPushBackPosition);
+		ProtocolManager.instance.RemoveProtocolListener(12005, _PlayerDieResp);
 		EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIP_SKILL_UPDATE", UpdateEquipSkill);
 		EventManager.instance.RemoveEventListener(ManagerTemplate<PathGuideManager>.instance, "MINI_MAP_PATH_GUIDE", UserInputCancelAutoSkill);
 		EventManager.instance.RemoveEventListener(EventManager.instance, "USER_INPUT", UserInputCancelAutoSkill);

@@ -133,14 +133,14 @@ public class FloorScenceView : DungeonSceneBase
         nFloorView = this;
         // Protocol 32067 is listened to only while the view is enabled; OnDisableView removes the
         // same handler.
-        ProtocolManager.instance.AddProtocolListent(32067, DungeonPicked);
+        ProtocolManager.instance.AddProtocolListener(32067, DungeonPicked);
         ShowGuWuPlane(false);
     }
 
     protected override void OnDisableView()
     {
         nIsShow = false;
-        ProtocolManager.instance.RemoveProtocolListent(32067, DungeonPicked);
+        ProtocolManager.instance.RemoveProtocolListener(32067, DungeonPicked);
     }
 
     protected override void ClickLab(string name)

@@ -146,7 +146,7 @@ public class GameState : State
 
                     // The listener is added after sending, which relies on the response arriving
                     // asynchronously.
-                    ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.AccountLoginResp, _OnAccountLogined);
+                    ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.AccountLoginResp, _OnAccountLogined);
                     return null;
                 }
             case LoginEnter:
@@ -160,7 +160,7 @@ public class GameState : State
 					#endregion
                     // Registered before sending so the enter response cannot be missed;
                     // _OnEnterComp removes it again.
-                    ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
+                    ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
                     // eventParams[0] must be an AccountEnterReq; its device ID is overwritten
                     // here.
                     AccountEnterReq req = eventParams[0] as AccountEnterReq;
@@ -212,7 +212,7 @@ public class GameState : State
 					AccountCreateRoleReq req = eventParams[0] as AccountCreateRoleReq;
 					req.device = ManagerTemplate<SDKManager>.instance.GetDeviceID();
 					ProtocolManager.instance.SendMessage((int)ProtocolHead.AccountCreateRoleReq, req);
-					ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
+					ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
 					return null;
                 }
             case ReConnect:
@@ -235,7 +235,7 @@ public class GameState : State
                     req.agent_id = ManagerTemplate<ConfigManager>.instance.GetValue("Agent", "AgentID");
                     req.quick_login_key = SettingManager.instance.accountData.QuickLoginKey;
                     SocketManager.instance.SendMessage((int)ProtocolHead.AccountQuickEnterReq, req);
-                    ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
+                    ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
 
                     return null;
                 }
@@ -383,7 +383,7 @@ public class GameState : State
 
     private void _OnAccountLogined(params object[] args)
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolHead.AccountLoginResp, _OnAccountLogined);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolHead.AccountLoginResp, _OnAccountLogined);
         AccountLoginResp resp = args[1] as AccountLoginResp;
         // Any non-zero result is shown as the full-server panel.
         if (resp.result != 0)
@@ -423,7 +423,7 @@ public class GameState : State
     private void _OnEnterComp(params object[] args)
     {
         //初始化继续
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolHead.AccountEnterResp, _OnEnterComp);
         AccountEnterResp resp = args[1] as AccountEnterResp;
 
         Facade.Instance.SendNotification("ACCOUNT_ENTER_COMP", resp.code);

@@ -87,7 +87,7 @@ public class GuildActComView : UIViewBase
 
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(20041, OnTeamworkActInfoResp);
+        ProtocolManager.instance.AddProtocolListener(20041, OnTeamworkActInfoResp);
         // Start already refreshes on the first enable, so the refresh here runs only on later
         // enables.
         if(isFirst)
@@ -102,7 +102,7 @@ public class GuildActComView : UIViewBase
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20041, OnTeamworkActInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(20041, OnTeamworkActInfoResp);
     }
 
     /// <summary>

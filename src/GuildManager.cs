@@ -332,39 +332,39 @@ public class GuildManager : ManagerTemplate<GuildManager>
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", EnterGameGetGuildInfo);
         EventManager.instance.AddEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40047,OnGetManorWarRank);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40048,OnGetManorWarHpUpdate);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40049,OnGetManorWarInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40056,OnGetManorWarReady);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40045, OnGetManorStage);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40015, OnGetAppliedPlayerComp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40001, OnGetMemberPlayerComp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40012, OnGetGuildInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40013, OnGetMyMemberInfo);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40030, OnGetGuildRankInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40047,OnGetManorWarRank);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40048,OnGetManorWarHpUpdate);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40049,OnGetManorWarInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40056,OnGetManorWarReady);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40045, OnGetManorStage);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40015, OnGetAppliedPlayerComp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40001, OnGetMemberPlayerComp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40012, OnGetGuildInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40013, OnGetMyMemberInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40030, OnGetGuildRankInfo);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(32022,OnGuildSingleState);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(32023,OnGuildSingleUnreward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(32022,OnGuildSingleState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(32023,OnGuildSingleUnreward);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40054, OnGuildGuildState);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40054, OnGuildGuildState);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40055, GuildRewardResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40055, GuildRewardResp);
 
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40053, DungeonReward);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40053, DungeonReward);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40052,DungeonRankResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40052,DungeonRankResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40004,OnQuitResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40004,OnQuitResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(12606,DungeonStateResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40058,BossDungeonResp);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40060,DungeonFinishTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(12606,DungeonStateResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40058,BossDungeonResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40060,DungeonFinishTimeResp);
 
         
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(18013,ShineManager);
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(40045,ShineManager);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(18013,ShineManager);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(40045,ShineManager);
 
     }
 
@@ -641,29 +641,29 @@ public class GuildManager : ManagerTemplate<GuildManager>
         LastGuildID = -1;
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "GET_HERO_INFO", EnterGameGetGuildInfo);
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40047, OnGetManorWarRank);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40048, OnGetManorWarHpUpdate);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40049, OnGetManorWarInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40056, OnGetManorWarReady);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40045, OnGetManorStage);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40015, OnGetAppliedPlayerComp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40047, OnGetManorWarRank);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40048, OnGetManorWarHpUpdate);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40049, OnGetManorWarInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40056, OnGetManorWarReady);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40045, OnGetManorStage);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40015, OnGetAppliedPlayerComp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40001, OnGetMemberPlayerComp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40012, OnGetGuildInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40013, OnGetMyMemberInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40030, OnGetGuildRankInfo);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(32022, OnGuildSingleState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(32023, OnGuildSingleUnreward);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40054, OnGuildGuildState);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40055, GuildRewardResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40053, DungeonReward);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40052, DungeonRankResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40004, OnQuitResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(12606, DungeonStateResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40058, BossDungeonResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40060, DungeonFinishTimeResp);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(18013, ShineManager);
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(40045, ShineManager);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40001, OnGetMemberPlayerComp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40012, OnGetGuildInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40013, OnGetMyMemberInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40030, OnGetGuildRankInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(32022, OnGuildSingleState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(32023, OnGuildSingleUnreward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40054, OnGuildGuildState);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40055, GuildRewardResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40053, DungeonReward);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40052, DungeonRankResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40004, OnQuitResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(12606, DungeonStateResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40058, BossDungeonResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40060, DungeonFinishTimeResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(18013, ShineManager);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(40045, ShineManager);
     }
     private void OnGetManorWarInfo(params object[] args)
     {

@@ -27,7 +27,7 @@ public class GuildMediator : Mediator
         EventManager.instance.AddEventListener(EventManager.instance, "GUILD_MEMBER_SHINE", _MemberShine, false, false);
         // Requests applicants at once so the red dot can be set before any panel opens.
         ManagerTemplate<GuildManager>.instance.GetAppliedPlayerList();
-        ProtocolManager.instance.AddProtocolListent((int)NetProtocol.SceneProtocolNumber.get_guild_reward_notice, _HallShine);
+        ProtocolManager.instance.AddProtocolListener((int)NetProtocol.SceneProtocolNumber.get_guild_reward_notice, _HallShine);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", OnEnter, false, false);
     }
     private void OnEnter(params object[] args)
@@ -273,7 +273,7 @@ public class GuildMediator : Mediator
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_INFO_COMP", OnGetGuildInfoComp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MEMBER_INFO", OnGuildMemberInfoChanged);
         EventManager.instance.RemoveEventListener(EventManager.instance, "GUILD_MEMBER_SHINE", _MemberShine);
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProtocol.SceneProtocolNumber.get_guild_reward_notice, _HallShine);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProtocol.SceneProtocolNumber.get_guild_reward_notice, _HallShine);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnEnter);
     }
 }

@@ -48,13 +48,13 @@ public class GuildPowerActView : UIViewBase
 
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(20045, RespComing);
+        ProtocolManager.instance.AddProtocolListener(20045, RespComing);
         // The listener is added before the request so the reply cannot arrive unhandled.
         ManagerTemplate<NewActivityManager>.instance.GetGuildPowerinfoReQ();
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20045, RespComing);
+        ProtocolManager.instance.RemoveProtocolListener(20045, RespComing);
     }
 
     /// <summary>

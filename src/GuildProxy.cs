@@ -33,36 +33,36 @@ public class GuildProxy : Proxy
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent(40006, this.OnManagerGuildComp);
-        ProtocolManager.instance.AddProtocolListent(40043, this.OnCallAreaBossComp);
-        ProtocolManager.instance.AddProtocolListent(40042, this.OnCallAreaGiftComp);
-        ProtocolManager.instance.AddProtocolListent(40041, this.OnApplyAreaComp);
-        ProtocolManager.instance.AddProtocolListent(40040, this.OnGetManorInfoListComp);
+        ProtocolManager.instance.AddProtocolListener(40006, this.OnManagerGuildComp);
+        ProtocolManager.instance.AddProtocolListener(40043, this.OnCallAreaBossComp);
+        ProtocolManager.instance.AddProtocolListener(40042, this.OnCallAreaGiftComp);
+        ProtocolManager.instance.AddProtocolListener(40041, this.OnApplyAreaComp);
+        ProtocolManager.instance.AddProtocolListener(40040, this.OnGetManorInfoListComp);
 
         // 40005 is also added again on each Contribute call and never removed by its handler, so
         // after a Contribute the donate reply can run OnDonateComp more than once.
-        ProtocolManager.instance.AddProtocolListent(40005, this.OnDonateComp);
-        ProtocolManager.instance.AddProtocolListent(40000, this.OnGetGuildListComp);
-        ProtocolManager.instance.AddProtocolListent(40016, this.OnGetAppliedGuildListComp);
-        ProtocolManager.instance.AddProtocolListent(40009, this.OnInviteResp);
-        ProtocolManager.instance.AddProtocolListent(40011, this.OnGetGuildEventLogList);
-        ProtocolManager.instance.AddProtocolListent(40021, this.OnUpdateDonateList);
+        ProtocolManager.instance.AddProtocolListener(40005, this.OnDonateComp);
+        ProtocolManager.instance.AddProtocolListener(40000, this.OnGetGuildListComp);
+        ProtocolManager.instance.AddProtocolListener(40016, this.OnGetAppliedGuildListComp);
+        ProtocolManager.instance.AddProtocolListener(40009, this.OnInviteResp);
+        ProtocolManager.instance.AddProtocolListener(40011, this.OnGetGuildEventLogList);
+        ProtocolManager.instance.AddProtocolListener(40021, this.OnUpdateDonateList);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(40006, this.OnManagerGuildComp);
-        ProtocolManager.instance.RemoveProtocolListent(40043, this.OnCallAreaBossComp);
-        ProtocolManager.instance.RemoveProtocolListent(40042, this.OnCallAreaGiftComp);
-        ProtocolManager.instance.RemoveProtocolListent(40041, this.OnApplyAreaComp);
-        ProtocolManager.instance.RemoveProtocolListent(40040, this.OnGetManorInfoListComp);
+        ProtocolManager.instance.RemoveProtocolListener(40006, this.OnManagerGuildComp);
+        ProtocolManager.instance.RemoveProtocolListener(40043, this.OnCallAreaBossComp);
+        ProtocolManager.instance.RemoveProtocolListener(40042, this.OnCallAreaGiftComp);
+        ProtocolManager.instance.RemoveProtocolListener(40041, this.OnApplyAreaComp);
+        ProtocolManager.instance.RemoveProtocolListener(40040, this.OnGetManorInfoListComp);
 
-        ProtocolManager.instance.RemoveProtocolListent(40005, this.OnDonateComp);
-        ProtocolManager.instance.RemoveProtocolListent(40000, this.OnGetGuildListComp);
-        ProtocolManager.instance.RemoveProtocolListent(40016, this.OnGetAppliedGuildListComp);
-        ProtocolManager.instance.RemoveProtocolListent(40009, this.OnInviteResp);
-        ProtocolManager.instance.RemoveProtocolListent(40011, this.OnGetGuildEventLogList);
-        ProtocolManager.instance.RemoveProtocolListent(40021, this.OnUpdateDonateList);
+        ProtocolManager.instance.RemoveProtocolListener(40005, this.OnDonateComp);
+        ProtocolManager.instance.RemoveProtocolListener(40000, this.OnGetGuildListComp);
+        ProtocolManager.instance.RemoveProtocolListener(40016, this.OnGetAppliedGuildListComp);
+        ProtocolManager.instance.RemoveProtocolListener(40009, this.OnInviteResp);
+        ProtocolManager.instance.RemoveProtocolListener(40011, this.OnGetGuildEventLogList);
+        ProtocolManager.instance.RemoveProtocolListener(40021, this.OnUpdateDonateList);
     }
 
     //请求公会捐献列表
@@ -134,13 +134,13 @@ public class GuildProxy : Proxy
         req.name = name;
         // Listens only for the length of one request. The handler removes itself, so each
         // CreateGuild call adds exactly one listener for one reply.
-        ProtocolManager.instance.AddProtocolListent(40003, this.OnCreateGuildComp);
+        ProtocolManager.instance.AddProtocolListener(40003, this.OnCreateGuildComp);
         ProtocolManager.instance.SendMessage(40003, req);
     }
 
     private void OnCreateGuildComp(params System.Object[] args)
     {
-        ProtocolManager.instance.RemoveProtocolListent(40003, this.OnCreateGuildComp);
+        ProtocolManager.instance.RemoveProtocolListener(40003, this.OnCreateGuildComp);
         GuildCreateResp createResp = args[1] as GuildCreateResp;
         if (createResp.result == 0)
         {
@@ -297,7 +297,7 @@ public class GuildProxy : Proxy
     /// </summary>
     private void OnGetMemberPlayerComp(params System.Object[] args)
     {
-        ProtocolManager.instance.RemoveProtocolListent(40001, this.OnGetMemberPlayerComp);
+        ProtocolManager.instance.RemoveProtocolListener(40001, this.OnGetMemberPlayerComp);
         EventManager.instance.DispatchEvent(EventManager.instance, GuildNotes.GET_MEMBER_LIST_COMP, args[1]);
     }
 
@@ -312,7 +312,7 @@ public class GuildProxy : Proxy
         // Always donates a fixed 1000 of the given currency type, unlike Donate, which uses the
         // amount the caller supplies.
         reg.amount = 1000;
-        ProtocolManager.instance.AddProtocolListent(40005, this.OnDonateComp);
+        ProtocolManager.instance.AddProtocolListener(40005, this.OnDonateComp);
         ProtocolManager.instance.SendMessage(40005, reg);
     }
 

@@ -49,12 +49,12 @@ public class GuildRankActView : UIViewBase
 
     void OnEnable()
     {
-		ProtocolManager.instance.AddProtocolListent(20043,RespComing);
+		ProtocolManager.instance.AddProtocolListener(20043,RespComing);
 		ManagerTemplate<NewActivityManager>.instance.GetGuildRankinfoReQ();
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20043, RespComing);
+        ProtocolManager.instance.RemoveProtocolListener(20043, RespComing);
     }
 
 	private void RespComing(params object[] args)

@@ -42,15 +42,15 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
     /// </summary>
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(13032, _OnGetInviteRequest);//邀请加入队伍
-        ProtocolManager.instance.AddProtocolListent(13033, _OnGetApplyRequest);//申请加入队伍
-        ProtocolManager.instance.AddProtocolListent(41006, _OnGetTransactionRequest);//交易
-        ProtocolManager.instance.AddProtocolListent(16005, _OnGetAddFriendRequest);//添加好友通知
-		ProtocolManager.instance.AddProtocolListent(40019, _OnBeinviteRequest);//邀请提示
-        ProtocolManager.instance.AddProtocolListent(40014, _OnGuildRequest);//邀请加入帮派
-        ProtocolManager.instance.AddProtocolListent(32058, _OnQiyuHelpRequest);//奇遇邀请
-        ProtocolManager.instance.AddProtocolListent(16013, _OnFriendRecommendReq);//好友推荐
-        ProtocolManager.instance.AddProtocolListent(13305, _OnPlayerMaxPowerResp);
+        ProtocolManager.instance.AddProtocolListener(13032, _OnGetInviteRequest);//邀请加入队伍
+        ProtocolManager.instance.AddProtocolListener(13033, _OnGetApplyRequest);//申请加入队伍
+        ProtocolManager.instance.AddProtocolListener(41006, _OnGetTransactionRequest);//交易
+        ProtocolManager.instance.AddProtocolListener(16005, _OnGetAddFriendRequest);//添加好友通知
+		ProtocolManager.instance.AddProtocolListener(40019, _OnBeinviteRequest);//邀请提示
+        ProtocolManager.instance.AddProtocolListener(40014, _OnGuildRequest);//邀请加入帮派
+        ProtocolManager.instance.AddProtocolListener(32058, _OnQiyuHelpRequest);//奇遇邀请
+        ProtocolManager.instance.AddProtocolListener(16013, _OnFriendRecommendReq);//好友推荐
+        ProtocolManager.instance.AddProtocolListener(13305, _OnPlayerMaxPowerResp);
         
         EventManager.instance.AddEventListener(EventManager.instance, "INSTNATMESSAGE_REPLY_MSG", new EventListener(_OnReplyMsg));
     }
@@ -60,15 +60,15 @@ public class InstantMessageManager : ManagerTemplate<InstantMessageManager>
     /// </summary>
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13032, _OnGetInviteRequest);
-        ProtocolManager.instance.RemoveProtocolListent(13033, _OnGetApplyRequest);
-        ProtocolManager.instance.RemoveProtocolListent(41006, _OnGetTransactionRequest);
-        ProtocolManager.instance.RemoveProtocolListent(16005, _OnGetAddFriendRequest);
-        ProtocolManager.instance.RemoveProtocolListent(16013, _OnFriendRecommendReq);
-		ProtocolManager.instance.RemoveProtocolListent(40019, _OnBeinviteRequest);
-        ProtocolManager.instance.RemoveProtocolListent(40014, _OnGuildRequest);
-        ProtocolManager.instance.RemoveProtocolListent(32058, _OnQiyuHelpRequest);
-        ProtocolManager.instance.RemoveProtocolListent(13305, _OnPlayerMaxPowerResp);
+        ProtocolManager.instance.RemoveProtocolListener(13032, _OnGetInviteRequest);
+        ProtocolManager.instance.RemoveProtocolListener(13033, _OnGetApplyRequest);
+        ProtocolManager.instance.RemoveProtocolListener(41006, _OnGetTransactionRequest);
+        ProtocolManager.instance.RemoveProtocolListener(16005, _OnGetAddFriendRequest);
+        ProtocolManager.instance.RemoveProtocolListener(16013, _OnFriendRecommendReq);
+		ProtocolManager.instance.RemoveProtocolListener(40019, _OnBeinviteRequest);
+        ProtocolManager.instance.RemoveProtocolListener(40014, _OnGuildRequest);
+        ProtocolManager.instance.RemoveProtocolListener(32058, _OnQiyuHelpRequest);
+        ProtocolManager.instance.RemoveProtocolListener(13305, _OnPlayerMaxPowerResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "INSTNATMESSAGE_REPLY_MSG", new EventListener(_OnReplyMsg));
     }
 

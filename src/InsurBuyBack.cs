@@ -25,13 +25,13 @@ public class InsurBuyBack : UIViewBase
     void OnEnable()
     {
         //注册回调
-        ProtocolManager.instance.AddProtocolListent(13303, BuyBackInfo);
+        ProtocolManager.instance.AddProtocolListener(13303, BuyBackInfo);
         ManagerTemplate<ItemManager>.instance.BuyBackInfo();
     }
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13303, BuyBackInfo);
+        ProtocolManager.instance.RemoveProtocolListener(13303, BuyBackInfo);
 
     }
 

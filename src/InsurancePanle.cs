@@ -38,7 +38,7 @@ public class InsurancePanle : UIViewBase
     /// </summary>
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(13302, InsureInfo);
+        ProtocolManager.instance.AddProtocolListener(13302, InsureInfo);
         // Takes the ItemManager list itself, so slot lookups see the equipment as it is when
         // ShowPanel runs.
         EquipList = ManagerTemplate<ItemManager>.instance.EquipList;
@@ -46,7 +46,7 @@ public class InsurancePanle : UIViewBase
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13302,InsureInfo);
+        ProtocolManager.instance.RemoveProtocolListener(13302,InsureInfo);
     }
     /// <summary>
     /// 获取投保信息

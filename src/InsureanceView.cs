@@ -28,12 +28,12 @@ public class InsureanceView : UIViewBase
     {
         // Money is refreshed immediately on enable as well as on every 13018 message, so the label
         // is current even if no message arrives.
-        ProtocolManager.instance.AddProtocolListent(13018, UpdateMoney);
+        ProtocolManager.instance.AddProtocolListener(13018, UpdateMoney);
         UpdateMoney();
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13018, UpdateMoney);
+        ProtocolManager.instance.RemoveProtocolListener(13018, UpdateMoney);
     }
     /// <summary>
     /// 更新钻石

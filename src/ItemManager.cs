@@ -240,51 +240,51 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
         EventManager.instance.AddEventListener(PlayerManager.instance , "PLAYER_GET_OWN_FUNC_LIST" , _OnGetOwnFunList);
 
-        ProtocolManager.instance.AddProtocolListent(15510, _OnGetStorageInfo);
-        ProtocolManager.instance.AddProtocolListent(15140, _OnBackPackChange);
-        ProtocolManager.instance.AddProtocolListent(15141, _OnEquipmentChange);
-        ProtocolManager.instance.AddProtocolListent(15144, _OnWarehouseChange);
-        ProtocolManager.instance.AddProtocolListent(15803, _OnGemStorageChange);
+        ProtocolManager.instance.AddProtocolListener(15510, _OnGetStorageInfo);
+        ProtocolManager.instance.AddProtocolListener(15140, _OnBackPackChange);
+        ProtocolManager.instance.AddProtocolListener(15141, _OnEquipmentChange);
+        ProtocolManager.instance.AddProtocolListener(15144, _OnWarehouseChange);
+        ProtocolManager.instance.AddProtocolListener(15803, _OnGemStorageChange);
 
         //兽魂装备更新
-        ProtocolManager.instance.AddProtocolListent(15145, _OnMountEquipChange);
+        ProtocolManager.instance.AddProtocolListener(15145, _OnMountEquipChange);
 
-        ProtocolManager.instance.AddProtocolListent(15142, _OnGemEquipNumInfo);
+        ProtocolManager.instance.AddProtocolListener(15142, _OnGemEquipNumInfo);
 
-        ProtocolManager.instance.AddProtocolListent(15200, _OnBuyCellResp);
+        ProtocolManager.instance.AddProtocolListener(15200, _OnBuyCellResp);
 
-        ProtocolManager.instance.AddProtocolListent(15550, _OnUseGoodsResp);
+        ProtocolManager.instance.AddProtocolListener(15550, _OnUseGoodsResp);
 
-        ProtocolManager.instance.AddProtocolListent(61004, _OnChatItemResp);
+        ProtocolManager.instance.AddProtocolListener(61004, _OnChatItemResp);
 
         //是否开启礼品类型的礼包
-        ProtocolManager.instance.AddProtocolListent(15571, _GiftPackageOpen);
+        ProtocolManager.instance.AddProtocolListener(15571, _GiftPackageOpen);
 
-        ProtocolManager.instance.AddProtocolListent(13302, _InsureInfo);
+        ProtocolManager.instance.AddProtocolListener(13302, _InsureInfo);
         //物品Cd更新
-        ProtocolManager.instance.AddProtocolListent(15806, _GoodsUseCd);
-        ProtocolManager.instance.AddProtocolListent(15807, _GoodsCdUpdate);
+        ProtocolManager.instance.AddProtocolListener(15806, _GoodsUseCd);
+        ProtocolManager.instance.AddProtocolListener(15807, _GoodsCdUpdate);
     }
 
     protected override void OnDispose()
     {
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", GetStorageInfo);
         EventManager.instance.RemoveEventListener(PlayerManager.instance, "UPDATE_PLAYER_INFO", _OnPlayerInfoUpdate);
-        ProtocolManager.instance.RemoveProtocolListent(15510, _OnGetStorageInfo);
-        ProtocolManager.instance.RemoveProtocolListent(15140, _OnBackPackChange);
-        ProtocolManager.instance.RemoveProtocolListent(15141, _OnEquipmentChange);
-        ProtocolManager.instance.RemoveProtocolListent(15144, _OnWarehouseChange);
-        ProtocolManager.instance.RemoveProtocolListent(15803, _OnGemStorageChange);
-        ProtocolManager.instance.RemoveProtocolListent(15145, _OnMountEquipChange);
-        ProtocolManager.instance.RemoveProtocolListent(15142, _OnGemEquipNumInfo);
-        ProtocolManager.instance.RemoveProtocolListent(15200, _OnBuyCellResp);
-        ProtocolManager.instance.RemoveProtocolListent(15550, _OnUseGoodsResp);
-        ProtocolManager.instance.RemoveProtocolListent(61004, _OnChatItemResp);
-        ProtocolManager.instance.RemoveProtocolListent(15806, _GoodsUseCd);
-        ProtocolManager.instance.RemoveProtocolListent(15807, _GoodsCdUpdate);
+        ProtocolManager.instance.RemoveProtocolListener(15510, _OnGetStorageInfo);
+        ProtocolManager.instance.RemoveProtocolListener(15140, _OnBackPackChange);
+        ProtocolManager.instance.RemoveProtocolListener(15141, _OnEquipmentChange);
+        ProtocolManager.instance.RemoveProtocolListener(15144, _OnWarehouseChange);
+        ProtocolManager.instance.RemoveProtocolListener(15803, _OnGemStorageChange);
+        ProtocolManager.instance.RemoveProtocolListener(15145, _OnMountEquipChange);
+        ProtocolManager.instance.RemoveProtocolListener(15142, _OnGemEquipNumInfo);
+        ProtocolManager.instance.RemoveProtocolListener(15200, _OnBuyCellResp);
+        ProtocolManager.instance.RemoveProtocolListener(15550, _OnUseGoodsResp);
+        ProtocolManager.instance.RemoveProtocolListener(61004, _OnChatItemResp);
+        ProtocolManager.instance.RemoveProtocolListener(15806, _GoodsUseCd);
+        ProtocolManager.instance.RemoveProtocolListener(15807, _GoodsCdUpdate);
 
-        ProtocolManager.instance.RemoveProtocolListent(15571, _GiftPackageOpen);
-        ProtocolManager.instance.RemoveProtocolListent(13302, _InsureInfo);
+        ProtocolManager.instance.RemoveProtocolListener(15571, _GiftPackageOpen);
+        ProtocolManager.instance.RemoveProtocolListener(13302, _InsureInfo);
         EventManager.instance.RemoveEventListener(PlayerManager.instance, "PLAYER_GET_OWN_FUNC_LIST", _OnGetOwnFunList);
     }
 

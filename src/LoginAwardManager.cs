@@ -28,11 +28,11 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
         // until OnInit has run.
         loginRewardTbl = DataManager.instance.GetData<LoginRewardConfigTbl>(ResConfig.TPL_DAILY_LOGIN_GIFT_UP);
         //协议
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_RoleGetLoginRewardReq, OnGetServerGiftDataDone);//获取数据
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_RoleGetLoginRewardReq, OnGetServerGiftDataDone);//获取数据
     }
     protected override void OnDispose() //释放监听
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_RoleGetLoginRewardReq, OnGetServerGiftDataDone);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_RoleGetLoginRewardReq, OnGetServerGiftDataDone);
 
     }
     /// <summary>

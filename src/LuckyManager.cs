@@ -25,12 +25,12 @@ public class LuckyManager : ManagerTemplate<LuckyManager>
     {
         luckConfigTbl = DataManager.instance.GetData<LuckyConfigTbl>(ResConfig.TPL_LUCKYCONFIG);
         luckbaseTbl = DataManager.instance.GetData<LuckyBaseConfigTplTbl>(ResConfig.TPL_LUCKYBASECONFIG);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_RoleLuckyReq, LuckyResp);//协议返回
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_RoleLuckyReq, LuckyResp);//协议返回
     }
     //释放
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_RoleLuckyReq, LuckyResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_RoleLuckyReq, LuckyResp);
     }
 
     //返回协议

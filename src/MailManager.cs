@@ -36,21 +36,21 @@ public class MailManager : ManagerTemplate<MailManager> {
 
     protected override void OnInit ()
     {
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", SentMailInfo);
 	}
 	
 	protected override void OnDispose ()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MailNotifyInf, ReceivedNewMail);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MailListresp, ReceivedMailInfos);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MailDeleteResp, DeleteMailInfos);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MailgetAttachmentResp, GetMailAttachment);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MailMakeReadedResp, ReceivedReadMail);
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", SentMailInfo);
 	}
     /// <summary>

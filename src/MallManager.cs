@@ -57,34 +57,34 @@ public class MallManager : ManagerTemplate<MallManager>
         mallDataDirty.Add(6, true);
         mallData = new Dictionary<int, MallShoplistResp>();
         allShopData = new Dictionary<int, NewShopInfo>();
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MallList, OnMallShopListResp);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MallChange, OnMallChangeResp);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_MallBuy, OnBuyResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MallList, OnMallShopListResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MallChange, OnMallChangeResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_MallBuy, OnBuyResp);
 
         // Each scene entry requests the level sale list again.
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneLoaded);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_LevelSaleList, OnLevelSaleListResp);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_LevelSaleBuy, OnLevelSaleBuyResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_LevelSaleList, OnLevelSaleListResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_LevelSaleBuy, OnLevelSaleBuyResp);
 
         //for dungeon point shop message
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_NEW_SHOP_MALL_LIST, _OnGetDungeonShopMallListSucResp);
-        ProtocolManager.instance.AddProtocolListent((int)PROTOCOL_MSG.ID_ALL_SHOP_COM_LIST, _OnGetAllShopComInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_NEW_SHOP_MALL_LIST, _OnGetDungeonShopMallListSucResp);
+        ProtocolManager.instance.AddProtocolListener((int)PROTOCOL_MSG.ID_ALL_SHOP_COM_LIST, _OnGetAllShopComInfoResp);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MallList, OnMallShopListResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MallChange, OnMallChangeResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_MallBuy, OnBuyResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MallList, OnMallShopListResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MallChange, OnMallChangeResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_MallBuy, OnBuyResp);
 
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneLoaded);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_LevelSaleList, OnLevelSaleListResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_LevelSaleBuy, OnLevelSaleBuyResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_LevelSaleList, OnLevelSaleListResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_LevelSaleBuy, OnLevelSaleBuyResp);
 
 
         //for dungeon point shop message
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_NEW_SHOP_MALL_LIST, _OnGetDungeonShopMallListSucResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)PROTOCOL_MSG.ID_ALL_SHOP_COM_LIST, _OnGetAllShopComInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_NEW_SHOP_MALL_LIST, _OnGetDungeonShopMallListSucResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)PROTOCOL_MSG.ID_ALL_SHOP_COM_LIST, _OnGetAllShopComInfoResp);
     }
 
     private void _OnGetDungeonShopMallListSucResp(params System.Object[] args)

@@ -37,8 +37,8 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
 
     protected override void OnInit()
     {   
-        ProtocolManager.instance.AddProtocolListent(12103, _OnMapBuffEnter);
-        ProtocolManager.instance.AddProtocolListent(12203, _OnMapBuffMiss);
+        ProtocolManager.instance.AddProtocolListener(12103, _OnMapBuffEnter);
+        ProtocolManager.instance.AddProtocolListener(12203, _OnMapBuffMiss);
         EventManager.instance.AddEventListener(PlayerManager.instance, "TOWN_BUFF_UPDATE", OnPlayerBuffChange);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneLoaded);
     }
@@ -46,8 +46,8 @@ public class MapBuffItemManager : ManagerTemplate<MapBuffItemManager>
     protected override void OnDispose()
     {
         reset();
-        ProtocolManager.instance.RemoveProtocolListent(12103, _OnMapBuffEnter);
-        ProtocolManager.instance.RemoveProtocolListent(12203, _OnMapBuffMiss);
+        ProtocolManager.instance.RemoveProtocolListener(12103, _OnMapBuffEnter);
+        ProtocolManager.instance.RemoveProtocolListener(12203, _OnMapBuffMiss);
         EventManager.instance.RemoveEventListener(PlayerManager.instance, "TOWN_BUFF_UPDATE", OnPlayerBuffChange);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneLoaded);
     }

@@ -54,22 +54,22 @@ public class MapChestManager : ManagerTemplate<MapChestManager>
             DaltaVo.LogError("Error: Lost SceneChestInfoTbl Config File.", string.Empty);
         }
 
-        ProtocolManager.instance.AddProtocolListent(12700, _OnUpdateMapChest);
-        ProtocolManager.instance.AddProtocolListent(12704, _OnUpdateChestGoods);
-        ProtocolManager.instance.AddProtocolListent(12703, OnChestStateChangeResp);
-        ProtocolManager.instance.AddProtocolListent(12701, OnOpenChestResp);
-        ProtocolManager.instance.AddProtocolListent(12505, _OnMapResSyn);
+        ProtocolManager.instance.AddProtocolListener(12700, _OnUpdateMapChest);
+        ProtocolManager.instance.AddProtocolListener(12704, _OnUpdateChestGoods);
+        ProtocolManager.instance.AddProtocolListener(12703, OnChestStateChangeResp);
+        ProtocolManager.instance.AddProtocolListener(12701, OnOpenChestResp);
+        ProtocolManager.instance.AddProtocolListener(12505, _OnMapResSyn);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
     protected override void OnDispose()
     {
         reset();
-        ProtocolManager.instance.RemoveProtocolListent(12700, _OnUpdateMapChest);
-        ProtocolManager.instance.RemoveProtocolListent(12704, _OnUpdateChestGoods);
-        ProtocolManager.instance.RemoveProtocolListent(12703, OnChestStateChangeResp);
-        ProtocolManager.instance.RemoveProtocolListent(12701, OnOpenChestResp);
-        ProtocolManager.instance.RemoveProtocolListent(12505, _OnMapResSyn);
+        ProtocolManager.instance.RemoveProtocolListener(12700, _OnUpdateMapChest);
+        ProtocolManager.instance.RemoveProtocolListener(12704, _OnUpdateChestGoods);
+        ProtocolManager.instance.RemoveProtocolListener(12703, OnChestStateChangeResp);
+        ProtocolManager.instance.RemoveProtocolListener(12701, OnOpenChestResp);
+        ProtocolManager.instance.RemoveProtocolListener(12505, _OnMapResSyn);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 

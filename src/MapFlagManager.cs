@@ -33,16 +33,16 @@ public class MapFlagManager : ManagerTemplate<MapFlagManager>
 
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(12503, _OnFlagSyn);
-        ProtocolManager.instance.AddProtocolListent(12504, _OnFlagUpdate);
+        ProtocolManager.instance.AddProtocolListener(12503, _OnFlagSyn);
+        ProtocolManager.instance.AddProtocolListener(12504, _OnFlagUpdate);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 
     protected override void OnDispose()
     {
         reset();
-        ProtocolManager.instance.RemoveProtocolListent(12503, _OnFlagSyn);
-        ProtocolManager.instance.RemoveProtocolListent(12504, _OnFlagUpdate);
+        ProtocolManager.instance.RemoveProtocolListener(12503, _OnFlagSyn);
+        ProtocolManager.instance.RemoveProtocolListener(12504, _OnFlagUpdate);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
 

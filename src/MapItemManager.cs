@@ -21,10 +21,10 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
 
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(12104, _OnMapResSyn);
-        ProtocolManager.instance.AddProtocolListent(12105, _OnPickup);
-        ProtocolManager.instance.AddProtocolListent(12603, _OnGetMapHonor);
-        ProtocolManager.instance.AddProtocolListent(12505, _OnGetMapChest);
+        ProtocolManager.instance.AddProtocolListener(12104, _OnMapResSyn);
+        ProtocolManager.instance.AddProtocolListener(12105, _OnPickup);
+        ProtocolManager.instance.AddProtocolListener(12603, _OnGetMapHonor);
+        ProtocolManager.instance.AddProtocolListener(12505, _OnGetMapChest);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered, false, false);
         EventManager.instance.AddEventListener(EventManager.instance, "HERO_ACTION_CHANGE", OnHeroActionChange, false, false);
 
@@ -85,10 +85,10 @@ public class MapItemManager : ManagerTemplate<MapItemManager>
     protected override void OnDispose()
     {
         reset();
-        ProtocolManager.instance.RemoveProtocolListent(12104, _OnMapResSyn);
-        ProtocolManager.instance.RemoveProtocolListent(12105, _OnPickup);
-        ProtocolManager.instance.RemoveProtocolListent(12603, _OnGetMapHonor);
-        ProtocolManager.instance.RemoveProtocolListent(12505, _OnGetMapChest);
+        ProtocolManager.instance.RemoveProtocolListener(12104, _OnMapResSyn);
+        ProtocolManager.instance.RemoveProtocolListener(12105, _OnPickup);
+        ProtocolManager.instance.RemoveProtocolListener(12603, _OnGetMapHonor);
+        ProtocolManager.instance.RemoveProtocolListener(12505, _OnGetMapChest);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
         EventManager.instance.RemoveEventListener(EventManager.instance, "HERO_ACTION_CHANGE", OnHeroActionChange);
 

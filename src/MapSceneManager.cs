@@ -624,15 +624,15 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
 
     void InitProtoListen()
     {
-        ProtocolManager.instance.AddProtocolListent(12404, _OnUpdatePlayerState);
-        ProtocolManager.instance.AddProtocolListent(12101, _OnPlayerSyn);
-        ProtocolManager.instance.AddProtocolListent(12301, _OnPlayerMove);
-        ProtocolManager.instance.AddProtocolListent(12506, _OnPlayerStoneChangeResp);
-        ProtocolManager.instance.AddProtocolListent(12106, _OnPlayerOutlookChange);
-        ProtocolManager.instance.AddProtocolListent(12004, _OnUpdatePlayerHP);
-        ProtocolManager.instance.AddProtocolListent(12420, _OnAddPlayerBuff);
-        ProtocolManager.instance.AddProtocolListent(12421, _OnRemovePlayerBuff);
-        ProtocolManager.instance.AddProtocolListent(12507, MapPlayerPkHonorChange);
+        ProtocolManager.instance.AddProtocolListener(12404, _OnUpdatePlayerState);
+        ProtocolManager.instance.AddProtocolListener(12101, _OnPlayerSyn);
+        ProtocolManager.instance.AddProtocolListener(12301, _OnPlayerMove);
+        ProtocolManager.instance.AddProtocolListener(12506, _OnPlayerStoneChangeResp);
+        ProtocolManager.instance.AddProtocolListener(12106, _OnPlayerOutlookChange);
+        ProtocolManager.instance.AddProtocolListener(12004, _OnUpdatePlayerHP);
+        ProtocolManager.instance.AddProtocolListener(12420, _OnAddPlayerBuff);
+        ProtocolManager.instance.AddProtocolListener(12421, _OnRemovePlayerBuff);
+        ProtocolManager.instance.AddProtocolListener(12507, MapPlayerPkHonorChange);
     }
 
     /// <summary>
@@ -1126,20 +1126,20 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
         // reads.
         ZALMERIOBaseEngine.RemoveTickObject(instance);
         reset();
-        ProtocolManager.instance.RemoveProtocolListent(12404, _OnUpdatePlayerState);
-        ProtocolManager.instance.RemoveProtocolListent(12101, _OnPlayerSyn);
-        ProtocolManager.instance.RemoveProtocolListent(12301, _OnPlayerMove);
-        ProtocolManager.instance.RemoveProtocolListent(12506, _OnPlayerStoneChangeResp);
+        ProtocolManager.instance.RemoveProtocolListener(12404, _OnUpdatePlayerState);
+        ProtocolManager.instance.RemoveProtocolListener(12101, _OnPlayerSyn);
+        ProtocolManager.instance.RemoveProtocolListener(12301, _OnPlayerMove);
+        ProtocolManager.instance.RemoveProtocolListener(12506, _OnPlayerStoneChangeResp);
 
-		ProtocolManager.instance.RemoveProtocolListent(12106, _OnPlayerOutlookChange);
-        ProtocolManager.instance.RemoveProtocolListent(12004, _OnUpdatePlayerHP);
-        ProtocolManager.instance.RemoveProtocolListent(12420, _OnAddPlayerBuff);
-        ProtocolManager.instance.RemoveProtocolListent(12421, _OnRemovePlayerBuff);
+		ProtocolManager.instance.RemoveProtocolListener(12106, _OnPlayerOutlookChange);
+        ProtocolManager.instance.RemoveProtocolListener(12004, _OnUpdatePlayerHP);
+        ProtocolManager.instance.RemoveProtocolListener(12420, _OnAddPlayerBuff);
+        ProtocolManager.instance.RemoveProtocolListener(12421, _OnRemovePlayerBuff);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSeneEntered);
         EventManager.instance.RemoveEventListener(EventManager.instance, "INIT_MAP_GRID", InitMapGrid);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnSenePrepared);
 
-        ProtocolManager.instance.RemoveProtocolListent(12507, MapPlayerPkHonorChange);
+        ProtocolManager.instance.RemoveProtocolListener(12507, MapPlayerPkHonorChange);
 
     }
 }

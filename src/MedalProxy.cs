@@ -20,8 +20,8 @@ public class MedalProxy : Proxy
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent(15700, OnGetMedalResp);
-        ProtocolManager.instance.AddProtocolListent(15701, OnUpgradeResp);
+        ProtocolManager.instance.AddProtocolListener(15700, OnGetMedalResp);
+        ProtocolManager.instance.AddProtocolListener(15701, OnUpgradeResp);
     }
 
     /// <summary>

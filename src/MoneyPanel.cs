@@ -71,8 +71,8 @@ public class MoneyPanel : Panel {
 		nRespList = null;
 		nRespItemList.Clear();
 		
-	    ProtocolManager.instance.AddProtocolListent(20048, NewMoneyCom);
-	    ProtocolManager.instance.AddProtocolListent(20049, GetMoneyCom);
+	    ProtocolManager.instance.AddProtocolListener(20048, NewMoneyCom);
+	    ProtocolManager.instance.AddProtocolListener(20049, GetMoneyCom);
 
 		SetInfo();
 	    
@@ -80,8 +80,8 @@ public class MoneyPanel : Panel {
 	
 	private void OnDisable()
 	{
-	    ProtocolManager.instance.RemoveProtocolListent(20048, NewMoneyCom);
-	    ProtocolManager.instance.RemoveProtocolListent(20049, GetMoneyCom);
+	    ProtocolManager.instance.RemoveProtocolListener(20048, NewMoneyCom);
+	    ProtocolManager.instance.RemoveProtocolListener(20049, GetMoneyCom);
 	}
 	
 	private void NewMoneyCom(params object[] args)

@@ -38,18 +38,18 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
         {
             DaltaVo.LogError("Error: monsterTpl Config File.", string.Empty);
         }
-        ProtocolManager.instance.AddProtocolListent(12404, _OnUpdateMonsterState);
-        ProtocolManager.instance.AddProtocolListent(12102, _OnMonsterSyn);
-        ProtocolManager.instance.AddProtocolListent(12302, _OnMonsterMove);
-        ProtocolManager.instance.AddProtocolListent(12403, _OnMonsterHurt);
+        ProtocolManager.instance.AddProtocolListener(12404, _OnUpdateMonsterState);
+        ProtocolManager.instance.AddProtocolListener(12102, _OnMonsterSyn);
+        ProtocolManager.instance.AddProtocolListener(12302, _OnMonsterMove);
+        ProtocolManager.instance.AddProtocolListener(12403, _OnMonsterHurt);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
     }
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(12404, _OnUpdateMonsterState);
-        ProtocolManager.instance.RemoveProtocolListent(12102, _OnMonsterSyn);
-        ProtocolManager.instance.RemoveProtocolListent(12302, _OnMonsterMove);
-        ProtocolManager.instance.RemoveProtocolListent(12403, _OnMonsterHurt);
+        ProtocolManager.instance.RemoveProtocolListener(12404, _OnUpdateMonsterState);
+        ProtocolManager.instance.RemoveProtocolListener(12102, _OnMonsterSyn);
+        ProtocolManager.instance.RemoveProtocolListener(12302, _OnMonsterMove);
+        ProtocolManager.instance.RemoveProtocolListener(12403, _OnMonsterHurt);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
         reset();
     }

@@ -63,7 +63,7 @@ public class MountActView : UIViewBase
     {
         // The listener is added here and removed in OnDisable, so pushes are handled only while
         // the view is visible.
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolCmd.ID_DUOBAOINFO, OnGetMountActResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolCmd.ID_DUOBAOINFO, OnGetMountActResp);
         Resp = ManagerTemplate<MountManager>.instance.nMountActResp;
         if (Resp != null && Resp.activity_infos.Length > 0)
         {
@@ -81,7 +81,7 @@ public class MountActView : UIViewBase
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolCmd.ID_DUOBAOINFO, OnGetMountActResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolCmd.ID_DUOBAOINFO, OnGetMountActResp);
     }
 
     private void OnGetMountActResp(params object[] args)

@@ -92,16 +92,16 @@ public class MountManager : ManagerTemplate<MountManager>
         }
 
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", GetMountInfo);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.MountGetRespCode, OnGetMountInfo);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.MountPracticeRespCode, OnGetPracticeInfo);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.QueryMountSoulRespCode, OnGetMountSoulInfo);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.MountSoulUpdateRespCode, OnUpdateMountSoulInfo);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.QueryMountSkillRespCode, OnGetMount_SKILL);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.QueryMountEquipAttrsRespCode, OnGetMountEquipPower);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.MountGetRespCode, OnGetMountInfo);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.MountPracticeRespCode, OnGetPracticeInfo);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.QueryMountSoulRespCode, OnGetMountSoulInfo);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.MountSoulUpdateRespCode, OnUpdateMountSoulInfo);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.QueryMountSkillRespCode, OnGetMount_SKILL);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.QueryMountEquipAttrsRespCode, OnGetMountEquipPower);
 
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.MountActivityInfoRespCode, OnGetMountActResp);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.GemstoneActivityInfoRespCode, OnGetStoneActResp);
-        ProtocolManager.instance.AddProtocolListent((ushort)MountProtocol.WingActInfoRespCode, OnGetWingActResp);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.MountActivityInfoRespCode, OnGetMountActResp);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.GemstoneActivityInfoRespCode, OnGetStoneActResp);
+        ProtocolManager.instance.AddProtocolListener((ushort)MountProtocol.WingActInfoRespCode, OnGetWingActResp);
     }
 
     #region 新功能:冲级 累充活动 神兵红点处理相关
@@ -541,16 +541,16 @@ public class MountManager : ManagerTemplate<MountManager>
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.MountGetRespCode, OnGetMountInfo);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.MountPracticeRespCode, OnGetPracticeInfo);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.QueryMountSoulRespCode, OnGetMountSoulInfo);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.MountSoulUpdateRespCode, OnUpdateMountSoulInfo);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.QueryMountSkillRespCode, OnGetMount_SKILL);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.QueryMountEquipAttrsRespCode, OnGetMountEquipPower);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.MountGetRespCode, OnGetMountInfo);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.MountPracticeRespCode, OnGetPracticeInfo);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.QueryMountSoulRespCode, OnGetMountSoulInfo);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.MountSoulUpdateRespCode, OnUpdateMountSoulInfo);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.QueryMountSkillRespCode, OnGetMount_SKILL);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.QueryMountEquipAttrsRespCode, OnGetMountEquipPower);
 
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.MountActivityInfoRespCode, OnGetMountActResp);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.GemstoneActivityInfoRespCode, OnGetStoneActResp);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)MountProtocol.WingActInfoRespCode, OnGetWingActResp);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.MountActivityInfoRespCode, OnGetMountActResp);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.GemstoneActivityInfoRespCode, OnGetStoneActResp);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)MountProtocol.WingActInfoRespCode, OnGetWingActResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", GetMountInfo);
     }
 

@@ -308,12 +308,12 @@ public class MountTrainProxy : Proxy
     public override void OnRegister()
     {
         // Protocol 26010 is used both to send the practice request and to receive its reply.
-        ProtocolManager.instance.AddProtocolListent(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.MOUNT_SOUL_PRACTICE_RESP, OnMountSoulPracticeBack);
     }
 
     void OnMountSoulPracticeBack(params object[] args)

@@ -18,8 +18,8 @@ public class MythProxy : Proxy {
 	public override void OnRegister ()
 	{
 		// The same message ids are used for sending requests below and for listening to replies.
-		ProtocolManager.instance.AddProtocolListent (22002, OnRefreshResp);
-		ProtocolManager.instance.AddProtocolListent (22003 , OnBuyResp );
+		ProtocolManager.instance.AddProtocolListener (22002, OnRefreshResp);
+		ProtocolManager.instance.AddProtocolListener (22003 , OnBuyResp );
 	}
 
 	private void OnBuyResp(params object [ ] args)

@@ -281,40 +281,40 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
         // this line throw during OnInit.
         maxTimes = GetBreakEggCfg(1).dailyTimes;
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_ACTIVITYS_INFO_RESP, ActivitysInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_ACCUMULATION_RECHARGE_RESP, AccmulationRechargeResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_CARD_INFO_RESP, CardInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_OPEN_ACTIVITY_RESP, _OpenServiceResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_CONTINUE_RECHARGE_RESP, _ContinueRechargeResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_ACCUMULATION_ACTIVITY_RESP, OnAccumulationActivityResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_ACTIVITYS_INFO_RESP, ActivitysInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_ACCUMULATION_RECHARGE_RESP, AccmulationRechargeResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_CARD_INFO_RESP, CardInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_OPEN_ACTIVITY_RESP, _OpenServiceResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_CONTINUE_RECHARGE_RESP, _ContinueRechargeResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_ACCUMULATION_ACTIVITY_RESP, OnAccumulationActivityResp);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.CONTINUE_RECHARGE_INFO_RESP, NewRechargeInfo);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.CUMULATIVE_RECHARGE_CONSUME_INFO_RESP, NewCumulativeConsume);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.KILL_BOSSACTIVITYINFORESP, OnGetKillBossResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.CONTINUE_RECHARGE_INFO_RESP, NewRechargeInfo);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.CUMULATIVE_RECHARGE_CONSUME_INFO_RESP, NewCumulativeConsume);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.KILL_BOSSACTIVITYINFORESP, OnGetKillBossResp);
         //金天才
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.DAY_CHARGE_ACTIVITY_INFO_RESP, OnGetDailyRechargeResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.SINGLE_CHARGE_ACTIVITY_INFO_RESP, OnGetSingleRechargeResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.WEEK_CHARGE_RANK_RESP, OnGetWeeklyRankInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.DAY_CHARGE_ACTIVITY_INFO_RESP, OnGetDailyRechargeResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.SINGLE_CHARGE_ACTIVITY_INFO_RESP, OnGetSingleRechargeResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.WEEK_CHARGE_RANK_RESP, OnGetWeeklyRankInfoResp);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.TIME_ACTIVITY_INFO_RESP, OnGetAllTimeActInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.TIME_ACTIVITY_GUILD_RANK_REQ, OnGetGuildRankInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.TIME_ACTIVITY_GUILD_POWER_RANK_RESP, OnGetGuildPowerInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GUILD_PK_ACTIVITY_INFO_RESP, OnGetGuildPKActInfoResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.TEAMWORK_ACTIVITY_INFO_RESP, OnTeamworkActInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.TIME_ACTIVITY_INFO_RESP, OnGetAllTimeActInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.TIME_ACTIVITY_GUILD_RANK_REQ, OnGetGuildRankInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.TIME_ACTIVITY_GUILD_POWER_RANK_RESP, OnGetGuildPowerInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GUILD_PK_ACTIVITY_INFO_RESP, OnGetGuildPKActInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.TEAMWORK_ACTIVITY_INFO_RESP, OnTeamworkActInfoResp);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_GLOBAL_STATE_RESP, OnInvestActivityStateResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_STATE_RESP, OnMyInvestStateResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_RANK_RESP, OnInvestRankResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_GLOBAL_STATE_RESP, OnInvestActivityStateResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_STATE_RESP, OnMyInvestStateResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_RANK_RESP, OnInvestRankResp);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.MERGE_EXP_ACTIVITY_INFO_RESP, MergeExpRespCom);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.MERGE_EXP_ACTIVITY_INFO_RESP, MergeExpRespCom);
 
         //找回
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.FIND_BACK_ACT_RESP, OnFindBackResp);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.OPEN_SERVER_EXP_HANG_STATE_RESP, OnFindBackStateResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.FIND_BACK_ACT_RESP, OnFindBackResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.OPEN_SERVER_EXP_HANG_STATE_RESP, OnFindBackStateResp);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.GET_BREAK_EGG_RESP, updateBreakEggTimes);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.GET_BREAK_EGG_RESP, updateBreakEggTimes);
 
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolId.PEOPLE_BUY_INFO_RESP,OnPeopleBuyInfoResp);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolId.PEOPLE_BUY_INFO_RESP,OnPeopleBuyInfoResp);
 
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", FirstEnterMap, false, false);
         EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdatePlayerInfo, false, false);
@@ -346,44 +346,44 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_ACTIVITYS_INFO_RESP, ActivitysInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_ACCUMULATION_RECHARGE_RESP, AccmulationRechargeResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_CARD_INFO_RESP, CardInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_OPEN_ACTIVITY_RESP, _OpenServiceResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_CONTINUE_RECHARGE_RESP, _ContinueRechargeResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_ACCUMULATION_ACTIVITY_RESP, OnAccumulationActivityResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_ACTIVITYS_INFO_RESP, ActivitysInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_ACCUMULATION_RECHARGE_RESP, AccmulationRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_CARD_INFO_RESP, CardInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_OPEN_ACTIVITY_RESP, _OpenServiceResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_CONTINUE_RECHARGE_RESP, _ContinueRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_ACCUMULATION_ACTIVITY_RESP, OnAccumulationActivityResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.CONTINUE_RECHARGE_INFO_RESP, NewRechargeInfo);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.CUMULATIVE_RECHARGE_CONSUME_INFO_RESP, NewCumulativeConsume);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.KILL_BOSSACTIVITYINFORESP, OnGetKillBossResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.CONTINUE_RECHARGE_INFO_RESP, NewRechargeInfo);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.CUMULATIVE_RECHARGE_CONSUME_INFO_RESP, NewCumulativeConsume);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.KILL_BOSSACTIVITYINFORESP, OnGetKillBossResp);
 
 
 
         //金天才
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.DAY_CHARGE_ACTIVITY_INFO_RESP, OnGetDailyRechargeResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.SINGLE_CHARGE_ACTIVITY_INFO_RESP, OnGetSingleRechargeResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.WEEK_CHARGE_RANK_RESP, OnGetWeeklyRankInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.DAY_CHARGE_ACTIVITY_INFO_RESP, OnGetDailyRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.SINGLE_CHARGE_ACTIVITY_INFO_RESP, OnGetSingleRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.WEEK_CHARGE_RANK_RESP, OnGetWeeklyRankInfoResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.TIME_ACTIVITY_INFO_RESP, OnGetAllTimeActInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.TIME_ACTIVITY_INFO_RESP, OnGetAllTimeActInfoResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.TIME_ACTIVITY_GUILD_RANK_REQ, OnGetGuildRankInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.TIME_ACTIVITY_GUILD_POWER_RANK_RESP, OnGetGuildPowerInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GUILD_PK_ACTIVITY_INFO_RESP, OnGetGuildPKActInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.TEAMWORK_ACTIVITY_INFO_RESP, OnTeamworkActInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.TIME_ACTIVITY_GUILD_RANK_REQ, OnGetGuildRankInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.TIME_ACTIVITY_GUILD_POWER_RANK_RESP, OnGetGuildPowerInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GUILD_PK_ACTIVITY_INFO_RESP, OnGetGuildPKActInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.TEAMWORK_ACTIVITY_INFO_RESP, OnTeamworkActInfoResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_GLOBAL_STATE_RESP, OnInvestActivityStateResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_STATE_RESP, OnMyInvestStateResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.OPEN_SERVER_INVEST_RANK_RESP, OnInvestRankResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_GLOBAL_STATE_RESP, OnInvestActivityStateResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_STATE_RESP, OnMyInvestStateResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.OPEN_SERVER_INVEST_RANK_RESP, OnInvestRankResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.MERGE_EXP_ACTIVITY_INFO_RESP, MergeExpRespCom);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.MERGE_EXP_ACTIVITY_INFO_RESP, MergeExpRespCom);
 
         //找回
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.FIND_BACK_ACT_RESP, OnFindBackResp);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.OPEN_SERVER_EXP_HANG_STATE_RESP, OnFindBackStateResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.FIND_BACK_ACT_RESP, OnFindBackResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.OPEN_SERVER_EXP_HANG_STATE_RESP, OnFindBackStateResp);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.GET_BREAK_EGG_RESP, updateBreakEggTimes);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.GET_BREAK_EGG_RESP, updateBreakEggTimes);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolId.PEOPLE_BUY_INFO_RESP,OnPeopleBuyInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolId.PEOPLE_BUY_INFO_RESP,OnPeopleBuyInfoResp);
 
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", FirstEnterMap);
         EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", UpdatePlayerInfo);

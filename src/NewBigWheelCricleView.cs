@@ -72,7 +72,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
     void OnEnable()
     {
         StopAllCoroutines();
-        ProtocolManager.instance.AddProtocolListent((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_SERVER_PUNCH_CARD, WheelingResp);
+        ProtocolManager.instance.AddProtocolListener((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_SERVER_PUNCH_CARD, WheelingResp);
         nClosePanelBt.gameObject.SetActive(true);
         nClosePanelBt.isEnabled = true;
         nStartBt.isEnabled = true;
@@ -87,7 +87,7 @@ public class NewBigWheelCricleView : MonoBehaviour {
     void OnDisable()
     {
         // Unregisters the same handler so a hidden wheel never reacts to spin results.
-        ProtocolManager.instance.RemoveProtocolListent((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_SERVER_PUNCH_CARD, WheelingResp);
+        ProtocolManager.instance.RemoveProtocolListener((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_SERVER_PUNCH_CARD, WheelingResp);
     }
 
     private void WheelingResp(params object[] args)

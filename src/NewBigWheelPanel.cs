@@ -40,11 +40,11 @@ public class NewBigWheelPanel : UIViewBase
     {
         // The reply comes in through UpdateWheelInfo, which is registered just after.
         ManagerTemplate<RewardManager>.instance.GetWheelPanelInfoReq();
-        ProtocolManager.instance.AddProtocolListent((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_UPDATE_INFO, UpdateWheelInfo);
+        ProtocolManager.instance.AddProtocolListener((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_UPDATE_INFO, UpdateWheelInfo);
     }
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_UPDATE_INFO, UpdateWheelInfo);
+        ProtocolManager.instance.RemoveProtocolListener((int)SERVER_SEND_NAKED_MSGID.NAKED_PACKAGE_WHEEL_UPDATE_INFO, UpdateWheelInfo);
     }
 
     private void UpdateWheelInfo(params object[] args)

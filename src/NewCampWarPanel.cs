@@ -14,12 +14,12 @@ public class NewCampWarPanel : MonoBehaviour
     {
         // The listener is added after the request is sent and removed in OnDisable.
         ProtocolManager.instance.SendMessage(18006, null);
-        ProtocolManager.instance.AddProtocolListent(18006, CampWarTime);
+        ProtocolManager.instance.AddProtocolListener(18006, CampWarTime);
     }
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(18006, CampWarTime);
+        ProtocolManager.instance.RemoveProtocolListener(18006, CampWarTime);
     }
 
     private void CampWarTime(params object[] args)

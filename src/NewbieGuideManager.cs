@@ -18,7 +18,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
     public bool nIsGoto = true;
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
         EventManager.instance.AddEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
         UICamera.onClick += ClickButton;
         mGuideInfoTbl = DataManager.instance.GetData<GuideInfoTbl>(ResConfig.TPL_NEWBIE_GUIDE);
@@ -38,7 +38,7 @@ public class NewbieGuideManager : ManagerTemplate<NewbieGuideManager>
         mNewGuideOverList.Clear();
         nIsShow = false;
         nIsGoto = true;
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolType.CMD_PLAYER_NEWGUID_GET_SC, OnGetData);
         EventManager.instance.RemoveEventListener(EventManager.instance,GameEvent.SCENE_PREPARED, LoadScene);
         UICamera.onClick -= ClickButton;
     }

@@ -28,16 +28,16 @@ public class NpcManager : ManagerTemplate<NpcManager>
 		npcTransferTbl = DataManager.instance.GetData<NpcTransferTbl>(ResConfig.TPL_NPC_TRANSMIT);
 		npcTbl = DataManager.instance.GetData<NpcTbl>(ResConfig.TPL_NPC);
 		
-		ProtocolManager.instance.AddProtocolListent ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
-		ProtocolManager.instance.AddProtocolListent ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
+		ProtocolManager.instance.AddProtocolListener ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
+		ProtocolManager.instance.AddProtocolListener ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
 		EventManager.instance.AddEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSeneEntered);
 	}
 	
 	protected override void OnDispose()
 	{
 		reset();
-		ProtocolManager.instance.RemoveProtocolListent ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
-		ProtocolManager.instance.RemoveProtocolListent ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
+		ProtocolManager.instance.RemoveProtocolListener ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
+		ProtocolManager.instance.RemoveProtocolListener ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
 		EventManager.instance.RemoveEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSeneEntered);
 	}
 	

@@ -46,13 +46,13 @@ public class OpenServicePanel : UIViewBase {
     /// </summary>
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(20011, GetRespToRefresh);
+        ProtocolManager.instance.AddProtocolListener(20011, GetRespToRefresh);
         ostbl = ManagerTemplate<NewActivityManager>.instance.getopenServerTbl;
         ManagerTemplate<NewActivityManager>.instance.GetOpenInfo(1001);
     }
     private void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20011, GetRespToRefresh);
+        ProtocolManager.instance.RemoveProtocolListener(20011, GetRespToRefresh);
     }
 
     /// <summary>

@@ -31,14 +31,14 @@ public class PKModeManager : ManagerTemplate<PKModeManager>
     {
         //请求pkmode列表
         EventManager.instance.AddEventListener(EventManager.instance,EventManager.EVENT_GET_HERO_INFO, ReqPKModeList);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_GETMODE, _OnGetPKModeList);
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolType.CMD_PLAYER_CHANGEMODE, _OnPKModeChange);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolType.CMD_PLAYER_GETMODE, _OnGetPKModeList);
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolType.CMD_PLAYER_CHANGEMODE, _OnPKModeChange);
     }
     protected override void OnDispose()
     {
         EventManager.instance.RemoveEventListener(EventManager.instance,EventManager.EVENT_GET_HERO_INFO, ReqPKModeList);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_GETMODE, _OnGetPKModeList);
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolType.CMD_PLAYER_CHANGEMODE, _OnPKModeChange);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolType.CMD_PLAYER_GETMODE, _OnGetPKModeList);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolType.CMD_PLAYER_CHANGEMODE, _OnPKModeChange);
     }
 
     void ReqPKModeList(params object[] args)

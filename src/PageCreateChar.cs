@@ -343,7 +343,7 @@ public class PageCreateChar : MonoBehaviour {
 
         ProtocolManager.instance.SendMessage((int)NetProtocol.C2G_MessageType.C2G_RandomName, req);
         // Adds a listener on every call; the response fills the name input.
-        ProtocolManager.instance.AddProtocolListent((int)NetProtocol.G2C_MessageType.G2C_RandomName, OnGetRandomNameComp);
+        ProtocolManager.instance.AddProtocolListener((int)NetProtocol.G2C_MessageType.G2C_RandomName, OnGetRandomNameComp);
     }
 
 

@@ -21,30 +21,30 @@ public class PartyManager : ManagerTemplate<PartyManager>
     /// </summary>
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(13021, _OnGetMemberInfo);
-        ProtocolManager.instance.AddProtocolListent(13024, _OnCreateTeamResp);
-        ProtocolManager.instance.AddProtocolListent(13020, _OnGetTeamInfo);
-        ProtocolManager.instance.AddProtocolListent(13030, _OnKickMemberResp);
-        ProtocolManager.instance.AddProtocolListent(13029, _OnLeaderChangeResp);
-        ProtocolManager.instance.AddProtocolListent(13023, _OnRandomJoinResp);
-        ProtocolManager.instance.AddProtocolListent(13003, _OnGetMemberImage);
-        ProtocolManager.instance.AddProtocolListent(13004, _OnGetOtherPlayerAllInfoResp);
-        ProtocolManager.instance.AddProtocolListent(13034, _OnGetNearPlayerListResp);
-        ProtocolManager.instance.AddProtocolListent(13035, _OnGetNearPlayerScenePositionResp);
+        ProtocolManager.instance.AddProtocolListener(13021, _OnGetMemberInfo);
+        ProtocolManager.instance.AddProtocolListener(13024, _OnCreateTeamResp);
+        ProtocolManager.instance.AddProtocolListener(13020, _OnGetTeamInfo);
+        ProtocolManager.instance.AddProtocolListener(13030, _OnKickMemberResp);
+        ProtocolManager.instance.AddProtocolListener(13029, _OnLeaderChangeResp);
+        ProtocolManager.instance.AddProtocolListener(13023, _OnRandomJoinResp);
+        ProtocolManager.instance.AddProtocolListener(13003, _OnGetMemberImage);
+        ProtocolManager.instance.AddProtocolListener(13004, _OnGetOtherPlayerAllInfoResp);
+        ProtocolManager.instance.AddProtocolListener(13034, _OnGetNearPlayerListResp);
+        ProtocolManager.instance.AddProtocolListener(13035, _OnGetNearPlayerScenePositionResp);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13021, _OnGetMemberInfo);
-        ProtocolManager.instance.RemoveProtocolListent(13024, _OnCreateTeamResp);
-        ProtocolManager.instance.RemoveProtocolListent(13020, _OnGetTeamInfo);
-        ProtocolManager.instance.RemoveProtocolListent(13030, _OnKickMemberResp);
-        ProtocolManager.instance.RemoveProtocolListent(13029, _OnLeaderChangeResp);
-        ProtocolManager.instance.RemoveProtocolListent(13023, _OnRandomJoinResp);
-        ProtocolManager.instance.RemoveProtocolListent(13003, _OnGetMemberImage);
-        ProtocolManager.instance.RemoveProtocolListent(13004, _OnGetOtherPlayerAllInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(13034, _OnGetNearPlayerListResp);
-        ProtocolManager.instance.RemoveProtocolListent(13035, _OnGetNearPlayerScenePositionResp);
+        ProtocolManager.instance.RemoveProtocolListener(13021, _OnGetMemberInfo);
+        ProtocolManager.instance.RemoveProtocolListener(13024, _OnCreateTeamResp);
+        ProtocolManager.instance.RemoveProtocolListener(13020, _OnGetTeamInfo);
+        ProtocolManager.instance.RemoveProtocolListener(13030, _OnKickMemberResp);
+        ProtocolManager.instance.RemoveProtocolListener(13029, _OnLeaderChangeResp);
+        ProtocolManager.instance.RemoveProtocolListener(13023, _OnRandomJoinResp);
+        ProtocolManager.instance.RemoveProtocolListener(13003, _OnGetMemberImage);
+        ProtocolManager.instance.RemoveProtocolListener(13004, _OnGetOtherPlayerAllInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(13034, _OnGetNearPlayerListResp);
+        ProtocolManager.instance.RemoveProtocolListener(13035, _OnGetNearPlayerScenePositionResp);
     }
 
 

@@ -230,7 +230,7 @@ public class PeopleBuyView : Panel
     {
         // Message 20055 carries a fresh group-buy state, and the panel redraws on each one. The
         // listener is removed in OnDestroy so a destroyed panel is not called back.
-        ProtocolManager.instance.AddProtocolListent(20055, infoResp);
+        ProtocolManager.instance.AddProtocolListener(20055, infoResp);
         Pool.GetComponent<UIEventListener>(exchangeBtn).onClick = exchange;
         resp = getPeopleBuyInfoResp();
         initView();
@@ -238,7 +238,7 @@ public class PeopleBuyView : Panel
 
     void OnDestroy()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20055, infoResp);
+        ProtocolManager.instance.RemoveProtocolListener(20055, infoResp);
     }
 
     void exchange(GameObject go)

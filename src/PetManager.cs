@@ -16,18 +16,18 @@ public class PetManager : ManagerTemplate<PetManager>
 
     protected override void OnInit()
     {
-        ProtocolManager.instance.AddProtocolListent(14001, new EventListener(_OnUseSkillComplete));
-        ProtocolManager.instance.AddProtocolListent(12502, new EventListener(OnMapPetSynResp));
-        ProtocolManager.instance.AddProtocolListent(12303, new EventListener(OnMapPetWalkResp));
+        ProtocolManager.instance.AddProtocolListener(14001, new EventListener(_OnUseSkillComplete));
+        ProtocolManager.instance.AddProtocolListener(12502, new EventListener(OnMapPetSynResp));
+        ProtocolManager.instance.AddProtocolListener(12303, new EventListener(OnMapPetWalkResp));
         _petTbl = DataManager.instance.GetData<PetDataTbl>(ResConfig.TPL_PET);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSceneEntered), false, false);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(14001, new EventListener(_OnUseSkillComplete));
-        ProtocolManager.instance.RemoveProtocolListent(12502, new EventListener(OnMapPetSynResp));
-        ProtocolManager.instance.RemoveProtocolListent(12303, new EventListener(OnMapPetWalkResp));
+        ProtocolManager.instance.RemoveProtocolListener(14001, new EventListener(_OnUseSkillComplete));
+        ProtocolManager.instance.RemoveProtocolListener(12502, new EventListener(OnMapPetSynResp));
+        ProtocolManager.instance.RemoveProtocolListener(12303, new EventListener(OnMapPetWalkResp));
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", new EventListener(OnSceneEntered));
 
         base.OnDispose();

@@ -97,34 +97,34 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
         _autoAtkSkilltpl = DataManager.instance.GetData<AutoAtkSkillCfgTbl>(ResConfig.TPL_AUTO_ATK_SKILL);
         nCfgGemstoneCellMosaicTbl = DataManager.instance.GetData<CfgGemstoneCellMosaicTbl>(ResConfig.TPL_CFGGEMSTONECELLMOSACI);
 
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
-        ProtocolManager.instance.AddProtocolListent(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
+        ProtocolManager.instance.AddProtocolListener(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
-        ProtocolManager.instance.RemoveProtocolListent(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_RESPONSE_PLAYER_INFO_RESP, _OnPlayerInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_GET_OTHER_PLAYER_INFO_REQ, _OnOtherPlayerInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_STRING_RESP, _OnChangeStringResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_CHANGE_ATTRIBUTE_FOR_INT64_RESP, _OnChangeInt64Resp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_BUFF_CHANGE_RESP, _OnBuffChangeResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_BUFF_DEL_RESP, _OnBuffDelResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.TITLE_INFO_RESP, _OnTitleInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.TITLE_PROCESS_RESP, _OnTitleProcessResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.GEMSTONE_INFO_RESP, _OnGemstoneInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PLAYER_UP_MERIDIANS_REQ, _OnUpMeridiansResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PRACTICE_QUERY_RESP, _OnPracticeQueryResp);
+        ProtocolManager.instance.RemoveProtocolListener(CommandCode.PANEL_OPEN_RESP, _OnPanelOpenResp);
         _me = null;
         _isFirstInfo = true;
         avatarData = null;

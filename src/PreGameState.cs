@@ -161,7 +161,7 @@ public class PreGameState : State
                     // SystemClear resets EventManager, so the ChangeRoleResp listener is added
                     // only afterwards.
                     SocketManager.instance.SendMessage((int)ProtocolHead.ChangeRoleReq, null);
-                    ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.ChangeRoleResp, OnChangeRoleResp);
+                    ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.ChangeRoleResp, OnChangeRoleResp);
 
                     MusicManager.instance.StopMusic();
                     MusicManager.instance.PlayMusic("mic_bj_denglu", 0f, 0.5f);

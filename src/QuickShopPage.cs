@@ -108,7 +108,7 @@ public class QuickShopPage : UIViewBase
 	{
         // This listener is added on every enable and removed in OnDisable, so the two calls must
         // stay paired.
-        ProtocolManager.instance.AddProtocolListent(15572, new PrireLin.Managers.EventListener(_OnGetPlayerResolveExp));
+        ProtocolManager.instance.AddProtocolListener(15572, new PrireLin.Managers.EventListener(_OnGetPlayerResolveExp));
         Facade.Instance.SendNotification("BACKPACK_REF_QUICKSHOP");
         UpdateGO();
         // Toggles are reset after the storage refresh so that their change events dispatch against
@@ -158,7 +158,7 @@ public class QuickShopPage : UIViewBase
         }
         // Removal passes a new delegate over the same method; Mono delegate equality matches on
         // target and method, so the added listener is the one removed.
-        ProtocolManager.instance.RemoveProtocolListent(15572, new PrireLin.Managers.EventListener(_OnGetPlayerResolveExp));
+        ProtocolManager.instance.RemoveProtocolListener(15572, new PrireLin.Managers.EventListener(_OnGetPlayerResolveExp));
     }
     void OnClickbtnQuickSold(GameObject go)
     {

@@ -73,15 +73,15 @@ public class RareWeaponMediator : Mediator
     {
         // Each listener added here is removed in OnRemove with the same handler; if the pairs
         // don't match, a removed mediator keeps getting server replies.
-        ProtocolManager.instance.AddProtocolListent((ushort)Protocol.GOD_WEAPON, OnGetRareWeaponInfoResp);
-        ProtocolManager.instance.AddProtocolListent((ushort)Protocol.GOD_WEAPON_PRACTICE_INFO, OnGetRareWeaponRefreshInfoResp);
+        ProtocolManager.instance.AddProtocolListener((ushort)Protocol.GOD_WEAPON, OnGetRareWeaponInfoResp);
+        ProtocolManager.instance.AddProtocolListener((ushort)Protocol.GOD_WEAPON_PRACTICE_INFO, OnGetRareWeaponRefreshInfoResp);
         EventManager.instance.AddEventListener(EventManager.instance, "FIRST_ENTER_MAP", this.FirstLoad);
 
     }
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((ushort)Protocol.GOD_WEAPON, OnGetRareWeaponInfoResp);
-        ProtocolManager.instance.RemoveProtocolListent((ushort)Protocol.GOD_WEAPON_PRACTICE_INFO, OnGetRareWeaponRefreshInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)Protocol.GOD_WEAPON, OnGetRareWeaponInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener((ushort)Protocol.GOD_WEAPON_PRACTICE_INFO, OnGetRareWeaponRefreshInfoResp);
         EventManager.instance.RemoveEventListener(EventManager.instance, "FIRST_ENTER_MAP", this.FirstLoad);
     }
 

@@ -81,12 +81,12 @@ public class RareWearMediator : Mediator
     {
         // The info response arrives here whether or not the view is open, so the red dot stays
         // current while the panel is closed.
-        ProtocolManager.instance.AddProtocolListent(GOD_ARMOR_INFO_MSG_ID, OnGetRareWearInfoResp);
+        ProtocolManager.instance.AddProtocolListener(GOD_ARMOR_INFO_MSG_ID, OnGetRareWearInfoResp);
         EventManager.instance.AddEventListener(EventManager.instance,"FIRST_ENTER_MAP" ,FirstLoad);
     }
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(GOD_ARMOR_INFO_MSG_ID, OnGetRareWearInfoResp);
+        ProtocolManager.instance.RemoveProtocolListener(GOD_ARMOR_INFO_MSG_ID, OnGetRareWearInfoResp);
         EventManager.instance.RemoveEventListener(EventManager.instance,"FIRST_ENTER_MAP",FirstLoad);
     }
 

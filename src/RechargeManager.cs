@@ -45,12 +45,12 @@ public class RechargeManager : ManagerTemplate<RechargeManager>
     protected override void OnInit()
     {
         _data = DataManager.instance.GetData<RechargeDataTbl>(ResConfig.TPL_RECHARGE_DATA);
-        ProtocolManager.instance.AddProtocolListent(13082, OnPlayerRechargeResp);
+        ProtocolManager.instance.AddProtocolListener(13082, OnPlayerRechargeResp);
     }
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13082, OnPlayerRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener(13082, OnPlayerRechargeResp);
         _doubleList.Clear();
     }
 

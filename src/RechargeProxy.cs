@@ -15,12 +15,12 @@ public class RechargeProxy : Proxy
     public override void OnRegister()
     {
         // Listens on the same protocol id that order requests are sent with.
-        ProtocolManager.instance.AddProtocolListent(13005, OnRechargeOrderResp);
+        ProtocolManager.instance.AddProtocolListener(13005, OnRechargeOrderResp);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13005, OnRechargeOrderResp);
+        ProtocolManager.instance.RemoveProtocolListener(13005, OnRechargeOrderResp);
     }
 
     private void OnRechargeOrderResp(params object[] args)

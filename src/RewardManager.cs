@@ -35,13 +35,13 @@ public class RewardManager : ManagerTemplate<RewardManager>
             DaltaVo.LogError("Error: Lost Rare Equip Guide Config File.", string.Empty);
         }
         nSecretaryTbl = ManagerTemplate<DataManager>.instance.GetData<SecretaryDataTbl>(ResConfig.TPL_SECRETARY);
-        ProtocolManager.instance.AddProtocolListent(13061, _GetPlayerSign);
-        ProtocolManager.instance.AddProtocolListent(13083, _GetLiveness);
+        ProtocolManager.instance.AddProtocolListener(13061, _GetPlayerSign);
+        ProtocolManager.instance.AddProtocolListener(13083, _GetLiveness);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneLoaded);
         EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", updatePlayerInfo);
-        ProtocolManager.instance.AddProtocolListent(13201, GetEatFoodTime);
-        ProtocolManager.instance.AddProtocolListent(13006, PlayerWyqb);
-        ProtocolManager.instance.AddProtocolListent(20019, UpdateWheelInfo);
+        ProtocolManager.instance.AddProtocolListener(13201, GetEatFoodTime);
+        ProtocolManager.instance.AddProtocolListener(13006, PlayerWyqb);
+        ProtocolManager.instance.AddProtocolListener(20019, UpdateWheelInfo);
     }
 
     void PlayerWyqb(params object[] args)
@@ -68,11 +68,11 @@ public class RewardManager : ManagerTemplate<RewardManager>
 
 	protected override void OnDispose()
 	{
-        ProtocolManager.instance.RemoveProtocolListent(13061, _GetPlayerSign);
-        ProtocolManager.instance.RemoveProtocolListent(13083, _GetLiveness);
-        ProtocolManager.instance.RemoveProtocolListent(13201, GetEatFoodTime);
-        ProtocolManager.instance.RemoveProtocolListent(13006, PlayerWyqb);
-        ProtocolManager.instance.RemoveProtocolListent(20019, UpdateWheelInfo);
+        ProtocolManager.instance.RemoveProtocolListener(13061, _GetPlayerSign);
+        ProtocolManager.instance.RemoveProtocolListener(13083, _GetLiveness);
+        ProtocolManager.instance.RemoveProtocolListener(13201, GetEatFoodTime);
+        ProtocolManager.instance.RemoveProtocolListener(13006, PlayerWyqb);
+        ProtocolManager.instance.RemoveProtocolListener(20019, UpdateWheelInfo);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneLoaded);
         EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", updatePlayerInfo);
     }

@@ -57,7 +57,7 @@ public class SceneState:State
 
 	protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolHead.MapEnterResp, _OnEnterRoomComplete);
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolHead.MapEnterResp, _OnEnterRoomComplete);
     }
 
     protected override IEventResult OnEvent(string eventName, params object[] eventParams)
@@ -103,7 +103,7 @@ public class SceneState:State
                 {
                     // Listener added before sending so the map enter response is caught; it is
                     // removed only on dispose.
-                    ProtocolManager.instance.AddProtocolListent((int)ProtocolHead.MapEnterResp, _OnEnterRoomComplete);
+                    ProtocolManager.instance.AddProtocolListener((int)ProtocolHead.MapEnterResp, _OnEnterRoomComplete);
                     MapEnterReq req = new MapEnterReq();
                     req.device = ManagerTemplate<SDKManager>.instance.GetDeviceID();
                     ProtocolManager.instance.SendMessage((int)ProtocolHead.MapEnterReq, req);

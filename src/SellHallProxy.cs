@@ -18,12 +18,12 @@ public class SellHallProxy:Proxy
     {
         // Listens for listing responses on protocol 41020, the reply to the 41028 request sent by
         // the mediator.
-        ProtocolManager.instance.AddProtocolListent(41020, new EventListener(OnGetAuctionInfoResp));
+        ProtocolManager.instance.AddProtocolListener(41020, new EventListener(OnGetAuctionInfoResp));
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent(41020, new EventListener(OnGetAuctionInfoResp));
+        ProtocolManager.instance.RemoveProtocolListener(41020, new EventListener(OnGetAuctionInfoResp));
     }
 
     private void OnGetAuctionInfoResp(params object[] args)

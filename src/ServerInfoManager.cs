@@ -58,9 +58,9 @@ public class ServerInfoManager
 
     public void Init()
     {
-        ProtocolManager.instance.AddProtocolListent(10030, _OnGetServerListResp);
-        ProtocolManager.instance.AddProtocolListent(10031, _OnPageServerListResp);
-        ProtocolManager.instance.AddProtocolListent(10032, _OnAreaServerListResp);
+        ProtocolManager.instance.AddProtocolListener(10030, _OnGetServerListResp);
+        ProtocolManager.instance.AddProtocolListener(10031, _OnPageServerListResp);
+        ProtocolManager.instance.AddProtocolListener(10032, _OnAreaServerListResp);
 
         getSpecialServerList(ConfigManager.instance.GetTestServerAreaID());
         getSpecialServerList(ConfigManager.instance.GetBestServerAreaID());
@@ -120,7 +120,7 @@ public class ServerInfoManager
     /// <param name="args"></param>
     private void _OnGetServerListResp(params System.Object[] args)
     {
-        ProtocolManager.instance.RemoveProtocolListent(10030, _OnGetServerListResp);
+        ProtocolManager.instance.RemoveProtocolListener(10030, _OnGetServerListResp);
 
         serverListResp = args[1] as ServerListResp;
         pageRequestStateDic = new Dictionary<int, bool>();

@@ -67,12 +67,12 @@ public class ShopComInfoView : MonoBehaviour
     {
         // Protocol 13018 updates the player's info; balances are redrawn on each one while the
         // view is enabled, and the listener is removed again in OnDisable.
-        ProtocolManager.instance.AddProtocolListent(13018, _OnPlayerInfoUpdate);
+        ProtocolManager.instance.AddProtocolListener(13018, _OnPlayerInfoUpdate);
     }
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(13018, _OnPlayerInfoUpdate);
+        ProtocolManager.instance.RemoveProtocolListener(13018, _OnPlayerInfoUpdate);
     }
 
     void _OnPlayerInfoUpdate(params object[] args)

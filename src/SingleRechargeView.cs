@@ -41,7 +41,7 @@ public class SingleRechargeView : UIViewBase
 
     void OnEnable()
     {
-        ProtocolManager.instance.AddProtocolListent(20030, OnGetSingleRechargeResp);
+        ProtocolManager.instance.AddProtocolListener(20030, OnGetSingleRechargeResp);
         // Fills from the cached single-recharge reply and fetches the config with key 2 only when
         // that reply has entries.
         Resp = ManagerTemplate<NewActivityManager>.instance.nSingleChargeResp;
@@ -61,7 +61,7 @@ public class SingleRechargeView : UIViewBase
 
     void OnDisable()
     {
-        ProtocolManager.instance.RemoveProtocolListent(20030, OnGetSingleRechargeResp);
+        ProtocolManager.instance.RemoveProtocolListener(20030, OnGetSingleRechargeResp);
     }
     private void OnGetSingleRechargeResp(params object[] args)
     {

@@ -40,17 +40,17 @@ public class SkillManager : ManagerTemplate<SkillManager>
 		_skgrouptpl = ManagerTemplate<DataManager>.instance.GetData<Config.SkillGroupTbl>(ResConfig.TPL_SKILL_GROUP);
 		
 		EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", GetSkillList);
-		ProtocolManager.instance.AddProtocolListent(14000, _OnGetSkillListComplete);
-		ProtocolManager.instance.AddProtocolListent(14003, _OnUpgradeSkill);
-		ProtocolManager.instance.AddProtocolListent(14002, _OnSkillRefresh);
+		ProtocolManager.instance.AddProtocolListener(14000, _OnGetSkillListComplete);
+		ProtocolManager.instance.AddProtocolListener(14003, _OnUpgradeSkill);
+		ProtocolManager.instance.AddProtocolListener(14002, _OnSkillRefresh);
 	}
 
 	protected override void OnDispose()
 	{
 		EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", GetSkillList);
-		ProtocolManager.instance.RemoveProtocolListent(14000, _OnGetSkillListComplete);
-		ProtocolManager.instance.RemoveProtocolListent(14003, _OnUpgradeSkill);
-		ProtocolManager.instance.RemoveProtocolListent(14002, _OnSkillRefresh);
+		ProtocolManager.instance.RemoveProtocolListener(14000, _OnGetSkillListComplete);
+		ProtocolManager.instance.RemoveProtocolListener(14003, _OnUpgradeSkill);
+		ProtocolManager.instance.RemoveProtocolListener(14002, _OnSkillRefresh);
 	}
 
 	void GetSkillList(params object[] args)

@@ -83,32 +83,32 @@ public class SocialManager : ManagerTemplate<SocialManager>
 
         // The 16008 listener is registered twice below, so a logout notice may run its handler
         // twice. The second run finds the status already 0 and redraws again.
-        ProtocolManager.instance.AddProtocolListent(16002, new EventListener(ReceivedSelectResp));
-        ProtocolManager.instance.AddProtocolListent(16017, new EventListener(ReceivedBlessingResp));
-        ProtocolManager.instance.AddProtocolListent(16000, new EventListener(ReceivedFindResp));
-        ProtocolManager.instance.AddProtocolListent(16006, new EventListener(ReceivedUpdateResp));
-        ProtocolManager.instance.AddProtocolListent(16004, new EventListener(ReceivedDelResp));
-        ProtocolManager.instance.AddProtocolListent(16003, new EventListener(ReceivedAddFoeResp));
-        ProtocolManager.instance.AddProtocolListent(16001, new EventListener(ReceivedAddFriendResp));
-        ProtocolManager.instance.AddProtocolListent(16007, new EventListener(ReceivedLoginNoticeResp));
-        ProtocolManager.instance.AddProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
+        ProtocolManager.instance.AddProtocolListener(16002, new EventListener(ReceivedSelectResp));
+        ProtocolManager.instance.AddProtocolListener(16017, new EventListener(ReceivedBlessingResp));
+        ProtocolManager.instance.AddProtocolListener(16000, new EventListener(ReceivedFindResp));
+        ProtocolManager.instance.AddProtocolListener(16006, new EventListener(ReceivedUpdateResp));
+        ProtocolManager.instance.AddProtocolListener(16004, new EventListener(ReceivedDelResp));
+        ProtocolManager.instance.AddProtocolListener(16003, new EventListener(ReceivedAddFoeResp));
+        ProtocolManager.instance.AddProtocolListener(16001, new EventListener(ReceivedAddFriendResp));
+        ProtocolManager.instance.AddProtocolListener(16007, new EventListener(ReceivedLoginNoticeResp));
+        ProtocolManager.instance.AddProtocolListener(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 登出通知友方
-        ProtocolManager.instance.AddProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
+        ProtocolManager.instance.AddProtocolListener(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 灵力追踪英雄领取奖励请求
-        ProtocolManager.instance.AddProtocolListent(16011, new EventListener(ReceivedUseTrackingResp));
+        ProtocolManager.instance.AddProtocolListener(16011, new EventListener(ReceivedUseTrackingResp));
         // 获取灵力追踪奖励领取状态请求
-        ProtocolManager.instance.AddProtocolListent(16010, new EventListener(ReceivedTrackingTimeResp));
+        ProtocolManager.instance.AddProtocolListener(16010, new EventListener(ReceivedTrackingTimeResp));
         //  请求许愿池状态回复
-        ProtocolManager.instance.AddProtocolListent(16014, new EventListener(ReceivedWishingList));
+        ProtocolManager.instance.AddProtocolListener(16014, new EventListener(ReceivedWishingList));
 
         //  请求政策拉好友领取奖励请求
-        ProtocolManager.instance.AddProtocolListent(16019, new EventListener(ReceivedInviteRewardResp));
+        ProtocolManager.instance.AddProtocolListener(16019, new EventListener(ReceivedInviteRewardResp));
         //  请求政策拉好友查询邀请码请求
-        ProtocolManager.instance.AddProtocolListent(16020, new EventListener(ReceivedInviteCodeResp));
+        ProtocolManager.instance.AddProtocolListener(16020, new EventListener(ReceivedInviteCodeResp));
         //  请求政策拉好友查询已邀请好友列表请求
-        ProtocolManager.instance.AddProtocolListent(16022, new EventListener(ReceivedInviteFriendListResp));
+        ProtocolManager.instance.AddProtocolListener(16022, new EventListener(ReceivedInviteFriendListResp));
 
-        ProtocolManager.instance.AddProtocolListent(61013, new EventListener(PlayerBlackListResp));
+        ProtocolManager.instance.AddProtocolListener(61013, new EventListener(PlayerBlackListResp));
 
 
         // Hero info arriving triggers the tracking-status request, so tracking state is only
@@ -118,31 +118,31 @@ public class SocialManager : ManagerTemplate<SocialManager>
 
     protected override void OnDispose()
     {
-        ProtocolManager.instance.RemoveProtocolListent(16002, new EventListener(ReceivedSelectResp));
-        ProtocolManager.instance.RemoveProtocolListent(16000, new EventListener(ReceivedFindResp));
-        ProtocolManager.instance.RemoveProtocolListent(16017, new EventListener(ReceivedBlessingResp));
-        ProtocolManager.instance.RemoveProtocolListent(16006, new EventListener(ReceivedUpdateResp));
-        ProtocolManager.instance.RemoveProtocolListent(16004, new EventListener(ReceivedDelResp));
-        ProtocolManager.instance.RemoveProtocolListent(16003, new EventListener(ReceivedAddFoeResp));
-        ProtocolManager.instance.RemoveProtocolListent(16001, new EventListener(ReceivedAddFriendResp));
-        ProtocolManager.instance.RemoveProtocolListent(16007, new EventListener(ReceivedLoginNoticeResp));
-        ProtocolManager.instance.RemoveProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16002, new EventListener(ReceivedSelectResp));
+        ProtocolManager.instance.RemoveProtocolListener(16000, new EventListener(ReceivedFindResp));
+        ProtocolManager.instance.RemoveProtocolListener(16017, new EventListener(ReceivedBlessingResp));
+        ProtocolManager.instance.RemoveProtocolListener(16006, new EventListener(ReceivedUpdateResp));
+        ProtocolManager.instance.RemoveProtocolListener(16004, new EventListener(ReceivedDelResp));
+        ProtocolManager.instance.RemoveProtocolListener(16003, new EventListener(ReceivedAddFoeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16001, new EventListener(ReceivedAddFriendResp));
+        ProtocolManager.instance.RemoveProtocolListener(16007, new EventListener(ReceivedLoginNoticeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 登出通知友方
-        ProtocolManager.instance.RemoveProtocolListent(16008, new EventListener(ReceivedLogOutNoticeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16008, new EventListener(ReceivedLogOutNoticeResp));
         // 灵力追踪英雄领取奖励请求
-        ProtocolManager.instance.RemoveProtocolListent(16011, new EventListener(ReceivedUseTrackingResp));
+        ProtocolManager.instance.RemoveProtocolListener(16011, new EventListener(ReceivedUseTrackingResp));
         // 获取灵力追踪奖励领取状态请求
-        ProtocolManager.instance.RemoveProtocolListent(16010, new EventListener(ReceivedTrackingTimeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16010, new EventListener(ReceivedTrackingTimeResp));
         //  请求许愿池状态回复
-        ProtocolManager.instance.RemoveProtocolListent(16014, new EventListener(ReceivedWishingList));
+        ProtocolManager.instance.RemoveProtocolListener(16014, new EventListener(ReceivedWishingList));
 
         //  请求政策拉好友领取奖励请求
-        ProtocolManager.instance.RemoveProtocolListent(16019, new EventListener(ReceivedInviteRewardResp));
+        ProtocolManager.instance.RemoveProtocolListener(16019, new EventListener(ReceivedInviteRewardResp));
         //  请求政策拉好友查询邀请码请求
-        ProtocolManager.instance.RemoveProtocolListent(16020, new EventListener(ReceivedInviteCodeResp));
+        ProtocolManager.instance.RemoveProtocolListener(16020, new EventListener(ReceivedInviteCodeResp));
         //  请求政策拉好友查询已邀请好友列表请求
-        ProtocolManager.instance.RemoveProtocolListent(16022, new EventListener(ReceivedInviteFriendListResp));
-        ProtocolManager.instance.RemoveProtocolListent(61013, new EventListener(PlayerBlackListResp));
+        ProtocolManager.instance.RemoveProtocolListener(16022, new EventListener(ReceivedInviteFriendListResp));
+        ProtocolManager.instance.RemoveProtocolListener(61013, new EventListener(PlayerBlackListResp));
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", new EventListener(SentSocialInfo));
     }
     /// <summary>

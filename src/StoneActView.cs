@@ -45,7 +45,7 @@ public class StoneActView : UIViewBase
 
     void OnEnable()
     {
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListent((int)ProtocolCmd.ID_Stone_ACT, OnGetStoneActResp);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)ProtocolCmd.ID_Stone_ACT, OnGetStoneActResp);
         Resp = ManagerTemplate<MountManager>.instance.nStoneActResp;
         if (Resp != null && Resp.activity_infos.Length > 0)
         {
@@ -64,7 +64,7 @@ public class StoneActView : UIViewBase
 
     void OnDisable()
     {
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent((int)ProtocolCmd.ID_Stone_ACT, OnGetStoneActResp);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)ProtocolCmd.ID_Stone_ACT, OnGetStoneActResp);
     }
 
     void OnGetStoneActResp(params object[] args)

@@ -107,8 +107,8 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		EventManager.instance.AddEventListener(EventManager.instance, "USER_INPUT", OnUserInputCancelActiveTask, false, false);
 		EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnPlayerEnteredScene, false, false);
 
-		ProtocolManager.instance.AddProtocolListent(42000, OnGetTaskList);
-		ProtocolManager.instance.AddProtocolListent(42014, OnGetDailyTaskList);
+		ProtocolManager.instance.AddProtocolListener(42000, OnGetTaskList);
+		ProtocolManager.instance.AddProtocolListener(42014, OnGetDailyTaskList);
 		// Listeners are registered before the request is sent so the first 42000 reply is not
 		// missed.
 		ProtocolManager.instance.SendMessage(42000, null);
@@ -130,8 +130,8 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		EventManager.instance.RemoveEventListener(EventManager.instance, "USER_INPUT", OnUserInputCancelActiveTask);
 		EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnPlayerEnteredScene);
 
-		ProtocolManager.instance.RemoveProtocolListent(42000, OnGetTaskList);
-		ProtocolManager.instance.RemoveProtocolListent(42014, OnGetDailyTaskList);
+		ProtocolManager.instance.RemoveProtocolListener(42000, OnGetTaskList);
+		ProtocolManager.instance.RemoveProtocolListener(42014, OnGetDailyTaskList);
 		// Pending delayed guidance is dropped so its callback does not run after disposal.
 		if (taskDelay != null)
 		{

@@ -18,25 +18,25 @@ public class TaskProxy : Proxy
     /// </summary>
     public override void OnRegister()
     {
-        ProtocolManager.instance.AddProtocolListent((int)NetProId.TASK_ACESS_SERVER, OnAcceptTask);
-        ProtocolManager.instance.AddProtocolListent((int)NetProId.TASK_REWARD_SERVER, OnRewardTask);
+        ProtocolManager.instance.AddProtocolListener((int)NetProId.TASK_ACESS_SERVER, OnAcceptTask);
+        ProtocolManager.instance.AddProtocolListener((int)NetProId.TASK_REWARD_SERVER, OnRewardTask);
 
-        ProtocolManager.instance.AddProtocolListent((int)NetProId.TASK_VIP_BUY_DAY_COUNT_SERVER, OnVipBuyDayCount);
-        ProtocolManager.instance.AddProtocolListent((int)NetProId.TASK_VIP_FINISH_ALL_TASK_SERVER, OnVipFinishAllTask);
+        ProtocolManager.instance.AddProtocolListener((int)NetProId.TASK_VIP_BUY_DAY_COUNT_SERVER, OnVipBuyDayCount);
+        ProtocolManager.instance.AddProtocolListener((int)NetProId.TASK_VIP_FINISH_ALL_TASK_SERVER, OnVipFinishAllTask);
 
-        ProtocolManager.instance.AddProtocolListent((int)NetProId.TASK_ONE_KEY_REWARD_SERVER, OnTaskOneKeyReward);
+        ProtocolManager.instance.AddProtocolListener((int)NetProId.TASK_ONE_KEY_REWARD_SERVER, OnTaskOneKeyReward);
 
     }
     public override void OnRemove()
     {
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProId.TASK_ACESS_SERVER, OnAcceptTask);
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProId.TASK_REWARD_SERVER, OnRewardTask);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProId.TASK_ACESS_SERVER, OnAcceptTask);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProId.TASK_REWARD_SERVER, OnRewardTask);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProId.TASK_VIP_BUY_DAY_COUNT_SERVER, OnVipBuyDayCount);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProId.TASK_VIP_BUY_DAY_COUNT_SERVER, OnVipBuyDayCount);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProId.TASK_VIP_FINISH_ALL_TASK_SERVER, OnVipFinishAllTask);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProId.TASK_VIP_FINISH_ALL_TASK_SERVER, OnVipFinishAllTask);
 
-        ProtocolManager.instance.RemoveProtocolListent((int)NetProId.TASK_ONE_KEY_REWARD_SERVER, OnTaskOneKeyReward);
+        ProtocolManager.instance.RemoveProtocolListener((int)NetProId.TASK_ONE_KEY_REWARD_SERVER, OnTaskOneKeyReward);
 
     }
 

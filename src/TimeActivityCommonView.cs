@@ -60,12 +60,12 @@ public class TimeActivityCommonView : UIViewBase
 		Pool.GetComponent<UIEventListener>(shopLinked).onClick = shopLinkedBtn;
 		Pool.GetComponent<UIEventListener>(rankInfo).onClick = getRankInfo;
 		// Message 20052 is a rank response, and every open view that listens to it receives it.
-		ProtocolManager.instance.AddProtocolListent(20052, OnRankInfoResp);
+		ProtocolManager.instance.AddProtocolListener(20052, OnRankInfoResp);
 	}
 
 	private void OnDestroy()
 	{
-		ProtocolManager.instance.RemoveProtocolListent(20052, OnRankInfoResp);
+		ProtocolManager.instance.RemoveProtocolListener(20052, OnRankInfoResp);
 	}
 
 	private void OnDisable()

@@ -146,7 +146,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     {
 		// The start time in seconds is appended to the text "0", not added to it numerically.
 		BeginGameTime += CurLocalTimeSec();
-        ProtocolManager.instance.AddProtocolListent((int)ProtocolID.HeartBeat_Code, new EventListener(OnHeartBeatResp));
+        ProtocolManager.instance.AddProtocolListener((int)ProtocolID.HeartBeat_Code, new EventListener(OnHeartBeatResp));
 
         hearBeatAction = new HeartBeatDurationAction();
         ZALMERIOBaseEngine.AddTickObject(hearBeatAction);
@@ -243,7 +243,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     {
         // Removal passes a new delegate. In C# this compares equal to the one added for the same
         // instance method.
-        ProtocolManager.instance.RemoveProtocolListent((int)ProtocolID.HeartBeat_Code, new EventListener(OnHeartBeatResp));
+        ProtocolManager.instance.RemoveProtocolListener((int)ProtocolID.HeartBeat_Code, new EventListener(OnHeartBeatResp));
 
         ZALMERIOBaseEngine.RemoveTickObject(instance);
         ZALMERIOBaseEngine.RemoveTickObject(hearBeatAction);

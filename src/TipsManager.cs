@@ -33,14 +33,14 @@ public class TipsManager : ManagerTemplate<TipsManager>
         }
 
         // 监听飘字协议
-        ProtocolManager.instance.AddProtocolListent(
+        ProtocolManager.instance.AddProtocolListener(
             61002, this.OnTipsResp);
     }
 
     protected override void OnDispose()
     {
         // 销毁时要释放监听协议
-        ProtocolManager.instance.RemoveProtocolListent(
+        ProtocolManager.instance.RemoveProtocolListener(
             61002, this.OnTipsResp);
     }
 

@@ -380,9 +380,9 @@ public class TownMediator : Mediator
 		PrireLin.Managers.EventManager.instance.AddEventListener(ManagerTemplate<FightManager>.instance, "AUTO_ATK_STATE_CHANGE", OnAutoATKStateChange, false, false);
 		PrireLin.Managers.EventManager.instance.AddEventListener(ManagerTemplate<PartyManager>.instance, "PARTY_INFO_UDPATE", OnTeamInfoUpdate, false, false);
 		// Protocol ids here must match those in OnRemove exactly, or the handler stays registered.
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13309, Team2MembersInfo);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13319, LeaveTeam2);
-		PrireLin.Managers.ProtocolManager.instance.AddProtocolListent(13318, Team2Kick);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13309, Team2MembersInfo);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13319, LeaveTeam2);
+		PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13318, Team2Kick);
 	}
 
 	private void onSHOW_BY_BUFFCLICK(params object[] args)
@@ -514,9 +514,9 @@ public class TownMediator : Mediator
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(ManagerTemplate<MapItemManager>.instance, "TOWN_AUTOPICK_TRIGGER", _OnAutoPickTrigger);
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(ManagerTemplate<FightManager>.instance, "AUTO_ATK_STATE_CHANGE", OnAutoATKStateChange);
 		PrireLin.Managers.EventManager.instance.RemoveEventListener(ManagerTemplate<PartyManager>.instance, "PARTY_INFO_UDPATE", OnTeamInfoUpdate);
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13309, Team2MembersInfo);
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13319, LeaveTeam2);
-		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListent(13318, Team2Kick);
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13309, Team2MembersInfo);
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13319, LeaveTeam2);
+		PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener(13318, Team2Kick);
 	}
 
 	private void _OnAutoPickTrigger(params object[] args)

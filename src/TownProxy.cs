@@ -20,7 +20,7 @@ public class TownProxy : Proxy
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", new EventListener(this._UpdateMapName), false, false);
         // Protocol 12003 is the server's scene change push; it is listened to only between
         // OnRegister and OnRemove.
-        ProtocolManager.instance.AddProtocolListent(12003, new EventListener(this._OnChangeSceneTrigger));
+        ProtocolManager.instance.AddProtocolListener(12003, new EventListener(this._OnChangeSceneTrigger));
     }
 
     public override void OnRemove()
@@ -30,7 +30,7 @@ public class TownProxy : Proxy
         EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", new EventListener(this.updatePlayerInfo));
         EventManager.instance.RemoveEventListener(EventManager.instance, "EQUIP_SKILL_UPDATE", new EventListener(this.refreshSkillIcon));
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", new EventListener(this._UpdateMapName));
-        ProtocolManager.instance.RemoveProtocolListent(12003, new EventListener(this._OnChangeSceneTrigger));
+        ProtocolManager.instance.RemoveProtocolListener(12003, new EventListener(this._OnChangeSceneTrigger));
     }
 
     private void updatePlayerInfo(params object[] args)

@@ -37,11 +37,11 @@ public class TradeManager
     {
         // Protocol ids 41004 and 41011 share the same cancel handler, so both close the trade
         // screen.
-        ProtocolManager.instance.AddProtocolListent(41005, _OnLinkResp);
-        ProtocolManager.instance.AddProtocolListent(41003, _OnSetStateReq);
-        ProtocolManager.instance.AddProtocolListent(41004, _OnCancelReq);
-        ProtocolManager.instance.AddProtocolListent(41002, _OnAddItemReq);
-        ProtocolManager.instance.AddProtocolListent(41011, _OnCancelReq);
+        ProtocolManager.instance.AddProtocolListener(41005, _OnLinkResp);
+        ProtocolManager.instance.AddProtocolListener(41003, _OnSetStateReq);
+        ProtocolManager.instance.AddProtocolListener(41004, _OnCancelReq);
+        ProtocolManager.instance.AddProtocolListener(41002, _OnAddItemReq);
+        ProtocolManager.instance.AddProtocolListener(41011, _OnCancelReq);
     }
 
     //添加物品回调

@@ -112,7 +112,7 @@ public class UIManager : ManagerTemplate<UIManager>
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", CloseUIScene);   //跳地图的时候会发这条消息，处理关窗口
         EventManager.instance.AddEventListener(EventManager.instance, "TOUCH_UI", _OnTouchUI);
         EventManager.instance.AddEventListener(SocketManager.instance, "SOCKET_CLOSE", _OnSocketClose);
-        ProtocolManager.instance.AddProtocolListent(10020, _OnCloseGame);
+        ProtocolManager.instance.AddProtocolListener(10020, _OnCloseGame);
         EventManager.instance.AddEventListener(RewardManager.instance, "VITALITY_SHOW_RED", _ShineDaily);
         EventManager.instance.AddEventListener(PlayerManager.instance, "PLAYER_LEVEL_UP", NextFunction);
 
@@ -128,7 +128,7 @@ public class UIManager : ManagerTemplate<UIManager>
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", CloseUIScene);
         EventManager.instance.RemoveEventListener(EventManager.instance, "TOUCH_UI", _OnTouchUI);
         EventManager.instance.RemoveEventListener(SocketManager.instance, "SOCKET_CLOSE", _OnSocketClose);
-        ProtocolManager.instance.RemoveProtocolListent(10020, _OnCloseGame);
+        ProtocolManager.instance.RemoveProtocolListener(10020, _OnCloseGame);
 		
         EventManager.instance.RemoveEventListener(RewardManager.instance, "VITALITY_SHOW_RED", _ShineDaily);
         EventManager.instance.RemoveEventListener(PlayerManager.instance, "PLAYER_LEVEL_UP", NextFunction);

@@ -145,7 +145,7 @@ public class WakanManager
 		InitWakanData();
 		
 		// The listener is keyed on the request message type, not on a response type.
-		ProtocolManager.instance.AddProtocolListent((int)MessageType.PLAYER_UP_WAKAN_REQ, ReceiveUpgradeWakanResult);
+		ProtocolManager.instance.AddProtocolListener((int)MessageType.PLAYER_UP_WAKAN_REQ, ReceiveUpgradeWakanResult);
 	}
 	
 	private void ReceiveUpgradeWakanResult(params object[] args)

@@ -50,7 +50,7 @@ public class WingActView : UIViewBase {
 	{
 		// Listener is paired with removal in OnDisable, so replies are handled only while the view
 		// is shown.
-		ProtocolManager.instance.AddProtocolListent (26020, OnGetWingActResp);
+		ProtocolManager.instance.AddProtocolListener (26020, OnGetWingActResp);
 
 		Resp = ManagerTemplate<MountManager>.instance.nWingActResp;
 		if (Resp != null) {
@@ -70,7 +70,7 @@ public class WingActView : UIViewBase {
 	void OnDisable()
 	{
 
-		ProtocolManager.instance.RemoveProtocolListent (26020, OnGetWingActResp);
+		ProtocolManager.instance.RemoveProtocolListener (26020, OnGetWingActResp);
 	}
 	//刷新界面
 	void OnGetWingActResp(params object[] args)

@@ -73,13 +73,13 @@ public class WingManager : ManagerTemplate<WingManager>
         // Hero info arrival triggers a fresh request for both the old wing data and the full new
         // wing list.
         EventManager.instance.AddEventListener(EventManager.instance, "GET_HERO_INFO", ReqWingInfo);
-        ProtocolManager.instance.AddProtocolListent(27000, _OnGetWingInfo);
-        ProtocolManager.instance.AddProtocolListent(27002, _OnGetWingActiveStatus);
-        ProtocolManager.instance.AddProtocolListent(27001, _OnGetWingPractice);
+        ProtocolManager.instance.AddProtocolListener(27000, _OnGetWingInfo);
+        ProtocolManager.instance.AddProtocolListener(27002, _OnGetWingActiveStatus);
+        ProtocolManager.instance.AddProtocolListener(27001, _OnGetWingPractice);
 
-        ProtocolManager.instance.AddProtocolListent(28001, _OnQueryAllNewResp);
-        ProtocolManager.instance.AddProtocolListent(28002, _OnQueryByIDNewResp);
-        ProtocolManager.instance.AddProtocolListent(28004, _OnPreviewNewResp);
+        ProtocolManager.instance.AddProtocolListener(28001, _OnQueryAllNewResp);
+        ProtocolManager.instance.AddProtocolListener(28002, _OnQueryByIDNewResp);
+        ProtocolManager.instance.AddProtocolListener(28004, _OnPreviewNewResp);
         // Requests the full wing list at init, before any hero info event arrives.
         ProtocolManager.instance.SendMessage(28001, new WingQueryAllNewReq());
     }
@@ -87,12 +87,12 @@ public class WingManager : ManagerTemplate<WingManager>
     protected override void OnDispose()
     {
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_HERO_INFO", ReqWingInfo);
-        ProtocolManager.instance.RemoveProtocolListent(27000, _OnGetWingInfo);
-        ProtocolManager.instance.RemoveProtocolListent(27002, _OnGetWingActiveStatus);
-        ProtocolManager.instance.RemoveProtocolListent(27001, _OnGetWingPractice);
-        ProtocolManager.instance.RemoveProtocolListent(28001, _OnQueryAllNewResp);
-        ProtocolManager.instance.RemoveProtocolListent(28002, _OnQueryByIDNewResp);
-        ProtocolManager.instance.RemoveProtocolListent(28004, _OnPreviewNewResp);
+        ProtocolManager.instance.RemoveProtocolListener(27000, _OnGetWingInfo);
+        ProtocolManager.instance.RemoveProtocolListener(27002, _OnGetWingActiveStatus);
+        ProtocolManager.instance.RemoveProtocolListener(27001, _OnGetWingPractice);
+        ProtocolManager.instance.RemoveProtocolListener(28001, _OnQueryAllNewResp);
+        ProtocolManager.instance.RemoveProtocolListener(28002, _OnQueryByIDNewResp);
+        ProtocolManager.instance.RemoveProtocolListener(28004, _OnPreviewNewResp);
     }
 
     public Wingcfgnew firstRechargeWing;

@@ -332,8 +332,8 @@ public class WingMediator : Mediator
         EventManager.instance.AddEventListener(ManagerTemplate<WingManager>.instance, "WING_NEW_PREVIEW_UPDATE", _OnPreviewUpdate);
         EventManager.instance.AddEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", _OnPlayerInfoUpdate);
         EventManager.instance.AddEventListener(ManagerTemplate<MapSceneManager>.instance, "ROLE_OUTLOOK_UPDATE", _OnOutLookUpdate);
-        ProtocolManager.instance.AddProtocolListent(13018, RedWingFirst);
-        ProtocolManager.instance.AddProtocolListent(15140, WingHintRs);
+        ProtocolManager.instance.AddProtocolListener(13018, RedWingFirst);
+        ProtocolManager.instance.AddProtocolListener(15140, WingHintRs);
 
     }
     public override void OnRemove()
@@ -344,8 +344,8 @@ public class WingMediator : Mediator
         EventManager.instance.RemoveEventListener(ManagerTemplate<WingManager>.instance, "WING_NEW_PREVIEW_UPDATE", _OnPreviewUpdate);
         EventManager.instance.RemoveEventListener(ManagerTemplate<PlayerManager>.instance, "UPDATE_PLAYER_INFO", _OnPlayerInfoUpdate);
         EventManager.instance.RemoveEventListener(ManagerTemplate<MapSceneManager>.instance, "ROLE_OUTLOOK_UPDATE", _OnOutLookUpdate);
-        ProtocolManager.instance.RemoveProtocolListent(13018, RedWingFirst);
-        ProtocolManager.instance.RemoveProtocolListent(15140, WingHintRs);
+        ProtocolManager.instance.RemoveProtocolListener(13018, RedWingFirst);
+        ProtocolManager.instance.RemoveProtocolListener(15140, WingHintRs);
     }
 
     void _OnOutLookUpdate(params object[] args)

@@ -19,16 +19,16 @@ public class WingProxy : Proxy
         EventManager.instance.AddEventListener(ManagerTemplate<WingManager>.instance, "WING_PROGRESS_UPDATE", _OnWingPGUpdate);
         EventManager.instance.AddEventListener(ManagerTemplate<WingManager>.instance, "WING_DATA_UPDATE", _OnWingDataUpdate);
         // Listens for replies on the same ids that ActiveWingNew and ReqWingUpgradeNew send on.
-        ProtocolManager.instance.AddProtocolListent(28000, _OnActiveNewResp);
-        ProtocolManager.instance.AddProtocolListent(28003, _OnUpgradeNewResp);
+        ProtocolManager.instance.AddProtocolListener(28000, _OnActiveNewResp);
+        ProtocolManager.instance.AddProtocolListener(28003, _OnUpgradeNewResp);
     }
 
     public override void OnRemove()
     {
         EventManager.instance.RemoveEventListener(ManagerTemplate<WingManager>.instance, "WING_PROGRESS_UPDATE", _OnWingPGUpdate);
         EventManager.instance.RemoveEventListener(ManagerTemplate<WingManager>.instance, "WING_DATA_UPDATE", _OnWingDataUpdate);
-        ProtocolManager.instance.RemoveProtocolListent(28000, _OnActiveNewResp);
-        ProtocolManager.instance.RemoveProtocolListent(28003, _OnUpgradeNewResp);
+        ProtocolManager.instance.RemoveProtocolListener(28000, _OnActiveNewResp);
+        ProtocolManager.instance.RemoveProtocolListener(28003, _OnUpgradeNewResp);
     }
 
     void _OnActiveNewResp(params object[] args)

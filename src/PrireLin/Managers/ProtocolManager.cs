@@ -57,7 +57,7 @@ namespace PrireLin.Managers
             return _commands.TryGetValue(code, out cmd) ? cmd.resultType : null;
         }
 
-        public void AddProtocolListent(int code, EventListener listener)
+        public void AddProtocolListener(int code, EventListener listener)
         {
             List<EventListener> list;
             if (!_listeners.TryGetValue(code, out list))
@@ -71,7 +71,7 @@ namespace PrireLin.Managers
             }
         }
 
-        public void RemoveProtocolListent(int code, EventListener listener)
+        public void RemoveProtocolListener(int code, EventListener listener)
         {
             List<EventListener> list;
             if (_listeners.TryGetValue(code, out list))
@@ -82,12 +82,12 @@ namespace PrireLin.Managers
 
         public static void AddListener(int code, EventListener listener)
         {
-            instance.AddProtocolListent(code, listener);
+            instance.AddProtocolListener(code, listener);
         }
 
         public static void RemoveListener(int code, EventListener listener)
         {
-            instance.RemoveProtocolListent(code, listener);
+            instance.RemoveProtocolListener(code, listener);
         }
 
         public static void Send(int code, object body)
