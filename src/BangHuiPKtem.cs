@@ -64,7 +64,7 @@ public class BangHuiPKtem : MonoBehaviour
                         {
                             Vector3 rewardpos = icopos.transform.localPosition;
                             rewardpos.x = rewardpos.x + rewardcount * 120;
-                            slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            slot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             slot.gameObject.transform.localPosition = rewardpos;
                             nRewardsGood.Add(slot);
                         }

@@ -174,7 +174,7 @@ public class BangHuiTask : TaskViewChild
             // and unused slots are hidden below.
             if (mSlot.Count == 0)
             {
-                mSlot.Add(UIManager.instance.crateItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM));
+                mSlot.Add(UIManager.instance.createItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM));
             }
             UIManager.instance.getCloneList(mSlot[0], mSlot[0].gameObject, new Vector3(155, 0, 0), cfg.reward[0].data.goods.Count + cfg.reward[0].data.currency.Count, 1, mSlot);
             for (int i = 0; i < mSlot.Count; i++)

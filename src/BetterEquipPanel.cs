@@ -94,7 +94,7 @@ public class BetterEquipPanel : Panel
         // parent.
         if (showslot == null)
         {
-            showslot = ManagerTemplate<UIManager>.instance.crateItemSlot(ico, UIManager.ObjectType.OT_ITEM);
+            showslot = ManagerTemplate<UIManager>.instance.createItemSlot(ico, UIManager.ObjectType.OT_ITEM);
             showslot.gameObject.transform.localPosition = ico.transform.localPosition;
             showslot.gameObject.transform.localScale = ico.transform.localScale;
             showslot.gameObject.transform.parent = ico.transform.parent;

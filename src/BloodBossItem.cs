@@ -18,7 +18,7 @@ public class BloodBossItem : MonoBehaviour
         // The first slot is created once and is the template for the clones that follow.
         if (mSlot.Count == 0)
         {
-            mSlot.Add(ManagerTemplate<UIManager>.instance.crateItemSlot(nItemTempPos, UIManager.ObjectType.OT_ITEM));    
+            mSlot.Add(ManagerTemplate<UIManager>.instance.createItemSlot(nItemTempPos, UIManager.ObjectType.OT_ITEM));    
         }
         ManagerTemplate<UIManager>.instance.getCloneList<CommonItemSlot>(mSlot[0], mSlot[0].gameObject, new Vector3(155f, 0f, 0f), ksbrc.reward.Count, 1, mSlot);
 

@@ -63,7 +63,7 @@ public class BossActRewardItem : MonoBehaviour
                         {
                             Vector3 tmPos = icopos.transform.localPosition;
                             tmPos.x += ictr * 120; ;
-                            tmpItemMySlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            tmpItemMySlot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             tmpItemMySlot.gameObject.transform.localPosition = tmPos;
                             nRewardsGood.Add(tmpItemMySlot);
                         }

@@ -49,7 +49,7 @@ public class BossHomeTransPanel : UIViewBase
             // Slots are created once and reused when the panel is shown again.
             if(i > mItemList.Count - 1)
             {
-                commonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(mItemPos, UIManager.ObjectType.OT_ITEM);
+                commonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(mItemPos, UIManager.ObjectType.OT_ITEM);
                 mItemList.Add(commonItemSlot);
             }
             else

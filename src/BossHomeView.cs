@@ -101,7 +101,7 @@ public class BossHomeView : UIViewBase
             {
                 Vector3 mTrasPos = nTempTrasPos.transform.localPosition;
                 mTrasPos.x = mTrasPos.x + index * 107;
-                var comm = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                var comm = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 comm.gameObject.transform.localPosition = mTrasPos;
                 mTrasCommonItemSlotList.Add(comm);
             }

@@ -73,7 +73,7 @@ public class BossSearchView : UIViewBase, IViewDataUpdate
             }
             else
             {
-                slot = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                slot = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 mCommonItemSlotList.Add(slot);
                 // New slots are spaced 110 units apart; a reused slot keeps the position it got
                 // when it was created.

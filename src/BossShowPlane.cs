@@ -148,7 +148,7 @@ public class BossShowPlane : Panel {
                     vec.x = vec.x - 300;
                     vec.y = vec.y - 100;
                 }
-                CommonItemSlot commonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot commonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
                 commonItemSlot.gameObject.transform.localPosition = vec;
                 
                 mCommonItemSlot.Add(commonItemSlot);

@@ -78,7 +78,7 @@ public class BuySTAView : UIViewBase
         InvGameItem invGameItem = list[0];
         if (this.mSlot == null)
         {
-            this.mSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(this.nItemPos, UIManager.ObjectType.OT_ITEM);
+            this.mSlot = ManagerTemplate<UIManager>.instance.createItemSlot(this.nItemPos, UIManager.ObjectType.OT_ITEM);
             this.mSlot.border.gameObject.SetActive(true);
         }
         this.mSlot.UpdateSlotWithNum(itemID, Vector3.zero, ManagerTemplate<ItemManager>.instance.SpecifyItemCount(itemID), null, true);

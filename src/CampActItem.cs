@@ -33,7 +33,7 @@ public class CampActItem : MonoBehaviour {
 							// Slots are placed 120 units apart from the icon spot: the third slot
 							// sits at x + 240.
 							nNewPos.x = nNewPos.x + nTemp*120;
-			                nTempSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos,UIManager.ObjectType.OT_ITEM);
+			                nTempSlot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos,UIManager.ObjectType.OT_ITEM);
 			                nTempSlot.gameObject.transform.localPosition = nNewPos;
 			                nRewardsGood.Add(nTempSlot);
 			            }

@@ -29,9 +29,9 @@ public class CheaBt : MonoBehaviour
 
 		if(mItemSlot == null)
 		{
-			CommonItemSlot crateItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(ItemPos,UIManager.ObjectType.OT_ITEM);
-			crateItemSlot.gameObject.transform.localPosition = ItemPos.transform.localPosition;
-			mItemSlot = crateItemSlot;
+			CommonItemSlot createItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(ItemPos,UIManager.ObjectType.OT_ITEM);
+			createItemSlot.gameObject.transform.localPosition = ItemPos.transform.localPosition;
+			mItemSlot = createItemSlot;
 		}
 		mItemSlot.gameObject.SetActive(true);
 

@@ -67,7 +67,7 @@ public class CraftPageRefreshPropertyView : MonoBehaviour
         mtype = type;
         if (mItemSlot == null)
         {
-            mItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
+            mItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
         }
         mItemSlot.OnClickCommonItemSlot = OnClickSlot;
         mItemSlot.UpdateSlotWithNum(item.itemcfg.id, Vector3.zero);

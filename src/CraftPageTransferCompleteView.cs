@@ -28,7 +28,7 @@ public class CraftPageTransferCompleteView : MonoBehaviour
         {
             if(mItemSlot == null)
             {
-                mItemSlot = UIManager.instance.crateItemSlot(nicoPos, UIManager.ObjectType.OT_ITEM);
+                mItemSlot = UIManager.instance.createItemSlot(nicoPos, UIManager.ObjectType.OT_ITEM);
                 mItemSlot.gameObject.transform.parent = nicoPos.transform.parent;
                 mItemSlot.gameObject.transform.localPosition = nicoPos.transform.localPosition;
                 mItemSlot.gameObject.transform.localScale = nicoPos.transform.localScale;

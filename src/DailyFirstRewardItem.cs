@@ -81,7 +81,7 @@ public class DailyFirstRewardItem : MonoBehaviour {
                             // Icons are laid out 120 units apart horizontally from icopos, e.g.
                             // the third shown reward (count 2) at +240.
                             v3.x = v3.x + count * 120;
-                            temp = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            temp = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             temp.gameObject.transform.localPosition = v3;
                             nRewardsGood.Add(temp);
                         }

@@ -87,7 +87,7 @@ public class DungeonBossPanel : UIViewBase {
             {
                 Vector3 pos = nTempItem.transform.localPosition;
                 pos.x = pos.x + gg * 115;
-                CommonItemSlot oss = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempItem, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot oss = ManagerTemplate<UIManager>.instance.createItemSlot(nTempItem, UIManager.ObjectType.OT_ITEM);
                 oss.gameObject.transform.localPosition = pos;
 
                 mBossCommonItemSlotList.Add(oss);

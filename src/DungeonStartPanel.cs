@@ -157,7 +157,7 @@ public class DungeonStartPanel : UIViewBase
         nSceneDec.text = temp.passCondition;
         if (mCommonItemSlot.Count <= 0)
         {
-            mCommonItemSlot.Add(UIManager.instance.crateItemSlot(nPosItem, UIManager.ObjectType.OT_ITEM));
+            mCommonItemSlot.Add(UIManager.instance.createItemSlot(nPosItem, UIManager.ObjectType.OT_ITEM));
             mCommonItemSlot[0].border.gameObject.SetActive(true);
         }
         // Spreads clones of the first slot in a 5 by 2 grid, 100 units across and 94 down.

@@ -62,7 +62,7 @@ public class DungeonTeamMap : MonoBehaviour {
             "\n[feffc2]完成次数: [-][00ff00]" + ci.ToString()+"/" + tbc.times;
         if (mSlot.Count == 0)
         {
-            mSlot.Add(ManagerTemplate<UIManager>.instance.crateItemSlot(nTempItemPos,
+            mSlot.Add(ManagerTemplate<UIManager>.instance.createItemSlot(nTempItemPos,
                 UIManager.ObjectType.OT_ITEM));
             mSlot[0].gameObject.transform.localScale = new Vector3(0.55f,0.55f,1);
             mSlot[0].tipsPlace.transform.localScale = new Vector3(1.8f, 1.8f, 1);

@@ -95,7 +95,7 @@ public class DungeonTransPanel : UIViewBase {
                     tVector.y -= 115;
                 }
 
-                CommonItemSlot tCommonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot tCommonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 tCommonItemSlot.gameObject.transform.localPosition = tVector;
                 mTrasCommonItemSlotList.Add(tCommonItemSlot);
             }

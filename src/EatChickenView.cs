@@ -33,7 +33,7 @@ public class EatChickenView : UIViewBase
             nEat.isEnabled = CanEat;
 
             Vector3 mTrasPos = nTempTrasPos.transform.localPosition;
-            var comm = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+            var comm = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
             comm.gameObject.transform.localPosition = mTrasPos;
             mTrasCommonItemSlot = comm;
             // Shows the fixed reward item 299997 in the slot.

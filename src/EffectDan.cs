@@ -31,7 +31,7 @@ public class EffectDan : MonoBehaviour {
 
     void Start()
     {
-        cis = UIManager.instance.crateItemSlot(item.gameObject, UIManager.ObjectType.OT_ITEM);
+        cis = UIManager.instance.createItemSlot(item.gameObject, UIManager.ObjectType.OT_ITEM);
     }
 
     /// <summary>

@@ -203,7 +203,7 @@ public class EndComputPlane : MonoBehaviour
         // The first slot is the template that getCloneList copies for the other slots.
         if (mCommonItemSlots.Count <= 0)
         {
-            mCommonItemSlots.Add(UIManager.instance.crateItemSlot(nItemPos,UIManager.ObjectType.OT_ITEM));
+            mCommonItemSlots.Add(UIManager.instance.createItemSlot(nItemPos,UIManager.ObjectType.OT_ITEM));
             mCommonItemSlots[0].border.gameObject.SetActive(true);
         }
         // Sizes the slot list to the total item count across every reward group.

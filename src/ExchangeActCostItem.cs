@@ -21,7 +21,7 @@ public class ExchangeActCostItem : MonoBehaviour {
         {
             if (nCostGood == null)
             {
-                nCostGood = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                nCostGood = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                 nCostGood.gameObject.transform.localPosition = icopos.transform.localPosition;
             }
             nCostGood.UpdateSlotWithNum(cfg.cfgId, Vector3.zero, cfg.num, null, true);

@@ -96,7 +96,7 @@ public class ExchangeActCostView : MonoBehaviour {
 
             if (nWillCommonItem == null)
             {
-                nWillCommonItem = ManagerTemplate<UIManager>.instance.crateItemSlot(nicopos, UIManager.ObjectType.OT_ITEM);
+                nWillCommonItem = ManagerTemplate<UIManager>.instance.createItemSlot(nicopos, UIManager.ObjectType.OT_ITEM);
                 nWillCommonItem.gameObject.transform.localPosition = nicopos.transform.localPosition;
             }
             // Only the first goods entry of the first compose group is shown as the result.

@@ -18,7 +18,7 @@ public class FloorPanelRewardListItem : MonoBehaviour
         // The slot is built once and reused on later calls, placed where the nPos marker sits.
         if (nItemSlot == null)//初始化奖品框
         {
-            nItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
+            nItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
             nItemSlot.transform.parent = nPos.transform.parent;
             nItemSlot.transform.localPosition = nPos.transform.localPosition;
             nItemSlot.transform.localScale = nPos.transform.localScale;

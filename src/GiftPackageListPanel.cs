@@ -60,7 +60,7 @@ using NetProtocol;
                     {
                         // New slots copy the template's position and scale and join its parent, so
                         // the grid can lay them out.
-                        itemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(pos, UIManager.ObjectType.OT_ITEM);
+                        itemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(pos, UIManager.ObjectType.OT_ITEM);
                         itemSlot.gameObject.transform.localPosition = pos.transform.localPosition;
                         itemSlot.gameObject.transform.localScale = pos.transform.localScale;
                         itemSlot.gameObject.transform.parent = pos.transform.parent;

@@ -66,7 +66,7 @@ public class GodArmorRankItem : MonoBehaviour
                         // New slots step 120 units right per shown index, e.g. the third at icopos
                         // x + 240.
                         a.x += (nShow * 120);
-                        cis = UIManager.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                        cis = UIManager.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                         cis.gameObject.transform.localPosition = a;
                         cis.gameObject.transform.parent = icopos.transform;
                         cis.gameObject.transform.localScale = icopos.transform.localScale;

@@ -64,7 +64,7 @@ public class GuildBossActItem : MonoBehaviour {
                         {
                             Vector3 nPos = icopos.transform.localPosition;
                             nPos.x = nPos.x + indx * 120;
-                            slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            slot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             slot.gameObject.transform.localPosition = nPos;
                             nRewardsGood.Add(slot);
                         }

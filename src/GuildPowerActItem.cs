@@ -87,7 +87,7 @@ public class GuildPowerActItem : MonoBehaviour
             {
                 Vector3 t_v = icopos.transform.localPosition;
                 t_v.x = t_v.x + index * 120;
-                slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                slot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                 slot.gameObject.transform.localPosition = t_v;
                 nRewardsGood.Add(slot);
             }

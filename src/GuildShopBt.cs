@@ -24,7 +24,7 @@ public class GuildShopBt : MonoBehaviour
         // The item slot is created once and reused on later SetInfo calls.
         if (nItemSlot == null)
         {
-            nItemSlot = UIManager.instance.crateItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
+            nItemSlot = UIManager.instance.createItemSlot(nPos, UIManager.ObjectType.OT_ITEM);
             nItemSlot.border.gameObject.SetActive(true); // 所有的商店图标都有背景
         }
         nItemSlot.UpdateSlotWithNum(gsi.item.id, Vector3.zero, -1, nItemName,true);

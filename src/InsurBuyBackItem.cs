@@ -186,7 +186,7 @@ public class InsurBuyBackItem : MonoBehaviour
         // The slot is created once and reused across refreshes.
         if (this.nItems == null)
         {
-            this.nItems = ManagerTemplate<UIManager>.instance.crateItemSlot(this.nPos, UIManager.ObjectType.OT_ITEM);
+            this.nItems = ManagerTemplate<UIManager>.instance.createItemSlot(this.nPos, UIManager.ObjectType.OT_ITEM);
             this.nItems.gameObject.transform.localPosition = this.nPos.transform.localPosition;
         }
 

@@ -121,7 +121,7 @@ public class InsuranceItem : MonoBehaviour
         {
             if (equip == null)
             {
-                equip = ManagerTemplate<UIManager>.instance.crateItemSlot(nIcoPos, UIManager.ObjectType.OT_ITEM);
+                equip = ManagerTemplate<UIManager>.instance.createItemSlot(nIcoPos, UIManager.ObjectType.OT_ITEM);
                 equip.gameObject.transform.localPosition = nIcoPos.transform.localPosition;
             }
         }

@@ -19,7 +19,7 @@ public class ItemListView : MonoBehaviour
         {
             if (_slots.Count <= i)
             {
-                _slots.Add(ManagerTemplate<UIManager>.instance.crateItemSlot(parent, UIManager.ObjectType.OT_ITEM));
+                _slots.Add(ManagerTemplate<UIManager>.instance.createItemSlot(parent, UIManager.ObjectType.OT_ITEM));
             }
             _slots[i].gameObject.SetActive(true);
             _slots[i].UpdateCommonItemSlot(items[i], true);

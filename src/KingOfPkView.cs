@@ -159,7 +159,7 @@ public class KingOfPkView : UIViewBase
                         pos.x -= 300;
                         pos.y -= 100;
                     }
-                    CommonItemSlot commonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
+                    CommonItemSlot commonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
                     commonItemSlot.gameObject.transform.localPosition = pos;
                     mCommonItemSlot.Add(commonItemSlot);
                 }

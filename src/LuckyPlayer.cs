@@ -60,7 +60,7 @@ public class LuckyPlayer : UIViewBase
             {
                 Vector3 mTrasPos = nTempTrasPos.transform.localPosition;
                 mTrasPos.x = mTrasPos.x + index * 157;
-                var comm = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                var comm = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 comm.gameObject.transform.localPosition = mTrasPos;
                 mTrasCommonItemSlotList.Add(comm);
             }

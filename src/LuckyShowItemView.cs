@@ -86,7 +86,7 @@ public class LuckyShowItemView : MonoBehaviour
                 // Rows of 10, 100 units apart; item 23 lands at x + 300, y - 200.
                 pos.x += i % 10 * 100;
                 pos.y -= i / 10 * 100;
-                cis = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos,
+                cis = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos,
                     UIManager.ObjectType.OT_ITEM);
                 cis.gameObject.transform.localPosition = pos;
                 go = cis.gameObject;

@@ -142,7 +142,7 @@ public class MailBT : MonoBehaviour
 			{
 				// Slots are created lazily only when this mail has more attachments than any
 				// earlier mail shown in this row.
-				mItemSlotList.Add(ManagerTemplate<UIManager>.instance.crateItemSlot(itemUI.gameObject, UIManager.ObjectType.OT_ITEM));
+				mItemSlotList.Add(ManagerTemplate<UIManager>.instance.createItemSlot(itemUI.gameObject, UIManager.ObjectType.OT_ITEM));
        			mItemSlotList[mItemSlotList.Count - 1].btnSlot.gameObject.AddComponent<UIDragScrollView>();
         		mItemSlotList[mItemSlotList.Count - 1].tipsPlace = nTipsObj;
 			}
@@ -185,7 +185,7 @@ public class MailBT : MonoBehaviour
 
 					if(nCommonItemPos == null)
 					{
-						nCommonItemPos = ManagerTemplate<UIManager>.instance.crateItemSlot(nGoodsPos, UIManager.ObjectType.OT_ITEM);
+						nCommonItemPos = ManagerTemplate<UIManager>.instance.createItemSlot(nGoodsPos, UIManager.ObjectType.OT_ITEM);
 						nCommonItemPos.gameObject.transform.localPosition = nGoodsPos.transform.localPosition;
 					}
 					

@@ -81,7 +81,7 @@ public class MonsterAttackView:UIViewBase
             {
                 Vector3 pos = tempItemPos.transform.localPosition;
                 pos.x += dex * 107;
-                CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.crateItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.createItemSlot(tempItemPos, UIManager.ObjectType.OT_ITEM);
                 objtemp.gameObject.transform.localPosition = pos;
                 mCommonItemSlot.Add(objtemp);
             }

@@ -66,7 +66,7 @@ public class MountActRewardItem : MonoBehaviour
                             Vector3 spostemp = icopos.transform.localPosition;
                             // Icons are laid out 120 units apart from icopos.
                             spostemp.x = spostemp.x + j * 120;
-                            itemslot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            itemslot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             itemslot.gameObject.transform.localPosition = spostemp;
                             nRewardsGood.Add(itemslot);
                         }

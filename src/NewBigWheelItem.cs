@@ -24,7 +24,7 @@ public class NewBigWheelItem : MonoBehaviour {
         // count.
         if (nItem == null)
         {
-            nItem = ManagerTemplate<UIManager>.instance.crateItemSlot(iso, UIManager.ObjectType.OT_ITEM);
+            nItem = ManagerTemplate<UIManager>.instance.createItemSlot(iso, UIManager.ObjectType.OT_ITEM);
             nItem.gameObject.transform.parent = iso.transform.parent;
             nItem.gameObject.transform.localScale =0.9f* iso.transform.localScale;
             nItem.gameObject.transform.localPosition = iso.transform.localPosition;

@@ -471,7 +471,7 @@ public class NewNormalTips : UIViewBase
 
         if (mSlot == null)
         {
-            mSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
+            mSlot = ManagerTemplate<UIManager>.instance.createItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
         }
 
         // A sell price of 0 means the item cannot be sold.

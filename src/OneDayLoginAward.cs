@@ -86,7 +86,7 @@ public class OneDayLoginAward : MonoBehaviour {
                 //物品格子
                 if (mItemSlotList.Count <= j)
                 {
-                    mItemSlotList.Add(ManagerTemplate<UIManager>.instance.crateItemSlot(item1, UIManager.ObjectType.OT_ITEM));
+                    mItemSlotList.Add(ManagerTemplate<UIManager>.instance.createItemSlot(item1, UIManager.ObjectType.OT_ITEM));
                     mItemSlotList[j].gameObject.transform.localPosition += pos;
                     mItemSlotList[j].border.gameObject.SetActive(true);
                 }

@@ -113,7 +113,7 @@ public class OnlineGiftView : UIViewBase
                     {
                         var pos = nicopos.transform.localPosition;
                         pos.x += i * 120;
-                        com = ManagerTemplate<UIManager>.instance.crateItemSlot(nicopos , UIManager.ObjectType.OT_ITEM);
+                        com = ManagerTemplate<UIManager>.instance.createItemSlot(nicopos , UIManager.ObjectType.OT_ITEM);
                         com.gameObject.transform.localPosition = pos;
                         nRewardsGood.Add(com);
                     }

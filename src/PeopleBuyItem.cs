@@ -188,7 +188,7 @@ public class PeopleBuyItem : UIViewBase
             itemSlot = goodsItems[index];
         }
         else {
-            itemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(gameObj, UIManager.ObjectType.OT_ITEM);
+            itemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(gameObj, UIManager.ObjectType.OT_ITEM);
             // The slot is reparented and scaled to 0.8 after creation, so the scale is applied in
             // the goods anchor's local space.
             itemSlot.gameObject.transform.parent = gameObj.transform;
@@ -378,7 +378,7 @@ public class PeopleBuyView : Panel
                 // Reward icons are placed 120 units apart along x from icopos. The position is set
                 // before reparenting, so it is read in the parent's space at that moment.
                 pos.x = pos.x + i * 120;
-                itemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                itemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                 itemSlot.gameObject.transform.localPosition = pos;
                 itemSlot.gameObject.transform.parent = icopos.transform;
                 itemSlot.gameObject.transform.localScale = new Vector3(0.6f, 0.6f , 0.6f);

@@ -113,7 +113,7 @@ public class RareWeaponRefreshMode : MonoBehaviour
         {
             if (!nCommonItem)
             {
-                nCommonItem = UIManager.instance.crateItemSlot(nCGPos, UIManager.ObjectType.OT_ITEM);
+                nCommonItem = UIManager.instance.createItemSlot(nCGPos, UIManager.ObjectType.OT_ITEM);
                 nCommonItem.gameObject.transform.localScale = nCGPos.transform.localScale;
                 nCommonItem.gameObject.transform.localPosition = nCGPos.transform.localPosition;
                 // Position and scale are copied before reparenting, so they are read in nCGPos's

@@ -60,7 +60,7 @@ public class RedPosionPanel : Panel {
         // The slot is created once and reused on later shows.
         if (mItem == null)
         {
-            mItem = UIManager.instance.crateItemSlot(nico, UIManager.ObjectType.OT_ITEM);
+            mItem = UIManager.instance.createItemSlot(nico, UIManager.ObjectType.OT_ITEM);
             mItem.gameObject.transform.localPosition = nico.transform.localPosition;
             mItem.gameObject.transform.localScale = nico.transform.localScale;
             mItem.gameObject.transform.parent = nico.transform.parent;

@@ -74,7 +74,7 @@ public class SearchBossPlane : Panel {
             if (size >= mCommonItemSlotList.Count)
             {
                 //创建装备
-                cis = ManagerTemplate<UIManager>.instance.crateItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
+                cis = ManagerTemplate<UIManager>.instance.createItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
                 mCommonItemSlotList.Add(cis);
                 // A new slot is offset by its index times 110. Reused slots keep the offset they
                 // were given when created.

@@ -25,7 +25,7 @@ public class ShopBT : MonoBehaviour
 
 		if(mCommonItemSlot == null)
 		{
-			mCommonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(ItemMap.gameObject,UIManager.ObjectType.OT_ITEM);
+			mCommonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(ItemMap.gameObject,UIManager.ObjectType.OT_ITEM);
 			mCommonItemSlot.tipsPlace = nTipObj;
 		}
 

@@ -62,7 +62,7 @@ public class SingleAward : MonoBehaviour
 					// slot is first created.
 					vEffectOffset.x = index * 135.0f;
 					if (mItemSlotList.Count <= index) {
-						mItemSlotList.Add (ManagerTemplate<UIManager>.instance.crateItemSlot (item1, UIManager.ObjectType.OT_ITEM));
+						mItemSlotList.Add (ManagerTemplate<UIManager>.instance.createItemSlot (item1, UIManager.ObjectType.OT_ITEM));
 						mItemSlotList [index].gameObject.transform.localPosition += vEffectOffset;
 					}
 					mItemSlotList [index].txtItemName.gameObject.SetActive (true);

@@ -65,7 +65,7 @@ public class SingleRewardItem : MonoBehaviour
             {
                 Vector3 v3 = icopos.transform.localPosition;
                 v3.x = v3.x + count * 120;
-                CommonItemSlot slot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot slot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                 slot.gameObject.transform.localPosition = v3;
                 nRewardsGood.Add(slot);
             }

@@ -29,7 +29,7 @@ public class SkyBoxView:UIViewBase
             {
                 Vector3 pos = nTempTrasPos.transform.localPosition;
                 pos.x += dex * 107;
-                CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                 objtemp.gameObject.transform.localPosition = pos;
                 mTrasCommonItemSlotList.Add(objtemp);
             }

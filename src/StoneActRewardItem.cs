@@ -59,7 +59,7 @@ public class StoneActRewardItem : MonoBehaviour
                             Vector3 spostemp = icopos.transform.localPosition;
                             // Icons sit 120 units apart along x, starting at icopos.
                             spostemp.x = spostemp.x + j * 120;
-                            itemslot = ManagerTemplate<UIManager>.instance.crateItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
+                            itemslot = ManagerTemplate<UIManager>.instance.createItemSlot(icopos, UIManager.ObjectType.OT_ITEM);
                             itemslot.gameObject.transform.localPosition = spostemp;
                             nRewardsGood.Add(itemslot);
                         }

@@ -74,7 +74,7 @@ public class StoneBt : MonoBehaviour {
     {
         if (mItemSlot == null)
         {
-            mItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(itemPos, UIManager.ObjectType.OT_ITEM);
+            mItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(itemPos, UIManager.ObjectType.OT_ITEM);
             mItemSlot.border.gameObject.SetActive(false);
             mItemSlot.OnClickCommonItemSlot = ClickBt;
             mItemSlot.txtItemNum.text = string.Empty;

@@ -152,7 +152,7 @@ public class TownUI : MonoBehaviour
         return tempObj.GetComponent<FlyItem>();
     }
 
-    public CommonItemSlot crateItemSlot(GameObject obj)
+    public CommonItemSlot createItemSlot(GameObject obj)
     {
         var tempObj = (GameObject)Instantiate(nTempItemSlot);
         tempObj.transform.parent = obj.transform.parent;

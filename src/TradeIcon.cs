@@ -36,7 +36,7 @@ public class TradeIcon : MonoBehaviour
         {
             // The slot is created once and reused on later calls, so the click handler is attached
             // only on that first creation, using isCanClick as it stood then.
-            mCommonItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(icon.gameObject, UIManager.ObjectType.OT_ITEM);
+            mCommonItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(icon.gameObject, UIManager.ObjectType.OT_ITEM);
             if (isCanClick)
             {
                 mCommonItemSlot.OnClickCommonItemSlot = new UIEventListener.VoidDelegate(OnClickEvent);            

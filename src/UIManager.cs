@@ -68,14 +68,14 @@ public class UIManager : ManagerTemplate<UIManager>
     private Dictionary<string, string> mOTPlaneList = new Dictionary<string, string>();
     private Dictionary<string, GameObject> ActivityUI = new Dictionary<string, GameObject>();
     private string mCurUIName = string.Empty;
-    public List<string> ActivetyDel = new List<string>();
+    public List<string> ActivityDel = new List<string>();
     /// <summary>
     /// 提醒tips
     /// </summary>
     public List<Tips> activeTipsList = new List<Tips>();
     private TownUI mainMenuUI = null;
     private string LockUIPlaneName = string.Empty;
-    public bool IsEntable = true;
+    public bool IsEnable = true;
     public Dictionary<long, GameObject> partyCall = new Dictionary<long, GameObject>();
     /*** Function Config Data ***/
     private Config.FuncCfgTbl _ftpl;
@@ -286,12 +286,12 @@ public class UIManager : ManagerTemplate<UIManager>
         ActivityUI.Clear();
         nHasCommonWin = false;
         mCurUIName = string.Empty;
-        ActivetyDel.Clear();
+        ActivityDel.Clear();
         activeTipsList.Clear();
         JoyStick = null;
         mainMenuUI = null;
         LockUIPlaneName = string.Empty;
-        IsEntable = true;
+        IsEnable = true;
         partyCall.Clear();
         mCurrentTouchedObject = null;
         mValueChinaDic.Clear();
@@ -394,7 +394,7 @@ public class UIManager : ManagerTemplate<UIManager>
     /// <param name="obj">道具框位置</param>
     /// <param name="type">道具框类型</param>
     /// <returns></returns>
-    public CommonItemSlot crateItemSlot(GameObject obj,ObjectType type = ObjectType.OT_ITEM)
+    public CommonItemSlot createItemSlot(GameObject obj,ObjectType type = ObjectType.OT_ITEM)
     {
         // The type argument is ignored and OT_ITEM is always used. The slot is created under obj's
         // parent at obj's local position, so obj must have a parent.
@@ -621,7 +621,7 @@ public class UIManager : ManagerTemplate<UIManager>
             // can therefore still be added to the priority queue.
             if (name == string.Empty || name == null) { ReleaseLevelPanel(panellevel); return null; }
 
-            if (!IsEntable)
+            if (!IsEnable)
 			{
 				ReleaseLevelPanel(panellevel);
 				return null;
@@ -785,7 +785,7 @@ public class UIManager : ManagerTemplate<UIManager>
 
     private void resetUI()
     {
-        // Removals queued in ActivetyDel are applied before the count. Without this, panels that
+        // Removals queued in ActivityDel are applied before the count. Without this, panels that
         // were just closed would still be laid out.
         ResetActivity();
         List<string> ls = new List<string>();
@@ -894,7 +894,7 @@ public class UIManager : ManagerTemplate<UIManager>
     /// <param name="funEx"></param>
     /// <param name="openEx"></param>
     /// <param name="closeParam"></param>
-    public void ShowDeleyUIPanel(string name, bool isCloseOther = true, string funEx = "", int openEx = 0, CloseParam closeParam = null)
+    public void ShowDelayUIPanel(string name, bool isCloseOther = true, string funEx = "", int openEx = 0, CloseParam closeParam = null)
     {
         // Any active panel, the resident scene panels included, causes the request to be queued.
         // The queue is drained in resetUI once ActivityUI is empty.
@@ -912,7 +912,7 @@ public class UIManager : ManagerTemplate<UIManager>
     {
 		
         // The keys are copied first because _closeUIPanel must not change ActivityUI while it is
-        // being enumerated. It only queues names in ActivetyDel, which ResetActivity then applies.
+        // being enumerated. It only queues names in ActivityDel, which ResetActivity then applies.
         HashSet<string> ls = new HashSet<string>();
 		foreach(KeyValuePair<string,GameObject> item in ActivityUI)
         {
@@ -931,11 +931,11 @@ public class UIManager : ManagerTemplate<UIManager>
 
     private void ResetActivity()
     {
-		for (int i = 0; i < ActivetyDel.Count; ++i)
+		for (int i = 0; i < ActivityDel.Count; ++i)
         {
-			ActivityUI.Remove(ActivetyDel[i]);
+			ActivityUI.Remove(ActivityDel[i]);
 		}
-        ActivetyDel.Clear();
+        ActivityDel.Clear();
     }
 
 
@@ -1052,8 +1052,8 @@ public class UIManager : ManagerTemplate<UIManager>
             UpdateUIPanel();
             return;
         }
-        // While IsEntable is false, closes by name are ignored, just as opens are in ShowUIPanel.
-        if (!IsEntable)
+        // While IsEnable is false, closes by name are ignored, just as opens are in ShowUIPanel.
+        if (!IsEnable)
         {
             return;
         }
@@ -1079,16 +1079,16 @@ public class UIManager : ManagerTemplate<UIManager>
         CloseParam closeParam = null;
         if (name == string.Empty) return closeParam;
         
-        // A name already in ActivetyDel is pending removal. Skipping it stops the same panel from
+        // A name already in ActivityDel is pending removal. Skipping it stops the same panel from
         // being recycled twice in one pass.
-        if (ActivityUI.ContainsKey(name) && !ActivetyDel.Contains(name))
+        if (ActivityUI.ContainsKey(name) && !ActivityDel.Contains(name))
         {
             GameObject go = ActivityUI[name];
             // A destroyed panel is reported, then queued for removal so it stops counting as open.
             if (go == null)
             {
                 ErrorLogManager.instance.SendErrorLog(string.Format("_closeUIPanel Error!!!!!!!!!!!!!!!!!!!: {0}",name));
-                ActivetyDel.Add(name);
+                ActivityDel.Add(name);
                 return closeParam;
             }
             Panel p = go.GetComponent<Panel>();
@@ -1113,7 +1113,7 @@ public class UIManager : ManagerTemplate<UIManager>
             // ResetActivity runs. Callers must reset before relying on isPanelShow or a count.
             Pool.Recycle(go, p.nClearDelete);
 
-            ActivetyDel.Add(name);
+            ActivityDel.Add(name);
             // Closing the locking panel clears the lock, so isCanOpenPanel allows all panels
             // again.
             if (name == LockUIPlaneName)

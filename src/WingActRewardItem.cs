@@ -68,7 +68,7 @@ public class WingActRewardItem : MonoBehaviour {
 			if (nRewardsGood.Count <= _rewardscount) {
 				Vector3 nitempos = icopos.transform.localPosition;
 				nitempos.x += _rewardscount * 120;
-				_itemslot = ManagerTemplate<UIManager>.instance.crateItemSlot (icopos, UIManager.ObjectType.OT_ITEM);
+				_itemslot = ManagerTemplate<UIManager>.instance.createItemSlot (icopos, UIManager.ObjectType.OT_ITEM);
 				_itemslot.gameObject.transform.localPosition = nitempos;
 				nRewardsGood.Add (_itemslot);
 			} else {

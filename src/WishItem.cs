@@ -33,7 +33,7 @@ public class WishItem : MonoBehaviour
         // The item slot is built once and reused on each later setInfo call.
         if (nItem == null)
         {
-            nItem = ManagerTemplate<UIManager>.instance.crateItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
+            nItem = ManagerTemplate<UIManager>.instance.createItemSlot(nItemPos, UIManager.ObjectType.OT_ITEM);
         }
         //将激活的数量更新为(0/1)
         nItem.UpdateSlotWithNum(bd.goods.gid, Vector3.zero, bd.goods.number, nItemName, true);

@@ -144,7 +144,7 @@ public class WishPanel : MonoBehaviour {
 
         if (nOneItemSlot == null)
         {
-            nOneItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(nOneItempos, UIManager.ObjectType.OT_ITEM);
+            nOneItemSlot = ManagerTemplate<UIManager>.instance.createItemSlot(nOneItempos, UIManager.ObjectType.OT_ITEM);
         }
 
         // Uses bd without a null check, so the wishing_id must exist in the blessing config.

@@ -100,7 +100,7 @@ public class WorldBossView:UIViewBase
                 {
                     Vector3 pos = nTempTrasPos.transform.localPosition;
                     pos.x += dex * 107;
-                    CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.crateItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
+                    CommonItemSlot objtemp = ManagerTemplate<UIManager>.instance.createItemSlot(nTempTrasPos, UIManager.ObjectType.OT_ITEM);
                     objtemp.gameObject.transform.localPosition = pos;
                     mTrasCommonItemSlotList.Add(objtemp);
                 }
