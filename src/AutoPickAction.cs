@@ -45,12 +45,12 @@ public class AutoPickDropAction : DelayTickOBJ {
 	public override void DelayUpdate(){
 		// Auto-attack being off or the hero being dead ends the action. Attacking or being
 		// disabled only pauses it.
-		if (!FightManager.ENABLE_AUTO_ATK || ManagerTemplate<PlayerManager>.instance.isDeaded()){
+		if (!FightManager.ENABLE_AUTO_ATK || ManagerTemplate<PlayerManager>.instance.isDead()){
 			Destroy();
 			return;
 		}
 		//正在攻击 不移动自己
-		if (ManagerTemplate<PlayerManager>.instance.isAttaking()){
+		if (ManagerTemplate<PlayerManager>.instance.isAttacking()){
 			return;
 		}
 		//如果在不可行走状态 返回

@@ -381,14 +381,14 @@ public class FightManager : ManagerTemplate<FightManager>
 
 	public void useSkill(long actorId, long targetId, PlayerData.PlayerType targetType, long skillId)
 	{
-		if (ManagerTemplate<PlayerManager>.instance.isDeaded()) return;
+		if (ManagerTemplate<PlayerManager>.instance.isDead()) return;
 		if (PlayerManager.PlayerVO.buffVO.hasBuff(GameConfig.FREEZEN_BUFF_ID)) return ;//冰冻状态下无法使用任何技能
 		RequestUseSkill(actorId, targetId, 0, (byte)targetType, skillId);
 	}
 
 	public void useSkill(long actorId, long param1, long param2, byte targetType, long skillId)
 	{
-		if (ManagerTemplate<PlayerManager>.instance.isDeaded()) return;
+		if (ManagerTemplate<PlayerManager>.instance.isDead()) return;
 		if (PlayerManager.PlayerVO.buffVO.hasBuff(GameConfig.FREEZEN_BUFF_ID)) return;//冰冻状态下无法使用任何技能
 		RequestUseSkill(actorId, param1, param2, targetType, skillId);
 	}

@@ -655,12 +655,12 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
     {
         EventManager.instance.DispatchEvent(EventManager.instance, CSTownEvents.USER_INPUT);
 
-        if (ManagerTemplate<PlayerManager>.instance.isDeaded())
+        if (ManagerTemplate<PlayerManager>.instance.isDead())
         {
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
         {
             return;
         }
@@ -689,11 +689,11 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isDeaded())
+        if (ManagerTemplate<PlayerManager>.instance.isDead())
         {
             return;
         }
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
         {
             return;
         }
@@ -768,12 +768,12 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
         {
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isDeaded())
+        if (ManagerTemplate<PlayerManager>.instance.isDead())
         {
             return;
         }
@@ -893,12 +893,12 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
         {
             return;
         }
 
-        if (ManagerTemplate<PlayerManager>.instance.isDeaded())
+        if (ManagerTemplate<PlayerManager>.instance.isDead())
         {
             return;
         }

@@ -240,12 +240,12 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
         return vo != null && heroVO != null && heroVO.buffVO.hasBuffByType(defense) && vo.buffVO.hasBuffByType(defense);
     }
 
-    public bool isDeaded()
+    public bool isDead()
     {
         return heroVO == null || heroVO.isDead();
     }
 
-    public bool isAttaking()
+    public bool isAttacking()
     {
         return PlayerView != null && PlayerView.IsAttacking();
     }
@@ -255,7 +255,7 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
     /// </summary>
     public bool isPlayerDisabled()
     {
-        return isDeaded() || heroVO.HasDisableBuff();
+        return isDead() || heroVO.HasDisableBuff();
     }
 
     public PlayerAniConifg.directionStatus GetPlayerDirection()
@@ -357,7 +357,7 @@ public class PlayerManager : ManagerTemplate<PlayerManager>
     /// </summary>
     public void UpdateAutoRecovery()
     {
-        if (isDeaded())
+        if (isDead())
         {
             return;
         }

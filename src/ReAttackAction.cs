@@ -21,14 +21,14 @@ public class ReAttackAction : ITickObject
             ZALMERIOBaseEngine.RemoveTickObject(this);
             return;
         }
-        if (ManagerTemplate<PlayerManager>.instance.isDeaded())
+        if (ManagerTemplate<PlayerManager>.instance.isDead())
         {
             ZALMERIOBaseEngine.RemoveTickObject(this);
             return;
         }
         // Returning while still registered retries on the next tick until the attack and cooldown
         // are over.
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
         {
             return;
         }

@@ -156,7 +156,7 @@ public class TownCommand : SimpleCommand
             return false;
         if (ManagerTemplate<FightManager>.instance.IsInPublicCD())
             return false;
-        if (ManagerTemplate<PlayerManager>.instance.isAttaking())
+        if (ManagerTemplate<PlayerManager>.instance.isAttacking())
             return false;
 
         return true;

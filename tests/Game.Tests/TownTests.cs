@@ -154,7 +154,7 @@ public class TownTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(GameRun.Printed(), "recv 14001"));
 
 		// The attack ended on its clip's last frame: a tap two cells east walks the hero there.
-		Assert.False(PlayerManager.instance.isAttaking());
+		Assert.False(PlayerManager.instance.isAttacking());
 		Vector2 start = PlayerManager.heroVO.curGridPos;
 		Tap(Hero, 2 * 0.09375f * Screen.height / 2f / Camera.main.orthographicSize, 0f);
 		Assert.True(GameRun.Until(() => GameRun.Shown(Hero).transform.position == MapSceneManager.PathGrid.GetCellCenter((int)start.x + 2, (int)start.y)), "the hero did not walk");
