@@ -13,7 +13,7 @@ public class AutoRecoveryAction : ITickObject
         {
             index = 0;
             ManagerTemplate<PlayerManager>.instance.UpdateAutoRecovery();
-            if (PlayerManager.PlayerView.IsIdel())
+            if (PlayerManager.PlayerView.IsIdle())
             {
                 MapItemManager.instance.CheckPickItem(PlayerManager.heroVO.curGridPos);
             }

@@ -43,7 +43,7 @@ public class EffectTargetPosSkillAction : ITickObject
             {
                 // Other players' casts wait until they are idle. The local player's cast is not
                 // held back this way.
-                if (!PlayerManager.instance.isMe(this.releaseAvatar.PlayerVO)&&!this.releaseAvatar.PlayerView.IsIdel(true))
+                if (!PlayerManager.instance.isMe(this.releaseAvatar.PlayerVO)&&!this.releaseAvatar.PlayerView.IsIdle(true))
                 {
                     return;
                 }

@@ -217,7 +217,7 @@ public class PlayerAnimationContoller : MonoBehaviour
         }
     }
 
-    internal bool IsIdel(bool isIncludeRide)
+    internal bool IsIdle(bool isIncludeRide)
     {
         return actionStatus == PlayerAniConifg.actionStatus.IDEL ||
         (isIncludeRide && actionStatus == PlayerAniConifg.actionStatus.RIDEIDEL);

@@ -439,7 +439,7 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 	}
 	
 	public bool CanAniHurt(){
-		return IsIdel(false) && !IsRideShow;
+		return IsIdle(false) && !IsRideShow;
 	}
 	
 	/// <summary>
@@ -555,8 +555,8 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 		return AniControl.IsUpDirection();
 	}
 	
-	public bool IsIdel(bool isIncludeRide = false){
-		return AniControl.IsIdel(isIncludeRide);
+	public bool IsIdle(bool isIncludeRide = false){
+		return AniControl.IsIdle(isIncludeRide);
 	}
 	
 	public bool IsWalking(bool isIncludeRide){

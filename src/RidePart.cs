@@ -32,7 +32,7 @@ public class RidePart : BasePart
         if (hasAni)
         {
             // A rider standing idle is switched to the riding idle action.
-            if (vo.playerView.IsIdel(false))
+            if (vo.playerView.IsIdle(false))
             {
                 vo.playerView.ChangeAction(PlayerAniConifg.actionStatus.RIDEIDEL);
             }

@@ -49,7 +49,7 @@ public class TurnBasedAniController : MonoBehaviour
 
     public bool isAttackAction { get { return _actionStatus == PlayerAniConifg.actionStatus.ATTACK; } }
 
-    public bool IsIdel()
+    public bool IsIdle()
     {
         return actionStatus == PlayerAniConifg.actionStatus.IDEL;
     }

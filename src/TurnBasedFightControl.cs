@@ -111,7 +111,7 @@ public class TurnBasedFightControl : MonoBehaviour
         if ((NeededMove && IsArrivePosition) || !NeededMove)
         {
             // 开始攻击
-            if (AniContrl.IsIdel())
+            if (AniContrl.IsIdle())
             {
                 // More than 3 idle frames must pass first. curIdelTime keeps counting after that
                 // until an action fires.
