@@ -34,10 +34,10 @@ public class ActivityInfoPage : MonoBehaviour
         // The index is 1-based. If the clicked object is not in the list, FindIndex returns -1, so
         // 0 is passed.
         int myindex = btnActivityTitleList.FindIndex(btn => { return btn.gameObject == go; }) + 1;
-        OnAtivityTitleChange(myindex);
+        OnActivityTitleChange(myindex);
     }
 
-    protected virtual void OnAtivityTitleChange(int index)
+    protected virtual void OnActivityTitleChange(int index)
     {
         
     }

@@ -29,7 +29,7 @@ public class ActivitySevenDaysPage : ActivityInfoPage
 	private List<ActivityRewardUnit> rewardUnitList = new List<ActivityRewardUnit>();   // 奖励单元列表
 
     /// <summary>
-    /// Last day index passed to OnAtivityTitleChange; starts at day 1.
+    /// Last day index passed to OnActivityTitleChange; starts at day 1.
     /// </summary>
     private int currentindex = 1;                   
 	public List<UIToggle> togActivityStatus;		// 活动状态Toggle列表
@@ -59,7 +59,7 @@ public class ActivitySevenDaysPage : ActivityInfoPage
     /// index is the day number and builds keys such as "ACTIVITY_DAY_3". The localized day name is
     /// then used to look up Activitycfg, so config names must match the OT text.
     /// </summary>
-    protected override void OnAtivityTitleChange(int index)
+    protected override void OnActivityTitleChange(int index)
     {
         currentindex = index;
         string title_ot = "ACTIVITY_TITLE_" + index.ToString();
