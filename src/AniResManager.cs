@@ -38,14 +38,14 @@ public class AniResManager : ManagerTemplate<AniResManager>, ITickObject
 		// began.
 		if(lastLoadTime == 0 || TimeManager.instance.CurServerTimeSec() - lastLoadTime > 5)
 		{
-			// Picks the first entry whose RequireCout is above 3, which hero assets always pass
+			// Picks the first entry whose RequireCount is above 3, which hero assets always pass
 			// (they report 100); if none qualifies, index stays 0 and the oldest queued entry is
 			// loaded.
 			int index = 0;
 			for(int i=0; i<loadPathQueue.Count; i++)
 			{
 				AnimationResData data = loadPathQueue[i];
-				if(data.RequireCout > 3)
+				if(data.RequireCount > 3)
 				{
 					index = i;
 					break;
@@ -438,7 +438,7 @@ public class AnimationResData
 		return null;
 
 	}
-	public int RequireCout
+	public int RequireCount
 	{
 		get{
 			// Hero assets report 100 so that they always pass the more-than-3 check in Update and
