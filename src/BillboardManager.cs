@@ -12,7 +12,7 @@ public class BillboardManager
 	private static BillboardManager _instance = new BillboardManager();
 	public string nChongLouPaiHang = string.Empty;
 	public string nMyPaiHan = string.Empty;
-	public RankPowerResp nRandkPowerData;
+	public RankPowerResp nRankPowerData;
 	private RankPowerResp nChongLouData;
 	public static BillboardManager instance
 	{
@@ -35,39 +35,39 @@ public class BillboardManager
 	}
 	private void _GetRankPower(params object[] args)
 	{
-		this.nRandkPowerData = (args[1] as RankPowerResp);
-		// Every rank reply is stored in nRandkPowerData, but only page 1 of type 18 rebuilds the
+		this.nRankPowerData = (args[1] as RankPowerResp);
+		// Every rank reply is stored in nRankPowerData, but only page 1 of type 18 rebuilds the
 		// tower text and the data used by ShowPaiHan.
-		if (this.nRandkPowerData.type == 18 && this.nRandkPowerData.page == 1)
+		if (this.nRankPowerData.type == 18 && this.nRankPowerData.page == 1)
 		{
 			this.nChongLouPaiHang = string.Empty;
 			this.nMyPaiHan = "我的排行: ";
 			// A rank of 0, or a rank past 100, is shown as not on the board.
-			if (this.nRandkPowerData.rank == 0 || this.nRandkPowerData.rank > 100)
+			if (this.nRankPowerData.rank == 0 || this.nRankPowerData.rank > 100)
 			{
 				this.nMyPaiHan += "未上榜";
 			}
 			else
 			{
-				this.nMyPaiHan += this.nRandkPowerData.rank.ToString();
+				this.nMyPaiHan += this.nRankPowerData.rank.ToString();
 			}
-			this.nChongLouData = this.nRandkPowerData;
+			this.nChongLouData = this.nRankPowerData;
 			// Always produces three lines. Missing entries still add a newline, so the layout
 			// stays fixed.
 			for (int i = 0; i < 3; i++)
 			{
-				if (this.nRandkPowerData.lists.Length > i)
+				if (this.nRankPowerData.lists.Length > i)
 				{
 					this.nChongLouPaiHang += string.Concat(new object[]
 					{
 						"[ffff00]",
 						(i + 1).ToString(),
 						"[-].[u]",
-						this.nRandkPowerData.lists[i].name,
+						this.nRankPowerData.lists[i].name,
 						"(LV",
-						this.nRandkPowerData.lists[i].level,
+						this.nRankPowerData.lists[i].level,
 						")[/u] ",
-						this.nRandkPowerData.lists[i].power,
+						this.nRankPowerData.lists[i].power,
 						"关"
 					});
 				}

@@ -254,7 +254,7 @@ public class BillboardPanel : Panel
     /// </summary>
     public void LookMySelf()
     {
-        var myRanKData = BillboardManager.instance.nRandkPowerData;
+        var myRanKData = BillboardManager.instance.nRankPowerData;
         if (myRanKData != null)
         {
             var tempNum =(short)(( (myRanKData.rank-1)/pianHanNum)-this.mCurYeNum+1);
@@ -328,7 +328,7 @@ public class BillboardPanel : Panel
     public void UpdatePaiHan()
     {
         tog.value = true;
-        var myRanKData = BillboardManager.instance.nRandkPowerData;
+        var myRanKData = BillboardManager.instance.nRankPowerData;
 
         var nTitleValue=mBillBoardTitleStrList[myRanKData.type];
 
