@@ -871,7 +871,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     }
 
     //根据ID获取内容的描述
-    public PostContentIdConfig GetDetilContentByID(int id)
+    public PostContentIdConfig GetDetailContentByID(int id)
     {
         // Linear scan returning the first row with a matching contentId, or null when none matches
         // or the table did not load.
