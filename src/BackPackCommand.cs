@@ -38,7 +38,7 @@ public class BackPackCommand : SimpleCommand
                 proxy.UseItem(notification.Body);
                 break;
             case "BACKPACK_DESTORY_ITEM":
-                proxy.DestoryItem(notification.Body);
+                proxy.DestroyItem(notification.Body);
                 break;
             case "BACKPACK_ADD_ITEM":
                 proxy.AddItem(notification.Body); 

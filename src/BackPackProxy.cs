@@ -97,7 +97,7 @@ public class BackPackProxy : Proxy
         ProtocolManager.instance.SendMessage((int)Protocol.MSG_GOODSUSEGOODS_REQ, body);
     }
 
-    public void DestoryItem(object body)
+    public void DestroyItem(object body)
     {
         ProtocolManager.instance.SendMessage((int)Protocol.MSG_GOODSDELGOODS_REQ, body);
     }
