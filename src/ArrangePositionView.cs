@@ -55,7 +55,7 @@ public class ArrangePositionView : MonoBehaviour {
     /// <summary>
     /// Checks run in this order. The caller must outrank the target, the new position must differ
     /// from the current one, a second vice leader is refused, and team leader is refused once
-    /// goupLeaderCount exceeds 3.
+    /// groupLeaderCount exceeds 3.
     /// </summary>
     private bool CheckModified(int position)
     {
@@ -77,7 +77,7 @@ public class ArrangePositionView : MonoBehaviour {
             TipsManager.ShowTip(tipsSetViceLeader);
             return false;
         }
-        if (ManagerTemplate<GuildManager>.instance.goupLeaderCount > 3 && position == 3)      
+        if (ManagerTemplate<GuildManager>.instance.groupLeaderCount > 3 && position == 3)      
         {
             TipsManager.ShowTip(tipsSetGroupLeader);   
             return false;

@@ -124,10 +124,10 @@ public class GuildManager : ManagerTemplate<GuildManager>
 
     public GuildDungeonStateResp mGDSR;
 
-    public bool isEnterNuggest = false;
+    public bool isEnterNugget = false;
 
     public int viceLeaderCount = 0;
-    public int goupLeaderCount = 0;
+    public int groupLeaderCount = 0;
 
     public bool isGuildDungeonRankChanged = true;
 
@@ -188,16 +188,16 @@ public class GuildManager : ManagerTemplate<GuildManager>
         return res;
     }
 
-    public List<DungeonGuildDungeon> getLeveNuggetDungeonData(int level)
+    public List<DungeonGuildDungeon> getLevelNuggetDungeonData(int level)
     {
         // level selects a row of the dungeon guild table. The half-open range runs from that row's
         // dungeonId up to the next level's dungeonId. For the last level, which has no next row,
         // the upper bound is dungeonId + 10000. Example: level 3 with dungeonId 30001 and level 4
         // with 40001 yields ids 30001 to 40000.
-        DungeonGuildGuild dungeonGuildGuild = getLeveNuggetsBox(level);
-        DungeonGuildGuild dungeonGuildGuild2 = getLeveNuggetsBox(level + 1);
+        DungeonGuildGuild dungeonGuildGuild = getLevelNuggetsBox(level);
+        DungeonGuildGuild dungeonGuildGuild2 = getLevelNuggetsBox(level + 1);
         int id = 0;
-        // getLeveNuggetsBox returns null for an unknown level. Only the next level may be missing
+        // getLevelNuggetsBox returns null for an unknown level. Only the next level may be missing
         // here; level itself must exist in the table.
         if (dungeonGuildGuild2 == null)
         {
@@ -223,7 +223,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
         return list;
     }
 
-    public Config.DungeonGuildGuild getLeveNuggetsBox(int level) 
+    public Config.DungeonGuildGuild getLevelNuggetsBox(int level) 
     {
         for (int i = 0; i < _DungeonGuildGuildDataTbl.data.Count; i++)
         {
@@ -243,7 +243,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
     /// </summary>
     public bool isRedPoint() 
     {
-        List<DungeonGuildDungeon> list = ManagerTemplate<GuildManager>.instance.getLeveNuggetDungeonData(ManagerTemplate<GuildManager>.instance.mGDGSR.lv);
+        List<DungeonGuildDungeon> list = ManagerTemplate<GuildManager>.instance.getLevelNuggetDungeonData(ManagerTemplate<GuildManager>.instance.mGDGSR.lv);
 
         for (int i = 0; i < list.Count; i++) {
             DungeonGuildDungeon data = list[i];
@@ -252,7 +252,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
                 return true;
             }
         }
-        DungeonGuildGuild dungeonGuildGuild = ManagerTemplate<GuildManager>.instance.getLeveNuggetsBox(mGDGSR.lv);
+        DungeonGuildGuild dungeonGuildGuild = ManagerTemplate<GuildManager>.instance.getLevelNuggetsBox(mGDGSR.lv);
 
         for (int i = 0; i < dungeonGuildGuild.reward.Count; i++)
         {
@@ -582,7 +582,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
     /// yet entered, or when getIsReward finds an unrewarded dungeon. getIsReward reads mDGSUR
     /// without a null check, so it must be set before this runs.
     /// </summary>
-    public void UpdateShineFor_Nuggest()
+    public void UpdateShineFor_Nugget()
     {
         bool hasTime = false;
 
@@ -591,7 +591,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
            hasTime = true;
         }
 
-        if ((hasTime && !isEnterNuggest) || getIsReward())
+        if ((hasTime && !isEnterNugget) || getIsReward())
         {
             ManagerTemplate<RedPointManager>.instance.updateRedPoint("GUILD_NUGGEST", 1);
         }
@@ -605,7 +605,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
     {
         mDGSSR = args[1] as DungeonGuildSingleStateResp;
 
-        UpdateShineFor_Nuggest();
+        UpdateShineFor_Nugget();
     }
 
     private void OnGuildSingleUnreward(params object[] args)
@@ -617,13 +617,13 @@ public class GuildManager : ManagerTemplate<GuildManager>
         if (NuggetsPanel.nThis!=null)
         {
             NuggetsPanel.nThis.UpdateSoonPlane();
-            UpdateShineFor_Nuggest();
+            UpdateShineFor_Nugget();
         }
     }
 
     private void OnGuildGuildState(params object[] args) {
         mGDGSR = args[1] as GuildDungeonGuildStateResp;
-        UpdateShineFor_Nuggest();
+        UpdateShineFor_Nugget();
     }
 
     private void GuildRewardResp(params object[] args) {
@@ -631,7 +631,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
         if (NuggetsPanel.nThis != null&& NuggetsPanel.nThis.gameObject.activeInHierarchy)
         {
             NuggetsPanel.nThis.UpdateSoonPlane();
-            UpdateShineFor_Nuggest();
+            UpdateShineFor_Nugget();
         }
     }
 
@@ -1037,9 +1037,9 @@ public class GuildManager : ManagerTemplate<GuildManager>
         // and the sorted order always match the current member set rather than just the delta.
         List<MemberInfo> list = new List<MemberInfo>();
         // Counts are reset before the loop so they are recomputed, not accumulated across
-        // responses. Position 2 goes to viceLeaderCount and position 3 to goupLeaderCount.
+        // responses. Position 2 goes to viceLeaderCount and position 3 to groupLeaderCount.
         viceLeaderCount = 0;
-        goupLeaderCount = 0;
+        groupLeaderCount = 0;
         foreach (var item in memberDict.Values)
         {
            byte position=item.position;
@@ -1049,7 +1049,7 @@ public class GuildManager : ManagerTemplate<GuildManager>
             }
             else if (position == 3)
             {
-                goupLeaderCount += 1;
+                groupLeaderCount += 1;
             }
 
             list.Add(item);

@@ -57,7 +57,7 @@ public class GuildView : Panel
     void UpdateAllShine()
     {
         GuildManager.instance.UpdateShineFor_GuildBOSS();
-        GuildManager.instance.UpdateShineFor_Nuggest();
+        GuildManager.instance.UpdateShineFor_Nugget();
         GuildManager.instance.updateShineMemberRecruit();
     }
 

@@ -117,7 +117,7 @@ public class NuggetsPanel : UIViewBase
         req.dungeon_id = ManagerTemplate<GuildManager>.instance.mDGSSR.dungeon_id;
         req.dungeon_layer = 0;
         Facade.Instance.SendNotification(DungeonsCommand.NAME, req, "DUNGEONS_FLOOR_ENTER");
-        ManagerTemplate<GuildManager>.instance.isEnterNuggest = true;
+        ManagerTemplate<GuildManager>.instance.isEnterNugget = true;
     }
 
     public UILabel nOver;
@@ -154,7 +154,7 @@ public class NuggetsPanel : UIViewBase
         }
         nTempBoxBt.gameObject.SetActive(false);
         Int32 iii = 0;
-		List<Config.DungeonGuildDungeon> gddDatas = ManagerTemplate<GuildManager>.instance.getLeveNuggetDungeonData(level);
+		List<Config.DungeonGuildDungeon> gddDatas = ManagerTemplate<GuildManager>.instance.getLevelNuggetDungeonData(level);
         // iii tracks i / 2, so each dungeon entry is visited twice. The loop stops at whichever
         // runs out first, posList or gddDatas.
         for (Int32 i = 0; i < posList.Count && iii < gddDatas.Count; ++i, iii=i/2)
