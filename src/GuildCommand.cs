@@ -125,12 +125,12 @@ public class GuildCommand : SimpleCommand
                 }
             case "GUILD_PETITION_PLAYER":
                 {
-                    proxy.GuildPetiton(notification.Body);
+                    proxy.GuildPetition(notification.Body);
                     break;
                 }
             case "GUILD_PETITION_COMP":
                 {
-                    proxy.GuildPetitonComp(notification.Body);
+                    proxy.GuildPetitionComp(notification.Body);
                     break;
                 }
             case "GUILD_AUTO_APPLY":

@@ -441,7 +441,7 @@ public class GuildProxy : Proxy
     }
 
     //公会请愿
-    public void GuildPetiton(System.Object body)
+    public void GuildPetition(System.Object body)
     {
         // 32 is the function-open index checked before petitioning. When it is locked, the open
         // hint is shown only if a config exists for it.
@@ -459,7 +459,7 @@ public class GuildProxy : Proxy
         }
     }
 
-    public void GuildPetitonComp(System.Object body)
+    public void GuildPetitionComp(System.Object body)
     {
         ProtocolManager.instance.SendMessage(40010, body);
     }
