@@ -1152,7 +1152,7 @@ public class BackPackMediator : Mediator
         {
             // The panel reads the item from ItemManager, so it must be stored before the panel
             // opens.
-            ManagerTemplate<ItemManager>.instance.nBetterEqCoick = item;
+            ManagerTemplate<ItemManager>.instance.nBetterEqClick = item;
             if (!ManagerTemplate<UIManager>.instance.isPanelShow("UI/Prefab/Backpack/BetterEquipPanel"))
             {
                 ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Backpack/BetterEquipPanel", false, string.Empty, 0, null, 50);

@@ -109,6 +109,6 @@ public class BetterEquipPanel : Panel
 
     void OnEnable()
     {
-        UpdateBetterEquipInfo(ManagerTemplate<ItemManager>.instance.nBetterEqCoick);
+        UpdateBetterEquipInfo(ManagerTemplate<ItemManager>.instance.nBetterEqClick);
     }
 }

@@ -143,7 +143,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
     //装备判断
 
-    public InvGameItem nBetterEqCoick = null;
+    public InvGameItem nBetterEqClick = null;
 
     public GoodsInCdResp goodsallcdresp;
 
@@ -1417,7 +1417,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
     /// <summary>
     /// 获取技能升级道具，按品质排序
     /// </summary>
-    public List<InvGameItem> GetSkillUpLvMeterialList()
+    public List<InvGameItem> GetSkillUpLvMaterialList()
     {
         List<InvGameItem> itemlist = new List<InvGameItem>();
         
@@ -1444,7 +1444,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         return itemlist;
     }
 
-    public List<int> GetSkillUpLvMeterialConfigIDs()
+    public List<int> GetSkillUpLvMaterialConfigIDs()
     {
         List<int> idlist = new List<int>();
         List<Goodscfg> temp_Goods_Cfg_List = _gtpl.data.FindAll((Goodscfg e) =>
@@ -1464,7 +1464,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
     /// 熔炼材料
     /// </summary>
     /// <returns></returns>
-    public List<InvGameItem> GetSkillLvMeterialList()
+    public List<InvGameItem> GetSkillLvMaterialList()
     {
         List<InvGameItem> itemlist = GetItemListBySubtype(907);
         itemlist.Sort(new SortItemByExp());
