@@ -188,7 +188,7 @@ public class AuctionManager : ManagerTemplate<AuctionManager> {
 		// whether bonus properties are added.
 		if( strength > 0 )
 		{
-			strengthen = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(strength);
+			strengthen = ManagerTemplate<CraftManager>.instance.GetStrengthenConfig(strength);
 		}
 		List<GoodsPropertyList> goodPropertyLists = new List<GoodsPropertyList>();
 		if( strengthen != null )

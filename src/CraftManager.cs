@@ -26,7 +26,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 	private Config.DataReplaceTbl _refreshtpl;
 	private Config.StrenLvLimitDataTbl _strengthlimittpl;
 	private List<Recipe> recipelist=new List<Recipe>();
-	public  bool isNeedRecipiHint=true;
+	public  bool isNeedRecipeHint=true;
 	public 	bool isNeedStrengthenHint=true;
 	private int maxSubRecipeNum;
 	private int maxFinalRecipeNum;
@@ -287,7 +287,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		}
 	}
 
-	public Strengthen GetStrenthenConfig(int lv)
+	public Strengthen GetStrengthenConfig(int lv)
 	{
 		return _strengtpl.data.Find(delegate (Strengthen e) {
 			return e.strengthenLevel==lv;
@@ -481,7 +481,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		return flag;
 	}
 
-	public List<RecipeMeterial> CollectRecipeMeterial(Composecfg recipe){
+	public List<RecipeMeterial> CollectRecipeMaterial(Composecfg recipe){
 		
 		List<RecipeMeterial> rmlist=new List<RecipeMeterial>();
 		
@@ -515,7 +515,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		
 	}
 
-	public List<EvolutionMeterial> CollectEvolutionMeterial(Gradualecfg evolution){
+	public List<EvolutionMeterial> CollectEvolutionMaterial(Gradualecfg evolution){
 
 		List<EvolutionMeterial> evolutionlist=new List<EvolutionMeterial>();
 
@@ -588,7 +588,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 		
 		int maxcomposeNum=0;
 		
-		List<RecipeMeterial> materiallist=CollectRecipeMeterial(recipe);
+		List<RecipeMeterial> materiallist=CollectRecipeMaterial(recipe);
 		
 		
 		maxcomposeNum=CalMaxComposeNum(materiallist);
@@ -658,7 +658,7 @@ public class CraftManager: ManagerTemplate<CraftManager> {
 
 	public void CheckPageComposeHint(){
 		// When hints are turned off the red point is cleared rather than left as it was.
-		if(isNeedRecipiHint){
+		if(isNeedRecipeHint){
 			if(HasRecipeCanUse()){
 				ManagerTemplate<RedPointManager>.instance.updateRedPoint("CRAFT_PAGE2_COMPOSE",1);
 			}else{

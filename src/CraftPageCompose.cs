@@ -167,7 +167,7 @@ public class CraftPageCompose : UIViewBase {
 		    spCostType.spriteName = ManagerTemplate<ItemManager>.instance.CalMoneySpName(mRecipe.costMoney.type);
 		    
 			//设置配方消耗的物品列表
-            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectRecipeMeterial(mRecipe);
+            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectRecipeMaterial(mRecipe);
             // 计算最大可合成数量
             maxComposeNum = ManagerTemplate<CraftManager>.instance.CalMaxComposeNum(myMaterialList);
             // With no materials the selector still shows 1, but the compose button only shows tip

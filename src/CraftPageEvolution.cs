@@ -221,7 +221,7 @@ public class CraftPageEvolution : UIViewBase
         if (this._recipe != null)
         {
             var pre = ManagerTemplate<CraftManager>.instance.GetGradualeOutput(this._recipe);
-            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectEvolutionMeterial(this._recipe);
+            myMaterialList = ManagerTemplate<CraftManager>.instance.CollectEvolutionMaterial(this._recipe);
             previewslot.UpdateCommonItemSlot(pre, false);
             previewslot.OnClickCommonItemSlot = this.ClickPreviewSlot;
             // 预览tips

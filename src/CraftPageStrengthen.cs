@@ -434,7 +434,7 @@ public class CraftPageStrengthen : UIViewBase
 	void UpdateStrengthenCostAndPercent(InvGameItem equip) {
         
 		if (equip.miteminfo.strengthen < max_strength_lv) {
-			mStrengthenInfo = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(equip.miteminfo.strengthen + 1);	//下一级别的强化规格
+			mStrengthenInfo = ManagerTemplate<CraftManager>.instance.GetStrengthenConfig(equip.miteminfo.strengthen + 1);	//下一级别的强化规格
 			ratio = ManagerTemplate<CraftManager>.instance.GetStrengthenRatioConfig(equip.itemcfg.subtype);
 			lvRatio = ManagerTemplate<CraftManager>.instance.GetStrengthenLVRatioConfig(equip.itemcfg.level, equip.itemcfg.color);
             // Applies the same rounding as the other costs. The product is scaled by 0.001, and

@@ -125,7 +125,7 @@ public class CraftPanel : Panel
 			case 1:
 				{
 					//合成需要提示
-					ManagerTemplate<CraftManager>.instance.isNeedRecipiHint = true;
+					ManagerTemplate<CraftManager>.instance.isNeedRecipeHint = true;
 					break;
 				}
 			case 2:
@@ -276,7 +276,7 @@ public class CraftPanel : Panel
 
 	public void CheckPageComposeHint()
 	{
-		if (ManagerTemplate<CraftManager>.instance.isNeedRecipiHint)
+		if (ManagerTemplate<CraftManager>.instance.isNeedRecipeHint)
 		{
 			if (ManagerTemplate<CraftManager>.instance.HasRecipeCanUse())
 			{

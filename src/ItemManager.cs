@@ -2291,7 +2291,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
             // above, or with no remaining strengthen, is skipped.
             if (item.itemcfg.type == 1 && item.itemcfg.canStrengthen == 1 && item.miteminfo.strengthen < 10 && item.miteminfo.remain_strengthen > 0)//已装备物品并且可以强化并且当前强化等级小于10
             {
-                Config.Strengthen checkStrengthen = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(item.miteminfo.strengthen + 1);
+                Config.Strengthen checkStrengthen = ManagerTemplate<CraftManager>.instance.GetStrengthenConfig(item.miteminfo.strengthen + 1);
                 Config.StrengthenRatio checkstrengthenRatioConfig = ManagerTemplate<CraftManager>.instance.GetStrengthenRatioConfig(item.itemcfg.subtype);
                 if (checkStrengthen != null && checkstrengthenRatioConfig != null && checkStrengthen.stone.Count > 0)
                 {
@@ -2316,7 +2316,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
         bool hascanstrengthen = false;
         if (equip.itemcfg.type == 1 && equip.itemcfg.canStrengthen == 1 && equip.miteminfo.strengthen < 10 && equip.miteminfo.remain_strengthen > 0)//已装备物品并且可以强化并且当前强化等级小于10
         {
-            Config.Strengthen checkStrengthen = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(equip.miteminfo.strengthen + 1);
+            Config.Strengthen checkStrengthen = ManagerTemplate<CraftManager>.instance.GetStrengthenConfig(equip.miteminfo.strengthen + 1);
             Config.StrengthenRatio checkstrengthenRatioConfig = ManagerTemplate<CraftManager>.instance.GetStrengthenRatioConfig(equip.itemcfg.subtype);
             if (checkStrengthen != null && checkstrengthenRatioConfig != null && checkStrengthen.stone.Count > 0)
             {

@@ -125,7 +125,7 @@ public class NormalTips : Tips
         good_info.strengthen = strength;
         good_info.bind = (short)config.bind;
 
-        var smeltDes = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(strength);
+        var smeltDes = ManagerTemplate<CraftManager>.instance.GetStrengthenConfig(strength);
         var smelt_info = new List<NetProtocol.GoodsPropertyList>();
 
         if (smeltDes != null)
