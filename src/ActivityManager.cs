@@ -769,7 +769,7 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
             if (cfg.date[0] != 0)
             {
                 //大于0代表周几
-                int weekday = TimeManager.instance.CaculateWeekday(year, month, day);
+                int weekday = TimeManager.instance.CalculateWeekday(year, month, day);
 
                 for (int i = 0; i < cfg.date.Count; i++)
                 {

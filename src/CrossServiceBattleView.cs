@@ -221,7 +221,7 @@ public class CrossServiceBattleView : Panel
 			int _second = _dt.TimeOfDay.Seconds;
 			int _now_min = _hour * 60 + _minute;
 			if (_cfg.date [0] != 0) {
-				int _weekday = ManagerTemplate<TimeManager>.instance.CaculateWeekday (_year, _month, _day);
+				int _weekday = ManagerTemplate<TimeManager>.instance.CalculateWeekday (_year, _month, _day);
 			} else {
 				int _openIndex = 0;
 				// Walks backwards so that _openIndex ends on the earliest slot that has not yet

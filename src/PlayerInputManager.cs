@@ -599,7 +599,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             {
                 // Each step moves by speed times the average frame time times 30. A step's length
                 // therefore does not depend on a single slow frame.
-                ManagerTemplate<PlayerManager>.instance.playerView.transform.position += speed * TimeManager.instance.AVG_DELT_TIME * 30.0f;
+                ManagerTemplate<PlayerManager>.instance.playerView.transform.position += speed * TimeManager.instance.AVG_DELTA_TIME * 30.0f;
                 stepCount--;
             }
         }
@@ -617,7 +617,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             {
                 // A frame longer than twice the average is skipped without using up a step. This
                 // keeps one slow frame from jumping the player past the cell.
-                if (Time.deltaTime < TimeManager.instance.AVG_DELT_TIME * 2.0f)
+                if (Time.deltaTime < TimeManager.instance.AVG_DELTA_TIME * 2.0f)
                 {
                     ManagerTemplate<PlayerManager>.instance.playerView.transform.position += speed * Time.deltaTime * 30.0f;
                     stepCount--;

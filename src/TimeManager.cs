@@ -65,7 +65,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
     private int index = 0;
     List<float> deltaTimeList = new List<float>();
     private float avgDeltaTime = 0;
-    public float AVG_DELT_TIME
+    public float AVG_DELTA_TIME
     {
         get
         {
@@ -749,7 +749,7 @@ public class TimeManager : ManagerTemplate<TimeManager>, ITickObject
         str = hourStr + "时" + minuteStr + "分" + secondStr + "秒";
         return str;
     }
-    public int CaculateWeekday(int year, int month, int day)
+    public int CalculateWeekday(int year, int month, int day)
     {
         // January and February are treated as months 13 and 14 for the formula. The result is in
         // the range 1–7.
