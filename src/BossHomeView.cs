@@ -48,7 +48,7 @@ public class BossHomeView : UIViewBase
     public void SetInfo()
     {
         int maxchapter = ManagerTemplate<DungeonManager>.instance.GetMaxChapter();
-        DungeonMainLineAward chapterAward = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(maxchapter);
+        DungeonMainLineAward chapterAward = ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(maxchapter);
         int hour, min, second;
         ManagerTemplate<TimeManager>.instance.GetTimeFormat(out hour, out min, out second);
         // Current time as minutes since midnight, to compare with the HHMM config values converted

@@ -34,7 +34,7 @@ public class DungeonBossPanel : UIViewBase {
     {
         mBossChapter = chapter;
         // Reads the award config of the chapter after curChapterNum.
-        Config.DungeonMainLineAward ageCfg = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(curChapterNum+1);
+        Config.DungeonMainLineAward ageCfg = ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(curChapterNum+1);
 
 
         Config.SceneTemplate mapCfg = ManagerTemplate<MapSceneManager>.instance.getMapInfo(ageCfg.bossMap);

@@ -58,7 +58,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public TeamBossDataTbl nTeamBossTbl;
     public CfgadventureTbl _nEncounterTbl;
     public AdventureQueryAllResp nEncounterResp;
-    public DungeonChallengecfgTbl _nDungeonChanllengeTbl;
+    public DungeonChallengecfgTbl _nDungeonChallengeTbl;
     public DungeonExtraDataResp nDungeonExtraResp;
     private byte mLastPage = 0;
 
@@ -82,7 +82,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public WorldBossRankResp nWBRR;
     public DataWorldBossOpenTbl nDWBOTTbl;
     public
-    DataWorldBossPanelInfoTbl nWorldBossPanleTbl;
+    DataWorldBossPanelInfoTbl nWorldBossPanelTbl;
 
     public DataWorldBossDamageAwardTbl nWorldBossRewardTbl;
 
@@ -95,7 +95,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 	
 	public MainLineFirstPassResp nMainLineFirstPassResp;
 	
-	public DungeonAccmplishedResp nDungeonAccmplishedResp;
+	public DungeonAccmplishedResp nDungeonAccomplishedResp;
 
     public ChonglouBuffDataTbl nChonglouBuffData;
     //金矿数据
@@ -446,7 +446,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     public List<DungeonChallengecfg> GetDungeonChallengeList()
     {
-        return _nDungeonChanllengeTbl.data;
+        return _nDungeonChallengeTbl.data;
     }
     /// <summary>
     /// Only the first row is read. openTime holds HHMM values turned into minutes of day, e.g. 1930
@@ -596,11 +596,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         //邂逅
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncounter);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncounterLeftPanelInfo);
 
         PrireLin.Managers.ProtocolManager.instance.RemoveProtocolListener((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.RemoveEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
@@ -640,7 +640,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         nChonglouBuffData = ManagerTemplate<DataManager>.instance.GetData<ChonglouBuffDataTbl>(ResConfig.TPL_CHONGLOUBUFFDATA);
         nTeamBossTbl = ManagerTemplate<DataManager>.instance.GetData<TeamBossDataTbl>(ResConfig.TPL_BOSSSTEAMDUNGEON);
         nBSDTbl = ManagerTemplate<DataManager>.instance.GetData<BossSearchDataTbl>(ResConfig.TPL_BOSSSEARCH);
-        nWorldBossPanleTbl = ManagerTemplate<DataManager>.instance.GetData<DataWorldBossPanelInfoTbl>(ResConfig.TPL_WORLD_BOSS_PANEL);
+        nWorldBossPanelTbl = ManagerTemplate<DataManager>.instance.GetData<DataWorldBossPanelInfoTbl>(ResConfig.TPL_WORLD_BOSS_PANEL);
 
         nWorldBossRewardTbl = ManagerTemplate<DataManager>.instance.GetData<DataWorldBossDamageAwardTbl>(ResConfig.TPL_WORLD_BOSS_REWARD);
         _dungeonTBL = ManagerTemplate<DataManager>.instance.GetData<DungeonTbl>(ResConfig.TPL_DUNGEON);
@@ -650,7 +650,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         nBuyPracticeDataTbl = ManagerTemplate<DataManager>.instance.GetData<BuyDungeonPracticeDataTbl>(ResConfig.TPL_DUNGEON_PRACTICETbl);
         nActiveSceneTimeTbl = ManagerTemplate<DataManager>.instance.GetData<ActiveSceneTimeTbl>(ResConfig.TPL_DUNGEON_BOSSHOME);
         _nEncounterTbl = ManagerTemplate<DataManager>.instance.GetData<CfgadventureTbl>(ResConfig.TPL_ENCOUNTER);
-        _nDungeonChanllengeTbl = ManagerTemplate<DataManager>.instance.GetData<DungeonChallengecfgTbl>(ResConfig.TPL_DUNGEON_CHALLENGE);
+        _nDungeonChallengeTbl = ManagerTemplate<DataManager>.instance.GetData<DungeonChallengecfgTbl>(ResConfig.TPL_DUNGEON_CHALLENGE);
         _dungeonChapter = new Dictionary<int, List<DungeonTemplate>>();
         InitChapter(_dungeonChapter);
         _dungeonMainLineAwardTBL = ManagerTemplate<DataManager>.instance.GetData<MainLineDungeonAwardTbl>(ResConfig.TPL_MainLineDungeonAward);
@@ -694,11 +694,11 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         //邂逅
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureQueryAllResp, EncounterPageInfoResp);
         // 收到推送
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncouter);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureActiveResp, ShowNewEncounter);
 
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.AdventureBuyEnergyResp, EncouterBuyResp);
 
-        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncouterLeftPanelInfo);
+        PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonAdventureInfoResp, EncounterLeftPanelInfo);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListener((int)_Protcls.DungeonExtraDataResp, DungeonExtraInfo);
         PrireLin.Managers.EventManager.instance.AddEventListener(PrireLin.Managers.EventManager.instance, "SAO_DANG_START", SaoDangStart);
         //世界Boss
@@ -1573,7 +1573,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         
     }
 
-    public DungeonDetailInfo getDoungeonInfo(int id)
+    public DungeonDetailInfo getDungeonInfo(int id)
     {
         for (int i = 0; i < mainDungeonInfoList.Count; i++)
         {
@@ -1667,7 +1667,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public int getCurChapterJie(int nChapter)
     {
         MainLineChapterInfo info= ManagerTemplate<DungeonManager>.instance.getChapterInfo(nChapter);
-        DungeonMainLineAward dma=ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(nChapter);
+        DungeonMainLineAward dma=ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(nChapter);
         int mLev= info.dungeon_layers.Length+1;
         if (mLev>dma.mapLu.Count)
         {
@@ -1679,7 +1679,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     public int getMaxChapterJie(int nChapter)
     {
        
-        DungeonMainLineAward dma = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(nChapter);
+        DungeonMainLineAward dma = ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(nChapter);
         return dma.mapLu.Count;
     }
 
@@ -1727,8 +1727,8 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     void DungeonHasPassed(params object[] args) {
         IsDungeonOver = true;
-        nDungeonAccmplishedResp = args[1] as DungeonAccmplishedResp;
-        completedDungeonID = nDungeonAccmplishedResp.dungeon_id;
+        nDungeonAccomplishedResp = args[1] as DungeonAccmplishedResp;
+        completedDungeonID = nDungeonAccomplishedResp.dungeon_id;
         
         PrireLin.Managers.EventManager.instance.DispatchEvent(PrireLin.Managers.EventManager.instance, "Dung_enteredLVPass", new object[0]);
     }
@@ -1804,7 +1804,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     private List<DungeonMainLineAward> _dungeonMainLineAwardList;
 
-    public void PlayOuitDungeonBT() {
+    public void PlayQuitDungeonBT() {
         if (IsDungeonOver) {
             Facade.Instance.SendNotification(DungeonsCommand.NAME, null, "DUNGEONS_QUIT");
         }
@@ -1906,7 +1906,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         for (int i = 0; i < chapter; i++)
         {
             int pc = chapter - i;
-            DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(pc);
+            DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(pc);
             List<Cond> lc = new List<Cond>();
             lc = dmla.mapConds;
             int numXin = 0;
@@ -1931,7 +1931,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         for (int i = 0; i < chapter; i++)
         {
             int pc = chapter - i;
-            DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwareListByChapterNum(pc);
+            DungeonMainLineAward dmla = ManagerTemplate<DungeonManager>.instance.GetChapterAwardListByChapterNum(pc);
             List<Cond> lc = new List<Cond>();
             if (indexId == 2)
             {
@@ -2205,7 +2205,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// </summary>
     /// <param name="dID"></param>
     /// <returns></returns>
-    public List<DungeonTypeNum> GetDungeonPassAwareListByID(int dID)
+    public List<DungeonTypeNum> GetDungeonPassAwardListByID(int dID)
     {
         List<DungeonTypeNum> passList;
         DungeonTemplate data = _dungeonTBL.data.Find( e => e.dungeonId == dID);
@@ -2222,10 +2222,10 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 
     public DungeonTemplate GetDungeonTemplateEx(int did, int floorNum)
     {
-        return GetDungeonFloorPassAware(did, floorNum);
+        return GetDungeonFloorPassAward(did, floorNum);
     }
 
-    public DungeonTemplate GetDungeonFloorPassAware(int did, int floorNum)
+    public DungeonTemplate GetDungeonFloorPassAward(int did, int floorNum)
     {
         for (int i = 0; i < _dungeonTBL.data.Count; i++)
         {
@@ -2244,7 +2244,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// <summary>
     /// chaNum is 1-based. 0 or a number above the row count throws.
     /// </summary>
-    public Config.DungeonMainLineAward GetChapterAwareListByChapterNum(int chaNum)
+    public Config.DungeonMainLineAward GetChapterAwardListByChapterNum(int chaNum)
     {
         Config.DungeonMainLineAward award = _dungeonMainLineAwardList[chaNum-1];
         return award;
@@ -2261,7 +2261,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
     /// Encounter pop-ups are queued while in scene type 1002 or during a sweep, and shown later by
     /// ReLoadEncounter.
     /// </summary>
-    public void ShowNewEncouter(params object[] args)
+    public void ShowNewEncounter(params object[] args)
     {
         AdventureActiveResp resp = args[1] as AdventureActiveResp;
         string data = "3#";
@@ -2307,7 +2307,7 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
         }
     }
 
-    public void EncouterLeftPanelInfo(params object[] args)
+    public void EncounterLeftPanelInfo(params object[] args)
     {
         _encounterLeftInfoResp = args[1] as DungeonAdventureInfoResp;
     }

@@ -36,7 +36,7 @@ public class DungeonTransPanel : UIViewBase {
         nLine = line;
         nCurChapterNum = curChapterNum;
 
-        Config.DungeonMainLineAward tAllMonCountList = DungeonManager.instance.GetChapterAwareListByChapterNum(curChapterNum + 1);
+        Config.DungeonMainLineAward tAllMonCountList = DungeonManager.instance.GetChapterAwardListByChapterNum(curChapterNum + 1);
         //请求boss数量
         NetProtocol.MapBossCountReq nMapBossCountList = new NetProtocol.MapBossCountReq();
         nMapBossCountList.scene_id = tAllMonCountList.sceneId;

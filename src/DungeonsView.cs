@@ -650,7 +650,7 @@ public class DungeonsView : Panel
         
         ManagerTemplate<DungeonManager>.instance.nCurIdDungeon = dungeonsSelectedID;
         Config.DungeonTemplate tempDungeonData = ManagerTemplate<DungeonManager>.instance.GetDungeonData(dungeonsSelectedID);
-        NetProtocol.DungeonDetailInfo nDInfo = ManagerTemplate<DungeonManager>.instance.getDoungeonInfo(dungeonsSelectedID);
+        NetProtocol.DungeonDetailInfo nDInfo = ManagerTemplate<DungeonManager>.instance.getDungeonInfo(dungeonsSelectedID);
 
         // The checks run in order: stamina, then open conditions, then daily entry count. The
         // panel closes only after all three pass.

@@ -391,7 +391,7 @@ public class ExctingPanel : Panel
     void WorldBossInfo()
     {
         // Reads data[0] without checking the count, so an empty table throws here.
-        wbcfg = ManagerTemplate<DungeonManager>.instance.nWorldBossPanleTbl.data[0];
+        wbcfg = ManagerTemplate<DungeonManager>.instance.nWorldBossPanelTbl.data[0];
         if (wbcfg == null)
             return;
         // Shows startChance in brackets.

@@ -577,7 +577,7 @@ public class FloorPanel : Panel
             tempCurLayer = tempCurLayer <= 100 ? tempCurLayer : 100;
             nCurFloorlabel.text = tempCurLayer.ToString();
 
-            DungeonTemplate tempDungeonTemplate = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempCurLayer);
+            DungeonTemplate tempDungeonTemplate = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempCurLayer);
             if (tempDungeonTemplate != null)
             {
                 nRecommandPowerlabel.text = tempDungeonTemplate.enterPower.ToString();
@@ -611,7 +611,7 @@ public class FloorPanel : Panel
 
             for (int i = 0; i < posList.Count; i++)
             {
-                DungeonTemplate tempTemplate = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, posList[i]);
+                DungeonTemplate tempTemplate = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, posList[i]);
                 // Stops at the first milestone with no guaranteed item, so tempCfgList can be
                 // shorter than posList.
                 if (tempTemplate.towerMustItems.Count <= 0)
@@ -635,7 +635,7 @@ public class FloorPanel : Panel
         tempItem.SetActive(false);
         for (int i = 0; i < 10; i++)
         {
-            DungeonTemplate tempTemplate = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, (i + 1) * 10);
+            DungeonTemplate tempTemplate = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, (i + 1) * 10);
             if (tempTemplate.towerMustItems.Count <= 0)
             {
                 break;
@@ -936,7 +936,7 @@ public class FloorPanel : Panel
     public void ClickOK()
     {
         DungeonChonglouStateResp tempChonglouState = DungeonManager.instance.chongLouStateResp;
-        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id,tempChonglouState.current);
+        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id,tempChonglouState.current);
         string tempErrorStr = string.Empty;
 
         if (!DungeonManager.instance.IsOpenDungeon(tempDungeonCfg.conds, out tempErrorStr, 0, 0))
@@ -963,7 +963,7 @@ public class FloorPanel : Panel
         {
             tempId = 5;
         }
-        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempId);
+        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempId);
         if (tempDungeonCfg != null)
         {
             GameObject tempGo = Pool.Get("UI/Prefab/Backpack/CompareTip", floorBTList[ID].transform);
@@ -1117,7 +1117,7 @@ public class FloorPanel : Panel
 
         UpdateRewardListView();
 
-        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAware(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempDungeonResp.current);
+        DungeonTemplate tempDungeonCfg = DungeonManager.instance.GetDungeonFloorPassAward(DungeonManager.instance.DungeonFloorInfoList[0].dungeon_id, tempDungeonResp.current);
         // With no template for the current floor, the stars are hidden and the method returns
         // before the newbie guide.
         if (tempDungeonCfg == null)

@@ -212,7 +212,7 @@ public class NewChaptePlane : UIViewBase
         //每个章节对应多个副本 , curChapterFirstLVDungeonID为当前章节的第一个副本ID
         MainLineChapterInfo curChapterInfo = ManagerTemplate<DungeonManager>.instance.getChapterInfo(nChapter);
         int curChapterID = nChapter;			//当前章节
-        DungeonMainLineAward info = DungeonManager.instance.GetChapterAwareListByChapterNum(curChapterID);
+        DungeonMainLineAward info = DungeonManager.instance.GetChapterAwardListByChapterNum(curChapterID);
         string url = "UI/Texture/Login/" + info.mapSprName;
         string sName = info.mapSprName;
         // Prefers a bundled texture and falls back to loading the asset by name.

@@ -554,7 +554,7 @@ public class TownUI : MonoBehaviour
 
     public void CloseFBBT()
     {
-        DungeonManager.instance.PlayOuitDungeonBT();
+        DungeonManager.instance.PlayQuitDungeonBT();
     }
 
     /// <summary>

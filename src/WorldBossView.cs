@@ -50,7 +50,7 @@ public class WorldBossView:UIViewBase
 
 	public void setInfo(){
         // Only the first row of the panel table is used; an empty table throws here.
-        wbcfg = ManagerTemplate<DungeonManager>.instance.nWorldBossPanleTbl.data[0];
+        wbcfg = ManagerTemplate<DungeonManager>.instance.nWorldBossPanelTbl.data[0];
         if (wbcfg != null)
         {
             int hourTemp = 0;
