@@ -41,7 +41,7 @@ public class DungeonsCommand : SimpleCommand
             case DungeonsNotes.DUNGEONS_RequestChapterAwareInfo:
                 // The direct casts here and below throw InvalidCastException if the body has
                 // another type. Unboxing an int body requires a boxed int exactly.
-                proxy.GetDungeonsChapterAwareInfo((NetProtocol.DungeonMainLineAwardReq)notification.Body);
+                proxy.GetDungeonsChapterAwardInfo((NetProtocol.DungeonMainLineAwardReq)notification.Body);
                 break;
             case DungeonsNotes.DUNGEONS_FLOOR_SHAOTANGBEGIN:
                 proxy.ShaoTangBegin();
@@ -53,7 +53,7 @@ public class DungeonsCommand : SimpleCommand
                 proxy.ResetFloor();
                 break;
             case DungeonsNotes.DUNGEONS_TRANS:
-                proxy.DungonTrans((NetProtocol.DungeonMainLineTransferReq)notification.Body);
+                proxy.DungeonTrans((NetProtocol.DungeonMainLineTransferReq)notification.Body);
                 break;
             case DungeonsNotes.DUNGEONS_SHAODANG:
                 proxy.ShaoDangDungeon((NetProtocol.DungeonMainLineOneKeyReq)notification.Body);

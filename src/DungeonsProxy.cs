@@ -49,7 +49,7 @@ public class DungeonsProxy : Proxy
         ProtocolManager.instance.SendMessage((short)ENetProtocol.CS_RD_DUNGEON_GET_ALL_INFO, null);
     }
 
-    internal void GetDungeonsChapterAwareInfo(DungeonMainLineAwardReq rqe)
+    internal void GetDungeonsChapterAwardInfo(DungeonMainLineAwardReq rqe)
     {
         ProtocolManager.instance.SendMessage((short)ENetProtocol.CS_RD_DUNGEON_MAINLINE_GET_AWARD, rqe);
     }
@@ -76,7 +76,7 @@ public class DungeonsProxy : Proxy
     /// 去下一层
     /// </summary>
     /// <param name="req"></param>
-    public void DungonTrans(DungeonMainLineTransferReq req)
+    public void DungeonTrans(DungeonMainLineTransferReq req)
     {
         ProtocolManager.instance.SendMessage((short)ENetProtocol.CS_RD_DUNGEON_MAINLINE_TRANSFER, req);
     }
