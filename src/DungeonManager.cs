@@ -959,8 +959,8 @@ public class DungeonManager : ManagerTemplate<DungeonManager> {
 			}
 		}
         // The team panel is refreshed only while its instance is active.
-        if (DungeonTeamPanel.nMyInistand != null && DungeonTeamPanel.nMyInistand.gameObject.activeInHierarchy ) {
-            DungeonTeamPanel.nMyInistand.MyTeamInfo();
+        if (DungeonTeamPanel.nMyInstance != null && DungeonTeamPanel.nMyInstance.gameObject.activeInHierarchy ) {
+            DungeonTeamPanel.nMyInstance.MyTeamInfo();
         }
         
 	}

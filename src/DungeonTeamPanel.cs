@@ -11,7 +11,7 @@ public class DungeonTeamPanel : MonoBehaviour {
     /// <summary>
     /// Set in OnEnable so other code can reach the currently enabled panel.
     /// </summary>
-    public static DungeonTeamPanel nMyInistand;
+    public static DungeonTeamPanel nMyInstance;
 
     public DungeonTeamMap nTempDungeonTeamMap;
 
@@ -487,7 +487,7 @@ public class DungeonTeamPanel : MonoBehaviour {
     {
         // Order matters: buttons are bound and maps built before ClickMapBT, which needs
         // mTeamMapList[0] and sends 13320 for it.
-        nMyInistand = this;
+        nMyInstance = this;
         nShowBeginPlane.SetActive(false);
         PrireLin.Managers.ProtocolManager.instance.AddProtocolListener(13320, MapTeamInfo);
 
