@@ -3,13 +3,13 @@
 /// </summary>
 public class CurDungeonDataEx
 {
-    public int nCheapt = 0;
+    public int nChapter = 0;
     public int nJie = 0;
     public int nHard = 0;
 
     public void clear()
     {
-        nCheapt = 0;
+        nChapter = 0;
         nJie = 0;
         nHard = 0;
     }

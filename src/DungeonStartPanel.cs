@@ -333,7 +333,7 @@ public class DungeonStartPanel : UIViewBase
             {
                 // Opening the stage that matches the current data turns off replaying the last
                 // dungeon.
-                if (nCurData.nCheapt == temp.chapter && nCurData.nJie == tempIndex)
+                if (nCurData.nChapter == temp.chapter && nCurData.nJie == tempIndex)
                 {
                     mParent.nLastDungeonData = string.Empty;
                     mParent.isPlayLast = false;

@@ -257,7 +257,7 @@ public class DungeonsView : Panel
         // Chapter 100 is the recommended target. It does not name a real chapter and is resolved
         // from the selection state below.
         bool nIsRecommend = nChapter == 100;
-        nCurData.nCheapt = nChapter;
+        nCurData.nChapter = nChapter;
         nCurData.nJie = nJie;
         
         int tempZhangNum = getSelectZhang(nChapter);
