@@ -38,7 +38,7 @@ public class TradeCommand : SimpleCommand
                 tradeProxy.RefreshGoodsResp(notification.Body);
                 break;
             case TradeNotes.TRADE_CANCE_GOODS :
-                tradeProxy.CanceGoodsReq(notification.Body);
+                tradeProxy.CancelGoodsReq(notification.Body);
                 break;
             case TradeNotes.TRADE_ENTER :
                 tradeProxy.EnterGoodsResp(notification.Body);

@@ -46,7 +46,7 @@ public class TradeProxy : Proxy
     /// 客户端向服务器取消交易物品
     /// </summary>
     /// <param name="body"></param>
-    public void CanceGoodsReq(System.Object body)
+    public void CancelGoodsReq(System.Object body)
     {
         ProtocolManager.instance.SendMessage(41010, body);
     }
