@@ -857,10 +857,10 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
         // Mount and wing conditions depend on backpack contents, so they are recomputed after
         // every backpack change.
-        ManagerTemplate<MountManager>.instance.CalConditionFullfill();
+        ManagerTemplate<MountManager>.instance.CalConditionFulfill();
         ManagerTemplate<MountManager>.instance.UpdateRedForMountSoul();
 
-        ManagerTemplate<WingManager>.instance.CalConditionFullfill();
+        ManagerTemplate<WingManager>.instance.CalConditionFulfill();
     }
 
     private void UpdateEquipList(GoodsInfoList[] array)

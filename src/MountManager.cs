@@ -775,7 +775,7 @@ public class MountManager : ManagerTemplate<MountManager>
             MountInfo = args[1] as MountGetResp;
             EventManager.instance.DispatchEvent(ManagerTemplate<MountManager>.instance, "NEW_MOUNT_GET_INFO");
             // The main mount badge is refreshed every time fresh mount info arrives.
-            CalConditionFullfill();
+            CalConditionFulfill();
         }
     }
 
@@ -840,7 +840,7 @@ public class MountManager : ManagerTemplate<MountManager>
 
     }
 
-    public bool CalConditionFullfill()
+    public bool CalConditionFulfill()
     {
         MountGetResp request = MountInfo;
         bool IsFull = false;

@@ -244,7 +244,7 @@ public class WingManager : ManagerTemplate<WingManager>
             EventManager.instance.DispatchEvent(ManagerTemplate<WingManager>.instance, "WING_LIST_UPDATED");
 
             // Refreshed after the list, so readiness reflects the new data.
-            CalConditionFullfill();
+            CalConditionFulfill();
         }
     }
 
@@ -263,7 +263,7 @@ public class WingManager : ManagerTemplate<WingManager>
             // Remaining validity as a span; it is negative once the expiry time has passed.
             mValidTime = validTime - ManagerTemplate<TimeManager>.instance.CurrentTime();
             EventManager.instance.DispatchEvent(ManagerTemplate<WingManager>.instance, "WING_DATA_UPDATE");
-            CalConditionFullfill();
+            CalConditionFulfill();
         }
     }
 
@@ -524,7 +524,7 @@ public class WingManager : ManagerTemplate<WingManager>
     }
 
 
-    public bool CalConditionFullfill()
+    public bool CalConditionFulfill()
     {
         // With no wing data this reports true.
         bool isfulfill = true;
@@ -570,7 +570,7 @@ public class WingManager : ManagerTemplate<WingManager>
     /// True only when every uplvCond item count reaches its required number; an empty list gives
     /// true.
     /// </summary>
-    public bool CanUpgreadeNew(WingData data)
+    public bool CanUpgradeNew(WingData data)
     {
         bool isfulfill = true;
         {

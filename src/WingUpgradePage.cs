@@ -90,7 +90,7 @@ public class WingUpgradePage : MonoBehaviour {
     void OnClickbtnUpgrade(GameObject go) {
         // Missing materials take priority over missing money. Showing the tip and the buy prompt
         // matches the auto path, except that there is no auto state to cancel here.
-        if (ManagerTemplate<WingManager>.instance.CalConditionFullfill())
+        if (ManagerTemplate<WingManager>.instance.CalConditionFulfill())
         {
             if (CalMoneyFulfill())
             {
@@ -123,7 +123,7 @@ public class WingUpgradePage : MonoBehaviour {
     }
     void RequestAutoUpgrade()
     {
-        if (ManagerTemplate<WingManager>.instance.CalConditionFullfill())
+        if (ManagerTemplate<WingManager>.instance.CalConditionFulfill())
         {
             if (CalMoneyFulfill())
             {
