@@ -192,7 +192,7 @@ public class FeedBackComPanel : Panel
                     {
                         fb.nAct_name = tmpfunCfg.icon;
                     }
-                    fb.isShine = (ManagerTemplate<MountManager>.instance.MountShine_Feekback);
+                    fb.isShine = (ManagerTemplate<MountManager>.instance.MountShine_Feedback);
                     CfgList.Add(fb);
                 }
             }

@@ -1672,7 +1672,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 
         if (item.itemcfg.type == (int)ITEM_TYPE.ITEM_MOUNTEQUIP) //是兽魂装备才需要比较
         {
-            mountequipslots = ManagerTemplate<MountManager>.instance.SetCurretMountEquip(ManagerTemplate<MountManager>.instance.ChoiceMount);
+            mountequipslots = ManagerTemplate<MountManager>.instance.SetCurrentMountEquip(ManagerTemplate<MountManager>.instance.ChoiceMount);
            
             items = mountequipslots.FindAll((InvGameItem e) => { return e.itemcfg.subtype == item.itemcfg.subtype; });                
         }

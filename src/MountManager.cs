@@ -37,7 +37,7 @@ public class MountManager : ManagerTemplate<MountManager>
     public FeedbackRewardCfgTbl nFeedBackActRewardTpl = null;
 
     #region tips for function
-    public bool MountShine_Feekback = false;
+    public bool MountShine_Feedback = false;
     public bool StoneShine_Feedback = false;
     public bool WingShine_Feedback = false;
     private Dictionary<int, MountSoul> mountSoulDict = new Dictionary<int, MountSoul>();
@@ -112,7 +112,7 @@ public class MountManager : ManagerTemplate<MountManager>
     public void UpdateRed(bool muteUnfinished = false)
     {
         int nNum = 0;
-        MountShine_Feekback = false;
+        MountShine_Feedback = false;
         if (null == nMountActResp)
         {
             RedPointManager.instance.updateFuncUnitNode((int)FuncUnitType.eFUT_EAA_MountActivity, 0, true);
@@ -126,7 +126,7 @@ public class MountManager : ManagerTemplate<MountManager>
             if (nMAI.p_state == 1)
             {
                 RedPointManager.instance.updateFuncUnitNode((int)FuncUnitType.eFUT_EAA_MountActivity, 1, true);
-                MountShine_Feekback = true;
+                MountShine_Feedback = true;
                 return;
             }
             else if (nMAI.p_state == 2)
@@ -1443,7 +1443,7 @@ public class MountManager : ManagerTemplate<MountManager>
         return null;
     }
 
-    public List<InvGameItem> SetCurretMountEquip(Config.Mountcfg cfg)
+    public List<InvGameItem> SetCurrentMountEquip(Config.Mountcfg cfg)
     {
         List<InvGameItem> curMountEquipList = new List<InvGameItem>();
         List<InvGameItem> mountEquipList = ManagerTemplate<ItemManager>.instance.MountEquipList;

@@ -94,7 +94,7 @@ public class NewMountEquipView : UIViewBase, IViewDataUpdate
 			nLockSp.gameObject.SetActive(false);
 			nMountTex.GetComponent<UITexture>().color = Color.white;
 		}
-		List<InvGameItem> v_equipItemList = ManagerTemplate<MountManager>.instance.SetCurretMountEquip(cfg);
+		List<InvGameItem> v_equipItemList = ManagerTemplate<MountManager>.instance.SetCurrentMountEquip(cfg);
 		if (v_equipItemList == null)
 		{
 			return;
