@@ -38,7 +38,7 @@ public class TownCommand : SimpleCommand
                 OnUseSkillAtTile((TargetTilePos)notification.Body);
                 break;
             case "TOWN_PUSH_ONCE_HINT_PANEL":
-                proxytown.reqOncePushPanle(notification.Body);
+                proxytown.reqOncePushPanel(notification.Body);
                 break;
         }
     }

@@ -95,7 +95,7 @@ public class TownProxy : Proxy
         ProtocolManager.instance.SendMessage(12001, null);
     }
 
-    public void reqOncePushPanle(object body)
+    public void reqOncePushPanel(object body)
     {
         ProtocolManager.instance.SendMessage(31002, body);
     }
