@@ -35,7 +35,7 @@ using PureMVC.Patterns;
                     proxy.LookEnemy((NetProtocol.FriendUseTrackingReq)notification.Body);
                     break;
                 case Social_NewNotes.SOCIAL_RECOMMEND_FRIEND:      //推荐好友
-                    proxy.getReccomendFriend((NetProtocol.FriendRecommendReq)notification.Body);
+                    proxy.getRecommendFriend((NetProtocol.FriendRecommendReq)notification.Body);
                     break;
                 case Social_NewNotes.SOCIAL_SELECT_FRIEND_LIST:
                     proxy.getFriendList((NetProtocol.FriendSelectReq)notification.Body);

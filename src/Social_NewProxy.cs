@@ -51,7 +51,7 @@ using PrireLin.Managers;
         {
             ProtocolManager.instance.SendMessage(16011, req);
         }
-        public void getReccomendFriend(NetProtocol.FriendRecommendReq req)
+        public void getRecommendFriend(NetProtocol.FriendRecommendReq req)
         {
             ProtocolManager.instance.SendMessage(16013, req);
         }
