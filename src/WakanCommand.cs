@@ -22,7 +22,7 @@ public class WakanCommand : SimpleCommand
 
 		case WakanNotes.WAKAN_ReQ_upgrade:
 			//apply upgrade for next LV by request
-			dataProxy.Requst_Wakan_Upgrade();
+			dataProxy.Request_Wakan_Upgrade();
 			break;
 		default:
 

@@ -18,7 +18,7 @@ public class WakanProxy : Proxy
 	/// <summary>
 	/// Message 13050 carries no body; the server works out the next level itself.
 	/// </summary>
-	internal void Requst_Wakan_Upgrade() {
+	internal void Request_Wakan_Upgrade() {
 		PrireLin.Managers.ProtocolManager.instance.SendMessage(13050, null);
 	}
 	#endregion
