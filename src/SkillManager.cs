@@ -321,7 +321,7 @@ public class SkillManager : ManagerTemplate<SkillManager>
 		return skillData.mskillinfo.status == 1;
 	}
 
-	public bool isSkilLEquip(GameSkill skill)
+	public bool isSkillEquip(GameSkill skill)
 	{
 		bool t = false;
 		List<GameSkill> lastSkill = new List<GameSkill>(setskills.Values);

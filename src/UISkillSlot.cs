@@ -251,7 +251,7 @@ public class UISkillSlot : MonoBehaviour {
 
                 //技能是否装备选中装备标志
                 if (spEquipMark != null) {
-                    if (SkillManager.instance.isSkilLEquip(mSkill))
+                    if (SkillManager.instance.isSkillEquip(mSkill))
                     {
                         spEquipMark.gameObject.SetActive(true);
                     }
