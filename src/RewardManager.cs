@@ -169,7 +169,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
             {
                 continue;
             }
-            PlayerLivenessRewardInfo info = getLivenessRewarInfo(mPLData.task_infos[i].index);
+            PlayerLivenessRewardInfo info = getLivenessRewardInfo(mPLData.task_infos[i].index);
             if (info.status == 1)
             {
 
@@ -193,7 +193,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
             {
                 continue;
             }
-            PlayerLivenessRewardInfo info = getLivenessRewarInfo(mPLData.task_infos[i].index);
+            PlayerLivenessRewardInfo info = getLivenessRewardInfo(mPLData.task_infos[i].index);
             if (info.status == 0)
             {
 
@@ -209,7 +209,7 @@ public class RewardManager : ManagerTemplate<RewardManager>
         return tmpMinLd;
     }
 
-    public PlayerLivenessRewardInfo getLivenessRewarInfo(int id)
+    public PlayerLivenessRewardInfo getLivenessRewardInfo(int id)
     {
         for (int i = 0; i < mPLData.reward_infos.Length; i++)
         {

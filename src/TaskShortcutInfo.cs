@@ -168,7 +168,7 @@ public class TaskShortcutInfo : MonoBehaviour
         // back to the lowest pending one.
         if (showedRollTaskId > 0 && ManagerTemplate<RewardManager>.instance.getLivenessTaskInfo((int)showedRollTaskId) != null)
         {
-            mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewarInfo((int)showedRollTaskId);
+            mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewardInfo((int)showedRollTaskId);
             if (mLivenessRewardInfo != null && mLivenessRewardInfo.status != 2)
             {
                 // The id is narrowed to byte here but to int elsewhere, so it is only consistent
@@ -472,7 +472,7 @@ public class TaskShortcutInfo : MonoBehaviour
         // the one shown before.
         if (ManagerTemplate<TaskManager>.instance.ActiveTaskID > 0 && ManagerTemplate<TaskManager>.instance.ActiveTaskType == 0 && ManagerTemplate<RewardManager>.instance.getLivenessTaskInfo((int)ManagerTemplate<TaskManager>.instance.ActiveTaskID) != null)
         {
-            PlayerLivenessRewardInfo mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewarInfo((int)ManagerTemplate<TaskManager>.instance.ActiveTaskID);
+            PlayerLivenessRewardInfo mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewardInfo((int)ManagerTemplate<TaskManager>.instance.ActiveTaskID);
             if (mLivenessRewardInfo != null && mLivenessRewardInfo.status != 2)
             {
                 mLivenessTaskInfo = ManagerTemplate<RewardManager>.instance.getLivenessTaskInfo((int)ManagerTemplate<TaskManager>.instance.ActiveTaskID);
@@ -480,7 +480,7 @@ public class TaskShortcutInfo : MonoBehaviour
             }
         }else if (showedRollTaskId > 0)
         {
-            PlayerLivenessRewardInfo mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewarInfo((int)showedRollTaskId);
+            PlayerLivenessRewardInfo mLivenessRewardInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewardInfo((int)showedRollTaskId);
             if (mLivenessRewardInfo != null && mLivenessRewardInfo.status != 2)
             {
                 mLivenessTaskInfo = ManagerTemplate<RewardManager>.instance.getLivenessTaskInfo((int)showedRollTaskId);
