@@ -1806,7 +1806,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
         }
     }
 
-    public CfgMergeExp GetMergCfg(int id)
+    public CfgMergeExp GetMergeCfg(int id)
     {
         if (nMergExpTbl != null)
         {
@@ -1821,7 +1821,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
         return null;
     }
 
-    public CfgMergeExpRate GetMergRateCfg(int lv)
+    public CfgMergeExpRate GetMergeRateCfg(int lv)
     {
         if (nMergRateTbl != null)
         {

@@ -33,7 +33,7 @@ public class WorldExpView : UIViewBase {
 	
 	void OnEnable () {
 		nMergeExpResp = ManagerTemplate<NewActivityManager>.instance.nMergeExpResp;
-		nCfg = ManagerTemplate<NewActivityManager>.instance.GetMergCfg(((int)ActIndex.MERGE_EXP));
+		nCfg = ManagerTemplate<NewActivityManager>.instance.GetMergeCfg(((int)ActIndex.MERGE_EXP));
 		if(nMergeExpResp != null && nCfg != null)
 		{
 			if(nMergeExpResp.state == (int)ActState.ACT_IN)
@@ -54,7 +54,7 @@ public class WorldExpView : UIViewBase {
 					// The gap picks the rate: server level 60 and player level 50 look up the rate
 					// for 10.
 					int d = nMergeExpResp.lv - PlayerManager.me.lv;
-					CfgMergeExpRate nRateCfg = ManagerTemplate<NewActivityManager>.instance.GetMergRateCfg(d);
+					CfgMergeExpRate nRateCfg = ManagerTemplate<NewActivityManager>.instance.GetMergeRateCfg(d);
 					if(nRateCfg != null)
 					{
 						temp = nRateCfg.rate;
