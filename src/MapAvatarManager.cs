@@ -17,13 +17,13 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
     /// Reset to zero and recounted on each sight update; counts only avatars inside the hero's
     /// sight.
     /// </summary>
-    static public int showAvatrCount = 0;
+    static public int showAvatarCount = 0;
 
     /// <summary>
     /// Tracks entries added or removed from the dictionary; reset forces it to 0 or 1 regardless of
     /// the real count.
     /// </summary>
-    static public int avaterCount = 0;
+    static public int avatarCount = 0;
 
     protected override void OnInit()
     {
@@ -56,7 +56,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
     /// is shown like any other avatar.
     /// </summary>
     public void UpdatePlayerSight(bool isSceneEnter = false) {
-        showAvatrCount = 0;
+        showAvatarCount = 0;
         foreach (MapAvatarData avatarData in scenePlayerDataDict.Values) {
             if (PlayerManager.instance.isMe(avatarData.PlayerVO))
             {
@@ -70,7 +70,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
             if (avatarData.AvatarView != null) {
                 if (PlayerManager.instance.IsInHeroSightArea(avatarData.PlayerVO.toGridPos))
                 {
-                    showAvatrCount++;
+                    showAvatarCount++;
                     // Only views not yet active are re-shown, so visible avatars keep their
                     // current position instead of snapping back to the grid cell.
                     if (!avatarData.AvatarView.activeInHierarchy) {
@@ -192,7 +192,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
         if (playerData != null && !scenePlayerDataDict.ContainsKey(playerData.AvatarKey))
         {
             scenePlayerDataDict.Add(playerData.AvatarKey, playerData);
-            avaterCount++;
+            avatarCount++;
         }
         if (MapSceneManager.IsSceneLoaded)
         {
@@ -205,7 +205,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
         if (scenePlayerDataDict.ContainsKey(playerData.AvatarKey))
         {
             scenePlayerDataDict.Remove(playerData.AvatarKey);
-            avaterCount--;
+            avatarCount--;
         }
     }
 
@@ -215,7 +215,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
         if (scenePlayerDataDict.ContainsKey(key))
         {
             scenePlayerDataDict.Remove(key);
-            avaterCount--;
+            avatarCount--;
         }
     }
     public GameObject getPlayerView(long playerID, PlayerData.PlayerType type)
@@ -283,7 +283,7 @@ public class MapAvatarManager : ManagerTemplate<MapAvatarManager>
         }
 
         // When the hero is kept, the count is set to 1 for it.
-        avaterCount = IsIncludeMe ? 0 : 1;
+        avatarCount = IsIncludeMe ? 0 : 1;
         
     }
     /// <summary>
