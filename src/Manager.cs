@@ -36,7 +36,7 @@ public class Manager
         List<ManagerDispose> list = new List<ManagerDispose>(dict.Values);
         // Ascending by dispose order, so managers registered first are disposed first.
         list.Sort((ManagerDispose a,ManagerDispose b)=>{
-            int aCount = a.GetDisposeOreder(), bCount = b.GetDisposeOreder();
+            int aCount = a.GetDisposeOrder(), bCount = b.GetDisposeOrder();
             if (aCount < bCount)
                 return -1;
             else if (aCount == bCount)

@@ -5,6 +5,6 @@ public interface ManagerDispose
 {
     string GetName();
     void SetDisposeOrder(int order);
-    int GetDisposeOreder();
+    int GetDisposeOrder();
     void Dispose();
 }

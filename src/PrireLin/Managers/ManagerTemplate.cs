@@ -57,7 +57,7 @@ namespace PrireLin.Managers
             _disposeOrder = order;
         }
 
-        public int GetDisposeOreder()
+        public int GetDisposeOrder()
         {
             return _disposeOrder;
         }
