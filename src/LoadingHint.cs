@@ -9,7 +9,7 @@ using UnityEngine;
 public class LoadingHint
 {
     private static List<string> dataList;
-    public static string GetRamdomText()
+    public static string GetRandomText()
     {
 		string s = TipsManager.GetRandomLoadingHint ();
 		// Only an empty string falls back to the built-in list. Range's upper bound is exclusive,

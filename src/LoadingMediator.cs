@@ -41,7 +41,7 @@ public class LoadingMediator : Mediator
                 Show(data == null || !data.isHidden);
                 if (_view != null && _view.txtHint != null)
                 {
-                    _view.txtHint.text = LoadingHint.GetRamdomText();
+                    _view.txtHint.text = LoadingHint.GetRandomText();
                 }
                 UpdateLoad(data);
                 break;
