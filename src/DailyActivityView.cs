@@ -112,7 +112,7 @@ public class DailyActivityView : Panel
     /// </summary>
     private bool hideDailyReward()
     {
-        PlayerLoginRewardDataResp resp = LoginAwardManager.instance.responeData;
+        PlayerLoginRewardDataResp resp = LoginAwardManager.instance.responseData;
         if (resp == null)
         {
             setActiveOrUnActive(false, 0);

@@ -14,7 +14,7 @@ public class DailyLoginGiftManager : ManagerTemplate<DailyLoginGiftManager> {
 
     LoginRewardConfigTbl loginRewardTbl;
 
-    public PlayerLoginRewardDataResp responeData;
+    public PlayerLoginRewardDataResp responseData;
 
     public int currentLoginDay;
 
@@ -48,9 +48,9 @@ public class DailyLoginGiftManager : ManagerTemplate<DailyLoginGiftManager> {
 
         if ((int)args[0] == 0)
         {
-            responeData = args[1] as PlayerLoginRewardDataResp;
+            responseData = args[1] as PlayerLoginRewardDataResp;
 
-            currentLoginDay = responeData.current_day;
+            currentLoginDay = responseData.current_day;
 
             DailyLoginGiftView obj = (DailyLoginGiftView)UIManager.instance.getPanel("UI/Prefab/DailyLoginGift/DailyLoginGiftPanel");
             if (obj)

@@ -13,7 +13,7 @@ using UnityEngine;
 public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
 {
     private LoginRewardConfigTbl loginRewardTbl; //配置表数据
-    public PlayerLoginRewardDataResp responeData;   //服务端返回礼包数据
+    public PlayerLoginRewardDataResp responseData;   //服务端返回礼包数据
     public int currentLoginDay;
     protected Dictionary<long, GameObject> npcViewDict = new Dictionary<long, GameObject>();
     public LoginAwardManager()
@@ -60,13 +60,13 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
     /// <returns></returns>
     private void OnGetServerGiftDataDone(params System.Object[] args)
     {
-        // args[0] is the result code and args[1] the response body. On any other code, responeData
+        // args[0] is the result code and args[1] the response body. On any other code, responseData
         // and currentLoginDay keep their previous values.
         int result = (int)args[0];
         if (result == (int)ErrorCode.SUCCESS)
         {
-            responeData = args[1] as PlayerLoginRewardDataResp;
-            currentLoginDay = responeData.current_day;
+            responseData = args[1] as PlayerLoginRewardDataResp;
+            currentLoginDay = responseData.current_day;
             // The panel is refreshed only when it is already open. The red points below are
             // updated whether or not it is.
             DailyActivityView dailyActivityView = (DailyActivityView)ManagerTemplate<UIManager>.instance.getPanel("UI/Prefab/DailyActivity/DailyActivityPanel");
@@ -77,7 +77,7 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
             }
 
             //红点
-            checkActivityRedPoint(responeData);
+            checkActivityRedPoint(responseData);
             UpdateShine_MRFL();
         }
     }
@@ -87,12 +87,12 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
     /// nothing until a successful response has arrived.
     /// </summary>
     public void UpdateShine_MRFL() {
-        if (responeData != null)
+        if (responseData != null)
         {
             int updateShineValue = 0;
-            for (int i = 0; i < responeData.login_reward_data.Length; i++)
+            for (int i = 0; i < responseData.login_reward_data.Length; i++)
             {
-                if (responeData.login_reward_data[i].status == 1)
+                if (responseData.login_reward_data[i].status == 1)
                 {
                     updateShineValue++;
                     break;
@@ -122,9 +122,9 @@ public class LoginAwardManager : ManagerTemplate<LoginAwardManager>
 
     //根据ID判断是否可以领取(在线礼包)
     public bool CanGetOnlineRewardByID(int id) {
-        // Matches on the day field. Call only after a successful response, because responeData is
+        // Matches on the day field. Call only after a successful response, because responseData is
         // read without a null check.
-        PlayerLoginRewardDataInfo[] responseDataArr = responeData.login_reward_data;
+        PlayerLoginRewardDataInfo[] responseDataArr = responseData.login_reward_data;
         for (int i=0;i<responseDataArr.Length;i++) {
             if (responseDataArr[i].status == 1 && responseDataArr[i].day== id) {
                 return true;

@@ -73,7 +73,7 @@ public class LoginAwardView :UIViewBase,IViewDataUpdate {
 
     public void UpdatePanel()
     {
-        PlayerLoginRewardDataResp resp = LoginAwardManager.instance.responeData;
+        PlayerLoginRewardDataResp resp = LoginAwardManager.instance.responseData;
         BuildDailyLoginGiftComponentList(resp);
     }
     //按个创建领取物品
