@@ -43,11 +43,11 @@ public class MapAvatarData
         get
         {            
             // The component is looked up lazily from the view and cached; a component that reports
-            // IsAvaliable is dropped and the getter returns null.
+            // IsAvailable is dropped and the getter returns null.
             if (_playerView == null && AvatarView != null)
             {
                 _playerView = AvatarView.GetComponent<PlayerView>();
-                if (_playerView != null && _playerView.IsAvaliable())
+                if (_playerView != null && _playerView.IsAvailable())
                 {
                     _playerView = null;
                 }

@@ -43,7 +43,7 @@ public class PlayerMoveController : MonoBehaviour {
 
 		if(this.playerView == null) return;
 
-		if(!this.playerView.IsAvaliable()) {
+		if(!this.playerView.IsAvailable()) {
 			CurToPositionGrid = Vector2.zero;
 			return;
 		}

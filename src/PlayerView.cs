@@ -502,7 +502,7 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 		obj.SetActive(false);
 	}
 	
-	public bool IsAvaliable(){
+	public bool IsAvailable(){
 		return !IsReseted && IsInited;
 	}
 	
