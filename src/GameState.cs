@@ -228,7 +228,7 @@ public class GameState : State
                     // Quick re-entry uses the role and account saved locally plus the quick-login
                     // key from the last enter response, with no new ticket.
                     AccountQuickEnterReq req = new AccountQuickEnterReq();
-                    LocalDataManager ldm = SettingManager.instance.localDataManger;
+                    LocalDataManager ldm = SettingManager.instance.localDataManager;
                     req.user_id = ldm.localdata.quicklogindata.role.user_id;
                     req.account_name = ldm.localdata.quicklogindata.accountname;
                     req.platform = ManagerTemplate<ConfigManager>.instance.GetValue("SDK", "Platform");
@@ -394,7 +394,7 @@ public class GameState : State
 
         if (connectGameServerType == ConnectGameServerType.Quick)//快速登录
         {
-            RoleSnapshot localRole = SettingManager.instance.localDataManger.localdata.quicklogindata.role;
+            RoleSnapshot localRole = SettingManager.instance.localDataManager.localdata.quicklogindata.role;
             bool findRole = false;
             // Quick login enters directly only if the saved role is still in the server's role
             // list; otherwise the role screen is shown.

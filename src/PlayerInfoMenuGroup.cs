@@ -321,7 +321,7 @@ public class PlayerInfoMenuGroup : MonoBehaviour
         role.user_name = PlayerManager.me.nick_name;
         SettingManager.instance.SetLastLoginRole(role);
         SettingManager.instance.SetLastLoginServer(ManagerTemplate<PlayerManager>.instance.playerServerInfo);
-        SettingManager.instance.localDataManger.Save();
+        SettingManager.instance.localDataManager.Save();
     }
 
     IEnumerator UpdatePower()

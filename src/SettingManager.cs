@@ -15,7 +15,7 @@ public class SettingManager
     public const string SET_PARTY_AUTOACCEPTAPPLY = "SET_PARTY_AUTOACCEPTAPPLY";
     public const string SET_LOCAL_ACCOUNT = "SET_PARTY_AUTOACCEPTAPPLY";
 
-    public LocalDataManager localDataManger;
+    public LocalDataManager localDataManager;
 
     #region 大组件的信息
     public AccountSettingData accountData = new AccountSettingData();
@@ -87,8 +87,8 @@ public class SettingManager
         soundData.Init();        
         autoAtkData.CheckToInit();//处理新手（没砍过怪登陆过） 功能默认值初始化
 
-        localDataManger = Pool.GetComponent<LocalDataManager>(ZALMERIOBaseEngine.instance);
-        instance.localDataManger.Init();
+        localDataManager = Pool.GetComponent<LocalDataManager>(ZALMERIOBaseEngine.instance);
+        instance.localDataManager.Init();
         EventManager.instance.AddEventListener(EventManager.instance, "CREAT_ROLE_SUC", OnInitSetting);
     }
     
@@ -100,31 +100,31 @@ public class SettingManager
 
     public void SetLastLoginServer(NetProtocol.ServerInfo info)
     {
-        localDataManger.localdata.quicklogindata.server = info;
+        localDataManager.localdata.quicklogindata.server = info;
     }
 
     public void SetLastLoginRole(NetProtocol.RoleSnapshot role)
     {
-        localDataManger.localdata.quicklogindata.role = role;
+        localDataManager.localdata.quicklogindata.role = role;
     }
 
     public void SaveLastAccount()
     {
-        if (localDataManger.localdata.quicklogindata.accountname != tempAccountName)
+        if (localDataManager.localdata.quicklogindata.accountname != tempAccountName)
         {
-            localDataManger.localdata.quicklogindata = new QuickLoginData();
-            localDataManger.localdata.quicklogindata.accountname = tempAccountName;
+            localDataManager.localdata.quicklogindata = new QuickLoginData();
+            localDataManager.localdata.quicklogindata.accountname = tempAccountName;
         }
     }
 
     public NetProtocol.RoleSnapshot LastServerRole(NetProtocol.ServerInfo info)
     {
-        if(!instance.localDataManger.IsLoadedData)
-        instance.localDataManger.Load();
+        if(!instance.localDataManager.IsLoadedData)
+        instance.localDataManager.Load();
 
-        if (localDataManger.localdata.quicklogindata != null && localDataManger.localdata.quicklogindata.server != null && localDataManger.localdata.quicklogindata.server.server_id == info.server_id && localDataManger.localdata.quicklogindata.accountname ==tempAccountName)
+        if (localDataManager.localdata.quicklogindata != null && localDataManager.localdata.quicklogindata.server != null && localDataManager.localdata.quicklogindata.server.server_id == info.server_id && localDataManager.localdata.quicklogindata.accountname ==tempAccountName)
         {
-            return localDataManger.localdata.quicklogindata.role;
+            return localDataManager.localdata.quicklogindata.role;
         }
 
         return null;
