@@ -104,7 +104,7 @@ public class PlayerView : MonoBehaviour, IMapDepth {
 	private void InitBodyView(){
 		body.gameObject.SetActive(true);
 		if(AvatarBodyPart == null){
-			AvatarBodyPart = PlayerViewFactory.CreatBodyPart(body,playerVO.type);
+			AvatarBodyPart = PlayerViewFactory.CreateBodyPart(body,playerVO.type);
 		}
 		AvatarBodyPart.InitPart(playerVO);
 		body.transform.localPosition  = OriginalBodyPos;

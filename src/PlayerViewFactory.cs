@@ -27,7 +27,7 @@ public class PlayerViewFactory {
 		return headerInfo;
 	}
 	
-	public static IAvatarPart CreatBodyPart(GameObject body,PlayerData.PlayerType playerType){
+	public static IAvatarPart CreateBodyPart(GameObject body,PlayerData.PlayerType playerType){
 		IAvatarPart part = null;
 		if(playerType == PlayerData.PlayerType.Player){
 			part = body.AddComponent<PlayerBodyPart>();
