@@ -75,7 +75,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
     }
 
     private PlayerAnimationContoller _PACComp;
-    public PlayerAnimationContoller playerAniContoller
+    public PlayerAnimationContoller playerAniController
     {
         get
         {
@@ -507,7 +507,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             return;
         }
 
-        if (playerAniContoller.isAttackAction)
+        if (playerAniController.isAttackAction)
         {
             return;
         }
@@ -532,22 +532,22 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
         {
             if (lastAddDirection != PlayerAniConifg.directionStatus.None)
             {
-                playerAniContoller.changeDirectionStatus((int)lastAddDirection);
+                playerAniController.changeDirectionStatus((int)lastAddDirection);
 
             }
             else if (lastSubDirection != PlayerAniConifg.directionStatus.None)
             {
-                playerAniContoller.changeDirectionStatus((int)lastSubDirection);
+                playerAniController.changeDirectionStatus((int)lastSubDirection);
             }
             else
             {
-                playerAniContoller.changeDirectionStatus(joy.JoystickAxis.x, joy.JoystickAxis.y);
+                playerAniController.changeDirectionStatus(joy.JoystickAxis.x, joy.JoystickAxis.y);
             }
 
             // The grid position is re-read from the view before each step, so a position changed
             // by pathfinding or the server is picked up before the next neighbour is chosen.
             heroData.curGridPos = PathGridComp.PathTerrain.GetNode(ManagerTemplate<PlayerManager>.instance.playerView.transform.position);
-            Vector2 toPos = PathGridComp.PathTerrain.GetNeighbor(heroData.curGridPos, playerAniContoller.directionStatus);
+            Vector2 toPos = PathGridComp.PathTerrain.GetNeighbor(heroData.curGridPos, playerAniController.directionStatus);
             int toIndex = PathGridComp.PathTerrain.GetIndex((int)toPos.x, (int)toPos.y);
 
             if (!PathGridComp.PathGrid.IsNodeBlocked(toIndex))
@@ -560,7 +560,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
                 // 1.0 at speed magnitude 0.1 gives 10 steps. The cast truncates, so a step can
                 // stop slightly short of the centre.
                 stepCount = (int)Mathf.Abs(Vector3.Distance(toMapPosition, ManagerTemplate<PlayerManager>.instance.playerView.transform.position) * 1f / speed.magnitude);
-                playerAniContoller.changeActionStatus(PlayerAniConifg.actionStatus.WALK);
+                playerAniController.changeActionStatus(PlayerAniConifg.actionStatus.WALK);
                 ManagerTemplate<PlayerManager>.instance.SynPlayerMove(toPos, false);
                 lastSubDirection = PlayerAniConifg.directionStatus.None;
                 lastAddDirection = PlayerAniConifg.directionStatus.None;
@@ -569,24 +569,24 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             {
                 if (lastSubDirection == PlayerAniConifg.directionStatus.None)
                 {
-                    if (playerAniContoller.directionStatus == PlayerAniConifg.directionStatus.NORTH)
+                    if (playerAniController.directionStatus == PlayerAniConifg.directionStatus.NORTH)
                     {
                         lastSubDirection = PlayerAniConifg.directionStatus.NORTHWEST;
                     }
                     else
                     {
-                        lastSubDirection = (PlayerAniConifg.directionStatus)((int)playerAniContoller.directionStatus - 1);
+                        lastSubDirection = (PlayerAniConifg.directionStatus)((int)playerAniController.directionStatus - 1);
                     }
                 }
                 else if (lastAddDirection == PlayerAniConifg.directionStatus.None)
                 {
                     // The direction tried now is lastSubDirection (the blocked one minus 1); this is the
                     // blocked one plus 1, NORTHWEST wrapping to NORTH.
-                    lastAddDirection = (PlayerAniConifg.directionStatus)(((int)playerAniContoller.directionStatus + 1) % 8 + 1);
+                    lastAddDirection = (PlayerAniConifg.directionStatus)(((int)playerAniController.directionStatus + 1) % 8 + 1);
                 }
                 else
                 {
-                    playerAniContoller.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
+                    playerAniController.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
                     ManagerTemplate<PlayerManager>.instance.SynPlayerMove(heroData.curGridPos, true);
                     // Both sides are blocked too: the next frame tries the joystick's own direction again.
                     lastSubDirection = PlayerAniConifg.directionStatus.None;
@@ -627,7 +627,7 @@ public class PlayerInputManager : ManagerTemplate<PlayerInputManager>, PrireLin.
             {
                 speed = Vector3.zero;
                 toMapPosition = ManagerTemplate<PlayerManager>.instance.playerView.transform.position;
-                playerAniContoller.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
+                playerAniController.changeActionStatus(PlayerAniConifg.actionStatus.IDEL);
             }
         }
     }
