@@ -54,7 +54,7 @@ public class Engine : ZALMERIOBaseEngine
     public void Init()
     {
         // Must run before ConfigManager.Init so the version is known when config loads.
-        VersionManager.OrignalVersion = ResConfigVersion;
+        VersionManager.OriginalVersion = ResConfigVersion;
 
         ProfileTime.Begin("Init");
 

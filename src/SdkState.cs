@@ -109,7 +109,7 @@ public class SdkState : State
                 {
                     // The resource host and version come from the settings read at start.
                     ZALMERIOBaseEngine.HOST = ManagerTemplate<ConfigManager>.instance.GetResURL();
-                    VersionManager.OrignalVersion = (ZALMERIOBaseEngine.instance as Engine).ResConfigVersion;
+                    VersionManager.OriginalVersion = (ZALMERIOBaseEngine.instance as Engine).ResConfigVersion;
                     LoadingData data = new LoadingData();
                     data.loadingValue = 0.05f;
                     data.desc = "资源版本初始化";

@@ -24,7 +24,7 @@ namespace PrireLin.Managers
         ///  比如：当前资源版本为：1.1.1  更新日期（2013年12月08日）则  ORIGNAL_VERSION： 1.1.1_20131208
         ///  修改此值务必修改 output.bat 目录中的版本号
         /// </summary>
-        public static string OrignalVersion = string.Empty;
+        public static string OriginalVersion = string.Empty;
 
         private int _version;
         public int version//cover-服务器版本 
@@ -105,13 +105,13 @@ namespace PrireLin.Managers
 
         /// <summary>
         /// Source order: the editor always downloads. Otherwise the bundled list is used when
-        /// webVersion equals OrignalVersion, then the cached list when the stored version matches
+        /// webVersion equals OriginalVersion, then the cached list when the stored version matches
         /// and the cached file is non-empty, and as a last resort a download.
         /// </summary>
         void _OnGetVersionComplete(string sWebVersion)
         {
            
-            DaltaVo.LogError(sWebVersion + "     _OnGetVersionComplete  : "+OrignalVersion);
+            DaltaVo.LogError(sWebVersion + "     _OnGetVersionComplete  : "+OriginalVersion);
             //加载webversion 文本获取当前的资源版本 然后和本地版本的 resource 做对比 确定是否需要加载 基础包的资源 update_level1
             if (Application.platform == RuntimePlatform.WindowsEditor)
             {
@@ -119,7 +119,7 @@ namespace PrireLin.Managers
             }
             else
             {
-                if (OrignalVersion == sWebVersion)
+                if (OriginalVersion == sWebVersion)
                 {
                     string versionText = (Resources.Load(ZALMERIOBaseEngine.ORIGNAL_RES_CFG_NAME) as TextAsset).text;
                     DaltaVo.LogError("ORIGNAL_RES_CFG_NAME  : " + versionText);
