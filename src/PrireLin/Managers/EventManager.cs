@@ -112,7 +112,7 @@ namespace PrireLin.Managers
         /// <summary>
         /// Limit event queue processing time?
         /// </summary>
-        public bool LimitQueueProcesing = false;
+        public bool LimitQueueProcessing = false;
         /// <summary>
         /// Event queue processing time has limited, the time period is QueueProcessTime
         /// </summary>
@@ -459,7 +459,7 @@ namespace PrireLin.Managers
             var timeUsage = 0f;
             while (_eventQueue.Count > 0)
             {
-                if (LimitQueueProcesing)
+                if (LimitQueueProcessing)
                 {
                     if (timeUsage > QueueProcessTime)
                     {
@@ -477,7 +477,7 @@ namespace PrireLin.Managers
                 _TriggerEvent(evt.context, evt.name, evt.data);
 
 
-                if (LimitQueueProcesing)
+                if (LimitQueueProcessing)
                     timeUsage += Time.deltaTime;
             }
 
