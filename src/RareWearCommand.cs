@@ -25,7 +25,7 @@ public class RareWearCommand : SimpleCommand
                 break;
             case "RARE_WEAR_PRATICE_REQ":
                 {
-                    data.ParticeRareWear();
+                    data.PracticeRareWear();
                 }
                 break;
         }

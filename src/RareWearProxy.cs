@@ -41,7 +41,7 @@ public class RareWearProxy : Proxy
     /// <summary>
     /// Upgrades whichever piece is currently selected, so ChoiceRareWear must be set first.
     /// </summary>
-    public void ParticeRareWear()
+    public void PracticeRareWear()
     {
         GodArmorUpLevelReq _req = new GodArmorUpLevelReq();
         _req.id = ManagerTemplate<CrossServiceBattleManager>.instance.ChoiceRareWear.id;
