@@ -28,7 +28,7 @@ public class RareWeaponCommand : SimpleCommand
             //神兵进阶
         else if (notification.Type == "RARE_WEAPON_PRATICE_REQ")
         {
-            PX.RareWeaponPraticeReQ((NetProtocol.GodWeaponUpReq)notification.Body);
+            PX.RareWeaponPracticeReQ((NetProtocol.GodWeaponUpReq)notification.Body);
         }
             // 神兵激活
         else if (notification.Type == "RARE_WEAPON_ACTIVE_REQ")

@@ -23,7 +23,7 @@ public class RareWeaponProxy : Proxy
         ProtocolManager.instance.SendMessage((ushort)Protocol.GOD_WEAPON, null);//信息
     }
 
-    public void RareWeaponPraticeReQ(GodWeaponUpReq req)
+    public void RareWeaponPracticeReQ(GodWeaponUpReq req)
     {
         ProtocolManager.instance.SendMessage((ushort)Protocol.GOD_WEAPON_PRACTICE_UP, req);
     }
