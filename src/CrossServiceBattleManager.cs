@@ -32,14 +32,14 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     public ReliveCdResp nReliveCdResp;
     public DataGodEquipTbl nRareWearDataTbl;
     public DataActiveGodWeaponCfgTbl nActiveRareWeaponCfgTbl;
-    public DataPraticeGodWeaponCfgTbl nPraticeRareWeaponCfgTbl;
+    public DataPraticeGodWeaponCfgTbl nPracticeRareWeaponCfgTbl;
     public DataRefreshGodWeaponCfgTbl nRefreshRareWeaponCfgTbl;
     public DataFashionTbl nDataFashionTbl;
     public GodEquipData ChoiceRareWear = null;
     public RefreshGodWeaponDataCfg ChoiceRareWeaponRefresh = null;
     public bool isNeighboodCom = false;
     public PraticeGodWeaponDataCfg ChoiceRareWeaponPra = null;
-    public bool isNeedHodeRole = false;
+    public bool isNeedHideRole = false;
 
     public RedEnvelopeInfoResp nMoneyRespList;
     /// <summary>
@@ -59,7 +59,7 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         nCollectDataTbl = DataManager.instance.GetData<CollectDataTbl>(ResConfig.TPL_CROSS_COLLECTDATA_TPL);
         nRareWearDataTbl = DataManager.instance.GetData<DataGodEquipTbl>(ResConfig.TPL_RARE_WEAR_TPL);
         nActiveRareWeaponCfgTbl = DataManager.instance.GetData<DataActiveGodWeaponCfgTbl>(ResConfig.TPL_RARE_WEAPON_ACTIVE_TPL);
-        nPraticeRareWeaponCfgTbl = DataManager.instance.GetData<DataPraticeGodWeaponCfgTbl>(ResConfig.TPL_RARE_WEAPON_PRATICE_TPL);
+        nPracticeRareWeaponCfgTbl = DataManager.instance.GetData<DataPraticeGodWeaponCfgTbl>(ResConfig.TPL_RARE_WEAPON_PRATICE_TPL);
         nRefreshRareWeaponCfgTbl = DataManager.instance.GetData<DataRefreshGodWeaponCfgTbl>(ResConfig.TPL_RARE_WEAPON_REFRESH_TPL);
         nDataFashionTbl = DataManager.instance.GetData<DataFashionTbl>(ResConfig.TPL_FASHION);
         // Every listener added here is removed in OnDispose with the same id and method, so keep
@@ -401,15 +401,15 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     /// <summary>
     /// Keyed by id and lv together; null when the table is missing or no row matches.
     /// </summary>
-    public PraticeGodWeaponDataCfg GetPraticeRareWeaponCfg(int id,int lv)
+    public PraticeGodWeaponDataCfg GetPracticeRareWeaponCfg(int id,int lv)
     {
-        if (nPraticeRareWeaponCfgTbl != null)
+        if (nPracticeRareWeaponCfgTbl != null)
         {
-            for (int i = 0; i < nPraticeRareWeaponCfgTbl.data.Count; i++)
+            for (int i = 0; i < nPracticeRareWeaponCfgTbl.data.Count; i++)
             {
-                if (nPraticeRareWeaponCfgTbl.data[i].id == id && nPraticeRareWeaponCfgTbl.data[i].lv==lv)
+                if (nPracticeRareWeaponCfgTbl.data[i].id == id && nPracticeRareWeaponCfgTbl.data[i].lv==lv)
                 {
-                    return nPraticeRareWeaponCfgTbl.data[i];
+                    return nPracticeRareWeaponCfgTbl.data[i];
                 }
             }
         }
@@ -420,15 +420,15 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
     /// <summary>
     /// 获取指定id的修炼配置条数
     /// </summary>
-    public int GetTotleRareWeaopon(int id)
+    public int GetTotalRareWeapon(int id)
     {
         // Counts rows for this id across all levels; 0 when the table is null or has no such row.
         int total = 0;
-        if (nPraticeRareWeaponCfgTbl != null)
+        if (nPracticeRareWeaponCfgTbl != null)
         {
-            for (int i = 0; i < nPraticeRareWeaponCfgTbl.data.Count; i++)
+            for (int i = 0; i < nPracticeRareWeaponCfgTbl.data.Count; i++)
             {
-                if (nPraticeRareWeaponCfgTbl.data[i].id == id)
+                if (nPracticeRareWeaponCfgTbl.data[i].id == id)
                 {
                     total = total + 1;
                 }

@@ -142,7 +142,7 @@ public class RareWeaponProperty : MonoBehaviour
         // Level 0 has no practice config row, so the lookup falls back to level 1.
         if (lv == 0)
             lv += 1;
-        PraticeGodWeaponDataCfg oldcfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetPraticeRareWeaponCfg(oldresp.cfg_id, lv);
+        PraticeGodWeaponDataCfg oldcfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetPracticeRareWeaponCfg(oldresp.cfg_id, lv);
         nPropertyLabel.text = nPropertyString(oldcfg, oldresp);
         nLevelLabel.gameObject.SetActive(resp.state == 1);
 
@@ -210,11 +210,11 @@ public class RareWeaponProperty : MonoBehaviour
         }
 
         string nextstring = string.Empty;
-        int maxlv = ManagerTemplate<CrossServiceBattleManager>.instance.GetTotleRareWeaopon(_cfg.id);
+        int maxlv = ManagerTemplate<CrossServiceBattleManager>.instance.GetTotalRareWeapon(_cfg.id);
         int curlv = _resp.lv + _resp.stage * 10;
         if (curlv < maxlv)
         {
-            PraticeGodWeaponDataCfg NextCfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetPraticeRareWeaponCfg(_resp.cfg_id, curlv + 1);
+            PraticeGodWeaponDataCfg NextCfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetPracticeRareWeaponCfg(_resp.cfg_id, curlv + 1);
             if (NextCfg != null)
             {
                 for (int j = 0; j < NextCfg.allAttr.Count; j++)

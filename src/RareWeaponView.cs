@@ -82,7 +82,7 @@ public class RareWeaponView : UIViewBase
 
         effect_id = resp.cfg_id;
         effect_lv = craftLv;
-        _praticecfg = CrossServiceBattleManager.instance.GetPraticeRareWeaponCfg(resp.cfg_id, craftLv);
+        _praticecfg = CrossServiceBattleManager.instance.GetPracticeRareWeaponCfg(resp.cfg_id, craftLv);
         if (_activecfg != null && _praticecfg != null)
         {
             int allpower = 0;
@@ -135,7 +135,7 @@ public class RareWeaponView : UIViewBase
             for (int i = 0; i < resp.god_weapons.Length; i++)
             {
                 int curlv = resp.god_weapons[i].lv + resp.god_weapons[i].stage * 10;
-                PraticeGodWeaponDataCfg cfg = CrossServiceBattleManager.instance.GetPraticeRareWeaponCfg(resp.god_weapons[i].cfg_id, curlv);
+                PraticeGodWeaponDataCfg cfg = CrossServiceBattleManager.instance.GetPracticeRareWeaponCfg(resp.god_weapons[i].cfg_id, curlv);
                 if (cfg != null && curlv < cfg.maxLv)
                 {
                     curCfgnum = i;

@@ -93,7 +93,7 @@ public class RareWearView : UIViewBase
        
         // Tells RoleComPanel's RestClone to keep the role model hidden the next time that panel
         // refreshes.
-        ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHodeRole = true;
+        ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHideRole = true;
     }
 
     void ClickPracticeBt(GameObject go)

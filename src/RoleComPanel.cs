@@ -48,8 +48,8 @@ public class RoleComPanel : Panel
         {
             // A refresh with no button clicked uses the flag set before leaving for dungeons once,
             // then clears it.
-            nRoleViewClone.SetActive(!ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHodeRole);
-            ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHodeRole = false;
+            nRoleViewClone.SetActive(!ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHideRole);
+            ManagerTemplate<CrossServiceBattleManager>.instance.isNeedHideRole = false;
         }
        
         nWareHoseClone.SetActive(false);
