@@ -45,7 +45,7 @@ public class ReAttackAction : ITickObject
         {
             // With no target, a new attack is only requested in auto-attack or task auto-attack
             // mode. Otherwise pending task rewards are checked instead.
-            if (FightManager.ENABLE_AUTO_ATK || ManagerTemplate<TaskManager>.instance.IsTaskAutoAttck())
+            if (FightManager.ENABLE_AUTO_ATK || ManagerTemplate<TaskManager>.instance.IsTaskAutoAttack())
             {
                 Facade.Instance.SendNotification(TownCommand.NAME, 0, "USE_SKILL_BY_REATK");
             }
@@ -62,7 +62,7 @@ public class ReAttackAction : ITickObject
                 // fight ends when the target dies.
                 if (ManagerTemplate<FightManager>.instance.selectedTargetVO.curHP <= 0)//sometimes it make auto attack STOP.this is clean up.
                 {
-                    if (FightManager.ENABLE_AUTO_ATK || ManagerTemplate<TaskManager>.instance.IsTaskAutoAttck())
+                    if (FightManager.ENABLE_AUTO_ATK || ManagerTemplate<TaskManager>.instance.IsTaskAutoAttack())
                     {
                         Facade.Instance.SendNotification(TownCommand.NAME, 0, "USE_SKILL_BY_REATK");
                     }

@@ -1091,7 +1091,7 @@ public class TaskManager : ManagerTemplate<TaskManager>
 		return new TaskTargetData(info);
 	}
 
-	internal bool IsTaskAutoAttck()
+	internal bool IsTaskAutoAttack()
 	{
 		if (ActiveTaskID == 0)
 		{
