@@ -13,7 +13,7 @@ public class FashionManager : ManagerTemplate<FashionManager>
 	public int power ;
 	
 	public List<PlayerChangeInt64> attrs = new List<PlayerChangeInt64>();
-	public List<string> totalPropertayNames = new List<string>();
+	public List<string> totalPropertyNames = new List<string>();
 	public int dressedClothesId = 0;
 	public int dressedWeaponId =0 ;
 	public int dressedHeadId =0 ;

@@ -91,11 +91,11 @@ public class FashionMediator : Mediator
             ManagerTemplate<FashionManager>.instance.power = cachedResp.power;
             // Totals and attribute names are rebuilt from each response, not merged.
             ManagerTemplate<FashionManager>.instance.attrs.Clear();
-            ManagerTemplate<FashionManager>.instance.totalPropertayNames.Clear();
+            ManagerTemplate<FashionManager>.instance.totalPropertyNames.Clear();
             for (int i = 0; i < cachedResp.attrs.Length; i++)
             {
                 ManagerTemplate<FashionManager>.instance.attrs.Add(cachedResp.attrs[i]);
-                ManagerTemplate<FashionManager>.instance.totalPropertayNames.Add(((PlayerProperty.IntPropertyUpdateType)cachedResp.attrs[i].index).ToString());
+                ManagerTemplate<FashionManager>.instance.totalPropertyNames.Add(((PlayerProperty.IntPropertyUpdateType)cachedResp.attrs[i].index).ToString());
             }
             for (int i = 0; i < resp.fashion_info.Length; i++)
             {

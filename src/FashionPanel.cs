@@ -296,9 +296,9 @@ public class FashionPanel : UIViewBase
 				{
 					Config.FashionProperty pro = properties[j];
 					
-					// Entry i of attrs is matched by name to totalPropertayNames[i], so the two
+					// Entry i of attrs is matched by name to totalPropertyNames[i], so the two
 					// lists must share the same order.
-					if(FashionManager.instance.totalPropertayNames.Contains(pro.name) && pro.name == FashionManager.instance.totalPropertayNames[i])
+					if(FashionManager.instance.totalPropertyNames.Contains(pro.name) && pro.name == FashionManager.instance.totalPropertyNames[i])
 					{
 						totalProperty.AddProperty(keyName, " [38f14e]"+ FashionManager.instance.attrs[i].data+"[ff0000]+"+pro.value);
 						addplus = true;
@@ -324,7 +324,7 @@ public class FashionPanel : UIViewBase
 			{
 				Config.FashionProperty pro = properties[j];
 				
-				if(!FashionManager.instance.totalPropertayNames.Contains(pro.name))
+				if(!FashionManager.instance.totalPropertyNames.Contains(pro.name))
 				{
 					string keyName = pro.name;
 					keyName = keyName.Insert(0, "p_");
