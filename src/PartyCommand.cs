@@ -43,7 +43,7 @@ public class PartyCommand : SimpleCommand
                 proxy.GetNearPlayerList((int)notification.Body);
                 break;
             case PartyNotes.PARTY_NEAR_PLAYER_SENCE_POSITION:
-                proxy.GetNearPlayeScenePosition(notification.Body);
+                proxy.GetNearPlayerScenePosition(notification.Body);
                 break;
         }
     }

@@ -155,7 +155,7 @@ public class PartyProxy : Proxy
         ProtocolManager.instance.SendMessage(13034, info);
     }
 
-    public void GetNearPlayeScenePosition(object body)
+    public void GetNearPlayerScenePosition(object body)
     {
         ProtocolManager.instance.SendMessage(13035, body);
     }
