@@ -14,7 +14,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
     List<PlayerGetOtherPlayerInfoResp> memberInfoList = new List<PlayerGetOtherPlayerInfoResp>();
     public PlayerTeamInfoResp teaminfo;
     public NearbyPlayerTeamInfoResp nearPlayerInfoResp;
-    public PlayerScenePositionResp playerSencePositionResp;
+    public PlayerScenePositionResp playerScenePositionResp;
 
     /// <summary>
     /// Each listener added here must be removed with the same code and handler in OnDispose.
@@ -316,7 +316,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
     void _OnGetNearPlayerScenePositionResp(params object[] args)
     {
         PlayerScenePositionResp info = args[1] as PlayerScenePositionResp;
-        this.playerSencePositionResp = info;
+        this.playerScenePositionResp = info;
         EventManager.instance.DispatchEvent(PartyManager.instance, "PARTY_NEAR_PLAYER_SENCE_POSITION_UPDATE");
 
     }
@@ -399,7 +399,7 @@ public class PartyManager : ManagerTemplate<PartyManager>
 
     public PlayerScenePositionResp GetPlayerScenePositionResp()
     {
-        return this.playerSencePositionResp;
+        return this.playerScenePositionResp;
     }
 
 }
