@@ -297,7 +297,7 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
 
         foreach (int elemId in curElemList)
         {
-            int nextSceneId = GetTranferInfo(elemId).sceneId;
+            int nextSceneId = GetTransferInfo(elemId).sceneId;
 
             // The search ends at the first transfer into the target, so the route found uses the
             // fewest scene hops.
@@ -353,7 +353,7 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
 
         foreach (int id in infos)
         {
-            TransferTemplate transferInfo = GetTranferInfo(id);
+            TransferTemplate transferInfo = GetTransferInfo(id);
             Range range = transferInfo.currentRange;
             // The corners may come in any order, so they are sorted into min and max bounds before
             // the inclusive bounds test.
@@ -371,7 +371,7 @@ public class PathGuideManager : ManagerTemplate<PathGuideManager>
         return false;
     }
 
-    public TransferTemplate GetTranferInfo(int transferId)
+    public TransferTemplate GetTransferInfo(int transferId)
     {
         // Returns null when no row has the id; callers read fields straight off the result.
         return this.TransferTpl.data.Find(e => e.transferId == transferId);
