@@ -18,7 +18,7 @@ public class MeterialStorage : MonoBehaviour {
 	private List<InvGameItem> mMaterials = new List<InvGameItem>();
 	private List<SkillMeterialSlot> materialSlotlist = new List<SkillMeterialSlot>();
 
-	public List<InvGameItem> meterials
+	public List<InvGameItem> materials
 	{
 		get
 		{
@@ -34,7 +34,7 @@ public class MeterialStorage : MonoBehaviour {
 
 	public InvGameItem GetItem(int slot)
 	{
-		if(slot < meterials.Count)
+		if(slot < materials.Count)
 		{
 			return mMaterials[slot];
 		}
@@ -77,8 +77,8 @@ public class MeterialStorage : MonoBehaviour {
 		// Out-of-range slots are not stored and the given item is returned instead.
 		if(slot < maxMaterialCount)
 		{
-			InvGameItem ret =  meterials[slot];
-			meterials[slot] = item;
+			InvGameItem ret =  materials[slot];
+			materials[slot] = item;
 
 			return ret;
 		}
