@@ -292,7 +292,7 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
         }
     }
 
-    void OnSeneEntered(params object[] args)
+    void OnSceneEntered(params object[] args)
     {
         // The guard ensures SCENE_PREPARED and SCENE_INITED fire only once per load. They can fire
         // again only after reset clears the flag.
@@ -1109,7 +1109,7 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
         SetDisposeOrder((int)DoneType.DESTROY_SCENE);
         InitTPLInfo();
         InitProtoListen();
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnSeneEntered);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneEntered);
         EventManager.instance.AddEventListener(EventManager.instance, "SCENE_PREPARED", OnSenePrepared);
         EventManager.instance.AddEventListener(EventManager.instance, "INIT_MAP_GRID", InitMapGrid);
     }
@@ -1135,7 +1135,7 @@ public class MapSceneManager : ManagerTemplate<MapSceneManager>, ITickObject
         ProtocolManager.instance.RemoveProtocolListener(12004, _OnUpdatePlayerHP);
         ProtocolManager.instance.RemoveProtocolListener(12420, _OnAddPlayerBuff);
         ProtocolManager.instance.RemoveProtocolListener(12421, _OnRemovePlayerBuff);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneEntered);
         EventManager.instance.RemoveEventListener(EventManager.instance, "INIT_MAP_GRID", InitMapGrid);
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_PREPARED", OnSenePrepared);
 

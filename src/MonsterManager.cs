@@ -42,7 +42,7 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
         ProtocolManager.instance.AddProtocolListener(12102, _OnMonsterSyn);
         ProtocolManager.instance.AddProtocolListener(12302, _OnMonsterMove);
         ProtocolManager.instance.AddProtocolListener(12403, _OnMonsterHurt);
-        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.AddEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
     }
     protected override void OnDispose()
     {
@@ -50,10 +50,10 @@ public class MonsterManager : ManagerTemplate<MonsterManager>, ITickObject
         ProtocolManager.instance.RemoveProtocolListener(12102, _OnMonsterSyn);
         ProtocolManager.instance.RemoveProtocolListener(12302, _OnMonsterMove);
         ProtocolManager.instance.RemoveProtocolListener(12403, _OnMonsterHurt);
-        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSeneEntered);
+        EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_INITED", OnSceneEntered);
         reset();
     }
-    void OnSeneEntered(params object[] args)
+    void OnSceneEntered(params object[] args)
     {
         // Ticking starts only after the scene is ready; reset stops it.
         PrireLin.ZALMERIOBaseEngine.AddTickObject(MonsterManager.instance);

@@ -30,7 +30,7 @@ public class NpcManager : ManagerTemplate<NpcManager>
 		
 		ProtocolManager.instance.AddProtocolListener ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
 		ProtocolManager.instance.AddProtocolListener ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
-		EventManager.instance.AddEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSeneEntered);
+		EventManager.instance.AddEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSceneEntered);
 	}
 	
 	protected override void OnDispose()
@@ -38,7 +38,7 @@ public class NpcManager : ManagerTemplate<NpcManager>
 		reset();
 		ProtocolManager.instance.RemoveProtocolListener ((int)(ProtocolType.CMD_NPC_SYN), _OnNpcSyn);
 		ProtocolManager.instance.RemoveProtocolListener ((int)(ProtocolType.CMD_NPC_INFO_UPDATE), _OnNpcInfoUpdate);
-		EventManager.instance.RemoveEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSeneEntered);
+		EventManager.instance.RemoveEventListener (EventManager.instance, EventManager.EVENT_SCENE_INITED, OnSceneEntered);
 	}
 	
 	public void ClearNpc()
@@ -181,7 +181,7 @@ public class NpcManager : ManagerTemplate<NpcManager>
 		return curNpcTemplate;
 	}
 	
-	private void OnSeneEntered(params object[] args)
+	private void OnSceneEntered(params object[] args)
 	{
 		// Builds avatars for characters that arrived while the scene was loading; ones already on
 		// the map are skipped.
