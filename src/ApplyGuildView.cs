@@ -166,7 +166,7 @@ public class ApplyGuildView : PrireLin.GUI.Panel
     /// Not subscribed anywhere in this class. applyDict is also never filled here, so the
     /// ContainsKey check returns early.
     /// </summary>
-    void OnInvoteResp(params object[] args)
+    void OnInviteResp(params object[] args)
     {
         NetProtocol.GuildInvoteResp resp = args[1] as NetProtocol.GuildInvoteResp;
 
