@@ -44,7 +44,7 @@ public class CrossNpcPanel : Panel {
             mineCfg.mineHandNum.ToString() +"个" + "[-]";
     }
 
-    public override void updateData(int evenId)
+    public override void updateData(int eventId)
     {
         var mineCfg = ManagerTemplate<CrossServiceBattleManager>.instance.GetCfgByID(ManagerTemplate<CrossServiceBattleManager>.
             instance.nCrossSceneStateResp.type);

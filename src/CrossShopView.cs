@@ -103,7 +103,7 @@ public class CrossShopView : Panel
         }
     }
 
-    public override void updateData(int evenId)
+    public override void updateData(int eventId)
     {
         UpdatePanelInfo();
     }
