@@ -167,7 +167,7 @@ public class FunctionContainer : MonoBehaviour
     private RedPointNode registerRedPoint(FunctionUnit fu)
     {
         Config.FuncCfg fcfg = fu.fcfg;
-        RedPointNode redPointNode = ManagerTemplate<RedPointManager>.instance.regiestFuncNode(fcfg, fu.btnFunction.hint);
+        RedPointNode redPointNode = ManagerTemplate<RedPointManager>.instance.registerFuncNode(fcfg, fu.btnFunction.hint);
         if (!ManagerTemplate<UIManager>.instance.IsFunctionExist(fcfg))
         {
             redPointNode.active = false;

@@ -833,14 +833,14 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
     #region 红点显示
     private void RegisterRedPointNode()
     {
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.GrowUp, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.FirstRecharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.Invent, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.Wing, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.Recharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.ContinueRecharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.AccumulativeRechargeAct, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
-        ManagerTemplate<RedPointManager>.instance.regiestRedPoint("NEW_ACTIVITY" + (int)ActivityType.AccumulativeConsumeAct, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.GrowUp, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.FirstRecharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.Invent, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.Wing, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.Recharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.ContinueRecharge, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.AccumulativeRechargeAct, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
+        ManagerTemplate<RedPointManager>.instance.registerRedPoint("NEW_ACTIVITY" + (int)ActivityType.AccumulativeConsumeAct, null, "FunctionUnit" + (int)ProtocalEnums.MGRType_SMALL_ACTIVITY);
         // 文字提示
         int[] size = new int[] { (int)ActivityType.AccumulativeRechargeAct, (int)ActivityType.AccumulativeConsumeAct, (int)ActivityType.ContinueRecharge};
         foreach (int type in size)

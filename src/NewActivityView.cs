@@ -43,7 +43,7 @@ public class NewActivityView : Panel
 			ActivityToggle toggle = toggleList[i];
 			// Red point keys are "NEW_ACTIVITY" plus the toggle index, the same key built in the
 			// toggle handler and UpdateToggle.
-			RedPointNode node = RedPointManager.instance.regiestRedPoint ("NEW_ACTIVITY" + i, toggle.notice, "FunctionUnit" + 58);
+			RedPointNode node = RedPointManager.instance.registerRedPoint ("NEW_ACTIVITY" + i, toggle.notice, "FunctionUnit" + 58);
 		}
 
 		ToggleBase.Register (100, e => {

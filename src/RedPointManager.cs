@@ -56,7 +56,7 @@ public class RedPointManager : ManagerTemplate<RedPointManager>
     /// <summary>
     /// Puts the node under the parent node (made when missing) and binds the view to it.
     /// </summary>
-    public RedPointNode regiestRedPoint(string id, IRedPointView view, string parentId)
+    public RedPointNode registerRedPoint(string id, IRedPointView view, string parentId)
     {
         RedPointNode parent = getOrCreateNode(parentId);
         RedPointNode node = getOrCreateNode(id);
@@ -79,9 +79,9 @@ public class RedPointManager : ManagerTemplate<RedPointManager>
     /// <summary>
     /// The node of a function button, under the root.
     /// </summary>
-    public RedPointNode regiestFuncNode(FuncCfg fcfg, IRedPointView view)
+    public RedPointNode registerFuncNode(FuncCfg fcfg, IRedPointView view)
     {
-        return regiestRedPoint(RedPointConstant.FunctionUnit + fcfg.openIndex, view, RedPointConstant.ROOT);
+        return registerRedPoint(RedPointConstant.FunctionUnit + fcfg.openIndex, view, RedPointConstant.ROOT);
     }
 
     public RedPointNode bindView(string id, IRedPointView view)

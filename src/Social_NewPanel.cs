@@ -129,11 +129,11 @@ public class Social_NewPanel : Panel
     {
         // All five hints hang under the same parent key, so reading any of them feeds the same
         // function-unit red point.
-        RedPointManager.instance.regiestRedPoint("Social1", getButtonHint(this.btnShowWishList), "FunctionUnit" + 9);
-        RedPointManager.instance.regiestRedPoint("Social2", getButtonHint(this.btnFriendList), "FunctionUnit" + 9);
-        RedPointManager.instance.regiestRedPoint("Social3", getButtonHint(this.btnEnermyList), "FunctionUnit" + 9);
-        RedPointManager.instance.regiestRedPoint("Social4", getButtonHint(this.btnShowAddFriendList), "FunctionUnit" + 9);
-        RedPointManager.instance.regiestRedPoint("Social5", getButtonHint(this.btnShowInviteRewardList1), "FunctionUnit" + 9);
+        RedPointManager.instance.registerRedPoint("Social1", getButtonHint(this.btnShowWishList), "FunctionUnit" + 9);
+        RedPointManager.instance.registerRedPoint("Social2", getButtonHint(this.btnFriendList), "FunctionUnit" + 9);
+        RedPointManager.instance.registerRedPoint("Social3", getButtonHint(this.btnEnermyList), "FunctionUnit" + 9);
+        RedPointManager.instance.registerRedPoint("Social4", getButtonHint(this.btnShowAddFriendList), "FunctionUnit" + 9);
+        RedPointManager.instance.registerRedPoint("Social5", getButtonHint(this.btnShowInviteRewardList1), "FunctionUnit" + 9);
     }
 
     // 有领取则会红/邀请有礼红点加载

@@ -274,7 +274,7 @@ public class TownUI : MonoBehaviour
         Pool.GetComponent<UIEventListener>(btnFBTeamFlag).onClick = OnClickBtnFBTeam;
 		
 		// The red point key is "FunctionUnit64", built from the literal 64.
-		RedPointManager.instance.regiestRedPoint ("FunctionUnit" + 64, btnMainMenu.hint, "root");
+		RedPointManager.instance.registerRedPoint ("FunctionUnit" + 64, btnMainMenu.hint, "root");
 
         swipeTips.SetActive(false);
         

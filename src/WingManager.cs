@@ -208,7 +208,7 @@ public class WingManager : ManagerTemplate<WingManager>
                 ReqWingNewProperty(wing.cfg_id);
                 if(wing.status == 1)
                 {
-                    RedPointNode node = ManagerTemplate<RedPointManager>.instance.regiestRedPoint("WING" + data.Cfg.id, null, RedPointManager.RedPointType.FunctionUnit + "" + (byte)RedPointManager.FunctionIDType.WING);
+                    RedPointNode node = ManagerTemplate<RedPointManager>.instance.registerRedPoint("WING" + data.Cfg.id, null, RedPointManager.RedPointType.FunctionUnit + "" + (byte)RedPointManager.FunctionIDType.WING);
                     int  num = 0;
                     if(node != null)
                     {

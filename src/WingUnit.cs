@@ -138,7 +138,7 @@ public class WingUnit : MonoBehaviour {
 
         if (data != null)
         {
-            RedPointManager.instance.regiestRedPoint("WING" + data.Cfg.id, btnUpgrade.hint, "FunctionUnit" + (int)FunctionHider.FunctionModule.FM_MODULE_WING);
+            RedPointManager.instance.registerRedPoint("WING" + data.Cfg.id, btnUpgrade.hint, "FunctionUnit" + (int)FunctionHider.FunctionModule.FM_MODULE_WING);
             // When nothing is chosen yet, the first row becomes the chosen wing and is shown.
             if (index == 0 && ManagerTemplate<WingManager>.instance.LsChoosemyData == null)
             {

@@ -129,7 +129,7 @@ public class ManagerTests : IDisposable
         ButtonHint root = Hint(made), func = Hint(made), panel = Hint(made), tab = Hint(made);
         rp.bindView(RedPointConstant.ROOT, root);
         int myth = (int)RedPointEventData.FuncType.FET_MYTH_SHOP;
-        rp.regiestFuncNode(new FuncCfg { openIndex = myth }, func);
+        rp.registerFuncNode(new FuncCfg { openIndex = myth }, func);
         Assert.False(func.gameObject.activeSelf);
         // The mystic shop's info raises its function button (MythManager), and so the root.
         Receive(CommandCode.MYSTERIOUS_SHOP_INFO_RESP, new MysteriousShopInfoResp { refresh_cost_type = "gold", refresh_cost_value = 10, next_cd = 60 });
@@ -139,8 +139,8 @@ public class ManagerTests : IDisposable
         Assert.False(func.gameObject.activeSelf);
         Assert.False(root.gameObject.activeSelf);
         // A panel's tab under a function button: its count shows the button and the root.
-        rp.regiestFuncNode(new FuncCfg { openIndex = 30 }, panel);
-        rp.regiestRedPoint("test_tab", tab, RedPointConstant.FunctionUnit + 30);
+        rp.registerFuncNode(new FuncCfg { openIndex = 30 }, panel);
+        rp.registerRedPoint("test_tab", tab, RedPointConstant.FunctionUnit + 30);
         rp.updateRedPoint("test_tab", 2);
         Assert.True(tab.gameObject.activeSelf && panel.gameObject.activeSelf && root.gameObject.activeSelf);
         rp.updateRedPoint("test_tab", 0);
