@@ -428,8 +428,8 @@ public class NewRideSkill : UIViewBase
 					}
 					for (k = 0; k < d.showAttr.Count; ++k)
 					{
-						// Stats are summed into the stored object, which is the config row's own
-						// instance the first time a key is seen.
+						// Stats are summed into the stored object, a copy of the config row's entry
+						// the first time a key is seen, so the table's rows stay as loaded.
 						if (mDecPro.ContainsKey(d.showAttr[k].dec))
 						{
 							MountSkillShowData tmp = mDecPro[d.showAttr[k].dec];
@@ -438,7 +438,7 @@ public class NewRideSkill : UIViewBase
 						}
 						else
 						{
-							mDecPro[d.showAttr[k].dec] = d.showAttr[k];
+							mDecPro[d.showAttr[k].dec] = new MountSkillShowData { typeCareer = d.showAttr[k].typeCareer, dec = d.showAttr[k].dec, typeMin = d.showAttr[k].typeMin, typeMax = d.showAttr[k].typeMax };
 						}
 					}
 				}

@@ -90,6 +90,40 @@ public class MountsTests
 	}
 
 	[Fact]
+	public void MountSkillTabSumsAStatTheSeedListLacksWithoutChangingTheTable()
+	{
+		const string skill = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#4/NewRideSkillPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+		// The warrior's rows with a stat that ClearDecPro does not seed (10, 20, 30 a level).
+		var rows = MountManager.instance.nMountSkillTbl.data.FindAll(d => d.career == 100);
+		var kept = rows.ConvertAll(d => d.showAttr);
+		foreach (var d in rows)
+			d.showAttr = new System.Collections.Generic.List<Config.MountSkillShowData> { new Config.MountSkillShowData { dec = "韧性", typeMin = d.showAttr[0].typeMin, typeMax = -1 } };
+		try
+		{
+			Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#11/btnFunction", "Map/uiLayer/MountPanel/btnGrid");
+			GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#4");
+			Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶1级"));
+			GameRun.Click(skill + "nClickUp");
+			Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶2级"));
+			Assert.Contains("韧性：[-][ffffb2]30[-]", GameRun.Label(skill + "nProLab"));
+
+			// Another tab and back draws level 2 again: the same sum, and the first row is still 10.
+			GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#2");
+			GameRun.Click("Map/uiLayer/MountPanel/btnGrid/btnTmplet(Clone)#4");
+			Assert.True(GameRun.Until(() => GameRun.Label(skill + "nLv") == "一阶2级"));
+			Assert.Contains("韧性：[-][ffffb2]30[-]", GameRun.Label(skill + "nProLab"));
+			Assert.Equal(10, rows[0].showAttr[0].typeMin);
+			ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Mount/MountPanel");
+		}
+		finally
+		{
+			for (int i = 0; i < rows.Count; i++) rows[i].showAttr = kept[i];
+		}
+	}
+
+	[Fact]
 	public void MountSkillTabOfAMageShowsOnlyItsCareersRows()
 	{
 		const string skill = "Map/uiLayer/MountPanel/viewCon/cloneTmplet(Clone)#4/NewRideSkillPanel/";
