@@ -140,6 +140,8 @@ public class WingMediator : Mediator
 
             _wnUI.roleEquipView.UpdateEquipView(PlayerManager.PlayerVO);
 
+            // The wear button stays hidden until a wing is chosen and shown.
+            _wnUI.btnWare.gameObject.SetActive(false);
             if (ManagerTemplate<WingManager>.instance.LsChoosemyData != null)
             {
                 SendNotification(WingNotes.WING_CHOOSE_SHOW_WING, ManagerTemplate<WingManager>.instance.LsChoosemyData);
@@ -149,8 +151,6 @@ public class WingMediator : Mediator
                 _wnUI.texShowWing.gameObject.SetActive(false);                  
             }
 
-            // The wear button stays hidden until a wing is chosen and shown.
-            _wnUI.btnWare.gameObject.SetActive(false);
             _wnUI.moneyinfo.UpdateMoneyInfo(PlayerManager.me);
             _wnUI.togNonVIP.value = true;
 

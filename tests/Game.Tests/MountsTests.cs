@@ -305,6 +305,25 @@ public class MountsTests
 	}
 
 	[Fact]
+	public void WingPanelOffersToWearTheChosenActiveWingTheHeroDoesNotWear()
+	{
+		const string wing = "Map/uiLayer/WingNewPanel/";
+		GameRun.ToTown(Script);
+		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
+
+		// The hero does not wear the cloud wing (active): its choice offers to wear it, and so does
+		// the panel opened again with it chosen.
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
+		GameRun.Click(wing + "winglist/grid/slot0/btnChooseWing");
+		Assert.NotNull(GameRun.Shown(wing + "btnWare"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
+		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
+		Assert.Equal("[05e9da]cloud wing", GameRun.Label(wing + "txtShowName"));
+		Assert.NotNull(GameRun.Shown(wing + "btnWare"));
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
+	}
+
+	[Fact]
 	public void MythShopTabShowsTheServersGoodsThenBuysAndRefreshes()
 	{
 		const string shop = "Map/uiLayer/ShopPanel/";
