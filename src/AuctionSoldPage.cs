@@ -20,8 +20,8 @@ public class AuctionSoldPage : MonoBehaviour
 
     private void OnClickbtnOff(GameObject go)
     {
-        // info is never assigned in this class, so it must be set before the off button is
-        // clicked.
+        // info is never assigned in this class; until it is set the off button sends nothing.
+        if (info == null) return;
         AuctionPutOffShelvesReq req = new AuctionPutOffShelvesReq();
         req.auction_item_id = info.auction_item_id;
         Facade.Instance.SendNotification(AuctionCommand.NAME, req, "AUCTION_PUT_OFF_SHELVE");
