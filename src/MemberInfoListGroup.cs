@@ -47,6 +47,7 @@ public class MemberInfoListGroup : MonoBehaviour
             }
             // Rows start at y = 175 and step 60 down: the third row (i = 2) sits at y = 55.
             itemBT.transform.localPosition = new Vector3(87f, 175 - 60 * i, itemBT.transform.localPosition.z);
+            itemBT.SetData(memberInfoList[i], i, 1);
             itemBT.gameObject.SetActive(true);
         }
     }
