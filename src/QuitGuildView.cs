@@ -25,11 +25,11 @@ public class QuitGuildView : Panel {
 
     private void OnClickConfirm(GameObject go)
     {
-        // A leader with other members still in the guild is shown tip 2102. The exit notification
-        // is sent after it in every case.
+        // A leader with other members still in the guild is shown tip 2102 and sends no exit.
         if (ManagerTemplate<GuildManager>.instance.IsGuildLeader() && ManagerTemplate<GuildManager>.instance.guildInfo.num_cur > 1)
         {
             TipsManager.ShowTip(2102);
+            return;
         }
         Facade.Instance.SendNotification(GuildCommand.NAME, null, "EXIT_GUILD");
         OnClickClose(null);

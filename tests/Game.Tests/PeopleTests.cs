@@ -549,6 +549,18 @@ public class PeopleTests
 		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
 		// guild id was another; else the one the creation's push makes needless) and the one after
 		// leaving (the 7th, or the 8th when the entry asked).
+		// The leader with Dara still in the guild is refused: tip 2102, nothing sent. With Dara
+		// removed (the server's count 1) the leader leaves.
+		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
+		GameRun.Click(Ui + "QuitGuildPanel/BtnOK");
+		Assert.Equal("Hand over the leadership before leaving", GameRun.Label(Ui + "Tip/txtTips"));
+		GameRun.Until(() => false, 20);
+		Assert.DoesNotContain("recv 40004", GameRun.Printed());
+		GameRun.Click(Ui + "QuitGuildPanel/BtnClose");
+		GameRun.Click(Second + "BtnArrange");
+		GameRun.Click(Ui + "MemberView/arrangeView/BtnQuit");
+		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberComfirmPanel/BtnOK");
+		Assert.True(GameRun.Until(() => GuildManager.instance.MemberInfoList.Count == 1 && GuildManager.instance.guildInfo.num_cur == 1));
 		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
 		GameRun.Click(Ui + "QuitGuildPanel/BtnOK");
 		Assert.True(GameRun.Until(() => PlayerManager.me.guild_id == 0 && GuildManager.instance.guildInfo == null && GameRun.Shown(Ui + "GuildApplyPanel") != null));
@@ -570,7 +582,8 @@ public class PeopleTests
 		Assert.Contains("recv 40007 MemberManageReq {\"type\":3,\"pids\":[2007]}", printed);
 		Assert.Contains("recv 40007 MemberManageReq {\"type\":4,\"pids\":[2003]}", printed);
 		Assert.Contains("recv 40007 MemberManageReq {\"type\":1,\"pids\":[2003]}", printed);
-		Assert.Equal(4, Count("recv 40007"));
+		Assert.Contains("recv 40007 MemberManageReq {\"type\":1,\"pids\":[2004]}", printed);
+		Assert.Equal(5, Count("recv 40007"));
 		Assert.Contains("recv 40014 PetitionPlayerReq {\"pids\":[2002]}", printed);
 		Assert.Contains("recv 40057 OpenCheckReq {\"status\":1}", printed);
 	}
