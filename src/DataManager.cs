@@ -262,7 +262,8 @@ public class DataManager : ManagerTemplate<DataManager>, ITickObject
     protected override void OnDispose() {
         reGetCount = 0;
         isLoadComplete = false;
-        AssetsLoader.Unload(loader.versionVO.id, true);
+        if (loader != null)
+            AssetsLoader.Unload(loader.versionVO.id, true);
     }
 
     #endregion

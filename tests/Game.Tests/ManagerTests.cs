@@ -176,6 +176,37 @@ public class ManagerTests : IDisposable
     }
 
     [Fact]
+    public void AFailedTableLoadStillLetsTheManagersBeCleared()
+    {
+        // The tables' bundle missing on the resource host: the load fails (GameState's error
+        // panel), whose OK goes back to the login, which clears the managers as PreGameState does.
+        VersionVO tbl = VersionManager.instance.GetVersionConfig("TBL");
+        string url = tbl.url;
+        Action complete = DataManager.instance.LoadDataComplete, error = DataManager.instance.LoadDataError;
+        bool done = false, err = false;
+        DataManager.instance.LoadDataComplete = () => done = true;
+        DataManager.instance.LoadDataError = () => err = true;
+        try
+        {
+            tbl.url = url.Replace("TBL.zip", "NoSuchTBL.zip");
+            DataManager.instance.UpdateAsset();
+            Assert.True(GameRun.Until(() => err, 60));
+            Manager.Dispose(new List<ManagerDispose> { SDKManager.instance, ConfigManager.instance });
+        }
+        finally
+        {
+            // The tables again, for the tests after this one.
+            tbl.url = url;
+            DataManager.instance.Init();
+            DataManager.instance.UpdateAsset();
+            GameRun.Until(() => done, 900);
+            DataManager.instance.LoadDataComplete = complete;
+            DataManager.instance.LoadDataError = error;
+        }
+        Assert.True(done, "tables not loaded again");
+    }
+
+    [Fact]
     public void TextAndTipRowsOfTheArenaAndTheBagShowTheirText()
     {
         // The text table as the version step loads it (InitializeModule), the tips table as the
