@@ -50,9 +50,14 @@ public class Engine : ZALMERIOBaseEngine
 
     public ServerInfoType serverInfoType = ServerInfoType.ZALMERIO_INNER;
     public bool IsOpenTimeout = true;
+    bool isInit = false;
 
     public void Init()
     {
+        // Start and EngineCreater both call this; the startup runs once.
+        if (isInit)
+            return;
+        isInit = true;
         // Must run before ConfigManager.Init so the version is known when config loads.
         VersionManager.OriginalVersion = ResConfigVersion;
 

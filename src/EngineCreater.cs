@@ -24,8 +24,8 @@ public class EngineCreater : MonoBehaviour
         yield return go;
 
         go.name = "Engine";
-        // Init is called here explicitly and Engine.Start also calls Init, so startup may run
-        // twice.
+        // Init is called here explicitly and Engine.Start also calls Init; Init runs the startup
+        // once.
         go.GetComponent<Engine>().Init();
     }
 }

@@ -41,6 +41,14 @@ public class EngineTests
 	}
 
 	[Fact]
+	public void EngineCreaterStartsTheEngineOnce()
+	{
+		// Engine.Start and EngineCreater both call Init: its startup (here the frame counter it adds) runs once.
+		Engine engine = StartEngine();
+		Assert.Single(engine.GetComponents<DefenseVirus>());
+	}
+
+	[Fact]
 	public void TickListUpdatesDelayRunsEachFrame()
 	{
 		StartEngine();
