@@ -75,11 +75,12 @@ public class CampWarHonorView : MonoBehaviour
         {
             TxtWarState.text = "攻城未开启";
             BtnState.isEnabled = false;
-            TxtTime.text=TimeManager.instance.GetDateByFormat(CampWarManager.instance.stageResp.next_time, "MM月dd HH:mm");
+            if (CampWarManager.instance.stageResp != null)
+                TxtTime.text=TimeManager.instance.GetDateByFormat(CampWarManager.instance.stageResp.next_time, "MM月dd HH:mm");
         }
 
-        // can_reward values other than 0 and 1 leave the shine as it was.
-        if (CampWarManager.instance.stageResp.can_reward == 0)
+        // No stage yet hides the shine; can_reward values other than 0 and 1 leave it as it was.
+        if (CampWarManager.instance.stageResp == null || CampWarManager.instance.stageResp.can_reward == 0)
         {
             nShineObj.SetActive(false);
         }

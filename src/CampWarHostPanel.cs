@@ -43,8 +43,8 @@ public class CampWarHostPanel : Panel
 
     private void RefreshShineC(params object[] args)
     {
-        // Only 0 hides and only 1 shows the hint; any other value leaves it as it was.
-        if(ManagerTemplate<CampWarManager>.instance.stageResp.can_reward == 0)
+        // No stage yet or 0 hides and only 1 shows the hint; any other value leaves it as it was.
+        if(ManagerTemplate<CampWarManager>.instance.stageResp == null || ManagerTemplate<CampWarManager>.instance.stageResp.can_reward == 0)
         {
             nShineCamp.SetActive(false);
         }
@@ -56,7 +56,7 @@ public class CampWarHostPanel : Panel
 
     private void RefreshShineG(params object[] args)
     {
-        if (ManagerTemplate<GuildManager>.instance.manorStageInfo.can_reward == 0)
+        if (ManagerTemplate<GuildManager>.instance.manorStageInfo == null || ManagerTemplate<GuildManager>.instance.manorStageInfo.can_reward == 0)
         {
             nShineGuild.SetActive(false);
         }

@@ -482,6 +482,31 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void CampWarHostOpensBeforeAnyStageReply()
+	{
+		// The camp war's and the manor war's stages (18013, 40045) are only pushed by the server
+		// (CampWarManager.CanJoinWar and GuildManager.ShineManager wait for them): a hero who opens the
+		// host before either came, as a freshly started game has none, sees the lords, the war not open
+		// and no reward hints.
+		var script = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)));
+		foreach (var m in new System.Collections.Generic.List<Newtonsoft.Json.Linq.JToken>(script["replies"]["13001"]))
+			if ((int)m["code"] == 18013 || (int)m["code"] == 40045) m.Remove();
+		GameRun.Boot();
+		ManagerTemplate<CampWarManager>.instance.stageResp = null;
+		ManagerTemplate<GuildManager>.instance.manorStageInfo = null;
+		GameRun.ToTown(script.ToString());
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/TopRight2/grid/functionTemplate(Clone)#4/btnFunction");
+		Assert.True(GameRun.Until(() => GameRun.Label("Map/uiLayer/CampWarHonorPanel/PageRank/lord1") == "Borin"));
+		Assert.Equal("攻城未开启", GameRun.Label("Map/uiLayer/CampWarHonorPanel/PageRank/TxtWarState"));
+		Assert.Null(GameRun.Shown("Map/uiLayer/CampWarHonorPanel/nShineCamp"));
+		Assert.Null(GameRun.Shown("Map/uiLayer/CampWarHonorPanel/nShineGuild"));
+		Assert.DoesNotContain("NullReferenceException", GameRun.Printed());
+		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/CampWar/CampWarHonorPanel");
+		LeaveTown();
+	}
+
+	[Fact]
 	public void MonsterAttackFromTheExcitingPanelRefusesALowLevelThenEntersAtForty()
 	{
 		const string exciting = "Map/birthPos/TopRight2/grid/functionTemplate(Clone)#7/btnFunction", view = "Map/uiLayer/ExcitingActPanel/clone_monster/MonsterAttack/";
