@@ -25,6 +25,11 @@ public class CampWarHonorPanel : Panel
         ProtocolManager.instance.SendMessage(18009, null);
         Pool.GetComponent<UIEventListener>(btnClose).onClick = OnClickbtnClose;
     }
+    // _Init adds the listener again on each showing.
+    protected override void _Dispose()
+    {
+        ProtocolManager.instance.RemoveProtocolListener(18009, OnGetLordsInfo);
+    }
     void OnGetLordsInfo(params object[] args)
     {
         CampBattleLordsResp _resp = args[1] as CampBattleLordsResp;
