@@ -15,7 +15,6 @@ public class ManorWarSceneFunction : MonoBehaviour
     void Start()
     {
         Pool.GetComponent<UIEventListener>(btnQuitMap).onClick = OnClickbtnQuitMap;
-        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", OnStageChanged);
     }
 
     void OnStageChanged(params object[] args)
@@ -25,14 +24,15 @@ public class ManorWarSceneFunction : MonoBehaviour
 
     void OnEnable()
     {
+        EventManager.instance.AddEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", OnStageChanged);
         UpdateStageInfo();
     }
 
     void OnDisable()
     {
         CancelInvoke();
-        // OnDisable removes the stage listener, but Start adds it only once. After the object is
-        // disabled and enabled again, stage events no longer reach it.
+        // The stage listener is added again in OnEnable, so stage events reach it after the object
+        // is disabled and enabled again.
         EventManager.instance.RemoveEventListener(EventManager.instance, "GET_GUILD_MANOR_STAGE_COMP", OnStageChanged);
     }
 
