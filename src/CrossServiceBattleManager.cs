@@ -250,16 +250,16 @@ public class CrossServiceBattleManager : ManagerTemplate<CrossServiceBattleManag
         }
 
        
-        MapCollectReq mcr = new MapCollectReq();
-        mcr.collect_id = sn.getID();
-        // Set before the request goes out, so it always names the most recently clicked stone.
-        mCurStoneNpc = sn;
-        ProtocolManager.instance.SendMessage(12901, mcr);
         if (MapSceneManager.instance.getMapInfo(MapSceneManager.curMapID).sceneType == (int)SceneType.elite_scene && ManagerTemplate<DungeonManager>.instance.timesResp.max_times - ManagerTemplate<DungeonManager>.instance.timesResp.times <= 0)
         {
             TipsManager.ShowTip("今日采集次数已达上限");
             return;
         }
+        MapCollectReq mcr = new MapCollectReq();
+        mcr.collect_id = sn.getID();
+        // Set before the request goes out, so it always names the most recently clicked stone.
+        mCurStoneNpc = sn;
+        ProtocolManager.instance.SendMessage(12901, mcr);
     }
     /// <summary>
     /// 获取具体的Collect
