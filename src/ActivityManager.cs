@@ -185,14 +185,15 @@ public class ActivityManager : ManagerTemplate<ActivityManager>
     {
         get
         {
-            long servertime = TimeManager.instance.CurServerTimeSec();
+            // The countdown ends at the end_time of the first reward not finished yet (status 0);
+            // with none left it ends now.
+            OnlineRewardInfo next = Array.Find(onlineActivityData.reward, e => e.status == 0);
+            long servertime = next != null ? next.end_time : TimeManager.instance.CurServerTimeSec();
             DateTime importTime = TimeManager.GetTime(servertime.ToString());
 
             servertime = TimeManager.instance.CurServerTimeSec();
             DateTime nowTime = TimeManager.GetTime(servertime.ToString());
 
-            // Both times come from the same clock read twice, so the result is zero or a tiny
-            // negative span.
             TimeSpan diffTime = importTime - nowTime;
 
             return diffTime;

@@ -160,6 +160,21 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void OnlineRewardCountdownRunsToTheEndOfTheNextUnfinishedReward()
+	{
+		// The online record (13100): reward 1 taken, reward 2 not finished, ending an hour after the
+		// script's clock (its heartbeat, 1699965000 s).
+		var script = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)));
+		script["replies"]["13100"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"code\": 13100, \"body\": {\"times\": 600, \"reward\": ["
+			+ "{\"id\": 1, \"status\": 2, \"end_time\": 0}, {\"id\": 2, \"status\": 0, \"end_time\": 1699968600}]}}]");
+		GameRun.ToTown(script.ToString());
+		Assert.True(GameRun.Until(() => ActivityManager.instance.OnlineActivityData != null && ActivityManager.instance.OnlineActivityData.reward.Length == 2
+			&& ActivityManager.instance.OnlineActivityData.reward[1].end_time == 1699968600
+			&& System.Math.Abs(TimeManager.instance.CurServerTimeSec() - 1699965000) < 600));
+		Assert.InRange(ActivityManager.instance.OnlineRewardCount.TotalMinutes, 50, 60);
+	}
+
+	[Fact]
 	public void ExcitingPanelShowsTheDaysEventsAndTakesTheMeal()
 	{
 		const string panel = "Map/uiLayer/ExcitingActPanel/";
