@@ -48,11 +48,9 @@ public class OnlineActivityView : TakeRewardActivityView
 
 	public void CheckOnlineRewardStatus()
 	{
-		if (ManagerTemplate<ActivityManager>.instance.CanGetOnlineReward)
+		if (ManagerTemplate<ActivityManager>.instance.OnlineActivityData != null)
 		{
 			RewardList.SetActive(true);
-			// This repeats the outer check, so the else branch and its repeating UpdateTime never
-			// run from here.
 			if (ManagerTemplate<ActivityManager>.instance.CanGetOnlineReward)
 			{
 				btnGetReward.isEnabled = true;
