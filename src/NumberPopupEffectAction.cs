@@ -23,6 +23,8 @@ public class NumberPopupEffectAction : ITickObject
     public void Update()
     {
         ZALMERIOBaseEngine.RemoveTickObject(this);
+        // Counted as PlayerHurtAction counts its numbers; the view's onTweenFinished takes it off.
+        PlayerHurtAction.curHurtCount++;
         GameObject go = Pool.Get(ResConfig.PLAYER_HURT_ANI);
         GameObject parent = EffectAvatar.PlayerView.gameObject;
         NumberEffectView view = go.GetComponent<NumberEffectView>();

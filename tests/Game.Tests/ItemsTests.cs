@@ -79,6 +79,26 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void APotionThatHealsTheHeroShowsItsGreenNumberCountedAsTheHurtNumbersAre()
+	{
+		// The hero enters with 60 of his 100 hp; the potion's use reply (15550) heals him to 100 (12004).
+		var script = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script)).Replace("\"hp\": 100,", "\"hp\": 60,"));
+		((Newtonsoft.Json.Linq.JArray)script["replies"]["15550"]).Add(Newtonsoft.Json.Linq.JObject.Parse(
+			"{\"code\": 12004, \"body\": {\"obj_type\": 1, \"obj_id\": 1001, \"obj_cur_hp\": 100, \"obj_max_hp\": 100}}"));
+		GameRun.ToTown(script.ToString());
+		PlayerLoopHost.Frames(300);
+		GameRun.Click("Map/birthPos/subMenuGroup/btnBackpack");
+		GameRun.Click(Bag + "bStorage/grid/slot0/btnCusSlot");
+		int counted = PlayerHurtAction.curHurtCount;
+		GameRun.Click(Tips + "sy");
+		// Its green number shows over the hero and counts once in the numbers shown, as a hurt number
+		// does, for the number's tween end (NumberEffectView.onTweenFinished) takes one off.
+		Assert.True(GameRun.Until(() => PlayerManager.heroVO.curHP == 100 && GameRun.Shown("Map Root/PlayerLayer/1001Player/NumberEffect") != null));
+		Assert.Equal(counted + 1, PlayerHurtAction.curHurtCount);
+		CloseFromBag("UI/Prefab/BackPack/BackPackPanel");
+	}
+
+	[Fact]
 	public void BagOfANewLoginWithAllTenVipCellsAloneHearsTheQuickShopGreenToggle()
 	{
 		const string Shop = "Map/uiLayer/QuickShopPanel/nClone/QuickShopClonePanel/";
