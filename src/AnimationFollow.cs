@@ -140,11 +140,11 @@ public class AnimationFollow : MonoBehaviour
 
     public void Reset()
     {
+        // The callback is removed under the previous id before it is cleared (an id never set
+        // counts as empty).
+        ManagerTemplate<AniResManager>.instance.RemoveLoadCompCallBack(this.AnimationResID ?? string.Empty, new Action(this.OnResLoadComp));
         this.AnimationResID = string.Empty;
         this.AnimationType = AnimationResData.AniType.none;
-        // This runs after AnimationResID is cleared, so the removal uses the empty id rather than
-        // the previous one.
-        ManagerTemplate<AniResManager>.instance.RemoveLoadCompCallBack(this.AnimationResID, new Action(this.OnResLoadComp));
     }
 
     private void Update()
