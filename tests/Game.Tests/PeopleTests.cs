@@ -546,9 +546,6 @@ public class PeopleTests
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "MemberView/Clone/ArrangeComfirmPanel/txtLeaderTip") != null));
 		GameRun.Click(Ui + "MemberView/Clone/ArrangeComfirmPanel/BtnClose");
 		Assert.True(GameRun.Until(() => GameRun.Shown(Ui + "MemberView/Clone/ArrangeComfirmPanel") == null));
-		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
-		// guild id was another; else the one the creation's push makes needless) and the one after
-		// leaving (the 7th, or the 8th when the entry asked).
 		// The leader with Dara still in the guild is refused: tip 2102, nothing sent. With Dara
 		// removed (the server's count 1) the leader leaves.
 		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
@@ -561,6 +558,9 @@ public class PeopleTests
 		GameRun.Click(Ui + "MemberView/arrangeView/BtnQuit");
 		GameRun.Click(Ui + "MemberView/Clone_Quit/QuitMemberComfirmPanel/BtnOK");
 		Assert.True(GameRun.Until(() => GuildManager.instance.MemberInfoList.Count == 1 && GuildManager.instance.guildInfo.num_cur == 1));
+		// The script answers no 40012 asked without a guild: the first (on entry when the last login's
+		// guild id was another; else the one the creation's push makes needless) and the one after
+		// leaving (the 7th, or the 8th when the entry asked).
 		GameRun.Click(Ui + "MemberView/BtnQuitGuild");
 		GameRun.Click(Ui + "QuitGuildPanel/BtnOK");
 		Assert.True(GameRun.Until(() => PlayerManager.me.guild_id == 0 && GuildManager.instance.guildInfo == null && GameRun.Shown(Ui + "GuildApplyPanel") != null));
