@@ -1,7 +1,8 @@
 // Tests of the rules that jobs rest on in the game's managers: the hero's money and
 // opened functions in PlayerManager, red point counts in RedPointManager, the recharge payment
-// answered by the SDK stand-in, and rows of the text and tips tables. Messages reach the managers
-// as ProtocolManager hands them on: the body encoded by the game's codec, then Receive(code, bytes).
+// answered by the SDK stand-in, the resource versions in VersionManager, and rows of the text and
+// tips tables. Messages reach the managers as ProtocolManager hands them on: the body encoded by the
+// game's codec, then Receive(code, bytes).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -204,6 +205,31 @@ public class ManagerTests : IDisposable
             DataManager.instance.LoadDataError = error;
         }
         Assert.True(done, "tables not loaded again");
+    }
+
+    [Fact]
+    public void ACachedEntryOlderByAMultiDigitPartIsMarkedForUpdate()
+    {
+        // A bundle's own list against its cached copy (AddAssetsVersionConfig): versions compare
+        // part by part, so the cached 1.2.10 is older than the server's 1.3.0; an equal one is kept.
+        VersionVO tbl = VersionManager.instance.GetVersionConfig("TBL");
+        string url = tbl.url;
+        bool cached = tbl.existCacheVersion;
+        try
+        {
+            tbl.url = "VersionTest.txt";
+            tbl.existCacheVersion = true;
+            VersionManager.instance.Write(tbl.url, "<root><version>1.2.10</version><item id=\"a\" version=\"1.2.10\"/><item id=\"b\" version=\"1.2.10\"/></root>");
+            VersionManager.instance.AddAssetsVersionConfig("TBL", "<root><version>1.3.0</version><item id=\"a\" version=\"1.3.0\"/><item id=\"b\" version=\"1.2.10\"/></root>");
+            Assert.True(VersionManager.instance.GetAssetsVersionConfig("TBL", "a").shouldUpdate);
+            Assert.False(VersionManager.instance.GetAssetsVersionConfig("TBL", "b").shouldUpdate);
+        }
+        finally
+        {
+            System.IO.File.Delete(ZALMERIOBaseEngine.CACHE_ASSETS_PATH + "VersionTest.txt");
+            tbl.url = url;
+            tbl.existCacheVersion = cached;
+        }
     }
 
     [Fact]

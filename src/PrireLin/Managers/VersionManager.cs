@@ -187,7 +187,7 @@ namespace PrireLin.Managers
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.LoadXml(xml);
                 string sVersion = xmlDocument.SelectSingleNode("root").SelectSingleNode("version").InnerText;
-                int iVersion = int.Parse(sVersion.Replace(".", string.Empty));
+                int iVersion = ParseVersion(sVersion);
                 if (!_versionConfig[id].existCacheVersion)
                 {
                     _BuildConfig(xmlDocument.SelectNodes("/root//item"),_assetsVersionConfig[id]);
@@ -199,8 +199,7 @@ namespace PrireLin.Managers
                     {
                         XmlDocument doc = new XmlDocument();
                         doc.LoadXml(content);
-                        // Dots are removed before parsing, so "1.1.1" becomes 111.
-                        _localVersion = int.Parse(doc.SelectSingleNode("root").SelectSingleNode("version").InnerText.Replace(".", string.Empty));
+                        _localVersion = ParseVersion(doc.SelectSingleNode("root").SelectSingleNode("version").InnerText);
                         _BuildConfig(xmlDocument.SelectNodes("/root//item"), _assetsVersionConfig[id]);
                         _ReplaceConfig(doc.SelectNodes("/root//item"), _assetsVersionConfig[id]);
                     }
@@ -271,8 +270,7 @@ namespace PrireLin.Managers
             resCfg.LoadXml(versionContent);
             string sVersion = resCfg.SelectSingleNode("root").SelectSingleNode("version").InnerText;
             PlayerPrefs.SetString("resourceVersion",sVersion.ToString());
-            // Dots are stripped, for example "1.2.3" becomes 123.
-            int iVersion = int.Parse(sVersion.Replace(".", string.Empty));
+            int iVersion = ParseVersion(sVersion);
 
             TextAsset resSource = Resources.Load("resource") as TextAsset;
             string resText = resSource.text;
@@ -330,7 +328,7 @@ namespace PrireLin.Managers
                             version.crc = string.IsNullOrEmpty(att.InnerText) ? 0 : uint.Parse(att.InnerText);
                             break;
                         case "version":
-                            version.version = int.Parse(att.InnerText.Replace(".", string.Empty));
+                            version.version = ParseVersion(att.InnerText);
                             break;
                         case "isReq":
                             // Only the exact text "true" marks an asset as required.
@@ -376,7 +374,7 @@ namespace PrireLin.Managers
                             url = att.InnerText;
                             break;
                         case "version":
-                            version = int.Parse(att.InnerText.Replace(".", string.Empty));
+                            version = ParseVersion(att.InnerText);
                             break;
                     }
                 }
@@ -399,6 +397,20 @@ namespace PrireLin.Managers
         public bool ShouldUpdate(int vLocal, int vWeb)
         {
             return vWeb > vLocal;
+        }
+
+        /// <summary>
+        /// Each dotted part takes three decimal digits, so "1.2.10" becomes 1002010 and compares
+        /// below "1.3.0" (1003000).
+        /// </summary>
+        static int ParseVersion(string sVersion)
+        {
+            int iVersion = 0;
+            foreach (string part in sVersion.Split('.'))
+            {
+                iVersion = iVersion * 1000 + int.Parse(part);
+            }
+            return iVersion;
         }
 
         public bool Exists(string url)
