@@ -140,8 +140,9 @@ public class WingMediator : Mediator
 
             _wnUI.roleEquipView.UpdateEquipView(PlayerManager.PlayerVO);
 
-            // The wear button stays hidden until a wing is chosen and shown.
+            // The wear button and the property panel stay hidden until a wing is chosen and shown.
             _wnUI.btnWare.gameObject.SetActive(false);
+            _wnUI.WingProperty.SetActive(false);
             if (ManagerTemplate<WingManager>.instance.LsChoosemyData != null)
             {
                 SendNotification(WingNotes.WING_CHOOSE_SHOW_WING, ManagerTemplate<WingManager>.instance.LsChoosemyData);
@@ -164,7 +165,6 @@ public class WingMediator : Mediator
                     _wnUI.totalProperty.AddProperty(wa.key, "[00ff00]"+ wa.value);
                 }
             }
-            _wnUI.WingProperty.SetActive(false);
         }
     }
 

@@ -311,15 +311,17 @@ public class MountsTests
 		GameRun.ToTown(Script);
 		PlayerLoopHost.Frames(100); // the main UI's scripts start (and bind their buttons)
 
-		// The hero does not wear the cloud wing (active): its choice offers to wear it, and so does
-		// the panel opened again with it chosen.
+		// The hero does not wear the cloud wing (active): its choice offers to wear it and shows its
+		// properties, and so does the panel opened again with it chosen.
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
 		GameRun.Click(wing + "winglist/grid/slot0/btnChooseWing");
 		Assert.NotNull(GameRun.Shown(wing + "btnWare"));
+		Assert.NotNull(GameRun.Shown(wing + "WingProperty"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
 		Open("Map/birthPos/mainMenuGroup/BottomRight/grid/functionTemplate(Clone)#12/btnFunction", wing + "winglist/grid/slot1/txtName");
 		Assert.Equal("[05e9da]cloud wing", GameRun.Label(wing + "txtShowName"));
 		Assert.NotNull(GameRun.Shown(wing + "btnWare"));
+		Assert.NotNull(GameRun.Shown(wing + "WingProperty"));
 		ManagerTemplate<UIManager>.instance.CloseUIPanel("UI/Prefab/Wing/WingNewPanel");
 	}
 
