@@ -115,6 +115,30 @@ public class ManagerTests : IDisposable
         }
     }
 
+    class Hearer { public int heard; public void OnHeard(object[] args) { heard++; } }
+
+    // The delegate made here is referenced by nothing once this returns, as at a caller's
+    // AddListener(this, "x", OnX, true).
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    static void ListenWeakly(object context, Hearer hearer)
+    {
+        Assert.True(EventManager.instance.AddEventListener(context, "WEAK_TEST", (EventListener)hearer.OnHeard, true));
+    }
+
+    [Fact]
+    public void WeakListenerHearsWhileItsObjectLives()
+    {
+        object context = new object();
+        Hearer hearer = new Hearer();
+        ListenWeakly(context, hearer);
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        EventManager.instance.DispatchEvent(context, "WEAK_TEST");
+        Assert.True(GameRun.Until(() => hearer.heard == 1, 20));
+        Assert.True(EventManager.instance.RemoveEventListener(context, "WEAK_TEST", (EventListener)hearer.OnHeard));
+        GC.KeepAlive(hearer);
+    }
+
     static ButtonHint Hint(List<GameObject> made)
     {
         GameObject go = new GameObject("hint");

@@ -57,13 +57,17 @@ namespace PrireLin.Managers
     {
         private System.WeakReference _weakReference;
         private System.Delegate _listener;
+        private System.Type _type;
+        private System.Reflection.MethodInfo _method;
         private bool _isOnce;
 
         public EventReference(System.Delegate listener, bool useWeakReference, bool isOnce)
         {
-            if (useWeakReference)
+            if (useWeakReference && listener.Target != null)
             {
-                _weakReference = new System.WeakReference(listener);
+                _weakReference = new System.WeakReference(listener.Target);
+                _type = listener.GetType();
+                _method = listener.Method;
             }
             else
             {
@@ -85,7 +89,8 @@ namespace PrireLin.Managers
                 }
                 else if (_weakReference != null)
                 {
-                    return _weakReference.Target as System.Delegate;
+                    var target = _weakReference.Target;
+                    return target != null ? System.Delegate.CreateDelegate(_type, target, _method) : null;
                 }
                 return null;
             }
