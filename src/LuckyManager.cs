@@ -37,10 +37,11 @@ public class LuckyManager : ManagerTemplate<LuckyManager>
     private void LuckyResp(params System.Object[] args)
     {
 
-        // The result code in args[0] is not checked. The body is forwarded as is, and it is null
-        // when args[1] is not a PlayerLuckyResp.
+        // Only a decoded reply (0 in args[0]) of a successful draw (result 0) shows the reward
+        // panel; LuckyProxy tips a failed draw.
         NetProtocol.PlayerLuckyResp luckyResp = args[1] as NetProtocol.PlayerLuckyResp;
-        Facade.Instance.SendNotification("lucky_show_reward_panel", luckyResp);
+        if ((int)args[0] == 0 && luckyResp.result == 0)
+            Facade.Instance.SendNotification("lucky_show_reward_panel", luckyResp);
 
 }
 }

@@ -68,6 +68,22 @@ public class GiftsTests
 	}
 
 	[Fact]
+	public void AFailedLuckyDrawTipsAndShowsNoRewardPanel()
+	{
+		// The draw's reply (13065) with result 1: the draw failed.
+		string script = System.IO.File.ReadAllText(System.IO.Path.Combine(GameRun.Root, Script))
+			.Replace("\"code\": 13065,\n        \"body\": {\n          \"result\": 0,", "\"code\": 13065,\n        \"body\": {\n          \"result\": 1,");
+		GameRun.ToTownPastGuide(script);
+		GameRun.Capture();
+		GameRun.Click("Map/birthPos/TopRight1/grid/functionTemplate(Clone)#9/btnFunction");
+		GameRun.Click(UI + "MainPanel/btnDraw1");
+		Assert.True(GameRun.Until(() => GameRun.Label(UI + "Tip/txtTips") == "摇奖失败"));
+		Assert.Contains("recv 13065 PlayerLuckyReq {\"type\":1}", GameRun.Printed());
+		// Past the reward panel's 0.2 s delay (LuckyMediator).
+		Assert.False(GameRun.Until(() => GameRun.Shown(UI + "Reward") != null, 200));
+	}
+
+	[Fact]
 	public void LuckyBagTakesAllItsItemsUntilTheBagIsFullAndGoesBack()
 	{
 		ToTown();
